@@ -1,0 +1,34 @@
+using com.game.net;
+using com.game.public_;
+using game.facade;
+using game.facade.app;
+using game.model.proxy.roles;
+using game.util;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using game.controller;
+using game.model.net.clientconnect;
+using game.model.vo.chat;
+using game.manager;
+using game.view.popup;
+using UnityEngine;
+
+public class ChatInitCommand : NetBaseCommand
+{
+    public ChatInitCommand()
+    {
+    }
+
+    /// <summary>
+    /// Requests the chat initial state without a reply handler and hides the loading overlay at
+    /// once.
+    /// </summary>
+    public override void execute(INotification notification)
+    {
+        IByteBuffer buff = getByteBuffer();
+        buff.writeByte(28);
+        buff.writeByte(2);
+        getConnect().send(buff, 2u);
+        Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("SHOW_HIDE_LOADING",false);
+    }
+}

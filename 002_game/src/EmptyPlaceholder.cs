@@ -1,0 +1,8 @@
+using ICSharpCode.SharpZipLib.Zip;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+internal class EmptyPlaceholder
+{
+}

@@ -1,0 +1,7 @@
+namespace ICSharpCode.SharpZipLib.Core
+{
+	/// <summary>
+	/// Raised for each file processed.
+	/// </summary>
+	public delegate void ProcessFileHandler(object sender, ScanEventArgs e);
+}

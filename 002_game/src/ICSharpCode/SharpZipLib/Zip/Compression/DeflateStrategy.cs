@@ -1,0 +1,12 @@
+namespace ICSharpCode.SharpZipLib.Zip.Compression
+{
+	/// <summary>
+	/// The Deflate strategy setting.
+	/// </summary>
+	public enum DeflateStrategy
+	{
+		Default,
+		Filtered,
+		HuffmanOnly
+	}
+}

@@ -1,0 +1,7 @@
+namespace ICSharpCode.SharpZipLib.Zip
+{
+	/// <summary>
+	/// Receives test status and message.
+	/// </summary>
+	public delegate void ZipTestResultHandler(TestStatus status, string message);
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Categories of ranking board.
+/// </summary>
+public enum PaiHangType
+{
+	dengji,
+	vip,
+	shenjia,
+	chongwu,
+	jingmai
+}

@@ -1,0 +1,26 @@
+using com.game.net;
+using game.facade.msg;
+using game.controller;
+using PureMVC.Patterns;
+using com.game.net.game.model.response.tttt;
+using game.log;
+
+public class QiYuCommand : NetBaseCommand
+	{
+		public QiYuCommand ()
+		{
+
+		}
+		/// <summary>
+		/// Takes no input from the notification. The request is only bytes 25 and 1.
+		/// </summary>
+		public override void execute (PureMVC.Interfaces.INotification notification)
+		{
+			IByteBuffer b = this.getByteBuffer();
+			b.writeByte(25);
+			b.writeByte(1);
+			getConnect().sendBlock(b,new QiYuResponse(),2u);
+			PureMVC.Patterns.Facade.GetInstance(game.facade.GameFacade.POP_FACADE).SendNotification("SHOW_HIDE_LOADING",true);
+		}
+
+	}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Actions for the level-up reward event.
+/// </summary>
+public enum QyLevelUpType
+{
+	Open,
+	Get,
+	Brocast
+}

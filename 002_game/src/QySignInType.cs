@@ -1,0 +1,9 @@
+/// <summary>
+/// Actions for daily sign-in.
+/// </summary>
+public enum QySignInType
+{
+	Open,
+	Sign,
+	SignInfoBrocast
+}

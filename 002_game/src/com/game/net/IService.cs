@@ -1,0 +1,10 @@
+namespace com.game.net
+{
+	/// <summary>
+	/// Handles one incoming message body routed by id.
+	/// </summary>
+	public interface IService
+	{
+		void processMessage(IByteBuffer data);
+	}
+}

@@ -1,0 +1,74 @@
+using game.facade;
+using game.facade.net;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using com.game.net;
+using com.game.net.game.controller.goods;
+
+namespace com.game.net.game.controller.goods
+{
+	public class SCBuyGoodsResponse : BaseResponse
+	{
+		
+		public SCBuyGoodsResponse(int _type)
+		{
+			type = _type;
+		}
+
+		
+		public override void onFault(IByteBuffer data)
+		{
+			global::game.log.Log.LogError("onFault");
+			LanguageData languageReponse = global::game.util.LanguageKit.getLanguageReponse(data);
+			global::game.util.NoticeManager.sendSysWindow(languageReponse);
+		}
+
+		
+		public override void onSuccess(IByteBuffer data)
+		{
+			global::game.log.Log.LogError("onSuccess");
+			int num = data.readInt();
+			int num2 = data.readInt();
+			global::game.util.Dictionary dictionary = new global::game.util.Dictionary();
+			dictionary["id"] = num;
+			dictionary["num"] = num2;
+			if (type == 1)
+			{
+				Facade.GetInstance("STORE_FACADE").SendNotification("STORE_UPDATA", dictionary);
+			}
+			else if (type == 2)
+			{
+				Facade.GetInstance("STORE_FACADE").SendNotification("LIBAO_UPDATA", dictionary);
+			}
+			else if (type == 6)
+			{
+				int num3 = data.readByte();
+				dictionary["shengyunum"] = num3;
+				if (num3 <= 0)
+				{
+					int num4 = data.readInt();
+					dictionary["time"] = num4;
+				}
+				Facade.GetInstance("STORE_FACADE").SendNotification("YUANSHEN_UPDATA", dictionary);
+			}
+			else if (type == 7)
+			{
+				int num5 = data.readByte();
+				dictionary["shengyunum"] = num5;
+				if (num5 <= 0)
+				{
+					int num6 = data.readInt();
+					dictionary["time"] = num6;
+				}
+				Facade.GetInstance("STORE_FACADE").SendNotification("JUNTUAN_UPDATA", dictionary);
+			}
+			global::game.log.Log.log(new object[]
+			{
+				"SCBuyGoodsResponse success" + num + num2
+			});
+		}
+
+		
+		private int type;
+	}
+}

@@ -1,0 +1,30 @@
+using com.game.net;
+using PureMVC.Interfaces;
+using com.game;
+using game.net;
+using game.net.hapler.data;
+using com.game.manager;
+using game.model;
+using game.model.data;
+using com.game.module.core;
+using com.game.net.core;
+using game.util;
+
+namespace game.controller.net {
+    public class HeartBeatCommand : NetBaseCommand
+    {
+        public HeartBeatCommand()
+        {
+        }
+
+        public override void execute(INotification notification)
+        {
+			// A fresh buffer is used instead of getByteBuffer, so no header bytes are added; the
+			// whole packet is the single int 1.
+			IByteBuffer bytes = ByteBufferFactory.getNewByteBuffer();
+			bytes.writeInt(1);
+			this.getConnect().send(bytes);
+        }
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace game.model.netip.linkProxy
+{
+    /// <summary>
+    /// Adds nothing to BaseLinkProxy, and getProxy never creates one.
+    /// </summary>
+    public class HuoYanLinkProxy : BaseLinkProxy
+    {
+        public HuoYanLinkProxy()
+        {
+        }
+
+    }
+}

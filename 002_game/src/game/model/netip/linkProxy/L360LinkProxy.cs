@@ -1,0 +1,12 @@
+namespace game.model.netip.linkProxy
+{
+    /// <summary>
+    /// Adds nothing to BaseLinkProxy, and getProxy never creates one.
+    /// </summary>
+    public class L360LinkProxy : BaseLinkProxy
+    {
+        public L360LinkProxy()
+        {
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace game.util
+{
+	public delegate void Function(params object[] args);
+}

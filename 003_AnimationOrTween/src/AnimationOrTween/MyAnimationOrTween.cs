@@ -1,0 +1,46 @@
+namespace AnimationOrTween
+{
+	/// <summary>
+	/// Values mirror Direction. -1 pairs with Reverse, 1 with Forward, and 0 with neither.
+	/// </summary>
+	public enum DisableCondition
+	{
+		DisableAfterReverse = -1,
+		DoNotDisable = 0,
+		DisableAfterForward = 1,
+	}
+	
+	/// <summary>
+	/// The sign gives the play direction. 0 means neither fixed direction.
+	/// </summary>
+	public enum Direction
+	{
+		Reverse = -1,
+		Toggle = 0,
+		Forward = 1,
+	}
+	
+	public enum EnableCondition
+	{
+		DoNothing,
+		EnableThenPlay,
+	}
+	
+	public enum Trigger
+	{
+		OnClick,
+		OnHover,
+		OnPress,
+		OnHoverTrue,
+		OnHoverFalse,
+		OnPressTrue,
+		OnPressFalse,
+		OnActivate,
+		OnActivateTrue,
+		OnActivateFalse,
+		OnDoubleClick,
+		OnSelect,
+		OnSelectTrue,
+		OnSelectFalse,
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using PureMVC.Interfaces;
+using game.model.proxy.system;
+using game.controller;
+
+public class CreatCommand : GameBaseCommand {
+	public override void Execute(INotification notification)
+	{
+		GUIManage.Instance.ShowLayer(0);
+        LoadingControl.Instance.Hide();
+        GameObject.FindWithTag("Create").GetComponent<CreatPlayerUI>().ChangeToCreateShool();
+	}
+}
