@@ -1,5 +1,4 @@
 using com.game.net;
-using com.game.public_;
 using game.facade;
 using game.facade.app;
 using game.model.proxy.roles;
@@ -8,9 +7,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.controller;
 using game.model.net.clientconnect;
-using game.model.vo.chat;
-using game.manager;
-using game.view.popup;
 using UnityEngine;
 
 public class ChatInitCommand : NetBaseCommand

@@ -1,5 +1,4 @@
 using com.game.net;
-using com.game.public_;
 using game.facade;
 using game.facade.app;
 using game.model.net.clientconnect;
@@ -8,8 +7,6 @@ using game.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.controller;
-using game.manager;
-using game.view.popup;
 
 public class EnYuanCommand : NetBaseCommand
 {

@@ -3,7 +3,6 @@ using game.facade.data;
 using PureMVC.Patterns;
 using game.model.proxy;
 using com.game.common.game.model.vo.equip;
-using game.model.vo.equip;
 using game.model.vo.HeroPlayer;
 using game.log;
 using game.facade;

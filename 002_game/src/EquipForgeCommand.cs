@@ -3,7 +3,6 @@ using PureMVC.Interfaces;
 using game.controller;
 using com.game.module.core;
 using com.game.net;
-using com.game.client.tool;
 using game.util;
 using com.game.common.game.model.vo.equip;
 using game.model.vo.HeroPlayer;

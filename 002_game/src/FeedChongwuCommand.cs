@@ -1,5 +1,4 @@
 using com.game.net;
-using com.game.public_;
 using game.facade;
 using game.facade.app;
 using game.model.net.clientconnect;
@@ -9,8 +8,6 @@ using game.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.controller;
-using game.manager;
-using game.view.popup;
 using game.model.proxy;
 
 public class FeedChongwuCommand : NetBaseCommand

@@ -1,11 +1,9 @@
 using com.game.net;
-using com.game.public_;
 using game.facade;
 using game.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.model.vo;
-using game.model.data;
 
 public class FeedChongwuResponse : BaseResponse
 {

@@ -1,6 +1,4 @@
 using com.game.net;
-using com.game.public_;
-using com.game.vo;
 using game.facade;
 using game.model.net.clientconnect;
 using game.model.proxy;

@@ -1,14 +1,11 @@
 using com.game.net;
 using game.facade;
-using game.manager;
 using game.model.proxy.roles;
 using game.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections.Generic;
-using game.view.popup;
 using UnityEngine;
-using com.game.vo;
 
 
 public class FriendServer : IService

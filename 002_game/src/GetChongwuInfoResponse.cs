@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using com.game.net;
-using com.game.public_;
 using game.facade;
 using game.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.model.vo;
-using game.model.data;
 
 public class GetChongwuInfoResponse : BaseResponse
 {

@@ -4,12 +4,9 @@ using PureMVC.Patterns;
 using game.controller;
 using com.game.module.core;
 using com.game.net;
-using com.game.net.game.model.response.Junt;
 using game.facade;
 using game.util;
 using game.log;
-using com.game.net.game.model.response.Junt;
-using com.game.client.tool;
 using com.game.net.game.model.response;
 
 public class JunTuanManageCommand : NetBaseCommand

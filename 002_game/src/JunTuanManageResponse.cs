@@ -1,7 +1,6 @@
 using com.game.common.game.model.vo.equip;
 using com.game.log;
 using com.game.net;
-using game.data.vo.page;
 using game.facade;
 using game.facade.app;
 using game.log;

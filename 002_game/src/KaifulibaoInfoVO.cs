@@ -1,7 +1,6 @@
 using com.game.net;
 using System.Collections.Generic;
 using game.model.vo;
-using com.u3d.bases.debug;
 
 
 /// <summary>

@@ -1,16 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.game.manager;
 using com.game.net;
 using game.facade;
 using game.facade.app;
 using game.log;
-using game.manager;
 using game.model.vo.HeroPlayer;
-using game.module.battle.logic;
-using game.module.bighornresponse.battlevo;
-using game.module.fight.confrontationwindow.model;
 using game.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;

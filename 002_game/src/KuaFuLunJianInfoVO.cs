@@ -1,8 +1,6 @@
 using com.game.net;
 using System.Collections.Generic;
-using com.game.manager;
 using game.model.vo;
-using WXB;
 
 /// <summary>
 /// Cross-server duel status for the local player, plus opponent and top-ten lists. bytesWrite sends

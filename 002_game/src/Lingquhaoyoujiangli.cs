@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using com.game.net;
 using game.log;
 using game.util;
-using com.game.net.game.model.response.tttt;
 
 public class Lingquhaoyoujiangli : BaseResponse
 	{

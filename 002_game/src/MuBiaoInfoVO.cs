@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.u3d.bases.debug;
 using com.game.net;
 using game.model.vo;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.game.vo;
 using game.model.vo;
 using com.game.net;
 

@@ -1,9 +1,7 @@
 using com.game.net;
 using game.controller;
-using game.facade.msg;
 using game.util;
 using PureMVC.Patterns;
-using com.game.net.game.model.response.tttt;
 using game.log;
 
 public class QiYuChouJiangCommand : NetBaseCommand

@@ -3,9 +3,7 @@ using com.game.net;
 using game.controller;
 using game.log;
 using game.util;
-using game.facade.msg;
 using PureMVC.Patterns;
-using com.game.net.game.model.response.tttt;
 
 /// <summary>
 /// Parses a draw reply whose layout depends on the type given at construction. It must match the

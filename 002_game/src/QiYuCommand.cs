@@ -1,8 +1,6 @@
 using com.game.net;
-using game.facade.msg;
 using game.controller;
 using PureMVC.Patterns;
-using com.game.net.game.model.response.tttt;
 using game.log;
 
 public class QiYuCommand : NetBaseCommand

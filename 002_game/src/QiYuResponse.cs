@@ -3,7 +3,6 @@ using com.game.net;
 using game.log;
 using game.util;
 using game.controller;
-using game.view.custom;
 
 
 	public class QiYuResponse : BaseResponse

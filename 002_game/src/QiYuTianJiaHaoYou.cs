@@ -1,15 +1,9 @@
 using PureMVC.Interfaces;
 using game.util;
-using game.datas;
-using game.manager;
 using game.facade.net;
 using com.game.net;
 using game.model.proxy;
-using com.game.datas;
 using game.model.proxy.app;
-using game.consts;
-using game.view.roles;
-using game.sound;
 
 public class QiYuTianJiaHaoYou : game.controller.NetBaseCommand
 {

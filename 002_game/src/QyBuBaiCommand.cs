@@ -1,15 +1,11 @@
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using com.game.net;
-using game.facade.msg;
 using game.controller;
 using game.model.vo.HeroPlayer;
 using game.util;
 using game.model.vo.guanQia;
 using game.log;
-using game.view.custom;
-using game.net.game.model.response.IntensifyGemstone;
-using com.game.net.game.model.response.tttt;
 
 public class QyBuBaiCommand : NetBaseCommand
 	{

@@ -1,20 +1,16 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using game.facade.msg;
 using game.controller;
 using game.model.vo.HeroPlayer;
 using game.util;
 using game.model.vo.guanQia;
 using game.log;
-using game.view.custom;
-using game.model.vo.weapon;
 using com.game.common.game.model.vo.equip;
 using PureMVC.Interfaces;
 using com.game.net;
 using game.facade;
 using game.facade.app;
-using com.game.net.game.model.response.tttt;
 
 public class QyBuBaiResponse : BaseResponse
 	{

@@ -2,8 +2,6 @@ using game.controller;
 using game.facade;
 using game.log;
 using game.model.net.clientconnect;
-using game.model.proxy.popwindow;
-using game.model.proxy.popwindow.windowdata;
 using game.model.vo.HeroPlayer;
 using game.util;
 using PureMVC.Interfaces;
@@ -11,8 +9,6 @@ using PureMVC.Patterns;
 using System.Collections.Generic;
 using System;
 using com.game.net;
-using game.model.vo.shop;
-using game.controller.backpack;
 //请求从服务器获得玩家名字命令
 public class RequestPlayerNameFromServerCommand : NetBaseCommand
 {

@@ -1,8 +1,5 @@
 using System;
-using com.game.data;
 using com.game.net;
-using com.game.public_;
-using com.game.vo;
 using game.facade;
 using game.facade.app;
 using game.log;
@@ -13,8 +10,6 @@ using PureMVC.Interfaces;
 using game.controller;
 using game.model.net.clientconnect;
 using game.model.proxy.roles;
-using game.model.data.war;
-using com.game.manager;
 
 public class StartBattleCommand : NetBaseCommand
 {

@@ -2,21 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Timers;
-using com.game.data;
 using com.game.net;
-using com.game.public_;
-using com.game.vo;
 using game.facade;
 using game.facade.app;
 using game.log;
-using game.manager;
-using game.model.data;
-using game.model.data.war;
 using game.model.proxy;
-using game.model.proxy.war;
 using game.model.vo;
 using game.model.vo.guanQia;
-using game.model.world;
 using game.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
@@ -24,9 +16,6 @@ using UnityEngine;
 using com.game.common.game.model.vo.equip;
 using com.game.log;
 using game.model.net.clientconnect;
-using game.view.comp.battle;
-using game.view.comp.lunhui;
-using game.model.proxy.effects;
 
 public class StartBattleResponse : BaseResponse
 {

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using PureMVC.Interfaces;
 using game.log;
 using PureMVC.Patterns;
-using game.module.player.vo;
 using game.model;
 using game.facade;
 

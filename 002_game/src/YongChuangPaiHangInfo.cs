@@ -1,4 +1,3 @@
-using com.game.utils;
 using System;
 using com.game.net;
 using game.model.vo;

@@ -1,12 +1,8 @@
 using game.controller;
 using com.game.net;
 using game.facade.net;
-using game.model.utils;
 using game.model.net;
-using game.model.service.otherService;
 using game.model.service;
-using game.model.proxy.shilian;
-using game.model.vo.shilian;
 
 public class YongChuangPanelOpenCommand : NetBaseCommand
 {

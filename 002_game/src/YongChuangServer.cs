@@ -1,11 +1,9 @@
-using game.model.instance;
 using game.facade.data;
 using game.model.vo.HeroPlayer;
 using PureMVC.Patterns;
 using game.model.proxy;
 using game.facade;
 using game.log;
-using game.model.vo.yongchuang;
 using com.game.net;
 
 public class YongChuangServer: IService {

@@ -5,7 +5,6 @@ using game.facade.net;
 using game.model;
 using game.model.proxy;
 using game.model.proxy.app;
-using game.model.vo.player;
 using game.util;
 using game.log;
 

@@ -1,13 +1,9 @@
 using System.Collections.Generic;
 using com.game.net;
-using game.manager;
 using game.util;
 using game.model.vo.HeroPlayer;
 using game.facade.data;
-using game.model.vo.item;
 using game.model.proxy;
-using game.command.fight;
-using com.game.client.Configs;
 using game.log;
 
 /// <summary>

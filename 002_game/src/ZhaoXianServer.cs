@@ -1,4 +1,3 @@
-using com.game.modules.view.maps;
 using com.game.net;
 using game.log;
 using PureMVC.Patterns;

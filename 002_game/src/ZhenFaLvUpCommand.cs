@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using game.controller;
-using game.net.command;
 using System.Collections.Generic;
 using com.game.net;
 

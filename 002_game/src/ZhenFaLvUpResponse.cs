@@ -1,10 +1,7 @@
-using game.facade.msg;
 using game.model.vo.HeroPlayer;
 using game.util;
 using game.model.vo.guanQia;
 using game.log;
-using game.view.custom;
-using game.model.vo.weapon;
 using com.game.common.game.model.vo.equip;
 using PureMVC.Interfaces;
 using com.game.net;

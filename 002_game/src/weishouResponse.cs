@@ -6,8 +6,6 @@ using game.facade.data;
 using PureMVC.Patterns;
 using game.facade;
 using game.log;
-using game.model.proxy.backpack;
-using game.model.vo.Backpack;
 using game.model.vo;
 using com.game.net;
 

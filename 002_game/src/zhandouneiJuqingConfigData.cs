@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using com.game.data;
 using game.log;
 using com.game;
-using Com.Game.Module.Xinshou;
-using Com.Game.Utils;
 
 /// <summary>
 /// In-battle story lines keyed by small level ID, each with a portrait name and numbered lines for

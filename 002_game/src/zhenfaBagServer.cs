@@ -4,7 +4,6 @@ using PureMVC.Patterns;
 using game.model.proxy;
 using com.game.common.game.model.vo.equip;
 using game.model.vo.goods;
-using game.model.vo.zhenfa;
 using game.model.vo.HeroPlayer;
 using game.log;
 using System.Collections.Generic;

@@ -1,21 +1,8 @@
 using System.Collections.Generic;
 using PureMVC.Patterns;
-using game.command.bag;
 using PureMVC.Interfaces;
-using com.game.Public.Event;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using com.game;
-using Com.Game.Module;
-using com.u3d.bases.debug;
-using Com.Game.Language;
-using Com.Game.Utils;
-using strange.extensions.mediation.impl;
-using Com.Game.Cmd;
-using Com.Game.Data;
-using Com.Game.Events;
-using game.model.vo.fuMo;
 using game.facade.data;
-using com.game.manager;
 using com.game.common.game.model.vo.goods;
 
 public class BagMediator : Mediator

@@ -1,14 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
-using game.data;
 using game.facade.data;
 using game.model.proxy;
 using PureMVC.Patterns;
 using game.model.vo.HeroPlayer;
-using game.manager;
-using game.model.vo.Equip;
 using game.model.vo;
-using game.script;
 
 /// <summary>
 /// Fills the gem bag view from the player's gem map. Each row object holds four cells, and at most

@@ -8,8 +8,6 @@ using game.model.vo.HeroPlayer;
 using PureMVC.Patterns;
 using game.model.vo;
 using System;
-using game.script;
-using game.data;
 
 /// <summary>
 /// Combine screen for one gem kind. It lists the owned copies in rows of four, lets up to five be

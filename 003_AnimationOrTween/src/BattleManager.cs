@@ -2,24 +2,14 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.game.module.test;
-using com.game.Public.Confirm;
-using com.game.module.phone;
 using com.game.module.core;
-using com.game.manager;
 using game.facade;
-using game.utils;
-using game.prompt.confirm;
-using com.game.manager.Loader;
-using com.game.vo;
 
 using UnityEngine.UI;
 
 
 
 
-using com.game.vo;
-using GameFramework;
 
 /// <summary>
 /// Drives one battle scene. It places both teams, queues and plays attack commands, runs the

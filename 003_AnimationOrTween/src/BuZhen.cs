@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataBundle;
 using game.util;
 using game.model.vo.HeroPlayer;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataResource;
 using System.Collections.Generic;
 using game.model.vo.HeroPlayer;
 using game.model.vo.goods;

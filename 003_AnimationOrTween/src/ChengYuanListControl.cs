@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using game.facade;
-using game.facade.tip;
-using game.cmd;
-using game.command;
 
 /// <summary>
 /// Member and applicant list for the player's own guild; one instance at a time, reached through

@@ -5,7 +5,6 @@ using game.facade;
 using PureMVC.Patterns;
 using game.util;
 using game.model.vo.HeroPlayer;
-using game.model.cfgdata;
 
 public class ChongwuUIControl : GUIControl {
 

@@ -1,9 +1,6 @@
 using UnityEngine;
 using com.game.common.config.configData;
 using System.Collections.Generic;
-using com.game.utils;
-using  game.config;
-using com.game.common.game.Activity.ConfigData;
 using com.game.common.game.ZhuShou;
 
 /// <summary>

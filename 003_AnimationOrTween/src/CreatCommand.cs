@@ -1,6 +1,5 @@
 using UnityEngine;
 using PureMVC.Interfaces;
-using game.model.proxy.system;
 using game.controller;
 
 public class CreatCommand : GameBaseCommand {

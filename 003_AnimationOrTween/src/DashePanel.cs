@@ -7,7 +7,6 @@ using game.util;
 using com.game.common.game.model.vo.qiyu;
 using com.game.module.core;
 using com.game.common.game.model.vo;
-using game.facade.req;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 

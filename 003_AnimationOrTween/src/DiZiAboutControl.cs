@@ -6,10 +6,8 @@ using game.model;
 using game.model.proxy;
 using game.facade.data;
 using game.model.vo;
-using game.model.common;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using game.facade.control;
 
 public class DiZiAboutControl : GUIControl
 {

@@ -3,14 +3,9 @@ using System.Linq;
 using System;
 using System.Collections.Generic;
 using com.game.common.game.model.vo;
-using com.game.common.game.model.vo.othavatar;
 using com.game.common.game.model.vo.equip;
 using vo = com.game.common.game.model.vo;
-using game.data;
 using game.model.vo.HeroPlayer;
-using game.model.vo.BeiBao;
-using game.model.vo.ItemNewLevel;
-using com.game.common.game.emun.item;
 using emun = com.game.common.game.emun;
 
 // 装备列表

@@ -8,7 +8,6 @@ using game.facade.data;
 using PureMVC.Patterns;
 using game.model.proxy;
 using game.model.vo.yuanfen;
-using game.model.tuple;
 using game.model.vo;
 using game.facade.net;
 using System.Linq;

@@ -1,21 +1,11 @@
 using System.Linq;
 using PureMVC.Patterns;
 using System.Collections.Generic;
-using game.command.guanQia;
 using PureMVC.Interfaces;
-using Com.Game.Data;
 using game.model.vo.goods;
-using Com.Game.Cmd;
 using game.util;
-using mogo.game;
 using game.model.vo.HeroPlayer;
-using com.game.module.DiZi;
-using game.model.vo.DiZi;
-using Com.Game.Language;
 using com.game;
-using com.u3d.bases.debug;
-using Com.Game.Module;
-using Com.Game.Utils;
 
 public class DiZiMediator : Mediator
 {

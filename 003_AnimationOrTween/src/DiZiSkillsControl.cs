@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using game.facade.data;
-using game.main;
 using game.net;
 using Debug = UnityEngine.Debug;
 using game.model;
@@ -9,7 +8,6 @@ using game.model.proxy;
 using System;
 using game.facade.net;
 using game.model.vo.HeroPlayer;
-using Hotfix_Lib.utils.Timing;
 
 /// <summary>
 /// Screen listing the skills a disciple can equip or swap in, grouped by category tab and paged in

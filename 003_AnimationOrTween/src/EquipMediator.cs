@@ -1,26 +1,15 @@
 using System;
 using System.Collections.Generic;
-using com.game.manager;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using com.game.module.equip;
-using com.game.module.forge;
 using game.facade.data;
 using game.util;
 using game.model.proxy;
-using game.model.vo.util;
 using game.model.vo;
 using game.model.vo.HeroPlayer.IBattlePlayer;
 using IBattlePlayer = game.model.vo.HeroPlayer.IBattlePlayer.IBattlePlayer;
-using com.game.locale;
-using com.game.set;
-using com.game.Public.Message;
 using game.model.vo.HeroPlayer;
-using game.module.battle.mapscene;
-using com.game.Public.Utility;
-using com.game.module.shimen;
 using com.game.module.core;
-using com.game.utils;
 using com.game.common.game.model.vo.equip;
 using UnityEngine;
 

@@ -8,8 +8,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using game.facade;
 using game.log;
-using com.game.module.test;
-using com.game.data;
 using game.model.vo.guanQia;
 using game.model.vo;
 using com.game.common.game.model.vo.equip;

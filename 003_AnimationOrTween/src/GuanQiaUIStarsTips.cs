@@ -6,7 +6,6 @@ using game.facade.net;
 using game.util;
 using PureMVC.Patterns;
 using game.model.vo.guanQia;
-using game.dao;
 
 /// <summary>
 /// Star reward panel for one big level: lists full-star rewards per difficulty and drives the three

@@ -1,9 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using com.lorrimex.game.platform.data.vo;
-using com.elrolio.vo;
-using game.data.enums;
-using game.data.vo.GlobalDataVO;
 using game.model.vo;
 using game.model.vo.goods;
 using UnityEngine;

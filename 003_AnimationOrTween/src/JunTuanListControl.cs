@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using game.facade;
-using game.facade.tip;
-using game.cmd;
 
 /// <summary>
 /// Paged guild browser where the player applies to join a guild or withdraws an application.

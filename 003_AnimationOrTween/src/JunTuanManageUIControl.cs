@@ -1,23 +1,13 @@
 using System;
 using System.Collections.Generic;
-using com.u3d.bases.loader;
 using game.model.vo;
 using Object = UnityEngine.Object;
 using game.facade.net;
 using PureMVC.Patterns;
-using com.game.module.map;
-using com.game.module.gridRender;
 using UnityEngine;
-using com.game.utils;
 using game.util;
-using com.game.locale;
 using com.game.common.config.configData;
 using game.model.vo.goods;
-using com.game.Public.Message;
-using game.model.vo.skill;
-using game.model.service.bag;
-using game.modules.fuben.show;
-using game.model.vo.task;
 
 
 /// <summary>

@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using com.game.utils;
 using game.model.vo.goods;
 using com.game.common.config.configData;
 using game.util;
-using com.u3d.bases.loader;
-using com.game.module.map;
-using com.game.module.gridRender;
 using game.facade.net;
-using game.model.service.bag;
 
 
 public class JunTuanStoreUI : GUIControl

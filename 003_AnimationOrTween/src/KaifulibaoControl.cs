@@ -1,6 +1,5 @@
 using UnityEngine;
 using game.util;
-using DataBundle;
 using game.facade;
 using System.Collections.Generic;
 using PureMVC.Patterns;

@@ -1,21 +1,10 @@
 using System.Collections.Generic;
 using com.game;
-using com.game.hotupassword.model.vo;
-using com.game.manager;
-using game.model.vo.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using com.game.module.core;
-using com.game.module.kaifulibao;
-using com.game.tip;
-using game.module.activities.data;
-using com.game.Public.Message;
 using game.model.vo.HeroPlayer.IBattlePlayer;
 using IBattlePlayer = game.model.vo.HeroPlayer.IBattlePlayer.IBattlePlayer;
-using com.game.locale;
-using com.game.set;
-using com.game.module_Role;
-using game.module.shaolin;
 using game.util;
 
 /// <summary>

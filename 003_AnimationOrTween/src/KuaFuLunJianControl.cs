@@ -4,23 +4,11 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using com.game.module.core;
 using com.game;
-using com.game.data;
 
-using com.game.vo;
-using com.game.module.test;
-using com.game.consts;
 
-using Com.Game.Manager;
-using com.u3d.bases.debug;
-using com.game.utils;
-using game.main;
 using game;
 using System.Collections;
 using game.model.vo.HeroPlayer;
-using game.utls;
-using com.u3d.bases.consts;
-using game.manager;
-using game.data;
 using game.util;
 using game.facade.net;
 using UnityEngine;

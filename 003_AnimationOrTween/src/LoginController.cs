@@ -7,7 +7,6 @@ using com.game.common.game.model.vo.system;
 using game.util;
 using com.game.net;
 using game.facade.net;
-using game.model.proxy.system;
 using game.model.proxy.roles;
 
 public class LoginController

@@ -2,22 +2,13 @@ using UnityEngine;
 using com.game;
 using System.Collections.Generic;
 using System.Collections;
-using com.game.vo;
-using com.game.manager;
 using game.util;
-using com.game.utils;
 using PureMVC.Patterns;
 using game.facade;
 using game.facade.net;
 using game.model;
-using com.u3d.bases.display.character;
-using game.model.vo.hero;
-using game.module.copy.view;
 using game.model.vo.HeroPlayer;
 using com.game.common.game.model.vo.lunjian;
-using game.vip;
-using Assets.script.Public.manager;
-using GameUtil.record;
 
 
 

@@ -9,7 +9,6 @@ using game.facade.net;
 using game.model.vo.goods;
 using game.model.proxy;
 using game.model.vo;
-using game.data.bean;
 using game.util;
 
 /// <summary>

@@ -1,22 +1,10 @@
 using System;
 using System.Collections.Generic;
 using com.game;
-using com.game.manager;
-using com.game.module.lveduo;
-using com.game.module.shenbing;
-using com.game.vo;
-using game.model.vo.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using game.module.skill;
-using com.game.module_Role;
-using com.game.tip;
-using game.ui;
-using com.game.Public.Message;
 using game.model.vo.HeroPlayer.IBattlePlayer;
 using IBattlePlayer = game.model.vo.HeroPlayer.IBattlePlayer.IBattlePlayer;
-using com.game.locale;
-using com.game.set;
 using game.util;
 using com.game.common.game.model.vo.lveduo;
 /// <summary>

@@ -3,18 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using game.model.vo.HeroPlayer;
 using game.util;
-using game.model.vo.quest;
-using game.model.data.quest;
-using game.model.data.hero;
 using game.model.vo.goods;
-using game.model.data.goods;
 using game.log;
-using game.model.data.schoolitem;
-using game.model.vo.item;
 using game.facade.data;
 using game.model.proxy;
 using game.facade;
-using lcn;
 using game.facade.net;
 using PureMVC.Patterns;
 

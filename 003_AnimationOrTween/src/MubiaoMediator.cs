@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using com.game;
-using com.game.manager;
 using com.game.module.core;
-using com.game.module.mubiao;
-using game.model.vo.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using com.game.Public.Message;
 using game.util;
 
 /// <summary>

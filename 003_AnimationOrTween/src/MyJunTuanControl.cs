@@ -5,7 +5,6 @@ using game.model.vo.HeroPlayer;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections.Generic;
-using DataBundle;
 using game.facade;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.lorrimex.game.platform.data.vo;
-using game.data.enums;
 using UnityEngine;
 
 public class NotificationConfigData

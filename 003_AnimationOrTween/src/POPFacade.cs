@@ -1,13 +1,10 @@
 using game.facade;
 using game.model.proxy;
-using game.model.proxy.rank;
 using game.view;
-using game.view.ui;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 
-using game.constants;
 using UnityEngine;
 
 public class POPFacade : Facade

@@ -9,8 +9,6 @@ using game.util;
 using PureMVC.Patterns;
 using UnityEngine;
 using game.log;
-using CSharp;
-using PathologicalGames;
 using Random = System.Random;
 using PureMVC.Interfaces;
 

@@ -3,15 +3,10 @@ using UnityEngine;
 using game.log;
 using game.model.vo;
 using game.facade;
-using game.cmd.model;
-using game.cmd;
-using game.cmd.cost;
 using game.util;
-using game.cmd.userTask;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using System.Linq;
-using game.cmd.cfg;
 using game.model;
 using System.Collections.Generic;
 

@@ -4,7 +4,6 @@ using System;
 using PureMVC.Interfaces;
 using com.game.net;
 using game.util;
-using game.model.proxy.system;
 
 public class RegisterController  {
 	

@@ -1,4 +1,3 @@
-using game.constants;
 using game.facade;
 using game.model.proxy;
 using game.model.proxy.txts;

@@ -2,12 +2,10 @@ using UnityEngine;
 using System.Linq;
 using com.game;
 using game.model.vo;
-using com.game.manager;
 using game.model.vo.HeroPlayer;
 using com.game.common.config.configData;
 using game.model;
 using game.util;
-using DG.Tweening;
 
 /// <summary>
 /// Main header: player stats, resources, locked buttons, tutorial pointers and a debug command box.

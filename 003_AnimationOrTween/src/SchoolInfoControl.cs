@@ -6,7 +6,6 @@ using PureMVC.Patterns;
 using System;
 using game.util;
 using com.game.common.game.model.vo.equip;
-using com.game.common.log;
 
 /// <summary>
 /// Overview panel for the player's sect: header fields, stamina and energy bars with four

@@ -3,17 +3,10 @@ using game.controller;
 using game.model.proxy;
 using UnityEngine;
 using game.facade;
-using game.model.proxy.role;
 using game.model.vo;
-using com.game.module.role;
 using game.model.proxy.txts;
-using game.convert;
-using game.constants;
-using game.module.role.ui;
-using COMMON.OMBAT_PARAMETER;
 using game.util;
 using com.game.common.game.model.vo.system;
-using com.game.module.roleCreate;
 
 
 public class ServerListController : GameBaseCommand

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using game.data_item.battle;
 
 /// <summary>
 /// Plays one special-skill attack in three stages: charge-up with the banner, then travel or hit

@@ -1,16 +1,12 @@
 using com.game.common.config.configData;
 using UnityEngine;
 using System;
-using com.game.manager;
 using System.Collections.Generic;
 using com.game.module.core;
 using game.model.vo.goods;
-using fin_u3d;
 using game.model.vo;
 using game.model.vo.HeroPlayer;
 using game.model.vo.guanQia;
-using game.utils;
-using game.mediator;
 using game.facade.net;
 using game.facade.data;
 using game.model.proxy;

@@ -5,9 +5,7 @@ using game.model;
 using game.model.vo;
 using game.model.vo.HeroPlayer;
 using com.game.common.game.model.vo.equip;
-using usr.lang;
 using game.model.vo.goods;
-using usr.jineng.config;
 using Attribute = com.game.common.game.model.vo.equip.Attribute;
 
 public class Tips : MonoBehaviour

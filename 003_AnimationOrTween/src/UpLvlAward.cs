@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.game.module.guide;
-using com.game.module.qiyu;
 
 public class UpLvlAward : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using game.model.vo.goods;
 using game.util;
 using game.model.vo;
-using game.model.vo.herobaseinfo;
 using System.Collections.Generic;
 
 public class UseGoodsUIItem : MonoBehaviour

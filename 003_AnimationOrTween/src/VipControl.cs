@@ -5,17 +5,13 @@ using game.model.vo.HeroPlayer;
 using game.facade.data;
 using PureMVC.Interfaces;
 using game.util;
-using com.game.vo;
 using game.model.vo.goods;
 using game.facade.net;
 using PureMVC.Patterns;
 using game.facade;
 using game.model.proxy;
-using com.game.common.module;
 using com.game.common.game.model.vo.vip;
 using com.game.common.config.configData;
-using Utils;
-using com.game.common.utils;
 
 
 /// <summary>

@@ -6,19 +6,12 @@ using game.facade.net;
 using game.model.proxy;
 using System.Collections.Generic;
 using game.model.vo.goods;
-using game.data.resource;
-using game.driver.network;
-using game.model.vo.net;
 using game.net;
 
 using game.model.vo;
-using game.data.bean;
 
 using game.model.vo.HeroPlayer;
-using com.game.common.game.model.vo.info;
 using com.game.common.game.model.vo.vip;
-using game.driver.movie;
-using com.game.client.vo;
 using game.facade.data;
 using game.util;
 

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using game.model.vo.HeroPlayer;
-using game.net.data;
-using game.net.vo;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
 using Object = System.Object;
 using game.facade;
-using XMLGame;
 
 /// <summary>
 /// Mediator that refreshes the open beast screen when the server pushes a "WEISHOU_UPDATE"

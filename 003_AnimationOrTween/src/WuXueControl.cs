@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using com.game.manager;
 using com.game.module.core;
-using com.game.module.Effect;
-using com.game.Public.Confirm;
-using com.game.Public.Message;
-using com.game.utils;
 using game.facade.data;
 using game.facade.net;
 using game.model.proxy;

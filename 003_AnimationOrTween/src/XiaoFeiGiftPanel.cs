@@ -7,15 +7,11 @@ using game.model.vo;
 using game.model.vo.HeroPlayer;
 using game.util;
 using com.game.common.config.configData;
-using game.model.role;
 using PureMVC.Interfaces;
 using UnityEngine;
-using game.model.vo.challenge;
-using com.game.common.manager;
 using Math = System.Math;
 using game.model;
 using com.game.module.core;
-using com.Reign.resource;
 
 /// <summary>
 /// Spending-reward panel: one row per tier from the gift data, a claim button per row and a

@@ -1,4 +1,3 @@
-using com.ngjoin.sdk;
 using System;
 using System.Runtime.InteropServices;
 using responseVO = System.Object;

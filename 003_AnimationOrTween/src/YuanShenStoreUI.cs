@@ -4,16 +4,12 @@ using System.Linq;
 using PureMVC.Patterns;
 using game.facade.net;
 using UnityEngine;
-using com.Reign.resource;
 using game.util;
 using PureMVC.Interfaces;
 using game.facade;
 using game.model;
-using game.model.vo.property;
-using game.model.role;
 using game.model.vo;
 using game.model.vo.HeroPlayer;
-using game.model.cmd.GetHeroCmd;
 using game.model.vo.goods;
 using com.game.common.config.configData;
 

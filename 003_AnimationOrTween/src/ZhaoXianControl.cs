@@ -6,15 +6,10 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
-using Service.game.param.item;
 
-using framework;
 using game.facade.net;
 using game.model.vo;
-using game.model.vo.entity;
-using game.model.vo.equip;
 using game.model.vo.goods;
-using game.model.vo.map;
 using game.util;
 using game.model.vo.HeroPlayer;
 using com.game.common.game.model.vo.equip;

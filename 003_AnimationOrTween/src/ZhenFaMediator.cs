@@ -3,11 +3,8 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections.Generic;
-using game.model.vo.build;
-using Cross;
 using game.model.vo.goods;
 using game.model.vo;
-using game.data.bean;
 
 /// <summary>
 /// PureMVC mediator for the formation screen and its companion tab.

@@ -4,11 +4,7 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.util;
-using game.mvc;
-using game.mvc.model;
-using game.mvc.view;
 using game.facade;
-using game.mvc.message;
 
 public class friendController : GUIControl {
 

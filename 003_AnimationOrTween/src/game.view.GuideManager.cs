@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.nucleus.mvc.module;
-using com.nucleus.mvc.proxy;
-using com.nucleus.mvc.view;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using game.equip;
-using game.manager;
 using game.util;
 using game.facade;
 using game.log;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using game.util;
 using System.Collections.Generic;
-using AssetBundles;
 using PureMVC.Patterns;
 using System;
 

@@ -1,5 +1,3 @@
-using com.game.consts;
-using game.module.generalcomponent;
 using UnityEngine;
 
 namespace game.view

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
-using game.utils;
-using game.netData.response;
 using System;
-using game.data_item.battle;
 
 namespace game.controller
 {

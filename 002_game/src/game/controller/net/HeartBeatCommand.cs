@@ -2,12 +2,8 @@ using com.game.net;
 using PureMVC.Interfaces;
 using com.game;
 using game.net;
-using game.net.hapler.data;
-using com.game.manager;
 using game.model;
-using game.model.data;
 using com.game.module.core;
-using com.game.net.core;
 using game.util;
 
 namespace game.controller.net {

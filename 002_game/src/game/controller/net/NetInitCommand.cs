@@ -9,24 +9,10 @@ using com.game.net.game.controller.wuxue;
 using game.log;
 using game.util;
 using PureMVC.Interfaces;
-using game.model.proxy.publicsite;
-using com.game.net.game.controller.fushoufen;
-using game.controller.net.publicsite;
 using com.game.net.game.controller.gamerun;
-using game.datas;
-using game.model.DataProxy.current;
-using com.game.net.game.controller.net.jiangzhuang;
 using com.game.net.game.controller.net.zhenfa;
 using com.game.net.game.controller.net.school;
-using game.view.guanQia.mubiao;
-using game.view.guanQia.kaifuhuodong;
-using game.view.vip;
 using com.game.net.game.controller.DiZi;
-using com.game.net.game.model.response.DiZi;
-using game.view.acounts.friend;
-using game.view.chongwu;
-using game.view.loginGongGao;
-using game.view.GuanZhu;
 namespace game.controller.net
 {
 	/// <summary>

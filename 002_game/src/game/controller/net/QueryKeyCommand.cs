@@ -1,20 +1,10 @@
 using game.util;
-using game.consts;
 using game.model.netip;
 using PureMVC.Interfaces;
-using game.datas;
 using game.facade.net;
 using com.game.net;
 using game.model.proxy;
-using game.view.login;
-using game.manager;
-using com.game.net.game.controller.dizi;
-using game.model.proxy.app.gameServer.response.zhenfa;
-using game.model.DataProxy.current;
-using com.game.net.game.controller.net.achieve;
-using com.game.net.game.controller.net.yinshua;
 using com.game.net.game.controller.net.school;
-using com.game.net.game.model.response.yunba;
 using com.game.net.game.controller.Bag;
 using game.model.proxy.app;
 

@@ -6,9 +6,7 @@ using game.model.proxy.txts;
 using game.util;
 using game.log;
 using game.facade.data;
-using game.model.utils;
 using UnityEngine;
-using game.config;
 
 namespace game.model.config
 {

@@ -5,9 +5,7 @@ using game.model.proxy;
 using game.model.proxy.txts;
 using game.util;
 using game.facade.data;
-using game.model.utils;
 using UnityEngine;
-using game.config;
 
 namespace game.model.config
 {

@@ -1,4 +1,3 @@
-using game.core.SerializationFast;
 using game.util;
 
 namespace game.model.config

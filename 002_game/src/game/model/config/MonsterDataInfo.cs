@@ -1,6 +1,5 @@
 using PureMVC.Patterns;
 using game.util;
-using game.model.utils;
 using UnityEngine;
 
 namespace game.model.config

@@ -5,7 +5,6 @@ using game.model.proxy.txts;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.facade;
-using game.mvc.vo;
 
 namespace game.model.config
 {

@@ -8,11 +8,8 @@ using game.facade.net;
 using PureMVC.Patterns;
 
 using UnityEngine;
-using game.model.proxy.utils;
-using game.model.proxy.shop;
 using game.model.proxy.roles;
 using game.facade;
-using game.model.utils;
 using game.model.service;
 using game.model;
 using game.log;

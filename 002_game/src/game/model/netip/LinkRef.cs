@@ -1,6 +1,5 @@
 using game.facade;
 using game.facade.data;
-using game.config;
 
 namespace game.model.netip
 {

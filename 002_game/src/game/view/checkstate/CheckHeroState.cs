@@ -5,7 +5,6 @@ using game.model.proxy;
 using game.net;
 using game.model.gamestatus;
 using com.game;
-using game.model.datainfo;
 namespace game.view.checkstate
 {
 	public class CheckHeroState

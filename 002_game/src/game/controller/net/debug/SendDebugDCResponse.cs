@@ -1,9 +1,7 @@
 using com.game.net;
 using PureMVC.Interfaces;
 using game.log;
-using com.game.net.game.controller.net.sdk;
 using game.util;
-using game.datas;
 
 
 namespace game.controller.net.debug

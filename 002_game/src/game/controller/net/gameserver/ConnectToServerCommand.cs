@@ -1,6 +1,5 @@
 using game.facade.net;
 using game.model.proxy;
-using game.net.controller.command;
 using game.util;
 using game.model.proxy.app;
 using game.log;

@@ -5,13 +5,9 @@ using game.facade.net;
 using PureMVC.Patterns;
 
 using UnityEngine;
-using game.model.proxy.utils;
 using game.log;
-using game.model.proxy.shop;
 using game.model.proxy.roles;
 using game.facade;
-using game.model.utils;
-using game.model.service.otherService;
 using game.model.service;
 using game.model.proxy.status;
 using game.model.proxy;

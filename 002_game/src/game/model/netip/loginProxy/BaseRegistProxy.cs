@@ -2,7 +2,6 @@ using game.facade;
 using game.facade.net;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using game.facade.net.vo;
 using game.facade.data;
 
 namespace game.model.netip.loginProxy

@@ -2,7 +2,6 @@ using game.log;
 using game.model.proxy;
 using PureMVC.Interfaces;
 using game.facade;
-using game.facade.net.vo;
 
 
 

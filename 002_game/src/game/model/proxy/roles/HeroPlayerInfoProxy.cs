@@ -3,7 +3,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.model.vo.HeroPlayer;
 using game.util;
-using game.model.service.otherService;
 using game.facade;
 
 namespace game.model.proxy.roles

@@ -1,4 +1,3 @@
-using com.game.common.game.model.vo.map;
 
 namespace game.model.vo.HeroPlayer
 {

@@ -1,7 +1,4 @@
 using com.game;
-using com.game.data;
-using Com.Game.Module.Xinshou;
-using Com.Game.Utils;
 using game.log;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using com.game;
-using PathologicalGames;
 using UnityEngine;
 
 namespace com.game.common.config.configData

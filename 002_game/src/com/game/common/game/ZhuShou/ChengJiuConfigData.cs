@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.game.data;
 namespace com.game.common.game.ZhuShou
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using com.game.net.utils;
 
 namespace com.game.common.game.ZhuShou
 {

@@ -1,5 +1,4 @@
 using com.game.net;
-using com.game.net.client.request.login;
 using com.game.util;
 using game.facade;
 using game.facade.login;

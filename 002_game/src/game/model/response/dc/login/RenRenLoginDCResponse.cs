@@ -14,11 +14,7 @@ using game.facade.app;
 using game.facade.net;
 using com.game.net;
 using game.facade.login;
-using game.module;
-using game.model.proxy.sence;
-using prilano.sdk;
 using game.model.service.chat.ChatModeService;
-using game.model.proxy.socials;
 using game.model.proxy.status;
 
 namespace game.model.response.dc.login

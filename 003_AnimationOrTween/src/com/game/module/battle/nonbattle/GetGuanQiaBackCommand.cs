@@ -1,12 +1,5 @@
-using com.game.module.map;
 using game.model.vo.guanQia;
-using com.game.module.test;
-using MathUtils;
-using com.game.utils;
 using PureMVC.Interfaces;
-using App.Controller;
-using App.Control.Invoke;
-using App.Control;
 
 using game.model.vo.HeroPlayer;
 namespace com.game.module.battle.nonbattle

@@ -5,7 +5,6 @@ using PureMVC.Interfaces;
 using game.model.proxy;
 using game.model.vo.HeroPlayer;
 using game.model.vo.goods;
-using com.game.client.cache;
 using game.controller.init;
 
 namespace com.game.net.game.controller.Equip

@@ -2,13 +2,11 @@
  * 尾兽上阵，下阵
  */
 using System;
-using com.game.module.fight;
 using com.game.util;
 using com.game.net;
 using game.model;
 using game.model.proxy;
 using game.model.proxy.app;
-using game.model.vo.player;
 using game.util;
 using game.log;
 using game.controller;

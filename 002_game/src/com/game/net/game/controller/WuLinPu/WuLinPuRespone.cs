@@ -2,14 +2,10 @@ using game.controller;
 using com.game.net;
 using System;
 using System.Collections.Generic;
-using game.manager;
 using game.util;
 using game.model.vo.HeroPlayer;
 using game.facade.data;
-using game.model.vo.item;
 using game.model.proxy;
-using game.command.fight;
-using com.game.client.Configs;
 using game.log;
 using com.game.net.game.controller.WuLinPu;
 

@@ -5,12 +5,9 @@ using game.facade.net;
 using game.model;
 using game.model.proxy;
 using game.model.proxy.app;
-using game.model.vo.player;
 using game.util;
 using game.log;
 using com.game.net.game.controller.XiuLian;
-using BaseRes;
-using PMD;
 
 
 

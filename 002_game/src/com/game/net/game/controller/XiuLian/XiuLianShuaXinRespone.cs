@@ -1,12 +1,8 @@
 using com.game.net;
-using game.manager;
 using game.util;
 using game.model.vo.HeroPlayer;
 using game.facade.data;
-using game.model.vo.item;
 using game.model.proxy;
-using game.command.fight;
-using com.game.client.Configs;
 using game.log;
 
 namespace com.game.net.game.controller.XiuLian

@@ -5,13 +5,10 @@ using game.facade.net;
 using game.model;
 using game.model.proxy;
 using game.model.proxy.app;
-using game.model.vo.player;
 using game.util;
 using game.log;
 
 
-using BaseRes;
-using PMD;
 using com.game.net.game.controller.ZhuShou;
 
 namespace com.game.net.game.controller.ZhuShou

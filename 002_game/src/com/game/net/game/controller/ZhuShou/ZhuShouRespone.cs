@@ -1,4 +1,3 @@
-using com.game.net.game.server.headServer.msgAgentServer;
 using com.game.net;
 using game.facade.data;
 using game.facade;
@@ -9,8 +8,6 @@ using game.controller;
 using game.model.proxy;
 using com.game.common.game.ZhuShou;
 using game.util;
-using com.game.net.game.server.headServer.commResponseDisconnectServer;
-using com.game.data;
 using game.model.vo.HeroPlayer;
 
 namespace com.game.net.game.controller.ZhuShou

@@ -4,7 +4,6 @@ using game.util;
 using PureMVC.Patterns;
 using UnityEngine;
 using game.facade;
-using game.TGA;
 
 
 namespace com.game.net.game.controller.guanQia

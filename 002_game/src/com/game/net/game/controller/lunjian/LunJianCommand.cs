@@ -1,6 +1,5 @@
 using System;
 using game.controller;
-using game.controller.lunjian;
 using game.util;
 using com.game.net;
 using game.log;

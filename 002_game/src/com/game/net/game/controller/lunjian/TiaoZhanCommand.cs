@@ -6,8 +6,6 @@ using game.util;
 using PureMVC.Patterns;
 using game.facade;
 using game.facade.pop;
-using game.model.vo.model;
-using SmartCSharp.Data.SJSON;
 
 namespace com.game.net.game.controller.lunjian
 {

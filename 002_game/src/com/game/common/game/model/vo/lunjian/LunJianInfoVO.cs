@@ -1,11 +1,8 @@
 using System;
 using com.game.net;
 using System.Collections.Generic;
-using com.game.manager;
 using game.model.vo;
 using game.log;
-using com.game.vo;
-using WXB;
 
 namespace com.game.common.game.model.vo.lunjian
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using game.model.vo;
 using com.game.net;
-using com.u3d.bases.debug;
 
 namespace com.game.common.game.model.vo.lveduo
 {

@@ -1,6 +1,5 @@
 using game.model.vo;
 using com.game.net;
-using com.u3d.bases.debug;
 
 namespace com.game.common.game.model.vo.qiyu
 {

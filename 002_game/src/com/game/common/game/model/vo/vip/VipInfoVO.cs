@@ -1,7 +1,6 @@
 using game.model.vo;
 using com.game.net;
 using System.Xml.Serialization;
-using com.u3d.bases.debug;
 
 namespace com.game.common.game.model.vo.vip
 {

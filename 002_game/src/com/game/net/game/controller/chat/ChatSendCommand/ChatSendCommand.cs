@@ -1,6 +1,5 @@
 using System;
 using com.game.net;
-using com.game.public_;
 using game.facade;
 using game.facade.app;
 using game.model.net.clientconnect;
@@ -8,10 +7,6 @@ using game.model.proxy.roles;
 using game.util;
 using PureMVC.Interfaces;
 using game.controller;
-using game.model.vo.chat;
-using game.model.data;
-using game.manager;
-using game.view.popup;
 
 namespace com.game.net.game.controller.chat.ChatSendCommand
 {

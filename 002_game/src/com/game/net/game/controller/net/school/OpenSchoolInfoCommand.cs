@@ -2,8 +2,6 @@ using PureMVC.Interfaces;
 using game.model.proxy;
 using game.facade.net;
 using game.model.proxy.app;
-using game.pure.setting;
-using game.render.sprite.feng;
 using com.game.net.game.controller.net.school;
 
 

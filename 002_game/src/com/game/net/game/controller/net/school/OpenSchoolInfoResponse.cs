@@ -1,5 +1,4 @@
 using com.game.net;
-using com.game.net.game.model.response.school;
 using game.log;
 using com.game.net.game.controller.net.school;
 using game.model.vo.HeroPlayer;

@@ -1,7 +1,6 @@
 namespace com.game.net.game.model.response.Equip
 {
     using com.game.net;
-    using com.game.vo;
     using global::game.facade;
     using global::game.log;
     using global::game.model.net;

@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 using game.controller;
-using com.game.client.tool;
 using game.log;
 using PureMVC.Interfaces;
 using game.model.proxy;
 using game.model.vo;
-using game.model.vo.UI;
 using game.model.vo.goods;
 using com.game.util;
 using game.util;
-using game.model.vo.map;
 using PureMVC.Patterns;
 using com.game.net.game.model.response.Equip;
 using com.game.module.core;

@@ -1,7 +1,6 @@
 namespace com.game.net.game.model.response.Equip
 {
     using com.game.net;
-    using com.game.vo;
     using global::game.model.vo.HeroPlayer;
     using global::game.util;
     using PureMVC.Interfaces;

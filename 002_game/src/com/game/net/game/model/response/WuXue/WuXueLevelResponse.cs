@@ -1,7 +1,6 @@
 namespace com.game.net.game.model.response.WuXue
 {
     using com.game.net;
-    using com.game.vo;
     using global::game.log;
     using global::game.model.net;
     using global::game.util;

@@ -8,7 +8,6 @@ using game.model.vo.HeroPlayer;
 using PureMVC.Patterns;
 using game.facade.app;
 using com.game.common.game.model.vo.equip;
-using com.game.common.game.model.vo.skill;
 using game.model.vo.guanQia;
 using UnityEngine;
 

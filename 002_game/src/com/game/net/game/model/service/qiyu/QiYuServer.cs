@@ -1,6 +1,5 @@
 using game.facade;
 using game.log;
-using game.model.vo.raw_flower;
 using System.Collections.Generic;
 using game.util;
 using PureMVC.Patterns;

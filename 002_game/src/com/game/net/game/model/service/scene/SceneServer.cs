@@ -1,11 +1,9 @@
 using System;
-using game.model.instance;
 using game.facade.data;
 using game.util;
 using game.model.vo.guanQia;
 using game.model.vo.HeroPlayer;
 using game.model.proxy;
-using game.model.proxy.scene;
 using game.facade;
 using PureMVC.Patterns;
 using com.game.net;

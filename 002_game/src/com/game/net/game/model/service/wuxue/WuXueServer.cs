@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using game.model.instance;
 using game.facade.data;
-using game.model.proxy.wuxue;
 using com.game.common.game.model.vo.wuxue;
 using game.model.vo.HeroPlayer;
 using game.model.proxy;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
-using game.model.instance;
 using game.facade.data;
 using game.model.vo.HeroPlayer;
-using game.model.proxy.zhenfa;
 using com.game.common.game.model.vo.equip;
 using com.game.net;
 
@@ -11,7 +9,6 @@ using game.util;
 using game.log;
 using game.model.proxy;
 using game.model.vo.jingmai;
-using game.model.vo.shuxing;
 using PureMVC.Patterns;
 
 namespace com.game.net.game.model.service.zhenfa

@@ -1,7 +1,5 @@
-using game.model.instance;
 using game.facade.data;
 using game.model.vo.HeroPlayer;
-using game.model.proxy.zhenfa;
 using com.game.common.game.model.vo.equip;
 using com.game.net;
 
@@ -9,7 +7,6 @@ using game.util;
 using game.log;
 using game.model.proxy;
 using game.model.vo.jingmai;
-using game.model.vo.shuxing;
 using com.game.net;
 
 namespace com.game.net.game.model.service.zhenfa

@@ -1,17 +1,11 @@
 using PureMVC.Patterns;
 using com.game.util;
 using com.game.net;
-using game.model.vo.zhenfa;
 using game.model.proxy;
-using game.model.proxy.zhenfa;
 using game.util;
 using game.log;
-using game.data.bean;
-using game.data.bean.pojo;
-using game.data.bean.util;
 using game.model.vo.login;
 using game.model.vo.HeroPlayer;
-using game.manager.language;
 
 namespace com.game.net.game.model.response.dc.zhenfa
 {
