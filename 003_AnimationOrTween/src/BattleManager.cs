@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using com.game.module.core;
 using game.facade;
 
-using UnityEngine.UI;
 
 
 
