@@ -1,0 +1,129 @@
+// Stand-in for the game's servers, which can't be had: on 127.0.0.1, the HTTP login, portal and
+// resource host, and the TCP data and game servers with the client's framing, code kit and key
+// handshake. It lets the client's code run and holds no game rules: accounts and roles live in
+// memory, and every request gets a reply in the layout its reader reads.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using StandIn.Http;
+using StandIn.State;
+using StandIn.Tcp;
+
+namespace StandIn
+{
+    public sealed class StandInServer : IDisposable
+    {
+        /// <summary>The address the server binds and the one its replies point the client at.</summary>
+        public const string Host = "127.0.0.1";
+
+        private readonly List<Session> sessions = new List<Session>();
+        private TcpListener data;
+        private TcpListener game;
+        private HttpHost http;
+        private int nextSession;
+        private volatile bool stopped;
+
+        public Settings Settings { get; private set; }
+        public int HttpPort => http.Port;
+        public int DataPort => ((IPEndPoint)data.LocalEndpoint).Port;
+        public int GamePort => ((IPEndPoint)game.LocalEndpoint).Port;
+        public Accounts Accounts { get; } = new Accounts();
+        public ConfigTables Tables { get; private set; }
+        public Dispatch Dispatch { get; } = new Dispatch();
+
+        public static StandInServer Start(Settings s)
+        {
+            StandInServer server = new StandInServer { Settings = s };
+            server.Tables = ConfigTables.Load(s.ResourcesPath);
+            Replies.AccountReplies.Register(server.Dispatch);
+            server.data = server.Listen(s.DataPort, "data");
+            server.game = server.Listen(s.GamePort, "game");
+            server.http = HttpHost.Start(server, s.HttpPort);
+            server.Log("listening on " + Host + ": http " + server.HttpPort + ", data " + server.DataPort + ", game " + server.GamePort
+                + "; tables: " + server.Tables.Disciples.Count + " disciples, " + server.Tables.Goods.Count + " items, " + server.Tables.Equips.Count + " equipment");
+            return server;
+        }
+
+        private TcpListener Listen(int port, string kind)
+        {
+            TcpListener l = new TcpListener(IPAddress.Parse(Host), port);
+            l.Start();
+            Thread t = new Thread(() => Accept(l, kind)) { IsBackground = true, Name = "stand-in " + kind };
+            t.Start();
+            return l;
+        }
+
+        private void Accept(TcpListener l, string kind)
+        {
+            while (!stopped)
+            {
+                TcpClient c;
+                try
+                {
+                    c = l.AcceptTcpClient();
+                }
+                catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
+                {
+                    return;
+                }
+                c.NoDelay = true;
+                Session s = new Session(this, c, kind, Interlocked.Increment(ref nextSession));
+                lock (sessions)
+                {
+                    sessions.Add(s);
+                }
+                Log(kind + "#" + s.Id + " opened");
+                new Thread(s.Run) { IsBackground = true, Name = "stand-in " + kind + "#" + s.Id }.Start();
+            }
+        }
+
+        internal void Forget(Session s)
+        {
+            lock (sessions)
+            {
+                sessions.Remove(s);
+            }
+        }
+
+        /// <summary>Pushes [module][sub] to every open game-server connection, e.g. (39, 1) kick,
+        /// (39, 0) or (34, 0) logged in elsewhere. Returns how many got it.</summary>
+        public int PushToGame(int module, int sub)
+        {
+            List<Session> game;
+            lock (sessions)
+            {
+                game = sessions.FindAll(x => x.Kind == "game");
+            }
+            foreach (Session s in game)
+            {
+                s.Push(new Wire.ByteWriter().Byte(module).Byte(sub));
+            }
+            Log("push " + module + "/" + sub + " to " + game.Count + " game connection(s)");
+            return game.Count;
+        }
+
+        internal void Log(string line)
+        {
+            Console.WriteLine("[stand-in] " + line);
+        }
+
+        public void Dispose()
+        {
+            stopped = true;
+            data?.Stop();
+            game?.Stop();
+            http?.Stop();
+            List<Session> all;
+            lock (sessions)
+            {
+                all = new List<Session>(sessions);
+            }
+            foreach (Session s in all)
+            {
+                s.Dispose();
+            }
+        }
+    }
+}

@@ -1,0 +1,190 @@
+// Stand-in for the game's servers: the player record that join game sends, written in the layout
+// of the client's SchoolInfoVO.bytesRead and the VOs it calls (GoodsVO, EquipVO2, HeroPlayerInfoVO,
+// YongChuangInfo). It holds what a new role starts with: a few items and equipment from the config
+// tables, and the disciples taken at the first-disciple choice. No game rules.
+using System.Collections.Generic;
+using System.IO;
+using ICSharpCode.SharpZipLib.Zip;
+using StandIn.Wire;
+
+namespace StandIn.State
+{
+    public sealed class PlayerRecord
+    {
+        public sealed class GoodsItem
+        {
+            public int Loc;
+            public int Id;
+            public int Num;
+        }
+
+        public sealed class EquipItem
+        {
+            public long OnlyId;
+            public int EquipId;
+            public string Name;
+            public string ChengZhang;
+        }
+
+        public sealed class DiscipleItem
+        {
+            public long Id;
+            public ConfigTables.Disciple Config;
+            public int Loc;
+        }
+
+        public long Money = 10000;
+        public long YuanBao = 100;
+        public int TiLi = 30;
+        public int AllTiLi = 30;
+        public int YuanQi = 30;
+        public int AllYuanQi = 30;
+        public readonly List<GoodsItem> Goods = new List<GoodsItem>();
+        public readonly List<EquipItem> Equips = new List<EquipItem>();
+        public readonly List<DiscipleItem> Disciples = new List<DiscipleItem>();
+
+        /// <summary>The record of a new role: the first three items (one each, slots 1..3) and the
+        /// first three pieces of equipment of the tables.</summary>
+        public static PlayerRecord NewRole(ConfigTables tables)
+        {
+            PlayerRecord r = new PlayerRecord();
+            for (int i = 0; i < tables.Goods.Count && i < 3; i++)
+            {
+                r.Goods.Add(new GoodsItem { Loc = i + 1, Id = tables.Goods[i], Num = 1 });
+            }
+            for (int i = 0; i < tables.Equips.Count && i < 3; i++)
+            {
+                ConfigTables.Equip e = tables.Equips[i];
+                r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, Name = e.Name, ChengZhang = e.ChengZhang });
+            }
+            return r;
+        }
+
+        /// <summary>The disciple ids JiaruGame offers as the first disciple.</summary>
+        public static List<int> FirstDiscipleOffer(ConfigTables tables)
+        {
+            List<int> ids = new List<int>();
+            for (int i = 0; i < tables.Disciples.Count && i < 3; i++)
+            {
+                ids.Add(tables.Disciples[i].Id);
+            }
+            return ids;
+        }
+
+        /// <summary>CREATE_FIRST_DIZI: the chosen disciple, then two more of the table, all in
+        /// the line-up (loc 1..3). The client keys disciples by config id, so each id comes once.</summary>
+        public void TakeFirstDisciple(ConfigTables tables, int chosenId)
+        {
+            if (Disciples.Count > 0)
+            {
+                return;
+            }
+            List<ConfigTables.Disciple> picked = new List<ConfigTables.Disciple>();
+            ConfigTables.Disciple chosen = tables.FindDisciple(chosenId);
+            if (chosen != null)
+            {
+                picked.Add(chosen);
+            }
+            foreach (ConfigTables.Disciple d in tables.Disciples)
+            {
+                if (picked.Count >= 3) break;
+                if (!picked.Contains(d)) picked.Add(d);
+            }
+            for (int i = 0; i < picked.Count; i++)
+            {
+                Disciples.Add(new DiscipleItem { Id = 200001 + i, Config = picked[i], Loc = i + 1 });
+            }
+        }
+
+        /// <summary>SchoolInfoVO.bytesRead, field by field.</summary>
+        public byte[] SchoolInfo(Role role)
+        {
+            ByteWriter w = new ByteWriter();
+            // bytesWriteForBaseInfo (with bytesWriteForUpLv)
+            w.Int(role.Id).Utf(role.Name);
+            w.Long(0).Int(1).Int(1).Int(0);                 // campWeiWang, campLv, maxDiZiLv, maxDiZiStrengthenLv
+            w.Long(Money).Long(YuanBao).Int(0);             // money, yuanBao, ShengWang
+            w.Int(TiLi).Int(0).Int(AllTiLi);                // tiLi, nextTiLi, allTiLi
+            w.Int(YuanQi).Int(0).Int(AllYuanQi);            // yuanQi, nextYuanQi, allYuanQi
+            w.Utf(role.HeadId.ToString());                  // bytesWriteForHead
+            w.Short(Goods.Count);
+            foreach (GoodsItem g in Goods)
+            {
+                w.Short(g.Loc).Int(g.Id).Short(g.Num);      // GoodsVO
+            }
+            w.Short(Equips.Count);
+            foreach (EquipItem e in Equips)
+            {
+                // EquipVO2: onlyId, equipId, lv, smaQuality, chushi, chengzhang, nextLv, money,
+                // three attribute lists, name, starLv, currentAdd, nextAdd, starTaoLv, starTaoAdd
+                w.Long(e.OnlyId).Int(e.EquipId).Short(1).Byte(0).Int(0).Utf(e.ChengZhang).Short(2).Int(0);
+                w.Byte(0).Byte(0).Byte(0);
+                w.Utf(e.Name).Int(0).Int(0).Int(0).Int(0).Int(0);
+            }
+            w.Short(0);                                     // skills (HeroPlayerSkillVO)
+            w.Short(0);                                     // formations (ZhenFaInfoVO)
+            w.Long(0).Int(0);                               // nowZhenFaId, nowChuZhanShenJia
+            w.Byte(0);                                      // equipment and skill slots
+            w.Byte(Disciples.Count);
+            foreach (DiscipleItem d in Disciples)
+            {
+                WriteDisciple(w, d);
+            }
+            w.Byte(0);                                      // hunPo
+            w.Int(0);                                       // big levels (BigLevelInfoVO)
+            w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
+            w.Byte(0).Byte(0);                              // hasChickenNum, hasYuanQiDanNum
+            // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
+            w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
+            w.Byte(0);                                      // guide steps
+            w.Byte(0);                                      // chengJiu
+            w.Byte(0);                                      // meiRiRenWu
+            w.Int(0);                                       // YuanShen
+            w.Byte(0);                                      // weiShou line-up
+            w.Int(0);                                       // weiShou (weishouVO)
+            w.Bool(false);
+            w.Int(0);                                       // bagua holes (zhuangbeikongmapVO)
+            w.Int(0);                                       // gems (baoshimapVO)
+            return w.ToArray();
+        }
+
+        /// <summary>HeroPlayerInfoVO.bytesRead: id, showId, btyesReadBase, skills, equipment, meridians,
+        /// the four activated-fate lists (each led by its type byte, which the client stores back into
+        /// YuanFenType, so the client's values are sent), then training.</summary>
+        private static void WriteDisciple(ByteWriter w, DiscipleItem d)
+        {
+            ConfigTables.Disciple c = d.Config;
+            w.Long(d.Id).Int(c.Id);
+            w.Int(1).Int(0).Long(0).Long(100);              // lv, breakLv, exp, needExp
+            w.Int(c.ShenJia);                               // price
+            w.Int(c.ZhenQi).Int(c.ZhenQi);                  // nowZhenQi, maxZhenQi
+            w.Int(c.QiXue).Int(c.WuLi).Int(c.NeiLi).Int(c.ShenFa).Int(c.FangYu);
+            w.Int(c.MingZhong).Utf("0").Int(c.ShanBi).Utf("0").Int(c.BaoJi).Utf("0").Int(c.KangBao).Utf("0").Int(c.HuiXin).Utf("0");
+            w.Byte(d.Loc);
+            w.Byte(0);                                      // skills
+            w.Byte(0);                                      // equipment
+            w.Byte(0);                                      // meridians
+            w.Byte(5).Byte(0);                              // YuanFenType.DIZI
+            w.Byte(7).Byte(0);                              // YuanFenType.ZHUANGBEI
+            w.Byte(6).Byte(0);                              // YuanFenType.JINENG
+            w.Byte(4).Byte(0);                              // YuanFenType.ZHENFA
+            w.Int(0).Int(0).Byte(0);                        // xinQing, chengGongLv, training attributes
+        }
+
+        /// <summary>What JoinGameBackDCResponse reads: a zip whose one entry is named by the
+        /// record's byte length and holds the record.</summary>
+        public static byte[] Zip(byte[] record)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (ZipOutputStream zip = new ZipOutputStream(ms))
+                {
+                    zip.PutNextEntry(new ZipEntry(record.Length.ToString()));
+                    zip.Write(record, 0, record.Length);
+                    zip.CloseEntry();
+                }
+                return ms.ToArray();
+            }
+        }
+    }
+}
