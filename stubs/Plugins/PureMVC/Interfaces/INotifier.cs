@@ -1,0 +1,17 @@
+// Stands in for the PureMVC framework's missing parts (the first commit holds the rest in 002_game/src/PureMVC).
+namespace PureMVC.Interfaces
+{
+    /// <summary>
+    /// Sends notifications through the facade whose multiton key it was given.
+    /// </summary>
+    public interface INotifier
+    {
+        void SendNotification(string notificationName);
+
+        void SendNotification(string notificationName, object body);
+
+        void SendNotification(string notificationName, object body, string type);
+
+        void InitializeNotifier(string key);
+    }
+}
