@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using game.controller;
-using com.game.module.core;
 using com.game.net;
 using com.game.net.game.model.response.Equip;
 

@@ -19,5 +19,8 @@ public enum EnYuanType
 	PostFightFriend,
 	GetFriendMsgLst,
 	PostMsgToFriend,
-	RecvMsgFromFriend
+	RecvMsgFromFriend,
+	// Case labels in enyuanUIcontrol.CallBack whose bodies are empty; no reply sets them.
+	EN_YUAN_MSG_GET,
+	EN_YUAN_MSG_SET
 }

@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using game.controller;
-using com.game.module.core;
 using com.game.net;
 using game.util;
 using game.facade;

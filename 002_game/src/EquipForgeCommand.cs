@@ -1,7 +1,6 @@
 using System;
 using PureMVC.Interfaces;
 using game.controller;
-using com.game.module.core;
 using com.game.net;
 using game.util;
 using com.game.common.game.model.vo.equip;

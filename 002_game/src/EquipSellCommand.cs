@@ -5,7 +5,6 @@ using PureMVC.Patterns;
 using game.model.proxy;
 using game.model.vo.HeroPlayer;
 using game.model.vo.goods;
-using com.game.module.core;
 using com.game.net;
 using game.facade;
 using game.util;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.controller;
-using com.game.module.core;
 using com.game.net;
 using game.facade;
 using game.log;

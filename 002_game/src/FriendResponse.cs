@@ -10,6 +10,7 @@ using game.util;
 using game.facade;
 using game.facade.app;
 using game.model.vo;
+using HeroPlayer = game.model.vo.HeroPlayer;
 
 /// <summary>
 /// One handler per EnYuanType. The type given at construction decides how onSuccess parses the

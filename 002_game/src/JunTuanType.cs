@@ -23,5 +23,9 @@ public enum JunTuanType
 	OpenJunTuanFuBen,
 	GongDaJunTuanFuBenGuanKa,
 	RefreshNewJunTuanFuBen,
-	TuiSongJunTuanFuBenXinXi
+	TuiSongJunTuanFuBenXinXi,
+	// Case labels in PopControl's JUNTUAN_FRUSH switch that no reply sets: an answered
+	// application comes back as ResponseRequst, and ShengJi's case is empty.
+	RejectApply,
+	ShengJi
 }

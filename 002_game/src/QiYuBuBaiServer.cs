@@ -2,6 +2,7 @@ using com.game.net;
 using System.Collections.Generic;
 using game.log;
 using game.facade;
+using PopCMD = game.facade.pop.POPFacadeCMD;
 
 /// <summary>
 /// Handles the boss-formation event. Every case except UpdateBoss hides loading and then refreshes

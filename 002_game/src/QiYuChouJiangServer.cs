@@ -1,5 +1,6 @@
 using com.game.net;
 using System.Collections.Generic;
+using PopCMD = game.facade.pop.POPFacadeCMD;
 
 /// <summary>
 /// Handles the lottery broadcast. Only id 5 is parsed, and any other id is ignored without reading

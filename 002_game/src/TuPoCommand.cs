@@ -1,7 +1,6 @@
 using PureMVC.Interfaces;
 using com.game.common.game.model.vo.ChuanGong;
 using game.controller;
-using com.game.module.core;
 using com.game.net;
 using game.model.proxy;
 using game.model.vo.HeroPlayer;

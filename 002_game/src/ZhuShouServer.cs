@@ -7,6 +7,7 @@ using game.log;
 using game.model.proxy;
 using game.model.vo;
 using PureMVC.Patterns;
+using HeroPlayer = game.model.vo.HeroPlayer;
 
 public class ZhuShouServer : IService
 {

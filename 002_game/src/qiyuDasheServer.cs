@@ -4,6 +4,7 @@ using game.log;
 using System.Collections.Generic;
 using com.game.common.game.model.vo.qiyu;
 using PureMVC.Patterns;
+using PopCMD = game.facade.pop.POPFacadeCMD;
 
 /// <summary>
 /// Handles the rescue event. Only id 4 is parsed, and it hides loading before the refresh.

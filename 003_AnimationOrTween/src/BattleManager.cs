@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.game.module.core;
 using game.facade;
 
 
@@ -237,7 +236,7 @@ public class BattleManager : MonoBehaviour
         UILabel sourceInfo = battleUI.transform.Find("Label1").GetComponent<UILabel>();
         UILabel targetInfo = battleUI.transform.Find("Label2").GetComponent<UILabel>();
 
-        sourceInfo.text = com.game.module.core.KindUtil.GetHeroInfo().campName; //"我方";
+        sourceInfo.text = KindUtil.GetHeroInfo().campName; //"我方";
         targetInfo.text = vbf.rightGroupName; //"敌方";
 
         updateUIChuzhan(maxSourceChuzhan, maxTargetChuzhan);
@@ -436,7 +435,7 @@ public class BattleManager : MonoBehaviour
             }
             canSkipFirst = true;
         }
-		else if(_sbi.battleType == BattleType.FU_BEN_KUA_FU)
+		else if(_sbi.battleType == BattleType.KuaFU)
 		{
 			if(KuaFuLunJianControl.Instance != null)
 			{
@@ -457,40 +456,40 @@ public class BattleManager : MonoBehaviour
             }
             canSkipStart = true;
         }
-        else if (_sbi.battleType == BattleType.MOJIAO)
+        else if (_sbi.battleType == BattleType.YONG_CHUANG)
         {
             playYinYue.Invoke();
             canSkipStart = true;
         }
-        else if (_sbi.battleType == BattleType.FUBEN_GEREN)
+        else if (_sbi.battleType == BattleType.Lve_Duo)
         {
 			playYinYue.Invoke();
 			if (GetRolesListControl.Instance != null)
 				GetRolesListControl.Instance.DestroyUI();
             canSkipStart = true;
         }
-        else if (_sbi.battleType == BattleType.FUBEN_WANNEIYONGCHUANG)
+        else if (_sbi.battleType == BattleType.protect)
         {
 			playYinYue.Invoke();
             canSkipStart = true;
         }
-        else if (_sbi.battleType == BattleType.MEIRIQIYU)
+        else if (_sbi.battleType == BattleType.dashe)
         {
 			playYinYue.Invoke();
             canSkipStart = true;
 			if (DashePanel.instance!=null && DashePanel.instance.gameObject.activeSelf)
 			      DashePanel.instance.gameObject.SetActive(false);
 		}
-	    else if (_sbi.battleType == BattleType.RIKUI)
+	    else if (_sbi.battleType == BattleType.BuBai)
 	    {
 				playYinYue.Invoke();
 	    }
-        else if (_sbi.battleType == BattleType.FUBEN_BUBAI)
+        else if (_sbi.battleType == BattleType.JunTuanFuBen_GongDaJunTuanFuBenGuanKa)
         {
             playYinYue.Invoke();
             canSkipStart = true;
         }
-		else if (_sbi.battleType == BattleType.FUBEN_ENYUAN)
+		else if (_sbi.battleType == BattleType.QieCuo)
 		{
 			playYinYue.Invoke();
 	    }
@@ -538,7 +537,7 @@ public class BattleManager : MonoBehaviour
         string str = "UI Root (2D)/Camera/Anchor/UI/battleUI";
         root = GameObject.Find(str);
 
-        if (_sbi.battleType == BattleType.MOJIAO)
+        if (_sbi.battleType == BattleType.YONG_CHUANG)
         {
 			PublicBGCtroler.instance.ShowTextureBG("Icons/scene/28", false);
         }
@@ -546,7 +545,7 @@ public class BattleManager : MonoBehaviour
         {
             PublicBGCtroler.instance.ShowTextureBG("Icons/scene/" + DaGuanQiaConfigData.getSelf().getDaGuanQiaData(Convert.ToInt32(((Dictionary<System.Object, System.Object>)_sbi.gqData)["big"])).fuBenIcon, false);
         }
-		else if ( _sbi.battleType == BattleType.FU_BEN_KUA_FU )
+		else if ( _sbi.battleType == BattleType.KuaFU )
 		{
 			PublicBGCtroler.instance.ShowTextureBG("Icons/scene/1", "4");
 		}
@@ -1454,11 +1453,11 @@ public class BattleManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only FIGHT battles can have an in-battle dialog, looked up by the stage's small ID.
+	/// Only COMMON (stage) battles can have an in-battle dialog, looked up by the stage's small ID.
 	/// </summary>
 	private bool shouldShowZhandouneiJuqing()
 	{
-        if (_sbi.battleType == BattleType.FIGHT && zhandouneiJuqingConfigData.GetSelf().getTheData(Convert.ToInt32(((Dictionary<System.Object, System.Object>)_sbi.gqData)["small"])) != null)
+        if (_sbi.battleType == BattleType.COMMON && zhandouneiJuqingConfigData.GetSelf().getTheData(Convert.ToInt32(((Dictionary<System.Object, System.Object>)_sbi.gqData)["small"])) != null)
 		{
 			Debug_our.LogError("应该显示 战斗内内剧情");
 			return true;
@@ -2372,7 +2371,7 @@ public class BattleManager : MonoBehaviour
 				LunJianControl.Instance.closeAward(null);
 			}
 		}
-		else if (_sbi.battleType == BattleType.MOJIAO)
+		else if (_sbi.battleType == BattleType.YONG_CHUANG)
 		{
 			if (_sbi.isWin)
 				combatResultUI = (GameObject)GameObject.Instantiate (Resources.Load ("UI/MojiaoUI3"));
@@ -2398,7 +2397,7 @@ public class BattleManager : MonoBehaviour
 			btnReplayMessage.functionName = "onReplay";
 			btnReplayMessage.target = gameObject;
 		}
-		else if (_sbi.battleType == BattleType.RIKUI)
+		else if (_sbi.battleType == BattleType.BuBai)
 		{
 			combatResultUI = (GameObject)GameObject.Instantiate (Resources.Load ("UI/combatBubaiUI"));
 			combatResultUI.transform.parent = root.transform;
@@ -2422,9 +2421,9 @@ public class BattleManager : MonoBehaviour
 			btnReplayMessage.target = gameObject;
 
 		}
-        else if (_sbi.battleType == BattleType.FUBEN_ENYUAN)
+        else if (_sbi.battleType == BattleType.QieCuo)
         {
-            // A won FUBEN_ENYUAN battle shows no result screen. It returns straight to its panel.
+            // A won QieCuo battle shows no result screen. It returns straight to its panel.
             if (_sbi.isWin)
             {
                 if (enyuanUIcontrol.Instance != null)
@@ -2508,7 +2507,7 @@ public class BattleManager : MonoBehaviour
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName = textureXXX.spriteName;
             }
-            if (_sbi.battleType == BattleType.FU_BEN_KUA_FU)
+            if (_sbi.battleType == BattleType.KuaFU)
             {
                 if (_sbi.isWin)
                 {
@@ -2531,32 +2530,32 @@ public class BattleManager : MonoBehaviour
             }
 
 
-            if (_sbi.battleType == BattleType.FUBEN_GEREN)
+            if (_sbi.battleType == BattleType.Lve_Duo)
             {
                 UISprite textureXXX = (UISprite)((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName = textureXXX.spriteName;
             }
-            if (_sbi.battleType == BattleType.FUBEN_WANNEIYONGCHUANG)
+            if (_sbi.battleType == BattleType.protect)
             {
                 UISprite textureXXX = (UISprite)((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName= textureXXX.spriteName;
             }
-            if (_sbi.battleType == BattleType.MEIRIQIYU)
+            if (_sbi.battleType == BattleType.dashe)
             {
 
                 UISprite textureXXX = (UISprite)((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName= textureXXX.spriteName;
             }
-            if (_sbi.battleType == BattleType.RIKUI)
+            if (_sbi.battleType == BattleType.BuBai)
             {
                 UISprite textureXXX = (UISprite)((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName= textureXXX.spriteName;
             }
-            if (_sbi.battleType == BattleType.FUBEN_BUBAI)
+            if (_sbi.battleType == BattleType.JunTuanFuBen_GongDaJunTuanFuBenGuanKa)
             {
                 Debug.Log("delayDoBattleOver---JunTuanFuBen_GongDaJunTuanFuBenGuanKa");
                 GuaiWuConfigData.isJunTuanFuBenGuanWu = false;
@@ -2569,7 +2568,7 @@ public class BattleManager : MonoBehaviour
         // Award popups and the team level-up screen appear only when DataManager.GetGuild("28")
         // returns 1. With no awards, the level-up screen shows at once; with awards, it is only
         // flagged to show on the goods popup.
-        if (_sbi.battleType == BattleType.FIGHT || _sbi.battleType == BattleType.MEIRIQIYU)
+        if (_sbi.battleType == BattleType.COMMON || _sbi.battleType == BattleType.dashe)
         {
             game.model.vo.guanQia.AwardItem[] arr = _sbi.award;
             if (DataManager.GetGuild("28") == 1)
@@ -2597,7 +2596,7 @@ public class BattleManager : MonoBehaviour
                 GetGoodsShowInfoControl.Instance.isShow = true;
             }
         }
-        else if (_sbi.battleType == BattleType.FUBEN_BUBAI)
+        else if (_sbi.battleType == BattleType.JunTuanFuBen_GongDaJunTuanFuBenGuanKa)
         {
             // The awards are copied field by field into new items before they are handed to the
             // popup.
@@ -2703,7 +2702,7 @@ public class BattleManager : MonoBehaviour
                 StartBattleData sbd = (StartBattleData)_sbi.rightList[i];
                 sbd.curHP = sbd.staticCurHp;
             }
-            if (_sbi.battleType == BattleType.FUBEN_BUBAI)
+            if (_sbi.battleType == BattleType.JunTuanFuBen_GongDaJunTuanFuBenGuanKa)
             {
                 GuaiWuConfigData.isJunTuanFuBenGuanWu = true;
             }
@@ -2739,7 +2738,7 @@ public class BattleManager : MonoBehaviour
 				LunJianControl.Instance.closeAward (null);
 			} 
 		}
-		else if (_sbi.battleType == BattleType.FU_BEN_KUA_FU)
+		else if (_sbi.battleType == BattleType.KuaFU)
 		{
 			requetGuanQiaCallback ();
 			if (KuaFuLunJianControl.Instance != null)
@@ -2753,13 +2752,13 @@ public class BattleManager : MonoBehaviour
 				KuaFuLunJianControl.Instance.BattleCallBack (dir);
 			} 
 		}
-		else if (_sbi.battleType == BattleType.FUBEN_GEREN)
+		else if (_sbi.battleType == BattleType.Lve_Duo)
 		{
 			requetGuanQiaCallback();
 			if (lveduoControl.Instance!=null)
 			{
 				game.util.Dictionary dic = new game.util.Dictionary();
-				// Only the first award entry is passed on, so FUBEN_GEREN results must carry at
+				// Only the first award entry is passed on, so Lve_Duo results must carry at
 				// least one award.
 				dic["type"] = _sbi.award[0].type;
 				dic["suipianID"] = _sbi.award[0].id;
@@ -2771,7 +2770,7 @@ public class BattleManager : MonoBehaviour
 					
 			}
 		}
-		else if (_sbi.battleType == BattleType.MOJIAO)
+		else if (_sbi.battleType == BattleType.YONG_CHUANG)
 		{
 			requetGuanQiaCallback();
 
@@ -2794,12 +2793,12 @@ public class BattleManager : MonoBehaviour
 				QiYuControl.Instance.UpdateNowPaneInfo();
 			}
 		}
-		else if (_sbi.battleType == BattleType.FUBEN_WANNEIYONGCHUANG)
+		else if (_sbi.battleType == BattleType.protect)
 		{
 			requetGuanQiaCallback();
 			ProtectGrandmaPanel.Instance.isShow(true); 
 		}
-		else if (_sbi.battleType == BattleType.MEIRIQIYU)
+		else if (_sbi.battleType == BattleType.dashe)
 		{
 			requetGuanQiaCallback();
 
@@ -2811,7 +2810,7 @@ public class BattleManager : MonoBehaviour
 			if (DashePanel.instance!=null && !DashePanel.instance.gameObject.activeSelf)
 			      DashePanel.instance.gameObject.SetActive(true);
 		}
-		else if (_sbi.battleType == BattleType.RIKUI)
+		else if (_sbi.battleType == BattleType.BuBai)
 		{
 			requetGuanQiaCallback();
 
@@ -2826,7 +2825,7 @@ public class BattleManager : MonoBehaviour
 				BubaiResultUI.Instance.gameObject.SetActive(true);
 			}
 		}
-        else if (_sbi.battleType == BattleType.FUBEN_ENYUAN)
+        else if (_sbi.battleType == BattleType.QieCuo)
         {
             requetGuanQiaCallback();
             Debug.LogError("关闭战斗结束");
@@ -2835,18 +2834,18 @@ public class BattleManager : MonoBehaviour
                 enyuanUIcontrol.Instance.gameObject.SetActive(true);
             }
         }
-        else if (_sbi.battleType == BattleType.FUBEN_BUBAI)
+        else if (_sbi.battleType == BattleType.JunTuanFuBen_GongDaJunTuanFuBenGuanKa)
         {
             requetGuanQiaCallback();
 
              Debug.Log("回调 有没有胜利+");
             game.util.Dictionary dict = new game.util.Dictionary();
-            dict["type"] = JunTuanType.JUNTUAN_TYPE_BUBAI_GONGDAO;
+            dict["type"] = JunTuanType.TuiSongJunTuanFuBenXinXi;
             game.facade.net.NetFacade.GetInstance().SendNotification("JUNTUAN_MANAGE", dict);
         }
-		else if (_sbi.battleType == BattleType.FIGHT)
+		else if (_sbi.battleType == BattleType.COMMON)
 		{
-			// FIGHT battles read the difficulty from the stage data's "type" key and refresh the
+			// COMMON (stage) battles read the difficulty from the stage data's "type" key and refresh the
 			// stage before the callback runs.
 			GuanQiaUIControl.curDiffecult = Convert.ToInt16(((Dictionary<System.Object, System.Object>)_sbi.gqData)["type"]);
 			if(virtrualBattleFlag)
@@ -3294,7 +3293,7 @@ public class BattleManager : MonoBehaviour
 		// Redraws only when the turn changes. For example, turn 2 shows "3/5" and a bar of 0.6.
 		if (tmpTurn != curTurn)
 		{
-			label_turn.text = game.facade.FountController.GetSelf().getInfo(FountController.instance.TurnNumber)+"\n"+(maxTurn-curTurn)+"/"+maxTurn ;
+			label_turn.text = FountController.GetSelf().getInfo(FountController.instance.TurnNumber)+"\n"+(maxTurn-curTurn)+"/"+maxTurn ;
             turnProgress.sliderValue = Convert.ToSingle(maxTurn - curTurn) / Convert.ToSingle(maxTurn);
 			
             //已经打了一个回合就可以让玩家操作速战摔盘

@@ -26,15 +26,15 @@ public class BattleResultControl : MonoBehaviour
         // Picks one of four layouts by battle type. Each layout reads children by path, so the
         // prefab in use must match the branch taken here.
         _sbi = sbi;
-        if (sbi.battleType == BattleType.ELITE)
+        if (sbi.battleType == BattleType.YONG_CHUANG)
         {
             this.YongChuang();
         }
-        else if (sbi.battleType == BattleType.BUBAI)
+        else if (sbi.battleType == BattleType.BuBai)
         {
             this.BuBai();
         }
-        else if (sbi.battleType == BattleType.BATTLE_FOR_FUBEN)
+        else if (sbi.battleType == BattleType.KuaFU)
         {
             this.KuaFu();
         }

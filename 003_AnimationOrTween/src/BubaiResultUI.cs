@@ -93,7 +93,7 @@ public class BubaiResultUI : MonoBehaviour
 	{
 		GUIManage.Instance.CloseRequestUI(base.gameObject);
 		Dictionary dictionary = new Dictionary();
-		dictionary["type"] = QyBuBaiType.GET_INFO;
+		dictionary["type"] = QyBuBaiType.Open;
 		global::PureMVC.Patterns.Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_BUBAI", dictionary);
 	}
 }

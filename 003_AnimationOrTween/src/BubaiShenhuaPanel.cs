@@ -154,7 +154,7 @@ public class BubaiShenhuaPanel : MonoBehaviour
 			if (BubaiShenhuaPanel.instance.gameObject.activeSelf)
 			{
 				Dictionary dictionary = new Dictionary();
-				dictionary["type"] = QyBuBaiType.GET_INFO;
+				dictionary["type"] = QyBuBaiType.Open;
 				global::PureMVC.Patterns.Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_BUBAI", dictionary);
 			}
 			base.CancelInvoke("UpdateTimeC");
@@ -176,7 +176,7 @@ public class BubaiShenhuaPanel : MonoBehaviour
 			if (BubaiShenhuaPanel.instance.gameObject.activeSelf)
 			{
 				Dictionary dictionary = new Dictionary();
-				dictionary["type"] = QyBuBaiType.GET_INFO;
+				dictionary["type"] = QyBuBaiType.Open;
 				global::PureMVC.Patterns.Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_BUBAI", dictionary);
 			}
 			base.CancelInvoke("UpdateTimeO");
@@ -186,7 +186,7 @@ public class BubaiShenhuaPanel : MonoBehaviour
 	private void ShowPaihang()
 	{
 		Dictionary dictionary = new Dictionary();
-		dictionary["type"] = QyBuBaiType.GET_PAIHANG;
+		dictionary["type"] = QyBuBaiType.PaiHangBang;
 		global::PureMVC.Patterns.Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_BUBAI", dictionary);
 	}
 
@@ -201,7 +201,7 @@ public class BubaiShenhuaPanel : MonoBehaviour
 			return;
 		}
 		Dictionary dictionary = new Dictionary();
-		dictionary["type"] = QyBuBaiType.ENTER_BOSS;
+		dictionary["type"] = QyBuBaiType.BossScene;
 		global::PureMVC.Patterns.Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_BUBAI", dictionary);
 	}
 

@@ -21,7 +21,7 @@ public class  ChengYuanListControl : GUIControl {
 		instance = this;
 		// Opens on the member tab, so the first InitAndData call fills Panel1 unless a tab click
 		// changes current beforehand.
-		current = JunTuanType.CHENGYUANLIST;
+		current = JunTuanType.ChengYuanList;
 		this.transform.Find ("Tab/list").GetComponent<UICheckbox>().StartsChechedUI(true);
 		UIPanel panel = this.transform.Find("Panel1").GetComponent<UIPanel>();
 		// Scroll position and clip range are recorded once, before any dragging, so every rebuild
@@ -44,8 +44,8 @@ public class  ChengYuanListControl : GUIControl {
 	public override void UpdateData (params object[] v) {
 	}
 	
-	const JunTuanType CHENGYUAN = JunTuanType.CHENGYUANLIST;
-	const JunTuanType SHENGQING = JunTuanType.CHENGYUANCHECK;
+	const JunTuanType CHENGYUAN = JunTuanType.ChengYuanList;
+	const JunTuanType SHENGQING = JunTuanType.ShowRequstList;
 	JunTuanType current;
 	/// <summary>
 	/// pw is never read or written in this class.
@@ -281,7 +281,7 @@ public class  ChengYuanListControl : GUIControl {
 		UILabel la = gameObj.transform.Find ("Label").GetComponent<UILabel>();
 		GUIItem item = gameObj.GetComponent<GUIItem>();
 		game.util.Dictionary dic = new game.util.Dictionary ();
-		dic [VOKeys.TYPE] = JunTuanType.CHENGYUANCOMFIRM;
+		dic [VOKeys.TYPE] = JunTuanType.ResponseRequst;
 		// ISAGREE 1 is approve and 2 is refuse. Approval is blocked locally when the guild is
 		// already exactly full, using the cached CurrentNum and MaxNum.
 		if (la.text == FountController.instance.getInfo(FountController.instance.tongyi)) {
@@ -357,7 +357,7 @@ public class  ChengYuanListControl : GUIControl {
 	void RemovePlayer (game.util.Dictionary d) {
 		// 发送移除成员请求
 		game.util.Dictionary dic = new game.util.Dictionary ();
-		dic [VOKeys.TYPE] = JunTuanType.REMOVECHENGYUAN;
+		dic [VOKeys.TYPE] = JunTuanType.RemovePlayer;
 		dic [VOKeys.ID] = (int)d[VOKeys.DATA];
 		dic [VOKeys.PAGE] = data.pageNo;
 		global::game.facade.net.NetFacade.GetInstance ().SendNotification (CmdConstant.JUNTUAN_MANAGE, dic);
@@ -368,7 +368,7 @@ public class  ChengYuanListControl : GUIControl {
 	void RemovePlayer1 (game.util.Dictionary d) {
 		// 发送移除成员请求
 		game.util.Dictionary dic = new game.util.Dictionary ();
-		dic [VOKeys.TYPE] = JunTuanType.REMOVECHENGYUAN;
+		dic [VOKeys.TYPE] = JunTuanType.RemovePlayer;
 		dic [VOKeys.ID] = (int)d[VOKeys.DATA];
 		dic [VOKeys.PAGE] = data.pageNo;
 		global::game.facade.net.NetFacade.GetInstance ().SendNotification (CmdConstant.JUNTUAN_MANAGE, dic);
@@ -386,10 +386,10 @@ public class  ChengYuanListControl : GUIControl {
 		
 		// 数据转换并赋值
 		game.util.Dictionary dic1 = new game.util.Dictionary();
-		dic1[VOKeys.TYPE] = JunTuanType.SETPOSITION;
+		dic1[VOKeys.TYPE] = JunTuanType.AppointPosition;
 		dic1[VOKeys.ID] = (int)d[VOKeys.DATA];
 		dic1[VOKeys.PAGE] = data.pageNo;
-		// POSITION 1 and 2 set the rank; the third button sends a TRANSFER with no POSITION.
+		// POSITION 1 and 2 set the rank; the third button sends an AppointLeader with no POSITION.
 		dic1[VOKeys.POSITION] = 1;
 		button1.data = dic1;
 		// 处理按钮高亮时的回调代理
@@ -399,7 +399,7 @@ public class  ChengYuanListControl : GUIControl {
 		
 		// 数据转换并赋值
 		game.util.Dictionary dic2 = new game.util.Dictionary();
-		dic2[VOKeys.TYPE] = JunTuanType.SETPOSITION;
+		dic2[VOKeys.TYPE] = JunTuanType.AppointPosition;
 		dic2[VOKeys.ID] = (int)d[VOKeys.DATA];
 		dic2[VOKeys.PAGE] = data.pageNo;
 		dic2[VOKeys.POSITION] = 2;
@@ -412,7 +412,7 @@ public class  ChengYuanListControl : GUIControl {
 		
 		// 数据转换并赋值
 		game.util.Dictionary dic3 = new game.util.Dictionary();
-		dic3[VOKeys.TYPE] = JunTuanType.TRANSFER;
+		dic3[VOKeys.TYPE] = JunTuanType.AppointLeader;
 		dic3[VOKeys.ID] = (int)d[VOKeys.DATA];
 		dic3[VOKeys.PAGE] = data.pageNo;
 		button3.data = dic3;

@@ -6,7 +6,7 @@ public class CreatCommand : GameBaseCommand {
 	public override void Execute(INotification notification)
 	{
 		GUIManage.Instance.ShowLayer(0);
-        LoadingControl.Instance.Hide();
+        LoadingControler.getSelf().showSelf(false);
         GameObject.FindWithTag("Create").GetComponent<CreatPlayerUI>().ChangeToCreateShool();
 	}
 }

@@ -5,7 +5,6 @@ using game.facade;
 using game.log;
 using game.util;
 using com.game.common.game.model.vo.qiyu;
-using com.game.module.core;
 using com.game.common.game.model.vo;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
@@ -160,12 +159,12 @@ public class DashePanel : MonoBehaviour {
             if (_dasheInfo.FreeFreshTime>0)
             {
                 Dictionary data = new Dictionary();
-                data["type"] = QyDasheType.FRESH;
+                data["type"] = QyDasheType.Refresh;
                 Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIU_DASHE", data);
             }
             else
             {
-                HeroInfo petInfo = KindUtil.GetHeroInfo();
+                game.model.vo.HeroPlayer.SchoolInfoVO petInfo = KindUtil.GetHeroInfo();
                 // Local check only: with too little yuanBao the request is never sent.
                 if (petInfo.yuanBao < _dasheInfo.FreshCost)
                 {
@@ -191,7 +190,7 @@ public class DashePanel : MonoBehaviour {
     {
         TanChuKuangControl.Instance.Close();
         Dictionary data = new Dictionary();
-        data["type"] = QyDasheType.FRESH;
+        data["type"] = QyDasheType.Refresh;
         Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIU_DASHE", data);
     }
 
@@ -257,7 +256,7 @@ public class DashePanel : MonoBehaviour {
     {
         CloseTips();
         Dictionary data = new Dictionary();
-        data["type"] = QyDasheType.DA_SHENG;
+        data["type"] = QyDasheType.JoinTheBattle;
         Loading.Instance.isLoading(true);
         MainUICtroler.BegainTime = (int)Time.realtimeSinceStartup;
         MainUICtroler.isCheck = true;

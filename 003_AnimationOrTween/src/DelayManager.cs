@@ -52,6 +52,14 @@ public class DelayManager : MonoBehaviour {
         StartCoroutine(delay());
     }
 
+    /// <summary>
+    /// The same single pending slot as delayToFunction, for an action that takes an argument.
+    /// </summary>
+    public void delayToFunction1<T>(float second, Action<T> action, T arg)
+    {
+        delayToFunction(second, () => action(arg));
+    }
+
     IEnumerator delay()
     {
         yield return new WaitForSeconds(second);

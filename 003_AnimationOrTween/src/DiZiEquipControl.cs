@@ -6,7 +6,6 @@ using com.game.common.game.model.vo;
 using com.game.common.game.model.vo.equip;
 using vo = com.game.common.game.model.vo;
 using game.model.vo.HeroPlayer;
-using emun = com.game.common.game.emun;
 
 // 装备列表
 public class DiZiEquipControl : GUIControl

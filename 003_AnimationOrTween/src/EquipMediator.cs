@@ -9,7 +9,7 @@ using game.model.vo;
 using game.model.vo.HeroPlayer.IBattlePlayer;
 using IBattlePlayer = game.model.vo.HeroPlayer.IBattlePlayer.IBattlePlayer;
 using game.model.vo.HeroPlayer;
-using com.game.module.core;
+using EquipModule = com.game.common.game.facade.equip.EquipFacade;
 using com.game.common.game.model.vo.equip;
 using UnityEngine;
 

@@ -915,7 +915,7 @@ public class GUIManage : MonoBehaviour
     /// <param name="hideMain">If set to <c>true</c> hide main. 是否隐藏主界面</param>
     /// <param name="clearNowShowUI">If set to <c>true</c> clear now show U.清除当前打开的界面集合</param>
     /// <param name="hideNowShowUI">If set to <c>true</c> hide now show U.隐藏当前打开的界面集合</param>
-    public Transform RequestFirstUI3(string uiName, Transform parent, Vector3 position, object data, bool hideMain, bool clearNowShowUI, bool hideNowShowUI)
+    public Transform RequestFirstUI3(string uiName, Transform parent = null, Vector3 position = default(Vector3), object data = null, bool hideMain = false, bool clearNowShowUI = false, bool hideNowShowUI = false)
     {
         if (Resources.Load("UI/" + uiName) == null)
         {

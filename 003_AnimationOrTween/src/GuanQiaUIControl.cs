@@ -1847,7 +1847,7 @@ public class GuanQiaUIControl : MonoBehaviour
             // with the dungeon type.
             dic["big"] = (int)1;
             dic["small"] = id;
-            dic["type"] = JunTuanType.FUBEN;
+            dic["type"] = JunTuanType.GongDaJunTuanFuBenGuanKa;
 
             dic["difficulty"] = 1;
             dic["starLv"] = 1;

@@ -95,14 +95,14 @@ public class  JunTuanListControl : GUIControl {
 		if (gameObj.name == "ButtonDown") {
 			if (data.pageNo < data.pageTotal) {
 				game.util.Dictionary dic = new game.util.Dictionary ();
-				dic [VOKeys.TYPE] = JunTuanType.JUNTUANLIST;
+				dic [VOKeys.TYPE] = JunTuanType.JuntuanList;
 				dic [VOKeys.DATA] = (data.pageNo + 1);
 				global::game.facade.net.NetFacade.GetInstance ().SendNotification (CmdConstant.JUNTUAN_MANAGE, dic);
 			}
 		} else {
 			if (data.pageNo > 1) {
 				game.util.Dictionary dic = new game.util.Dictionary ();
-				dic [VOKeys.TYPE] = JunTuanType.JUNTUANLIST;
+				dic [VOKeys.TYPE] = JunTuanType.JuntuanList;
 				dic [VOKeys.DATA] = (data.pageNo - 1);
 				global::game.facade.net.NetFacade.GetInstance ().SendNotification (CmdConstant.JUNTUAN_MANAGE, dic);
 			}
@@ -123,7 +123,7 @@ public class  JunTuanListControl : GUIControl {
 			pageValue = 1;
 		if (pageValue != data.pageNo) {
 			game.util.Dictionary dic = new game.util.Dictionary ();
-			dic [VOKeys.TYPE] = JunTuanType.JUNTUANLIST;
+			dic [VOKeys.TYPE] = JunTuanType.JuntuanList;
 			dic [VOKeys.DATA] = pageValue;
 			global::game.facade.net.NetFacade.GetInstance ().SendNotification (CmdConstant.JUNTUAN_MANAGE, dic);
 		}
@@ -138,7 +138,7 @@ public class  JunTuanListControl : GUIControl {
 		// request is sent.
 		if (ClickBtn.transform.Find("Label").GetComponent<UILabel>().text == FountController.instance.getInfo(FountController.instance.shenqingzhong)) {
 			game.util.Dictionary dic = new game.util.Dictionary();
-			dic[VOKeys.TYPE] = JunTuanType.CANCEL;
+			dic[VOKeys.TYPE] = JunTuanType.CancelRequst;
 			dic[VOKeys.DATA] = vo.JunTuanID;
 			global::game.facade.net.NetFacade.GetInstance().SendNotification(CmdConstant.JUNTUAN_MANAGE, dic);
 		} else {
@@ -148,7 +148,7 @@ public class  JunTuanListControl : GUIControl {
 				return;
 			}
 			game.util.Dictionary dic = new game.util.Dictionary();
-			dic[VOKeys.TYPE] = JunTuanType.JIONREQUEST;
+			dic[VOKeys.TYPE] = JunTuanType.RequstJoin;
 			dic[VOKeys.DATA] = vo.JunTuanID;
 			global::game.facade.net.NetFacade.GetInstance().SendNotification(CmdConstant.JUNTUAN_MANAGE, dic);
 		}

@@ -132,7 +132,7 @@ public class JunTuanManageUIControl : GUIControl
     private void RefreshNewJunTuanFuBen()
     {
         Dictionary dic = new game.util.Dictionary();
-        dic["type"] = JunTuanType.JT_RESET_CHUANQI_FUBEN;
+        dic["type"] = JunTuanType.RefreshNewJunTuanFuBen;
         NetFacade.GetInstance().SendNotification("JUNTUAN_MANAGE", dic);
     }
 
@@ -152,7 +152,7 @@ public class JunTuanManageUIControl : GUIControl
         else
         {
             Dictionary dic = new game.util.Dictionary();
-            dic["type"] = JunTuanType.JT_REVISE_XUANYAN;
+            dic["type"] = JunTuanType.ModifyDeclaration;
             dic["data"] = str;
             NetFacade.GetInstance().SendNotification("JUNTUAN_MANAGE", dic);
         }
@@ -179,7 +179,7 @@ public class JunTuanManageUIControl : GUIControl
             return;
         }
         Dictionary dic = new game.util.Dictionary();
-        dic["type"] = JunTuanType.JT_SHENEJI;
+        dic["type"] = JunTuanType.Upgrate;
         NetFacade.GetInstance().SendNotification("JUNTUAN_MANAGE", dic);
     }
 
@@ -206,7 +206,7 @@ public class JunTuanManageUIControl : GUIControl
         // OverflowException if the product exceeds int range.
         long num = (JunTuanConfigData.getSelf().GetJunTuanData(MyJunTuanControl.Instance.JunTuanInfo.JunTuanLevel).jianshedu - MyJunTuanControl.Instance.JunTuanInfo.JianSheDu) * 2;
         Dictionary dic = new game.util.Dictionary();
-        dic["type"] = JunTuanType.JT_USE_YB;
+        dic["type"] = JunTuanType.UpgrateUseYB;
         dic["data"] = Convert.ToInt32(num); 
         NetFacade.GetInstance().SendNotification("JUNTUAN_MANAGE", dic);
         // The tip closes straight after sending, without waiting for the server's reply.
@@ -215,7 +215,7 @@ public class JunTuanManageUIControl : GUIControl
     void DismissJuTuan(GameObject obj)
     {
         Dictionary dic = new game.util.Dictionary();
-        dic["type"] = JunTuanType.JT_DISMISS;
+        dic["type"] = JunTuanType.DismissJuTuan;
         NetFacade.GetInstance().SendNotification("JUNTUAN_MANAGE", dic);
          
     }
@@ -228,7 +228,7 @@ public class JunTuanManageUIControl : GUIControl
     public void GoToChengYuanList()
     {
         Dictionary dic = new game.util.Dictionary();
-        dic["type"] = JunTuanType.JT_GET_CM_LIST;
+        dic["type"] = JunTuanType.ChengYuanList;
         // Requests the member list starting at 1; the reply is handled outside this class.
         dic["data"] = 1;
         NetFacade.GetInstance().SendNotification("JUNTUAN_MANAGE", dic);

@@ -142,7 +142,7 @@ public class JustInTimeEatNoodle:MonoBehaviour{
 		}
 
 		Dictionary data=new Dictionary();
-        data["type"] = QyEatNoodleType.EAT;
+        data["type"] = QyEatNoodleType.Eat;
 		data["index"]=_key;
         
 		Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_EATNOODLE",data);

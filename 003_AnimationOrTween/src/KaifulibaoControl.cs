@@ -84,7 +84,7 @@ public class KaifulibaoControl : GUIControl
         {
             if (kaifulibaoInfoVO.kaifulibaoInfo[i].date == currentId)
             {
-                kaifulibaoInfoVO.kaifulibaoInfo[i].state = KaifulibaoVo.LibaoState.HAS_GOT;
+                kaifulibaoInfoVO.kaifulibaoInfo[i].state = KaifulibaoVo.LibaoState.HAS_GET;
                 ShowTips();
                 break;
             }
@@ -131,7 +131,7 @@ public class KaifulibaoControl : GUIControl
         tips.SetActive(false);
         if (currentButton != null)
         {
-            RefreshButtonState(KaifulibaoVo.LibaoState.HAS_GOT, currentButton);
+            RefreshButtonState(KaifulibaoVo.LibaoState.HAS_GET, currentButton);
             currentButton = null;
         }
     }
@@ -229,7 +229,7 @@ public class KaifulibaoControl : GUIControl
     }
 
     /// <summary>
-    /// Only CAN_NOT_GET also greys every child widget. HAS_GOT and CAN_NOT_GET both disable the
+    /// Only NO_GET also greys every child widget. HAS_GET and NO_GET both disable the
     /// collider, and CAN_GET never re-enables it.
     /// </summary>
     private void RefreshButtonState(KaifulibaoVo.LibaoState state, Transform button)
@@ -241,14 +241,14 @@ public class KaifulibaoControl : GUIControl
                 button.Find("HasGetSprite").GetComponent<UISprite>().enabled = false;
                 button.Find("BG").GetComponent<UISprite>().enabled = true;
                 break;
-            case KaifulibaoVo.LibaoState.CAN_NOT_GET:
-            case KaifulibaoVo.LibaoState.HAS_GOT:
+            case KaifulibaoVo.LibaoState.NO_GET:
+            case KaifulibaoVo.LibaoState.HAS_GET:
                 if (button.GetComponent<BoxCollider>() != null)
                 {
                     button.GetComponent<BoxCollider>().enabled = false;
                 }
                 UIWidget[] widgets = button.GetComponentsInChildren<UIWidget>();
-                if (state == KaifulibaoVo.LibaoState.HAS_GOT)
+                if (state == KaifulibaoVo.LibaoState.HAS_GET)
                 {
                     button.Find("GetSprite").GetComponent<UISprite>().enabled = false;
                     button.Find("HasGetSprite").GetComponent<UISprite>().enabled = true;

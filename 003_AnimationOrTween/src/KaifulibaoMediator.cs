@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using com.game;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using com.game.module.core;
 using game.model.vo.HeroPlayer.IBattlePlayer;
 using IBattlePlayer = game.model.vo.HeroPlayer.IBattlePlayer.IBattlePlayer;
 using game.util;

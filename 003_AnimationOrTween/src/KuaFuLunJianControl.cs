@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using com.game.module.core;
 using com.game;
 
 
@@ -275,7 +274,7 @@ public class KuaFuLunJianControl:GUIControl
     public void clickUpdate(GameObject gameObj)
     {
         Dictionary dict = new Dictionary();
-        dict["type"] = KuaFuLunJianType.lookPlayer;
+        dict["type"] = KuaFuLunJianType.Refresh;
         NetFacade.GetInstance().SendNotification("GET_KUAFU_LUNJIAN_INFO", dict);
     }
     /// <summary>
@@ -299,7 +298,7 @@ public class KuaFuLunJianControl:GUIControl
     void clickPaiMing(GameObject gameObj)
     {
         Dictionary data = new Dictionary();
-        data["type"] = KuaFuLunJianType.RankingList;
+        data["type"] = KuaFuLunJianType.ViewPaiHangBang;
         // A page of -1 is sent with the ranking request.
         data["page"] = -1;
         NetFacade.GetInstance().SendNotification("GET_KUAFU_LUNJIAN_INFO", data);
@@ -564,7 +563,7 @@ public class KuaFuLunJianControl:GUIControl
         // the popup.
         GameObject.Destroy(obj.transform.parent.parent.gameObject);
         Dictionary data = new Dictionary();
-        data["type"] = KuaFuLunJianType.lookJiaChang;
+        data["type"] = KuaFuLunJianType.ViewXiangQing;
         data["id1"] = playerInfo.playerId1;
         data["id2"] = playerInfo.serverid;
         data["id3"] = playerInfo.playerId2;
@@ -615,7 +614,7 @@ public class KuaFuLunJianControl:GUIControl
                     else
                     {
                         Dictionary data = new Dictionary();
-                        data["type"] = KuaFuLunJianType.challenge;
+                        data["type"] = KuaFuLunJianType.Battle;
                         data["id1"] = playerInfo.playerId1;
                         data["id2"] = playerInfo.serverid;
                         data["id3"] = playerInfo.playerId2;

@@ -127,7 +127,7 @@ public class KuaFuLunJianPaiMingControl : GUIControl
 		GUIItem component = gameObj.GetComponent<GUIItem>();
 		KuaFuPaiMingInfo kuaFuPaiMingInfo = (KuaFuPaiMingInfo)component.GameProperty;
 		Dictionary dictionary = new Dictionary();
-		dictionary["type"] = KuaFuLunJianType.CHAKAN;
+		dictionary["type"] = KuaFuLunJianType.ViewXiangQing;
 		dictionary["id1"] = kuaFuPaiMingInfo.onlyId;
 		dictionary["id2"] = kuaFuPaiMingInfo.serverid;
 		dictionary["id3"] = kuaFuPaiMingInfo.roleId;
@@ -143,7 +143,7 @@ public class KuaFuLunJianPaiMingControl : GUIControl
 		MainUICtroler.BegainTime = (int)Time.realtimeSinceStartup;
 		MainUICtroler.isCheck = true;
 		Dictionary dictionary = new Dictionary();
-		dictionary["type"] = KuaFuLunJianType.ZHANBAO;
+		dictionary["type"] = KuaFuLunJianType.ZhanBao;
 		dictionary["id"] = num;
 		NetFacade.GetInstance().SendNotification("GET_KUAFU_LUNJIAN_INFO", dictionary);
 	}
@@ -157,7 +157,7 @@ public class KuaFuLunJianPaiMingControl : GUIControl
 			if (this.data.pageNo < this.data.pageTotal)
 			{
 				Dictionary dictionary = new Dictionary();
-				dictionary["type"] = KuaFuLunJianType.GET_PAIMING;
+				dictionary["type"] = KuaFuLunJianType.ViewPaiHangBang;
 				dictionary["page"] = this.data.pageNo + 1;
 				NetFacade.GetInstance().SendNotification("GET_KUAFU_LUNJIAN_INFO", dictionary);
 			}
@@ -165,7 +165,7 @@ public class KuaFuLunJianPaiMingControl : GUIControl
 		else if (this.data.pageNo > 1)
 		{
 			Dictionary dictionary2 = new Dictionary();
-			dictionary2["type"] = KuaFuLunJianType.GET_PAIMING;
+			dictionary2["type"] = KuaFuLunJianType.ViewPaiHangBang;
 			dictionary2["page"] = this.data.pageNo - 1;
 			NetFacade.GetInstance().SendNotification("GET_KUAFU_LUNJIAN_INFO", dictionary2);
 		}
@@ -193,7 +193,7 @@ public class KuaFuLunJianPaiMingControl : GUIControl
 		if (num != this.data.pageNo)
 		{
 			Dictionary dictionary = new Dictionary();
-			dictionary["type"] = KuaFuLunJianType.GET_PAIMING;
+			dictionary["type"] = KuaFuLunJianType.ViewPaiHangBang;
 			dictionary["page"] = num;
 			NetFacade.GetInstance().SendNotification("GET_KUAFU_LUNJIAN_INFO", dictionary);
 		}

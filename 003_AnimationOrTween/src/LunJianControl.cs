@@ -824,7 +824,7 @@ public class LunJianControl : GUIControl{
 	void EnterKuaFuLunJian()
 	{
 		Dictionary dic=new Dictionary();
-		dic["type"]=KuaFuLunJianType.论剑排行榜;
+		dic["type"]=KuaFuLunJianType.Open;
 		NetFacade.GetInstance().SendNotification("GET_KUAFU_LUNJIAN_INFO",dic);
 	}
 }

@@ -10,6 +10,7 @@ using game.model.vo.goods;
 using game.model.proxy;
 using game.model.vo;
 using game.util;
+using LunjianFacadeCMD = LunJianFacade;
 
 /// <summary>
 /// PureMVC mediator for the duel arena screens, including the cross-server arena; it opens each

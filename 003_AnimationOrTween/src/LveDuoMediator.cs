@@ -7,6 +7,7 @@ using game.model.vo.HeroPlayer.IBattlePlayer;
 using IBattlePlayer = game.model.vo.HeroPlayer.IBattlePlayer.IBattlePlayer;
 using game.util;
 using com.game.common.game.model.vo.lveduo;
+using LveDuoModule = LveDuoFacade;
 /// <summary>
 /// Handles fragment raiding: fragment info, target lists, fragment combining and card flipping.
 /// </summary>

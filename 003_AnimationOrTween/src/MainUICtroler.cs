@@ -430,7 +430,7 @@ public partial class MainUICtroler : MonoBehaviour {
         if (StoreControl.Instance == null)
         {
 			//创建商城UI
-            GUIManage.Instance.RequestFirstUI3("StoreUI" ,showItem:showItem ,hideMain:hideMain ,clearNowShowUI:clearNowShowUI,hideNowShowUI :hideNowShowUI);
+            GUIManage.Instance.RequestFirstUI3("StoreUI" ,data:showItem ,hideMain:hideMain ,clearNowShowUI:clearNowShowUI,hideNowShowUI :hideNowShowUI);
         }
         else
         {
@@ -504,7 +504,7 @@ public partial class MainUICtroler : MonoBehaviour {
             return;
         }
         Dictionary sData = new Dictionary();
-        sData["type"] = JunTuanType.SHANGTI;
+        sData["type"] = JunTuanType.OpenJuntuan;
         DataFacade.GetInstance(GameFacade.NET_FACADE).SendNotification("JUNTUAN_MANAGE",sData);
     }
 

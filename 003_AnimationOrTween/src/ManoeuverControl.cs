@@ -371,7 +371,7 @@ public class ManoeuverControl : GUIControl
             weishouVO vo = (weishouVO)list[0].GetComponent<GUIItem>().GameProperty;
             UnityEngine.Debug.Log("拖动     " + vo.onlyId +"       "+ vo.Id + "     "+ vo.index + "      "+ System.Convert.ToInt32(list[1].name));
             Dictionary PL = new Dictionary();
-            PL["type"] = weishouType.Shangzhen;
+            PL["type"] = weishouType.HuanWei;
             PL["Mwei"] = System.Convert.ToInt32(list[1].name);
             PL["onlyid"] = vo.onlyId;
             PL["id"] = vo.Id;
@@ -1711,7 +1711,7 @@ public class ManoeuverControl : GUIControl
         isShangzhen = true;
         int weizhi = System.Convert.ToInt32(this.weizhi);
         Dictionary PL = new Dictionary();
-        PL["type"] = weishouType.Xiazhen;
+        PL["type"] = weishouType.xiezhen;
         PL["weizhi"] = weizhi;
         Debug_our.LogError("尾兽下阵位置>>>>" + weizhi + "    " + isShangzhen);
         Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("WEISHOU_K", PL);
@@ -1821,7 +1821,7 @@ public class ManoeuverControl : GUIControl
     void tishengWeishou()
     {
         Dictionary PL = new Dictionary();
-        PL["type"] = weishouType.tiseng;
+        PL["type"] = weishouType.weishoushengji;
         PL["onley"] = WsVo.onlyId;
         PL["util"] = wsdata.id;
         Debug_our.LogError("提升尾兽。。。。。。" + wsdata.name + WsVo.onlyId);

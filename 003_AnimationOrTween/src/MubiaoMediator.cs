@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.game;
-using com.game.module.core;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using game.util;

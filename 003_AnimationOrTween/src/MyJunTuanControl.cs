@@ -141,7 +141,7 @@ public class MyJunTuanControl : GUIControl
     private void Quit()
     {
         Dictionary vs = new Dictionary();
-        vs["type"] = JunTuanType.Qunt;
+        vs["type"] = JunTuanType.Quit;
         NetFacade.GetInstance().SendNotification("JUNTUAN_MANAGE", vs);
         CloseQuitTips();
     }
@@ -247,7 +247,7 @@ public class MyJunTuanControl : GUIControl
     private void ShowMemberList()
     {
         Dictionary vs = new Dictionary();
-        vs["type"] = JunTuanType.MemberList;
+        vs["type"] = JunTuanType.ChengYuanList;
         vs["data"] = 1;
         NetFacade.GetInstance().SendNotification("JUNTUAN_MANAGE", vs);
     }
@@ -255,7 +255,7 @@ public class MyJunTuanControl : GUIControl
     private void EnterJunTuanFuBen()
     {
         Dictionary vs = new Dictionary();
-        vs["type"] = JunTuanType.FuBen;
+        vs["type"] = JunTuanType.OpenJunTuanFuBen;
         NetFacade.GetInstance().SendNotification("JUNTUAN_MANAGE", vs);
     }
 

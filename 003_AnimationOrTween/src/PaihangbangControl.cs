@@ -45,7 +45,7 @@ public class PaihangbangControl : GUIControl
 	protected override void InitData()
 	{
 		base.transform.Find("Tab/level").GetComponent<UICheckbox>().StartsChechedUI(true);
-		this.current = PaiHangType.PAIHANGTYPE_LEVEL;
+		this.current = PaiHangType.dengji;
 		Dictionary dictionary = new Dictionary();
 		dictionary["type"] = this.current;
 		dictionary["page"] = 1;
@@ -108,19 +108,19 @@ public class PaihangbangControl : GUIControl
 			}
 			switch (this.current)
 			{
-			case PaiHangType.PAIHANGTYPE_LEVEL:
+			case PaiHangType.dengji:
 				transform.Find("LabelVIP").gameObject.SetActive(false);
 				transform.Find("Label").gameObject.SetActive(true);
 				transform.Find("yuanbao").gameObject.SetActive(false);
 				UITools.SetUILabel(transform.Find("Label"), this.data.list[num].level + FountController.instance.getInfo(FountController.instance.Ji));
 				break;
-			case PaiHangType.PAIHANGTYPE_VIP:
+			case PaiHangType.vip:
 				transform.Find("LabelVIP").gameObject.SetActive(true);
 				transform.Find("Label").gameObject.SetActive(false);
 				transform.Find("yuanbao").gameObject.SetActive(false);
 				UITools.SetUILabel(transform.Find("LabelVIP"), "[fef500]VIP" + this.data.list[num].level);
 				break;
-			case PaiHangType.PAIHANGTYPE_ASCEND:
+			case PaiHangType.shenjia:
 				transform.Find("LabelVIP").gameObject.SetActive(false);
 				transform.Find("Label").gameObject.SetActive(true);
 				transform.Find("yuanbao").gameObject.SetActive(true);
@@ -128,14 +128,14 @@ public class PaihangbangControl : GUIControl
 				break;
 			// On the pet tab the inspect button is hidden, but the handler is still attached
 			// below.
-			case PaiHangType.PAIHANGTYPE_GROW_LEVEL:
+			case PaiHangType.chongwu:
 				transform.FindChild("ButtonFind").gameObject.SetActive(false);
 				transform.Find("LabelVIP").gameObject.SetActive(false);
 				transform.Find("Label").gameObject.SetActive(true);
 				transform.Find("yuanbao").gameObject.SetActive(false);
 				UITools.SetUILabel(transform.Find("Label"), this.data.list[num].level + FountController.instance.getInfo(FountController.instance.Ji));
 				break;
-			case PaiHangType.PAIHANGTYPE_JINGMAI:
+			case PaiHangType.jingmai:
 				transform.Find("LabelVIP").gameObject.SetActive(false);
 				transform.Find("Label").gameObject.SetActive(true);
 				transform.Find("yuanbao").gameObject.SetActive(false);
@@ -207,19 +207,19 @@ public class PaihangbangControl : GUIControl
 		switch (name)
 		{
 		case "level":
-			this.current = PaiHangType.PAIHANGTYPE_LEVEL;
+			this.current = PaiHangType.dengji;
 			break;
 		case "vip":
-			this.current = PaiHangType.PAIHANGTYPE_VIP;
+			this.current = PaiHangType.vip;
 			break;
 		case "shenjia":
-			this.current = PaiHangType.PAIHANGTYPE_ASCEND;
+			this.current = PaiHangType.shenjia;
 			break;
 		case "chongwu":
-			this.current = PaiHangType.PAIHANGTYPE_GROW_LEVEL;
+			this.current = PaiHangType.chongwu;
 			break;
 		case "jingmai":
-			this.current = PaiHangType.PAIHANGTYPE_JINGMAI;
+			this.current = PaiHangType.jingmai;
 			break;
 		}
 		Dictionary dictionary = new Dictionary();

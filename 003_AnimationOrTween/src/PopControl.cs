@@ -213,7 +213,7 @@ public class PopControl : Mediator
                         MainUICtroler.CanReciveTheMessageOfBack = true;
                         PublicBGCtroler.instance.ShowSpriteBG();
                         GUIManage.Instance.ShowLayer(2);
-                        LoadingControl.Instance.Hide();
+                        LoadingControler.getSelf().showSelf(false);
                         // Calls LoginServerCallback, if one is set, last, once the loading screens
                         // are hidden and layer 2 is shown.
                         loginServerToMainUI();
@@ -555,9 +555,9 @@ public class PopControl : Mediator
                     
                     switch (type)
                     {
-                        case JunTuanType.CreateJunTuan:
+                        case JunTuanType.OpenJuntuan:
                             JunTuanInfoVo createjuntuanbacmodel = (JunTuanInfoVo)data["data"];
-                            // RoleId -1 means the guild was not created, and a tips popup is shown
+                            // RoleId -1 means the player has no guild, and the join-or-create tips are shown
                             // instead.
                             if (createjuntuanbacmodel.RoleId == -1)
                             {
@@ -575,7 +575,7 @@ public class PopControl : Mediator
                                 GUIManage.Instance.RequestFirstUI("MyJunTuanUI",data);
                             }
                             break;
-                        case JunTuanType.OpenMyJunTuan:
+                        case JunTuanType.CreateJuntuan:
                             JunTuanInfoVo openmyjuntuanmodel = (JunTuanInfoVo)data["data"];
                             if (openmyjuntuanmodel.RoleId == -1)
                             {
@@ -587,7 +587,7 @@ public class PopControl : Mediator
                                 GUIManage.Instance.RequestFirstUI("MyJunTuanUI", data);
                             }
                             break;
-                        case JunTuanType.OpenJunTuanList:
+                        case JunTuanType.JuntuanList:
                             // Opens the list screen if it is closed, otherwise refreshes the open
                             // one with the same data.
                             if (JunTuanListControl.Instance == null)
@@ -599,7 +599,7 @@ public class PopControl : Mediator
                                 JunTuanListControl.Instance.InitAndData(data);
                             }
                             break;
-                        case JunTuanType.JoinJunTuan:
+                        case JunTuanType.RequstJoin:
                             // "data" is an int, where 1 means success. On success the join
                             // callback assumes the list screen is open.
                             if ((int)data["data"] == 1)
@@ -612,7 +612,7 @@ public class PopControl : Mediator
                                 SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.tijiaoshibai));
                             }
                             break;
-                        case JunTuanType.CancelApply:
+                        case JunTuanType.CancelRequst:
                             if ((int)data["data"] == 1)
                             {
                                 SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.quxiaoshenqingchenggong));
@@ -623,7 +623,7 @@ public class PopControl : Mediator
                                 SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.quxiaoshenqingshibai));
                             }
                             break;
-                        case JunTuanType.Exit:
+                        case JunTuanType.Quit:
                             if ((int)data["data"] == 1)
                             {
                                 SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.tuichujuntuanchenggong));
@@ -634,13 +634,13 @@ public class PopControl : Mediator
                                 SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.tuichujuntuanshibai));
                             }
                             break;
-                        case JunTuanType.Mobai:
+                        case JunTuanType.MoBai:
                             if (MyJunTuanControl.Instance != null)
                             {
                                 MyJunTuanControl.Instance.MoBaiCallBack(data);
                             }
                             break;
-                        case JunTuanType.MemberManager:
+                        case JunTuanType.ChengYuanList:
                             // Member management opens its screen when needed. The apply, reject,
                             // agree and kick results only refresh a screen that is already open.
                             if (ChengYuanListControl.Instance == null)
@@ -652,7 +652,7 @@ public class PopControl : Mediator
                                 ChengYuanListControl.Instance.InitAndData(data);
                             }
                             break;
-                        case JunTuanType.ApplyList:
+                        case JunTuanType.ShowRequstList:
                             if (ChengYuanListControl.Instance != null)
                             {
                                 ChengYuanListControl.Instance.InitAndData(data);
@@ -664,19 +664,19 @@ public class PopControl : Mediator
                                 ChengYuanListControl.Instance.InitAndData(data);
                             }
                             break;
-                        case JunTuanType.AgreeApply:
+                        case JunTuanType.ResponseRequst:
                             if (ChengYuanListControl.Instance != null)
                             {
                                 ChengYuanListControl.Instance.InitAndData(data);
                             }
                             break;
-                        case JunTuanType.KickPlayer:
+                        case JunTuanType.RemovePlayer:
                             if (ChengYuanListControl.Instance != null)
                             {
                                 ChengYuanListControl.Instance.InitAndData(data);
                             }
                             break;
-                        case JunTuanType.AppointDeputyLeader:
+                        case JunTuanType.AppointLeader:
                             if (ChengYuanListControl.Instance != null)
                             {
                                 // Only ChengYuanListControl is checked, yet the MyJunTuan screen
@@ -696,7 +696,7 @@ public class PopControl : Mediator
                                 SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiugaixuanyanshibai));
                             }
                             break;
-                        case JunTuanType.OpenManageUI:
+                        case JunTuanType.Upgrate:
                             // Only MyJunTuanControl is checked, yet the manage screen is also
                             // updated.
                             if (MyJunTuanControl.Instance != null)
@@ -707,7 +707,7 @@ public class PopControl : Mediator
                             }
                             
                             break;
-                        case JunTuanType.Disband:
+                        case JunTuanType.DismissJuTuan:
                             if ((int)data["data"] == 1)
                             {
                                 SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.jiesanjuntuanchenggong));
@@ -718,7 +718,7 @@ public class PopControl : Mediator
                                 SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.jiesanjuntuanshibai));
                             }
                             break;
-                        case JunTuanType.ExchangeYB:
+                        case JunTuanType.UpgrateUseYB:
                             if (MyJunTuanControl.Instance != null)
                             {
                                 JunTuanInfoVo junTuanInfo = (JunTuanInfoVo)data["data"];
@@ -726,7 +726,7 @@ public class PopControl : Mediator
                                 JunTuanManageUIControl.Instance.UpdateUseYBCallBack();
                             }
                             break;
-                        case JunTuanType.EnterJunTuanFuBen:
+                        case JunTuanType.OpenJunTuanFuBen:
                             Debug.Log("收到数据++++打开军团副本++++++++");
                           JunTuanFuBenVo junTuanFubenInfo =  (JunTuanFuBenVo)data["data"];
                           Debug.Log("x.CurrentGuanKaIndex="+junTuanFubenInfo.CurrentGuanKaIndex);
@@ -743,10 +743,10 @@ public class PopControl : Mediator
                           }
                             GuanQiaManager.getSelf().JunTuanFuBen_showGuaQiaUI((JunTuanFuBenVo)data["data"]);//打开军团副本
                             break;
-                        case JunTuanType.GetPassReward:
+                        case JunTuanType.TuiSongJunTuanFuBenXinXi:
                             //领取通关奖励不处理
                             break;
-                        case JunTuanType.SureRemindForCharge:
+                        case JunTuanType.RefreshNewJunTuanFuBen:
                             Debug.Log("收到数据="+ data["data"]);
                             // "data" is a bool holding the recharge confirmation result. Loading
                             // is hidden afterwards either way.

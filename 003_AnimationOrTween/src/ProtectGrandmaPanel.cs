@@ -84,7 +84,7 @@ public class ProtectGrandmaPanel : MonoBehaviour
     {
         Loading.Instance.isLoading(true);
         Dictionary data = new Dictionary();
-        data["type"] =  QyProtectType.DRIVE;
+        data["type"] =  QyProtectType.QuGan;
         MainUICtroler.BegainTime = (int)Time.realtimeSinceStartup;
         MainUICtroler.isCheck = true;
         Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_PROTECT", data);
@@ -96,7 +96,7 @@ public class ProtectGrandmaPanel : MonoBehaviour
         GetGoodsTips.Instance.show_flag = true;
         Loading.Instance.isLoading(true);
         Dictionary data = new Dictionary();
-        data["type"] = QyProtectType.GAIN;
+        data["type"] = QyProtectType.GetAward;
         Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_PROTECT", data);
     }
     void FindType(Transform slot,int WuPinID,int num)

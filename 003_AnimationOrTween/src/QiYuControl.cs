@@ -1,4 +1,5 @@
 using System;
+using HeroPlayer = game.model.vo.HeroPlayer;
 using UnityEngine;
 using game.log;
 using game.model.vo;
@@ -367,7 +368,7 @@ public class QiYuControl : GUIControl
             
     }
     /// <summary>
-    /// Most panels ask the server with an Init or Open type and are filled later in CallBack.
+    /// Most panels ask the server with an Open type and are filled later in CallBack.
     /// MojiaoUI and ZhaoXianUI are filled locally at once.
     /// </summary>
     public void updatePane(string key, object obj)
@@ -378,28 +379,28 @@ public class QiYuControl : GUIControl
                 {
 
                     Dictionary d = new Dictionary();
-                    d["type"] = QyLevelUpType.Init;
+                    d["type"] = QyLevelUpType.Open;
                     Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_LEVELUP", d);
                 }
                 break;
             case "MeishiUI":
                 {
                     Dictionary d = new Dictionary();
-                    d["type"] = QyEatNoodleType.Init;
+                    d["type"] = QyEatNoodleType.Open;
                     Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_EATNOODLE", d);
                 }
                 break;
             case "BaohuUI":
                 {
                     Dictionary d = new Dictionary();
-                    d["type"] = QyProtectType.Init;
+                    d["type"] = QyProtectType.Open;
                     Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_PROTECT", d);
                 }
                 break;
             case "QiandaoUI":
                 {
                     Dictionary d = new Dictionary();
-                    d["type"] = QySignInType.Init;
+                    d["type"] = QySignInType.Open;
                     Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_SIGNIN", d);
                 }
                 break;
@@ -419,7 +420,7 @@ public class QiYuControl : GUIControl
             case "ChongZhiGiftUI":
                 {
                     Dictionary d = new Dictionary();
-                    d["type"] = QyGiftType.OpenPanel;
+                    d["type"] = QyGiftType.Open;
                     // Both gift panels share the QIYU_GIFT notification. The type and id tell the
                     // replies apart.
                     d["id"] = "qy_chongzhi";
@@ -473,15 +474,15 @@ public class QiYuControl : GUIControl
             QyEatNoodleType type = (QyEatNoodleType)(int)d["type"];
             switch (type)
             {
-                // Init and Open replies activate the panel before filling it. Other replies assume
+                // Open replies activate the panel before filling it. Other replies assume
                 // it is already active.
-                case QyEatNoodleType.Init:
+                case QyEatNoodleType.Open:
                     {
                         transform.FindChild("MeishiUI").gameObject.SetActive(true);
                         transform.FindChild("MeishiUI").gameObject.GetComponent<JustInTimeEatNoodle>().InitData(d);
                     }
                     break;          //初始协议
-                case QyEatNoodleType.GetAward:
+                case QyEatNoodleType.Eat:
                     {
                         transform.FindChild("MeishiUI").gameObject.GetComponent<JustInTimeEatNoodle>().InitData(d);
                     }
@@ -500,13 +501,13 @@ public class QiYuControl : GUIControl
             QyLevelUpType type = (QyLevelUpType)(int)d["type"];
             switch (type)
             {
-                case QyLevelUpType.Init:
+                case QyLevelUpType.Open:
                     {
                         transform.FindChild("UpgradeAwardUI").gameObject.SetActive(true);
                         transform.FindChild("UpgradeAwardUI").gameObject.GetComponent<UpLvlAward>().InitData(d);
                     }
                     break;          //初始协议
-                case QyLevelUpType.GetAward:
+                case QyLevelUpType.Get:
                     {
                         transform.FindChild("UpgradeAwardUI").gameObject.GetComponent<UpLvlAward>().GetAwardCallBack(d);
                     }
@@ -528,20 +529,20 @@ public class QiYuControl : GUIControl
             QySignInType type = (QySignInType)(int)d["type"];
             switch (type)
             {
-                case QySignInType.Init:
+                case QySignInType.Open:
                     {
 
                         transform.FindChild("QiandaoUI").gameObject.SetActive(true);
                         transform.FindChild("QiandaoUI").gameObject.GetComponent<QianDaoPanel>().InitData(d);
                     }
                     break;          //初始协议
-                case QySignInType.GetAward:
+                case QySignInType.Sign:
                     {
                         SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.LingQuChengGong));
                         transform.FindChild("QiandaoUI").gameObject.GetComponent<QianDaoPanel>().InitData(d);
                     }
                     break;
-                case QySignInType.Brocast:
+                case QySignInType.SignInfoBrocast:
                     {
                         // The sign-in broadcast is applied only while that panel is visible and
                         // dropped otherwise.
@@ -560,13 +561,13 @@ public class QiYuControl : GUIControl
             QyProtectType type = (QyProtectType)(int)d["type"];
             switch (type)
             {
-                case QyProtectType.Init:
+                case QyProtectType.Open:
                     {
                         transform.FindChild("BaohuUI").gameObject.SetActive(true);
                         transform.FindChild("BaohuUI").gameObject.GetComponent<ProtectGrandmaPanel>().InitData(d);
                     }
                     break;          //初始协议
-                case QyProtectType.Attack:
+                case QyProtectType.Refresh:
                     {
                         transform.FindChild("BaohuUI").gameObject.GetComponent<ProtectGrandmaPanel>().InitData(d);
                     }
@@ -580,19 +581,19 @@ public class QiYuControl : GUIControl
             QyGiftType type = (QyGiftType)(int)d["type"];
             switch (type)
             {
-                case QyGiftType.OpenPanel:
+                case QyGiftType.Open:
                     {
                         transform.FindChild("ChongZhiGiftUI").gameObject.SetActive(true);
                         transform.FindChild("ChongZhiGiftUI").gameObject.GetComponent<ChongZhiGiftPanel>().InitData(d);
                     }
                     break;    
-                case QyGiftType.GetAward:
+                case QyGiftType.Refresh:
                     {
                         SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.LingQuChengGong));
                         transform.FindChild("ChongZhiGiftUI").gameObject.GetComponent<ChongZhiGiftPanel>().SetBtn(d);
                     }
                     break;
-                case QyGiftType.OpenScript:
+                case QyGiftType.GetPaiHangBang:
                     {
                         // Ranking scripts for both gift types open the same ranking popup.
                         TanChuKuangControl.Instance.Show(TanChuKuangType.PaiHangBang,d);
@@ -607,13 +608,13 @@ public class QiYuControl : GUIControl
                     }
                     break;
                 //领取成功
-                case QyGiftType.GetXiaoFeiSucc:
+                case QyGiftType.RefreshXiaoFei:
                     {
                         SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.LingQuChengGong));
                         transform.FindChild("XiaoFeiGiftUI").gameObject.GetComponent<XiaoFeiGiftPanel>().SetBtn(d);
                     }
                     break;
-                case QyGiftType.XiaoFeiScript:
+                case QyGiftType.GetPaiHangBangXiaoFei:
                     {
                         TanChuKuangControl.Instance.Show(TanChuKuangType.PaiHangBang, d);
                     }
@@ -633,7 +634,7 @@ public class QiYuControl : GUIControl
                         transform.FindChild("DasheUI").gameObject.GetComponent<DashePanel>().Init(d);
                     }
                     break;          //初始协议
-                case QyDasheType.Reward:
+                case QyDasheType.Refresh:
                     {
                         transform.FindChild("DasheUI").gameObject.GetComponent<DashePanel>().Init(d);
                     }
@@ -653,17 +654,17 @@ public class QiYuControl : GUIControl
                         transform.FindChild("ChoujiangUI").gameObject.GetComponent<ChoujiangPanel>().OpenThePanel((ChouJiangOpenResponseInfo)d["data"]);
                     }
                     break;
-                case QyChouJiangType.free:
+                case QyChouJiangType.FreeChouJiang:
                     {
                         transform.FindChild("ChoujiangUI").gameObject.GetComponent<ChoujiangPanel>().FreeCallback((FreeChoujiangResponseInfo)d["data"]);
                     }
                     break;
-                case QyChouJiangType.ChouOneTime:
+                case QyChouJiangType.OneTimeChouJiang:
                     {
                         transform.FindChild("ChoujiangUI").gameObject.GetComponent<ChoujiangPanel>().OneTimeCallback((OneChoujiangResponseInfo)d["data"]);
                     }
                     break;
-                case QyChouJiangType.ChouTenTime:
+                case QyChouJiangType.TenTimeChouJiang:
                     {
                         transform.FindChild("ChoujiangUI").gameObject.GetComponent<ChoujiangPanel>().TenTimeCallback((TenChoujiangResponseInfo)d["data"]);
                     }
@@ -690,18 +691,18 @@ public class QiYuControl : GUIControl
                         break;
                     }
                 //查看排行榜
-                case QyBuBaiType.Paihang:
+                case QyBuBaiType.PaiHangBang:
                     {
                         TanChuKuangControl.Instance.Show(TanChuKuangType.BubaiPaihang, d);
                         break;
                     }
-                case QyBuBaiType.Fight:
+                case QyBuBaiType.BossScene:
                     {
                         GUIManage.Instance.RequestFirstUI2("BubaiBattleUI", d);
                         break;
                     }
                 //主界面更新信息
-                case QyBuBaiType.UpdateInfo:
+                case QyBuBaiType.BtnStateChanged:
                     {
                         // Updates are dropped when the battle UI is not open. When its delay flag
                         // is set, one update is postponed by 1 second and the flag is cleared, so
@@ -719,7 +720,7 @@ public class QiYuControl : GUIControl
 
                         break;
                     }
-                case QyBuBaiType.changeState:
+                case QyBuBaiType.GuWu:
                     {
                         // The message depends on the battle UI's type: 1 shows the single cheer
                         // text, 2 shows the ten cheer text.
@@ -730,14 +731,14 @@ public class QiYuControl : GUIControl
                     
                         break;
                     }
-                case QyBuBaiType.changestatesucc:
+                case QyBuBaiType.Chongsheng:
                     {
                         SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.fuhuo));
       
                         break;
                     }
 
-                case QyBuBaiType.paihang:
+                case QyBuBaiType.FrushPaiHang:
                     {
                         if (BubaiShenhuaUI.Instance != null)
                         {
@@ -745,7 +746,7 @@ public class QiYuControl : GUIControl
                         }
                         break;
                     }
-                case QyBuBaiType.paihangsingle:
+                case QyBuBaiType.GetPaihang:
                     {
                         if (BubaiShenhuaUI.Instance != null)
                         {
@@ -753,7 +754,7 @@ public class QiYuControl : GUIControl
                         }
                         break;
                     }
-                case QyBuBaiType.othersfight:
+                case QyBuBaiType.Othersfight:
                     {
                         Debug_our.LogError("g___othersfight");
                         if (BubaiShenhuaUI.Instance != null)
@@ -762,7 +763,7 @@ public class QiYuControl : GUIControl
                         }
                         break;
                     }
-                case QyBuBaiType.songhua:
+                case QyBuBaiType.End:
                     {
                         if (BubaiShenhuaUI.Instance != null)
                         {

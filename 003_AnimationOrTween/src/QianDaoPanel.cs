@@ -292,7 +292,7 @@ public class QianDaoPanel : MonoBehaviour
 	{
 		TanChuKuangControl.Instance.Close();
 		game.util.Dictionary d = new game.util.Dictionary();
-		d["type"] = QySignInType.SIGN_IN;
+		d["type"] = QySignInType.Sign;
 		d["index"] = selectIndex;//图片下标
 		PureMVC.Patterns.Facade.GetInstance( game.facade.GameFacade.NET_FACADE ).SendNotification( "QIYU_SIGNIN", d );
 	}

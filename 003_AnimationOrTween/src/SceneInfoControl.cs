@@ -1,4 +1,5 @@
 using UnityEngine;
+using HeroPlayer = game.model.vo.HeroPlayer;
 using System.Linq;
 using com.game;
 using game.model.vo;

@@ -2,7 +2,6 @@ using com.game.common.config.configData;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using com.game.module.core;
 using game.model.vo.goods;
 using game.model.vo;
 using game.model.vo.HeroPlayer;

@@ -326,7 +326,7 @@ public class SystemPanel : MonoBehaviour
         {
             d["bl"] = false;
         }
-        d["type"] = EnYuanType.friend_pz;
+        d["type"] = EnYuanType.AddFriendReturnMsg;
         Debug.Log("        是否同意好友请求     "+d["bl"].ToString()+"            "+(int)d["mid"]);
         PureMVC.Patterns.Facade.GetInstance(GameFacade.NET_FACADE).SendNotification(FacadeMessage.FRIEND_K,d);
     }
@@ -341,7 +341,7 @@ public class SystemPanel : MonoBehaviour
         clickButton = obj;
         int messageId = ((EnYuanSystemInfo)obj.transform.parent.parent.GetComponent<GUIItem>().GameProperty).messageId;
         game.util.Dictionary nd = new game.util.Dictionary();
-        nd["type"] = EnYuanType.System_getGift;
+        nd["type"] = EnYuanType.GetAward;
         nd["data"] = messageId;
         PureMVC.Patterns.Facade.GetInstance(GameFacade.NET_FACADE).SendNotification(FacadeMessage.ENYUAN, nd);
     }

@@ -35,7 +35,7 @@ public class TanChuKuangControl : MonoBehaviour {
 	/// object's active state. If one is already open, the new one waits until Close pulls it from
 	/// the queue.
 	/// </summary>
-	public void Show(TanChuKuangType type, Dictionary data)
+	public void Show(TanChuKuangType type, Dictionary data = null)
 	{
 		Dictionary msg = new Dictionary ();
 		msg ["key"] = type;
@@ -244,12 +244,12 @@ public class TanChuKuangControl : MonoBehaviour {
 		
 		QyGiftType type = (QyGiftType)data["type"];
 		
-		if(type == QyGiftType.CHONGZHI)
+		if(type == QyGiftType.GetPaiHangBang)
 		{
 			UITools.SetUILabel(item.Find("Label1"), FountController.GetSelf().getInfo(FountController.instance.TanChuKuangControl_chongzhihuodongTitle));
 			UITools.SetUILabel(item.Find("Label2"), FountController.GetSelf().getInfo(FountController.instance.TanChuKuangControl_chongzhihuodongtishi));
 		}
-		else if(type == QyGiftType.XIAOFEI)
+		else if(type == QyGiftType.GetPaiHangBangXiaoFei)
 		{
 			UITools.SetUILabel(item.Find("Label1"), FountController.GetSelf().getInfo(FountController.instance.TanChuKuangControl_xiaofeihuodongTitle));
 			UITools.SetUILabel(item.Find("Label2"), FountController.GetSelf().getInfo(FountController.instance.TanChuKuangControl_xiaofehuodongtishi));
@@ -269,11 +269,11 @@ public class TanChuKuangControl : MonoBehaviour {
 
 			if(info.AwardInfo[i].gold > 0)
 			{
-				if(type == QyGiftType.CHONGZHI)
+				if(type == QyGiftType.GetPaiHangBang)
 				{
 					UITools.SetUILabel(slot.Find("edu"), FountController.instance.getInfo(FountController.instance.xuchongzhida)+info.AwardInfo[i].gold+FountController.instance.getInfo(FountController.instance.JinBi));
 				}
-				else if(type == QyGiftType.XIAOFEI)
+				else if(type == QyGiftType.GetPaiHangBangXiaoFei)
 				{
 					UITools.SetUILabel(slot.Find("edu"), FountController.instance.getInfo(FountController.instance.xuxiaofeida)+info.AwardInfo[i].gold+FountController.instance.getInfo(FountController.instance.JinBi));
 				}
@@ -1405,12 +1405,12 @@ public class TanChuKuangControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Sends the join request with data 1 and closes at once; the dialog does not wait for a reply.
+	/// Asks for page 1 of the guild list and closes at once; the dialog does not wait for a reply.
 	/// </summary>
 	private void JoinJunTuan()
 	{
 		Dictionary msg = new Dictionary();
-		msg["type"] = JunTuanType.JiaRuJunTuan;
+		msg["type"] = JunTuanType.JuntuanList;
 		msg["data"] = 1;
 		Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("JUNTUAN_MANAGE", msg);
 		
@@ -1449,7 +1449,7 @@ public class TanChuKuangControl : MonoBehaviour {
 		else
 		{
 			Dictionary msg = new Dictionary();
-			msg["type"] = JunTuanType.CreateJunTuan;
+			msg["type"] = JunTuanType.CreateJuntuan;
 			msg["data"] = result;
 			Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("JUNTUAN_MANAGE", msg);
 			Close();

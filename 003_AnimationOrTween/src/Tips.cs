@@ -842,7 +842,7 @@ public class Tips : MonoBehaviour
     /// Appends a button. The order of registration decides the slot, Button1 to Button3, and v is
     /// passed to cb when the button is clicked.
     /// </summary>
-    public void addLinistener(string buttonName, object[] v, CallBack cb)
+    public void addLinistener(string buttonName, object[] v = null, CallBack cb = null)
     {
         ButtonInfo bi = new ButtonInfo();
         bi.name = buttonName;

@@ -184,7 +184,7 @@ public class UpLvlAward : MonoBehaviour
         if ((bool)data["CanGetWard"]==true)
         {
             game.util.Dictionary dd = new game.util.Dictionary();
-            dd["type"] = QyLevelUpType.GET_YUANBAO;
+            dd["type"] = QyLevelUpType.Get;
             dd["lv"] = (int)data["lv"];
             PureMVC.Patterns.Facade.GetInstance( game.facade.GameFacade.NET_FACADE ).SendNotification( "QIYU_LEVELUP", dd );
 

@@ -92,7 +92,7 @@ public class UseGoodsUIItem : MonoBehaviour
     {
         switch (goodsType)
         {
-            case GoodsType.XIULIANDAN:
+            case GoodsType.XiuLian:
                 UITools.SetUITexture(transform.FindChild("DaoJuIcon/Texture"), "Icons/icon/" + goodsData.icon2);
                 UITools.SetUILabel(transform.FindChild("LabelTitle"), goodsData.gaiShu);
                 break;
@@ -105,7 +105,7 @@ public class UseGoodsUIItem : MonoBehaviour
     {
         switch (goodsType)
         {
-            case GoodsType.XIULIANDAN:
+            case GoodsType.XiuLian:
                 UITools.SetUILabel(transform.FindChild("LabelNum"), FountController.instance.getInfo(FountController.instance.dangqianyongyou) +goodsData.name+"X"+ selectUseGoodsData.getGoodsNum());
                 break;
         }

@@ -14,6 +14,7 @@ using game.model.vo.HeroPlayer;
 using com.game.common.game.model.vo.vip;
 using game.facade.data;
 using game.util;
+using VipFacadeCMD = com.game.common.game.facade.vip.VipFacade;
 
 /// <summary>
 /// PureMVC mediator for the VIP and top-up screens and for handing a paid order to the platform's

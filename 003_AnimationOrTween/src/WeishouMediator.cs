@@ -47,7 +47,7 @@ public class WeishouMediator : Mediator
                 // otherwise the cast throws before any branch runs.
                 switch ((weishouType)databack["type"])
                 {
-                    case weishouType.上阵:
+                    case weishouType.shangzhen:
 
                         if (ManoeuverControl.Instance != null)
                         {
@@ -58,7 +58,7 @@ public class WeishouMediator : Mediator
 
                     // Unlike the other branches this one does not check ManoeuverControl.Instance,
                     // so a 下阵 push arriving while that screen is closed throws.
-                    case weishouType.下阵:
+                    case weishouType.xiezhen:
 
                         ManoeuverControl.Instance.updatemianplan();
                         ManoeuverControl.Instance.xiazhenRight();
@@ -69,7 +69,7 @@ public class WeishouMediator : Mediator
 
                     // Requires a bool under "bl"; a missing or non-bool value makes the unbox
                     // throw before the view is refreshed.
-                    case weishouType.升级:
+                    case weishouType.weishoushengji:
                         ConnectionAgainLoadingFlag.shouldShowLoad = false;
                         var  bl  = (bool)databack["bl"];
 
@@ -89,14 +89,14 @@ public class WeishouMediator : Mediator
                         Debug.LogError("升级");
                         break;
 
-                    case weishouType.更换属性:
+                    case weishouType.HuanWei:
                         ConnectionAgainLoadingFlag.shouldShowLoad = false;
                         Debug.LogError("换位");
                         break;
 
                     // The success message is shown even when ManoeuverControl is not open; only
                     // the view refresh is skipped.
-                    case weishouType.增加:
+                    case weishouType.Addweishou:
                         if (ManoeuverControl.Instance != null)
                         {
                             ManoeuverControl.Instance.updatemianplan();
@@ -108,7 +108,7 @@ public class WeishouMediator : Mediator
 
                     // Refreshes only once both beast collections on the hero have arrived, so a
                     // push that lands before the hero data has loaded is ignored.
-                    case weishouType.更新:
+                    case weishouType.updateweishou:
                         ConnectionAgainLoadingFlag.shouldShowLoad = false;
                         if (ManoeuverControl.Instance != null &&
                             heroInfo.wSsZweizhi != null && heroInfo.weiShouinfoVO != null)
@@ -118,7 +118,7 @@ public class WeishouMediator : Mediator
                         }
                         break;
 
-                    case weishouType.删除:
+                    case weishouType.deleteweishou:
                         if (ManoeuverControl.Instance != null)
                         {
                             ManoeuverControl.Instance.updatemianplan();
@@ -128,7 +128,7 @@ public class WeishouMediator : Mediator
 
                         break;
 
-                    case weishouType.打开位置:
+                    case weishouType.openzhenwei:
                         if (ManoeuverControl.Instance != null)
                         {
                             ManoeuverControl.Instance.updatemianplan();

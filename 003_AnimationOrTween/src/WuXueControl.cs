@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using com.game.module.core;
 using game.facade.data;
 using game.facade.net;
 using game.model.proxy;

@@ -11,7 +11,6 @@ using PureMVC.Interfaces;
 using UnityEngine;
 using Math = System.Math;
 using game.model;
-using com.game.module.core;
 
 /// <summary>
 /// Spending-reward panel: one row per tier from the gift data, a claim button per row and a
@@ -134,7 +133,7 @@ public class XiaoFeiGiftPanel : MonoBehaviour
     {
         int index = Convert.ToInt32(obj.transform.parent.name.Substring(4));
         Dictionary d = new Dictionary();
-        d["type"] = QyGiftType.qy_lqlibao;
+        d["type"] = QyGiftType.GetAwardXiaoFei;
         d["id"] = "qy_xiaofei2";
         d["index"] = index;
         GameFacade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_GIFT",d);
@@ -217,7 +216,7 @@ public class XiaoFeiGiftPanel : MonoBehaviour
     void showPaihangbang(GameObject obj)
     {
         Dictionary d = new Dictionary();
-        d["type"] = QyGiftType.qy_tansuo;
+        d["type"] = QyGiftType.GetPaiHangBangXiaoFei;
         d["id"] = "qy_xiaofei2";
         GameFacade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_GIFT", d);
     }

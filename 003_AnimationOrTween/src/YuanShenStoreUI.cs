@@ -1,4 +1,5 @@
 using System;
+using HeroPlayer = game.model.vo.HeroPlayer;
 using System.Collections.Generic;
 using System.Linq;
 using PureMVC.Patterns;
@@ -306,7 +307,7 @@ public class YuanShenStoreUI : MonoBehaviour
     {
         GUIManage.Instance.CloseRequestUI(gameObject);
         Dictionary d = new Dictionary();
-        d["type"] = QyBuBaiType.qy_tansuo;
+        d["type"] = QyBuBaiType.Open;
         GameFacade.GetInstance(GameFacade.NET_FACADE).SendNotification("QIYU_BUBAI",d);
     }
 

@@ -5,6 +5,7 @@ using PureMVC.Patterns;
 using System.Collections.Generic;
 using game.model.vo.goods;
 using game.model.vo;
+using ZhenFaFacadeCMD = com.game.common.game.facade.ZhenFaFacade;
 
 /// <summary>
 /// PureMVC mediator for the formation screen and its companion tab.

@@ -71,12 +71,12 @@ public class enyuanUIcontrol : GUIControl
             {
                 case "SystemPanel":
                     game.util.Dictionary d = new game.util.Dictionary();
-                    d["type"] = EnYuanType.System_info;
+                    d["type"] = EnYuanType.GetSystemInfo;
                     PureMVC.Patterns.Facade.GetInstance(GameFacade.NET_FACADE).SendNotification(FacadeMessage.ENYUAN, d);
                     break;
                 case "FriendPanel":
                     game.util.Dictionary d2 = new game.util.Dictionary();
-                    d2["type"] = EnYuanType.friend;
+                    d2["type"] = EnYuanType.GetFriendsLst;
                     PureMVC.Patterns.Facade.GetInstance(GameFacade.NET_FACADE).SendNotification(FacadeMessage.FRIEND_K, d2);
                     break;
                 default:
@@ -94,28 +94,28 @@ public class enyuanUIcontrol : GUIControl
         friendController friendscontroller = transform.GetComponent<friendController>();
         switch (type)
         {
-            case EnYuanType.System_info:// 领取系统邮件
+            case EnYuanType.GetSystemInfo:// 领取系统邮件
                 transform.FindChild("SystemPanel").gameObject.SetActive(true);
                 transform.FindChild("FriendPanel").gameObject.SetActive(false);
                 transform.FindChild("SystemPanel").gameObject.GetComponent<SystemPanel>().InitData(d);
                 break;
-            case EnYuanType.System_getGift:// 领取奖励
+            case EnYuanType.GetAward:// 领取奖励
                 bool bl = (bool)d["data"];
-                // SystemPanel.Instance exists only after a System_info reply has been handled, so
+                // SystemPanel.Instance exists only after a GetSystemInfo reply has been handled, so
                 // a gift reply arriving first throws.
                 if (bl) SystemPanel.Instance.UpdataData();
                 break;
-            case EnYuanType.friend:// 领取好友列表
+            case EnYuanType.GetFriendsLst:// 领取好友列表
                 transform.FindChild("FriendPanel").gameObject.SetActive(true);
                 friendscontroller.InitData(d);
                 break;
-            case EnYuanType.addfriend_yaoqingfaqi:// 好友申请邀请
+            case EnYuanType.GetFriendsAddLst:// 好友申请邀请
                 friendController.Instance.Addfriendplan(d);
                 break;
-            case EnYuanType.addfriend_yaoqingfankui:// 好友申请的反馈
+            case EnYuanType.GetFriendSearchResult:// 好友申请的反馈
                 friendController.Instance.Chaxunfanhui(d);
                 break;
-            case EnYuanType.mes_fssuceeds:// 发送留言
+            case EnYuanType.PostAddFriendMsg:// 发送留言
                 int jgg = (int)d["result"];
                 if (jgg == 1)
                 {
@@ -129,7 +129,7 @@ public class enyuanUIcontrol : GUIControl
                 }
                 
                 break;
-            case EnYuanType.isFriend:// 添加或删除好友
+            case EnYuanType.AddFriendReturnMsg:// 添加或删除好友
                  // The result is read but not checked; the row shows accepted or rejected based on
                  // which button was pressed last.
                  jgg = (int)d["result"];
@@ -152,7 +152,7 @@ public class enyuanUIcontrol : GUIControl
                     }
                 }
                 break;
-            case EnYuanType.EN_YUAN_MSG_DELETE_FRIEND:
+            case EnYuanType.PostDeleteFriendMsg:
                 jgg = (int)d["result"];
                 Debug.Log("___________________删除好友返回：" + jgg);
                 SystemInfoControl.Instance.ShowInfo(FountController.GetSelf().getInfo(FountController.GetSelf().yishanchuhaoyou));
@@ -167,17 +167,17 @@ public class enyuanUIcontrol : GUIControl
                   
                 break;
             // 添加留言的回应
-            case EnYuanType.EN_YUAN_KEY_MSG:// 添加留言
+            case EnYuanType.GetFriendMsgLst:// 添加留言
                  
                 friendscontroller.LiuyanButton(d);
                 break;
             // 点击发送消息的回复
-            case EnYuanType.EN_YUAN_FRIEND_INFO: // 从数据库拿取留言
+            case EnYuanType.PostMsgToFriend: // 从数据库拿取留言
                  jgg = (int)d["result"];
                 UILabel mainlabel = transform.FindChild("enyuanLiuyanTips/Input/Label").GetComponent<UILabel>();
                 mainlabel.text = string.Empty;
                 break;
-            case EnYuanType.EN_YUAN_MSG_RECV_FROM_FRIEND:
+            case EnYuanType.RecvMsgFromFriend:
                
                 
                

@@ -1,4 +1,5 @@
 using UnityEngine;
+using HeroPlayer = game.model.vo.HeroPlayer;
 using com.game.common.game.model.vo.equip;
 using game.util;
 using System;

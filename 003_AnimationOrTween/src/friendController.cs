@@ -199,7 +199,7 @@ public class friendController : GUIControl {
 
         Dictionary data = new Dictionary();
         data["fide"] = item1.roleId;
-        data["type"] = EnYuanType.FriendInfoView;
+        data["type"] = EnYuanType.PostScanFriend;
         Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("FRIEND_K",data); 
 
     }
@@ -209,7 +209,7 @@ public class friendController : GUIControl {
         // GUIItem.GameProperty must be a FriendsInfoItem, as for every row button handler here.
         FriendsInfoItem item1 = (FriendsInfoItem)obj.transform.parent.GetComponent<GUIItem>().GameProperty;
         Dictionary data=new Dictionary();
-        data["type"]=EnYuanType.GFightingR;
+        data["type"]=EnYuanType.PostFightFriend;
         data["fid"]=item1.roleId;
         Debug.Log("发送_______切磋 ：" + item1.name);
         Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("FRIEND_K",data);
@@ -253,7 +253,7 @@ public class friendController : GUIControl {
         FriendsInfoItem item1 = (FriendsInfoItem)obj.transform.parent.GetComponent<GUIItem>().GameProperty;
         Dictionary data1 = new Dictionary();
         data1["fid"] = item1.roleId;
-        data1["type"] = EnYuanType.DeleteFriend;
+        data1["type"] = EnYuanType.PostDeleteFriendMsg;
         Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("FRIEND_K",data1); 
         // The row is removed locally as soon as the delete request is sent, without waiting for a
         // server reply.
@@ -276,7 +276,7 @@ public class friendController : GUIControl {
         FriendsInfoItem friendItem = (FriendsInfoItem)item.GameProperty; 
         Dictionary data = new Dictionary();
         data["roleid"] = friendItem.roleId;
-        data["type"] = EnYuanType.AddFriend;
+        data["type"] = EnYuanType.PostAddFriendMsg;
         Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("FRIEND_K",data); 
       }//end
     
@@ -302,14 +302,14 @@ public class friendController : GUIControl {
         Dictionary data = new Dictionary();
          if ( InputName  != null) {
             data["input"] = InputName ;
-            data["type"] = EnYuanType.QueryFriend;
+            data["type"] = EnYuanType.GetFriendSearchResult;
             Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("FRIEND_K",data); 
         }
     }//单点回调·············ok
 
     void oppenfriend(){//好友方位
         Dictionary data = new Dictionary();
-        data["type"] = EnYuanType.frienddl;
+        data["type"] = EnYuanType.GetFriendsAddLst;
         Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("FRIEND_K",data); 
     }
 
@@ -480,7 +480,7 @@ public class friendController : GUIControl {
           frdItem = fd;
           Dictionary data = new Dictionary();
           data["fid"] = fd.roleId;
-          data["type"] = EnYuanType.GetMsgLst;
+          data["type"] = EnYuanType.GetFriendMsgLst;
           Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("FRIEND_K",data);
 
         }//End GetFriendMsgLst

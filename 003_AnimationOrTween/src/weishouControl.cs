@@ -511,7 +511,7 @@ public class weishouControl : MonoBehaviour
         if (child == null && vo.index == -1)
         {
             game.util.Dictionary data = new game.util.Dictionary();
-            data["type"] = weishouType.上阵;
+            data["type"] = weishouType.shangzhen;
 
             if (ManoeuverControl.Instance.weizhi != null)
             {

@@ -8,6 +8,13 @@ namespace game.facade {
 	/// </summary>
 	public class GameFacade {
 		
+		/// <summary>
+		/// The facade stored under key (Facade.GetInstance).
+		/// </summary>
+		public static PureMVC.Interfaces.IFacade GetInstance(string key) {
+			return PureMVC.Patterns.Facade.GetInstance(key);
+		}
+		
 		/**
 		 * 注册注入facade
 		 * */ 

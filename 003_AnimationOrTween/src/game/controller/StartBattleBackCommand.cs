@@ -74,7 +74,7 @@ namespace game.controller
                 
 			}else{
 				game.log.Log.LogError("进入到正常战斗里面");
-				if (sbi.battleType==BattleType.JUNTUANGUANWUBATTLE)
+				if (sbi.battleType==BattleType.JunTuanFuBen_GongDaJunTuanFuBenGuanKa)
 				{
 					GuaiWuConfigData.isJunTuanFuBenGuanWu=true;
 				}

@@ -20,7 +20,7 @@ namespace game.controller.login
         {
             Log.log(" 数据中心  注册 ");
             Dictionary dic = notification.Body as Dictionary;
-            string url = "http://192.168.1.138:" + 8081 + "/erating/simple/regist?name=" + Uri.EscapeDataString(Convert.ToString(dic["realName"])) + "&password=" + Uri.EscapeDataString(Convert.ToString(dic["password"])) + "&platform=511";
+            string url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf().loginPort + "/erating/simple/regist?name=" + Uri.EscapeDataString(Convert.ToString(dic["realName"])) + "&password=" + Uri.EscapeDataString(Convert.ToString(dic["password"])) + "&platform=511";
 
             WebClient webClient = new WebClient();
             byte[] bytes = webClient.DownloadData(url);

@@ -3,7 +3,6 @@ using PureMVC.Interfaces;
 using com.game;
 using game.net;
 using game.model;
-using com.game.module.core;
 using game.util;
 
 namespace game.controller.net {

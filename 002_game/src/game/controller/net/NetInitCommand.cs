@@ -87,7 +87,7 @@ namespace game.controller.net
 			//建立tcp连接
             NetFacade.GetInstance().RegisterCommand(NetFacadeCMD.CONNNECT_C, new game.controller.net.gameserver.ConnectToServerCommand());
 			//建立一次新的连接
-            NetFacade.GetInstance().RegisterCommand(NetFacadeCMD.NEW_CONNNECT_C, new game.controller.net.ChangeConnectCommand());
+            NetFacade.GetInstance().RegisterCommand(NetFacadeCMD.NEW_CONNNECT_C, new ChangeConnectCommand());
 			//关闭
             NetFacade.GetInstance().RegisterCommand(NetFacadeCMD.CLOSE_C, new game.controller.login.CloseDataConnectCommand());
             // SERVER_HAND carries the secret key from the handshake; its command sends the first
@@ -424,7 +424,7 @@ namespace game.controller.net
             #region 朋友
             // FRIEND_K is served by the command in this namespace, not by the QiYu friend handler
             // registered under QIYU_TIANJIAHAOYOU.
-            NetFacade.GetInstance().RegisterCommand("FRIEND_K", new game.controller.net.FriendCommand());
+            NetFacade.GetInstance().RegisterCommand("FRIEND_K", new FriendCommand());
 
             #endregion
             #region 宠物

@@ -9,7 +9,6 @@ using game.model.proxy.roles;
 using game.model.vo.HeroPlayer;
 using game.model.proxy;
 using game.facade;
-using game.facade.@base;
 using game.facade.app;
 using game.facade.net;
 using com.game.net;

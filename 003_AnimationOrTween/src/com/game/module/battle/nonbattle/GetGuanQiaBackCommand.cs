@@ -4,7 +4,7 @@ using PureMVC.Interfaces;
 using game.model.vo.HeroPlayer;
 namespace com.game.module.battle.nonbattle
 {
-    using game.controller;
+    using global::game.controller;
     public class GetGuanQiaBackCommand : GameBaseCommand
     {
         public GetGuanQiaBackCommand()

@@ -1,7 +1,6 @@
 using game.controller;
 using game.log;
 using game.model.vo.goods;
-using com.game.module.core;
 using game.model.proxy;
 using PureMVC.Interfaces;
 

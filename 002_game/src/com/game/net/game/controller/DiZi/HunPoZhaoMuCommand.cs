@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using game.controller;
-using com.game.module.core;
 using game.model.proxy;
 using game.model.vo.HeroPlayer;
 using PureMVC.Patterns;

@@ -1,6 +1,5 @@
 using game.controller;
 using game.log;
-using com.game.module.core;
 using PureMVC.Interfaces;
 using game.model.proxy;
 using game.model.vo.HeroPlayer;

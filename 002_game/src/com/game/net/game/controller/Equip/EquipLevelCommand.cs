@@ -1,7 +1,6 @@
 using System;
 using PureMVC.Interfaces;
 using game.controller;
-using com.game.module.core;
 using com.game.net.game.model.response.Equip;
 using System.Collections.Generic;
 

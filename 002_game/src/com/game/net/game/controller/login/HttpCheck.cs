@@ -11,9 +11,9 @@ namespace com.game.net.game.controller.login
 {
     public class HttpCheck : NetBaseCommand
     {
-        public const string ip = "192.168.1.138";
+        public static string ip { get { return IPConfig.getSelf().loginIp; } }
 
-        public const int prot = 8081;
+        public static string prot { get { return IPConfig.getSelf().loginPort; } }
         public HttpCheck()
         {
         }

@@ -10,7 +10,6 @@ using com.game.util;
 using game.util;
 using PureMVC.Patterns;
 using com.game.net.game.model.response.Equip;
-using com.game.module.core;
 
 namespace com.game.net.game.model.response.Equip
 {

@@ -3,6 +3,7 @@ using game.log;
 using System.Collections.Generic;
 using com.game.common.game.model.vo.qiyu;
 using PureMVC.Patterns;
+using PopCMD = game.facade.pop.POPFacadeCMD;
 
 namespace com.game.net.game.model.service.qiyu
 {
