@@ -1,5 +1,5 @@
 // Stand-in for NGUI 2.x's layout and scrolling: UIGrid, UIDraggablePanel, SpringPanel,
-// UICenterOnChild, UITextList, and the project's NGUI add-on UIDragOnChild. A draggable panel
+// UICenterOnChild and UITextList. A draggable panel
 // scrolls by moving its transform and shifting its clip range the other way, so its content stays
 // put under the clip.
 using System.Collections.Generic;
@@ -305,38 +305,6 @@ public class UIDraggablePanel : MonoBehaviour
 		mIgnoreCallbacks = true;
 		SetDragAmount(x, y, false);
 		mIgnoreCallbacks = false;
-	}
-}
-
-/// <summary>
-/// Put on a panel's content (a grid): a press and drag on it drags the draggable panel above it.
-/// </summary>
-public class UIDragOnChild : MonoBehaviour
-{
-	bool mPressed;
-
-	void OnPress(bool pressed)
-	{
-		if (!enabled) return;
-		UIDraggablePanel drag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
-		if (drag == null) return;
-		mPressed = pressed;
-		drag.Press(pressed);
-	}
-
-	void OnDrag(Vector2 delta)
-	{
-		if (!enabled || !mPressed) return;
-		UIDraggablePanel drag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
-		if (drag != null) drag.Drag(delta);
-	}
-
-	/// <summary>
-	/// Forgets a drag in progress: further moves wait for a new press.
-	/// </summary>
-	public void ReSet()
-	{
-		mPressed = false;
 	}
 }
 
