@@ -1,5 +1,6 @@
-// Stand-in for the Unity player: it makes the first scene's one object with the project's start class on it, runs
-// frames at the engine's pace, and takes typed lines on standard input as a person's hands and eyes:
+// Stand-in for the Unity player: it makes the first scene's one object with the project's start class on it (GameStart,
+// or the class named as its argument), runs frames at the engine's pace, and takes typed lines on standard input as a
+// person's hands and eyes:
 //   click PATH        press and release the object at that hierarchy path, as NGUI's camera does
 //   type PATH TEXT    set the text of the input field there
 //   wait N            run N frames
@@ -22,14 +23,10 @@ static class Program
     static int Main(string[] args)
     {
         Console.OutputEncoding = Encoding.UTF8;
-        if (args.Length < 1)
-        {
-            Console.WriteLine("usage: Player START_CLASS");
-            return 2;
-        }
+        string start = args.Length < 1 ? "GameStart" : args[0];
         Assembly.Load("Game");
-        var first = new GameObject(args[0]);
-        if (first.AddComponent(args[0]) == null) return 2;
+        var first = new GameObject(start);
+        if (first.AddComponent(start) == null) return 2;
 
         var reader = new Thread(() =>
         {

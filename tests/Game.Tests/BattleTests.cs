@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using game.facade.data;
 using game.model.proxy;
 using game.model.proxy.roles;
@@ -26,17 +25,11 @@ namespace Game.Tests
         private const int SkillId = 390001;
         private const int TeXiaoId = 390001;
 
-        private readonly string dir;
+        private readonly GameRun run = new GameRun();
         private readonly BattleManager battle;
 
         public BattleTests()
         {
-            EngineHost.Reset();
-            dir = Path.Combine(Path.GetTempPath(), "BattleTests" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            EngineHost.PersistentDataPath = dir;
-            EngineHost.ResourcesPath = Path.Combine(dir, "Resources");
-
             GameObject parent = new GameObject("UI Root (2D)");
             GameObject camera = null;
             foreach (string level in new[] { "Camera", "Anchor", "UI", "battleUI" })
@@ -67,10 +60,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            EngineHost.Reset();
-            EngineHost.ResourcesPath = null;
-            EngineHost.PersistentDataPath = null;
-            Directory.Delete(dir, true);
+            run.Dispose();
         }
 
         /// <summary>
@@ -179,7 +169,7 @@ namespace Game.Tests
             Assert.Equal("Turn\n5/5", turn.text);
             for (int i = 0; i < 3000 && turn.text != "Turn\n4/5"; i++)
             {
-                EngineHost.Frame();
+                run.Frames(1);
             }
             Assert.Equal("Turn\n4/5", turn.text);
         }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -18,23 +17,11 @@ namespace Game.Tests
     /// </summary>
     public class EngineTests : IDisposable
     {
-        private readonly string dir;
-
-        public EngineTests()
-        {
-            EngineHost.Reset();
-            dir = Path.Combine(Path.GetTempPath(), "EngineTests" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            EngineHost.PersistentDataPath = dir;
-            EngineHost.ResourcesPath = Path.Combine(dir, "Resources");
-        }
+        private readonly GameRun run = new GameRun();
 
         public void Dispose()
         {
-            EngineHost.Reset();
-            EngineHost.ResourcesPath = null;
-            EngineHost.PersistentDataPath = null;
-            Directory.Delete(dir, true);
+            run.Dispose();
         }
 
         /// <summary>
@@ -46,23 +33,23 @@ namespace Game.Tests
         {
             GameObject effect = new GameObject("effect");
             effect.AddComponent<Delay>().delayTime = 0.5f;
-            Frames(1);
+            run.Frames(1);
             Assert.False(effect.activeSelf);
-            Frames(14);
+            run.Frames(14);
             Assert.False(effect.activeSelf);
-            Frames(1);
+            run.Frames(1);
             Assert.True(effect.activeSelf);
 
             XiaoFeiGiftPanel panel = Placeholder("UI/QiYu/XiaoFeiGiftPanel").GetComponent<XiaoFeiGiftPanel>();
             panel.InitData(new Dictionary { { "data", new QyGiftInfo { time = 2, size = 0 } } });
             UILabel time = panel.transform.Find("time").GetComponent<UILabel>();
-            Frames(1);
+            run.Frames(1);
             Assert.Equal("00小时00分02秒", time.text);
-            Frames(29);
+            run.Frames(29);
             Assert.Equal("00小时00分02秒", time.text);
-            Frames(1);
+            run.Frames(1);
             Assert.Equal("00小时00分01秒", time.text);
-            Frames(30);
+            run.Frames(30);
             Assert.Equal("00小时00分00秒", time.text);
         }
 
@@ -74,7 +61,7 @@ namespace Game.Tests
         public void SetActiveRunsOnDisableAndOnEnable()
         {
             MenuComponent menu = Placeholder("UI/MainUICtroler/Menu").GetComponent<MenuComponent>();
-            Frames(1);
+            run.Frames(1);
             GameObject group = menu.menuGroup.gameObject;
             Assert.False(group.activeSelf);
 
@@ -124,7 +111,7 @@ namespace Game.Tests
                 for (int i = 0; i < 300 && !info.label.gameObject.activeSelf; i++)
                 {
                     Thread.Sleep(20);
-                    Frames(1);
+                    run.Frames(1);
                 }
                 Assert.StartsWith("/erating/simple/regist?name=bob&password=pw", asked);
                 Assert.Equal("register failed: name taken", info.label.text);
@@ -134,14 +121,6 @@ namespace Game.Tests
         private static GameObject Placeholder(string path)
         {
             return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
-        }
-
-        private static void Frames(int n)
-        {
-            for (int i = 0; i < n; i++)
-            {
-                EngineHost.Frame();
-            }
         }
     }
 }

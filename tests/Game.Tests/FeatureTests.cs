@@ -4,12 +4,9 @@ using System.Linq;
 using com.game.common.game.model.vo.equip;
 using com.game.net;
 using game.facade.data;
-using game.facade.net;
 using game.model.proxy;
-using game.model.proxy.app;
 using game.model.proxy.roles;
 using game.model.vo.HeroPlayer;
-using game.net;
 using game.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
@@ -28,51 +25,12 @@ namespace Game.Tests
     public class FeatureTests
     {
         /// <summary>
-        /// Stands in the game connection's slot: keeps each request and its response object.
-        /// </summary>
-        private sealed class RecordingConnect : IConnectListener
-        {
-            public readonly List<byte[]> Sent = new List<byte[]>();
-            public readonly List<IResponse> Responses = new List<IResponse>();
-
-            public void sendBlock(IByteBuffer data, IResponse response)
-            {
-                Sent.Add(data.getRawBytes().Take(data.Length()).ToArray());
-                Responses.Add(response);
-            }
-
-            public void send(IByteBuffer data)
-            {
-                sendBlock(data, null);
-            }
-
-            public void connectionOpened(IConnect netconnection) { }
-            public void connectionClosed(IConnect netconnection) { }
-            public void connectionError(IConnect netconnection, string msg) { }
-            public void messageArrived(IConnect netconnection, IByteBuffer data) { }
-            public void connectToServer(string host, int port) { }
-            public void close() { }
-            public void setCodeKit(ICodeKit c) { }
-            public void update() { }
-            public int setConnectKey() { return 0; }
-            public void setConnectKey(int key) { }
-        }
-
-        /// <summary>
         /// The net layer as the program sets it up, the recorder in the game connection's slot, a
         /// player record, and the popup-layer pieces the screens talk to.
         /// </summary>
-        private static RecordingConnect Start(SchoolInfoVO school)
+        private static GameRun.RecordingConnect Start(SchoolInfoVO school)
         {
-            NetFacade net = NetFacade.GetInstance();
-            if (!net.HasProxy(ProxyName.GAMESERVER_PROXY))
-            {
-                net.SendNotification(NetFacadeCMD.INIT_NET_C, new[] {
-                    "<root><server1/><serverId>3</serverId><gameId>4</gameId><errorForward/></root>",
-                    "<root><chongZhiId>1</chongZhiId></root>" });
-            }
-            RecordingConnect connect = new RecordingConnect();
-            ((GameConnectServer)net.RetrieveProxy(ProxyName.GAMESERVER_PROXY)).regiestConnect(2, connect);
+            GameRun.RecordingConnect connect = GameRun.RecordGameConnection();
             ((HeroPlayerInfoProxy)DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO)).setData(school);
             if (FountController.GetSelf().fountInfos == null)
             {
@@ -114,13 +72,6 @@ namespace Game.Tests
             root.Find(path).gameObject.SendMessage("OnClick");
         }
 
-        private static byte[] Bytes(Action<IByteBuffer> write)
-        {
-            IByteBuffer buffer = ByteBufferFactory.getNewByteBuffer();
-            write(buffer);
-            return buffer.getRawBytes().Take(buffer.Length()).ToArray();
-        }
-
         private static IByteBuffer Reply(Action<IByteBuffer> write)
         {
             IByteBuffer buffer = ByteBufferFactory.getNewByteBuffer();
@@ -138,7 +89,7 @@ namespace Game.Tests
             EquipVO2 equip = new EquipVO2 { onlyId = 9001L, equipId = 1100901, lv = 1, nextLv = 2, money = 50, name = string.Empty };
             school.equipList[equip.onlyId] = equip;
             school.money = 10;
-            RecordingConnect connect = Start(school);
+            GameRun.RecordingConnect connect = Start(school);
 
             Transform forge = ((GameObject)Object.Instantiate(Resources.Load("UI/equipUI"))).transform.Find("forgePanel");
             forge.GetComponent<ForgeControl>().Init();
@@ -149,7 +100,7 @@ namespace Game.Tests
             Assert.Empty(connect.Sent);
             school.money = 100;
             Click(forge, "QiangHua/ButtonQiangHua");
-            Assert.Equal(Bytes(b => { b.writeByte(23); b.writeByte(3); b.writeInt(1100901); b.writeLong(9001L); }), connect.Sent.Single());
+            Assert.Equal(GameRun.Bytes(b => { b.writeByte(23); b.writeByte(3); b.writeInt(1100901); b.writeLong(9001L); }), connect.Sent.Single());
 
             // The next star needs one copy: none picked sends nothing; a picked copy goes with it.
             Click(forge, "Tab/ShengXing");
@@ -157,7 +108,7 @@ namespace Game.Tests
             Assert.Single(connect.Sent);
             ForgeControl.Instance.equipList.Add(9002L);
             Click(forge, "ShengXing/ButtonShengXing");
-            Assert.Equal(Bytes(b => { b.writeByte(23); b.writeByte(7); b.writeInt(1100901); b.writeLong(9001L); b.writeByte(1); b.writeLong(9002L); }), connect.Sent[1]);
+            Assert.Equal(GameRun.Bytes(b => { b.writeByte(23); b.writeByte(7); b.writeInt(1100901); b.writeLong(9001L); b.writeByte(1); b.writeLong(9002L); }), connect.Sent[1]);
         }
 
         [Fact]
@@ -173,11 +124,11 @@ namespace Game.Tests
             hero.diziXiuLian.xinQing = 2;
             school.diZiList[hero.showId] = hero;
             school.ShengWang = 20;
-            RecordingConnect connect = Start(school);
+            GameRun.RecordingConnect connect = Start(school);
 
             Transform tab = ((GameObject)Object.Instantiate(Resources.Load("UI/diziAboutUI"))).transform.Find("DiZiXiuLianUI");
             tab.GetComponent<XiuLianControl>().ChangeRole(hero);
-            Assert.Equal(Bytes(b => { b.writeByte(9); b.writeByte(21); }), connect.Sent.Single());
+            Assert.Equal(GameRun.Bytes(b => { b.writeByte(9); b.writeByte(21); }), connect.Sent.Single());
 
             // One learnable technique in the reply becomes one row.
             connect.Responses[0].onSuccess(Reply(b => { b.writeByte(1); b.writeInt(70901); b.writeBoolean(true); }));
@@ -188,7 +139,7 @@ namespace Game.Tests
             Assert.Single(connect.Sent);
             hero.diziXiuLian.xinQing = 5;
             Click(tab, "ButtonXiuLian");
-            Assert.Equal(Bytes(b => { b.writeByte(9); b.writeByte(22); b.writeInt(10901); b.writeLong(55L); b.writeInt(70901); b.writeInt(0); }), connect.Sent[1]);
+            Assert.Equal(GameRun.Bytes(b => { b.writeByte(9); b.writeByte(22); b.writeInt(10901); b.writeLong(55L); b.writeInt(70901); b.writeInt(0); }), connect.Sent[1]);
         }
 
         [Fact]
@@ -196,7 +147,7 @@ namespace Game.Tests
         {
             Listen("LveDuo_FACADE", new LveDuoMediator("OPEN_LveDuoPANEL"));
             SchoolInfoVO school = School();
-            RecordingConnect connect = Start(school);
+            GameRun.RecordingConnect connect = Start(school);
 
             Transform list = ((GameObject)Object.Instantiate(Resources.Load("UI/GetRolesListUI"))).transform;
             Dictionary piece = new Dictionary();
@@ -204,7 +155,7 @@ namespace Game.Tests
             piece["id"] = 1100901;
             piece["index"] = 2;
             list.GetComponent<GetRolesListControl>().InitAndData(piece);
-            Assert.Equal(Bytes(b => { b.writeByte(35); b.writeByte(2); b.writeByte(1); b.writeInt(1100901); b.writeByte(2); }), connect.Sent.Single());
+            Assert.Equal(GameRun.Bytes(b => { b.writeByte(35); b.writeByte(2); b.writeByte(1); b.writeInt(1100901); b.writeByte(2); }), connect.Sent.Single());
 
             connect.Responses[0].onSuccess(Reply(b => { b.writeByte(1); b.writeInt(321); b.writeUTF("rival"); b.writeInt(30); b.writeByte(0); }));
 
@@ -213,7 +164,7 @@ namespace Game.Tests
             Assert.Single(connect.Sent);
             school.yuanQi = 5;
             Click(list, "DragPanel/Grid/RolesItem_0/ButtonLveDuo");
-            Assert.Equal(Bytes(b => { b.writeByte(35); b.writeByte(3); b.writeByte(1); b.writeInt(1100901); b.writeByte(2); b.writeInt(321); }), connect.Sent[1]);
+            Assert.Equal(GameRun.Bytes(b => { b.writeByte(35); b.writeByte(3); b.writeByte(1); b.writeInt(1100901); b.writeByte(2); b.writeInt(321); }), connect.Sent[1]);
         }
     }
 }

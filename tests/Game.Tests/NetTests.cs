@@ -243,7 +243,7 @@ namespace Game.Tests
 
                 game.Send(Bytes(0), jiarugame.Skip(1).Take(4).ToArray(), Bytes(0, 200, 1, 1, 0));
                 byte[] joingame = game.Next("game-key", frame);
-                Assert.Equal(Bytes(MonDataInfo.GAME_LOGIN_GAMESERVER_M, 0, 0, 0, 0), joingame.Take(1).Concat(joingame.Skip(5)));
+                Assert.Equal(Bytes(MonDataInfo.GAME_LOGIN_GAMESERVER_M).Concat(Int(NetInitCommand.VersionID)), joingame.Take(1).Concat(joingame.Skip(5)));
                 ((GameConnectServer)net.RetrieveProxy(ProxyName.GAMESERVER_PROXY)).close(2);
             }
         }

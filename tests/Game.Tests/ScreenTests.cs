@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using com.game.common.game.model.vo.system;
@@ -25,7 +24,7 @@ namespace Game.Tests
     {
         private const string UIPath = "UI Root (2D)/Camera/Anchor/UI";
 
-        private readonly string dir;
+        private readonly GameRun run = new GameRun();
 
         private class RecordingMediator : Mediator
         {
@@ -46,21 +45,9 @@ namespace Game.Tests
             }
         }
 
-        public ScreenTests()
-        {
-            EngineHost.Reset();
-            dir = Path.Combine(Path.GetTempPath(), "ScreenTests" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            EngineHost.PersistentDataPath = dir;
-            EngineHost.ResourcesPath = Path.Combine(dir, "Resources");
-        }
-
         public void Dispose()
         {
-            EngineHost.Reset();
-            EngineHost.ResourcesPath = null;
-            EngineHost.PersistentDataPath = null;
-            Directory.Delete(dir, true);
+            run.Dispose();
         }
 
         /// <summary>
