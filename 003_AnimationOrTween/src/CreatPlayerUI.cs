@@ -26,6 +26,9 @@ public class CreatPlayerUI : MonoBehaviour
         Instance = this;
         children0 = transform.Find("create").gameObject;
         children1 = transform.Find("select").gameObject;
+        UIEventListener.Get(children0.transform.Find("ButtonCreate").gameObject).onClick = go => Create();
+        UIEventListener.Get(children0.transform.Find("ButtonRandom").gameObject).onClick = go => Random();
+        UIEventListener.Get(children1.transform.Find("ButtonEnter").gameObject).onClick = go => SendCreateFirstDiZi();
 	}
 
     public void Create()

@@ -269,6 +269,7 @@ public class GUIManage : MonoBehaviour
 
         MainUICtroler.instance.panels.Add(tf4.Find("Input").gameObject);
         MainUICtroler.instance.InputChat = tf4.Find("Input").GetComponent<UIInput>();
+        setButtonMessage(tf4.Find("Input/ButtonSend"), MainUICtroler.instance.gameObject, "sendCommand");
 
         List<JiaoliuFenXiangConfig> chatTipsList = JiaoliuFenXiangConfigData.getSelf().getThedatas();
         if (chatTipsList != null && chatTipsList.Count > 0)

@@ -129,6 +129,7 @@ public class PopControl : Mediator
             list1.Add("JUNTUAN_FRUSH");
             list1.Add("CONFIRM_ORDER");
             list1.Add("CONNECTION_OUTERTIME");
+            list1.Add("FIRST_TIME_CREATE");
             return list1;
         }
     }
@@ -777,7 +778,6 @@ public class PopControl : Mediator
                     // Marks the connection as timed out for readers of ConnectionAgainLoadingFlag.
                     ConnectionAgainLoadingFlag.ConnectionOuttime = true;
                     break;
-                // Not in ListNotificationInterests, so this case never receives a notification.
                 case "FIRST_TIME_CREATE":
                     if (PlatformSelector.Instance.type == PlatformSelector.platformTypes.NEW_A_YXF)
                     {

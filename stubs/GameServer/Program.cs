@@ -1,7 +1,8 @@
 // Stand-in for the game's servers: the program. Reads its settings file (the first argument, else
 // stubs/GameServer/settings.json or settings.json under the current folder, else the defaults),
 // starts the server and runs until killed. Lines on standard input push to the game connections:
-// "kick" (ServerTirenServer 39/1), "takeover" (ServerTirenServer 39/0), "dinghao" (RawMsgServer 34/0).
+// "kick" (ServerTirenServer 39/1), "takeover" (ServerTirenServer 39/0), "dinghao" (RawMsgServer 34/0),
+// "drop" (the game connections go silent, as a lost link does).
 using System;
 using System.IO;
 using System.Threading;
@@ -22,13 +23,9 @@ namespace StandIn
                 string line;
                 while ((line = Console.ReadLine()) != null)
                 {
-                    switch (line.Trim())
+                    if (line.Trim().Length > 0 && !server.Command(line.Trim()))
                     {
-                        case "kick": server.PushToGame(39, 1); break;
-                        case "takeover": server.PushToGame(39, 0); break;
-                        case "dinghao": server.PushToGame(34, 0); break;
-                        case "": break;
-                        default: Console.WriteLine("[stand-in] commands: kick, takeover, dinghao"); break;
+                        Console.WriteLine("[stand-in] commands: kick, takeover, dinghao, drop");
                     }
                 }
                 // No standard input (started in the background): run until killed.

@@ -38,6 +38,7 @@ namespace StandIn
             StandInServer server = new StandInServer { Settings = s };
             server.Tables = ConfigTables.Load(s.ResourcesPath);
             Replies.AccountReplies.Register(server.Dispatch);
+            Replies.MainScreenReplies.Register(server.Dispatch);
             server.data = server.Listen(s.DataPort, "data");
             server.game = server.Listen(s.GamePort, "game");
             server.http = HttpHost.Start(server, s.HttpPort);
@@ -102,6 +103,27 @@ namespace StandIn
             }
             Log("push " + module + "/" + sub + " to " + game.Count + " game connection(s)");
             return game.Count;
+        }
+
+        /// <summary>A console line: kick, takeover and dinghao push those messages to the game
+        /// connections; drop makes them go silent, as a lost link does (the client's ping then
+        /// finds it and reconnects). False for any other line.</summary>
+        public bool Command(string line)
+        {
+            switch (line)
+            {
+                case "kick": PushToGame(39, 1); return true;
+                case "takeover": PushToGame(39, 0); return true;
+                case "dinghao": PushToGame(34, 0); return true;
+                case "drop":
+                    lock (sessions)
+                    {
+                        sessions.FindAll(x => x.Kind == "game").ForEach(x => x.Lost = true);
+                    }
+                    Log("drop: the game connections go silent");
+                    return true;
+            }
+            return false;
         }
 
         internal void Log(string line)

@@ -1,8 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using game.util;
 using UnityEngine;
 using Xunit;
@@ -11,9 +7,9 @@ namespace Game.Tests
 {
     /// <summary>
     /// The engine rules the jobs rest on, through the project's own behaviours: timers (Invoke,
-    /// InvokeRepeating), OnEnable and OnDisable on SetActive, and a coroutine waiting on a download.
-    /// (Find on a placeholder screen and clicks reaching UIEventListener.onClick are driven by the
-    /// login screen in ScreenTests.)
+    /// InvokeRepeating) and OnEnable and OnDisable on SetActive. (Find on a placeholder screen and
+    /// clicks reaching UIEventListener.onClick are driven by the login screen in ScreenTests; a
+    /// coroutine waiting on a download by LoginTests.)
     /// </summary>
     public class EngineTests : IDisposable
     {
@@ -69,53 +65,6 @@ namespace Game.Tests
             group.SetActive(true);
             menu.gameObject.SetActive(true);
             Assert.False(group.activeSelf);
-        }
-
-        /// <summary>
-        /// Registration's coroutine yields its request and resumes with the reply's bytes: a
-        /// refusal shows the server's reason.
-        /// </summary>
-        [Fact]
-        public void ACoroutineWaitingOnAWWWResumesWithTheReply()
-        {
-            FountController.GetSelf().init(new[] { "ZhuCeFailXinXi[register failed: " });
-            GameObject start = new GameObject("Start");
-            PlatformSelector platform = start.AddComponent<PlatformSelector>();
-            Placeholder("UI/Loading").GetComponent<Loading>();
-            SystemInfoControl info = Placeholder("UI/systeminfo").GetComponent<SystemInfoControl>();
-
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using (HttpListener http = new HttpListener())
-            {
-                http.Prefixes.Add("http://127.0.0.1:" + port + "/");
-                http.Start();
-                string asked = null;
-                http.GetContextAsync().ContinueWith(t =>
-                {
-                    asked = t.Result.Request.Url.PathAndQuery;
-                    byte[] reason = Encoding.UTF8.GetBytes("name taken");
-                    byte[] reply = new byte[6 + reason.Length];
-                    reply[3] = 1;
-                    reply[5] = (byte)reason.Length;
-                    reason.CopyTo(reply, 6);
-                    t.Result.Response.OutputStream.Write(reply, 0, reply.Length);
-                    t.Result.Response.Close();
-                });
-                IPConfig.getSelf().loginIp = "127.0.0.1";
-                IPConfig.getSelf().loginPort = port.ToString();
-
-                platform.StartCoroutine(RegisterController.ExecuteRegister("bob", "pw"));
-                for (int i = 0; i < 300 && !info.label.gameObject.activeSelf; i++)
-                {
-                    Thread.Sleep(20);
-                    run.Frames(1);
-                }
-                Assert.StartsWith("/erating/simple/regist?name=bob&password=pw", asked);
-                Assert.Equal("register failed: name taken", info.label.text);
-            }
         }
 
         private static GameObject Placeholder(string path)

@@ -77,12 +77,23 @@ namespace Game.Tests
                 File.WriteAllText(file, File.ReadAllText(file).Replace("18080", run.Server.HttpPort.ToString()));
             }
             Facades.Clear();
+            // The tables load once per process; the ones that other tests set by hand come back from the copy.
+            FountController.GetSelf().init(File.ReadAllText(Path.Combine(resources, "config/FountInfo.txt")).Split(']'));
+            ServerStatusConfigData.GetSelf().Init(File.ReadAllText(Path.Combine(resources, "config/serverStatus.txt")).Split('\n'));
             new GameObject("GameStart").AddComponent<GameStart>();
             return run;
         }
 
         public void Dispose()
         {
+            if (Server != null)
+            {
+                // The program ends as a process would: its connections close, and so their ping
+                // timers stop.
+                GameConnectServer connections = (GameConnectServer)NetFacade.GetInstance().RetrieveProxy(ProxyName.GAMESERVER_PROXY);
+                connections?.close(1);
+                connections?.close(2);
+            }
             EngineHost.Reset();
             EngineHost.ResourcesPath = null;
             EngineHost.PersistentDataPath = null;

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using com.game.common.game.model.vo.system;
 using game.facade.net;
-using game.model.proxy.roles;
 using game.util;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
@@ -68,14 +65,14 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// An empty account only gets its message; the server list (through ServerListController and
-        /// the main screen) chooses the server entered last; a closed server only shows its state's
-        /// message; entering an open one sends the data-server login with its address and records it.
+        /// The server list (through ServerListController and the main screen) chooses the server
+        /// entered last; a closed server only shows its state's message. (LoginTests take the login
+        /// and the entry into an open server from the start.)
         /// </summary>
         [Fact]
-        public void LoginScreenChecksTheAccountAndEntersTheChosenServer()
+        public void LoginScreenChoosesTheServerEnteredLast()
         {
-            FountController.GetSelf().init(new[] { "UserPasswordNull[enter name and password", "Ji[lv" });
+            FountController.GetSelf().init(new[] { "Ji[lv" });
             ServerStatusConfigData.GetSelf().Init(new[] { "id\tname\tjoin\ttips\tcolor", "-\t-\t-\t-\t-",
                 "1\tnew\t1\topen\t1", "2\tfull\t0\tserver closed\t3" });
             GameObject start = new GameObject("Start");
@@ -98,19 +95,12 @@ namespace Game.Tests
             denglu.transform.parent = ui.transform;
             denglu.GetComponent<LoginAboutControl>();
 
-            Click("LoginPanel/ButtonLogin");
-            Assert.Equal("enter name and password", info.label.text);
-            Assert.False(loading.gameObject.activeSelf);
-
             DataManager.CGPlayed = "played";
             DataManager.PlayerServerID = "z2";
             ArryList<ServerList> servers = new ArryList<ServerList>();
             servers.Add(new ServerList { serverIp = "127.0.0.1", zoneId = "z1", serverId = 1, serverName = "One", serverStatus = 1 });
             servers.Add(new ServerList { serverIp = "127.0.0.1", zoneId = "z2", serverId = 2, serverName = "Two", serverStatus = 1, isRole = true, roleName = "hero", roleLevel = 5 });
             servers.Add(new ServerList { serverIp = "127.0.0.1", zoneId = "z3", serverId = 3, serverName = "Three", serverStatus = 2 });
-            TcpListener dataServer = new TcpListener(IPAddress.Loopback, 0);
-            dataServer.Start();
-            servers[0].port = ((IPEndPoint)dataServer.LocalEndpoint).Port;
             NetFacade net = NetFacade.GetInstance();
             RecordingMediator sent = new RecordingMediator();
             net.RegisterMediator(sent);
@@ -123,26 +113,11 @@ namespace Game.Tests
                 Click("ServerPanel/ButtonEnter");
                 Assert.Equal("server closed", info.label.text);
                 Assert.Empty(sent.Received);
-
-                Login.getInstance().userInfo = new Dictionary { { "realName", "tester" }, { "password", "pw" }, { "sid", "sid-1" }, { "serverid", 0 } };
-                Click("ServerPanel/Grid/server0");
-                Click("ServerPanel/ButtonEnter");
-                INotification login = Assert.Single(sent.Received);
-                Dictionary body = (Dictionary)login.Body;
-                Assert.Equal("127.0.0.1", body["ip"]);
-                Assert.Equal(servers[0].port, body["port"]);
-                Assert.Equal(1, Login.getInstance().userInfo["serverid"]);
-                Assert.Equal("z1", DataManager.PlayerServerID);
-                Assert.Equal("One", DataManager.PlayerServerName);
+                Assert.Equal("z2", DataManager.PlayerServerID);
             }
             finally
             {
                 net.RemoveMediator(sent.MediatorName);
-                if (net.HasProxy(game.model.proxy.ProxyName.GAMESERVER_PROXY))
-                {
-                    ((game.model.proxy.app.GameConnectServer)net.RetrieveProxy(game.model.proxy.ProxyName.GAMESERVER_PROXY)).close(1);
-                }
-                dataServer.Stop();
             }
         }
 

@@ -32,10 +32,17 @@ namespace StandIn.Replies
             d.OnModule(MonDataInfo.GAME_LOGIN_GAMESERVER_M, "JoinGame", JoinGame);
             d.On(MonDataInfo.RENREN_GAME_LOGIN_DATASERVER_M, MonTypeDataInfo.login, "RenRenLoginDC", (s, r) => Reply.Fault(SessionInvalid));
             // SendManualCommand (/send: plain) and SendDCCommand (/sendDC: block) write byte 10 and
-            // the typed fields; SendDebugDCResponse reads nothing.
+            // the typed fields; SendDebugDCResponse reads nothing. Fields that are one UTF naming a
+            // console command (/send utf kick, takeover, dinghao or drop) run it, so a developer
+            // in the game can have the server push.
             d.OnModule(10, "Debug", (s, r) =>
             {
-                r.Note = "fields " + Session.Hex(r.Args.Rest());
+                byte[] fields = r.Args.Rest();
+                r.Note = "fields " + Session.Hex(fields);
+                if (fields.Length > 2 && (fields[0] << 8 | fields[1]) == fields.Length - 2 && s.Server.Command(new ByteReader(fields).Utf()))
+                {
+                    r.Note += ": console command";
+                }
                 return null;
             });
         }

@@ -40,6 +40,8 @@ namespace StandIn.State
         /// <summary>menPaiQuMing: surname and given-name pools (MingZiConfigData).</summary>
         public readonly List<string> Surnames = new List<string>();
         public readonly List<string> GivenNames = new List<string>();
+        /// <summary>guaiWu ids (GuaiWuConfigData).</summary>
+        public readonly List<int> Monsters = new List<int>();
 
         public static ConfigTables Load(string resourcesPath)
         {
@@ -85,6 +87,13 @@ namespace StandIn.State
             {
                 if (c[0].Trim().Length > 0) t.Surnames.Add(c[0].Trim());
                 if (c[1].Trim().Length > 0) t.GivenNames.Add(c[1].Trim());
+            }
+            foreach (string[] c in Rows(dir, "guaiWu", 28))
+            {
+                if (int.TryParse(c[0], out int id))
+                {
+                    t.Monsters.Add(id);
+                }
             }
             return t;
         }

@@ -28,6 +28,9 @@ namespace StandIn.Tcp
         public readonly int Id;
         /// <summary>The account this connection logged in as (data-server login or JiaruGame).</summary>
         public Account Account;
+        /// <summary>The link is lost: nothing more gets through either way, and the socket stays
+        /// open, as when a phone's network goes.</summary>
+        public volatile bool Lost;
 
         public StandInServer Server => server;
 
@@ -76,6 +79,10 @@ namespace StandIn.Tcp
 
         private void Handle(byte[] payload)
         {
+            if (Lost)
+            {
+                return;
+            }
             int module = payload[0];
             if (module == 0)
             {
@@ -153,6 +160,10 @@ namespace StandIn.Tcp
 
         public void Push(byte[] payload)
         {
+            if (Lost)
+            {
+                return;
+            }
             byte[] frame = new byte[4 + payload.Length];
             frame[0] = (byte)(payload.Length >> 24);
             frame[1] = (byte)(payload.Length >> 16);

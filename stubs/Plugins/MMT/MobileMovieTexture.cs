@@ -1,5 +1,5 @@
 // Stand-in for the MMT plugin's MobileMovieTexture: a movie that plays onto a texture. There is
-// no movie here: Play ends it at once and says so through onFinished.
+// no movie here: it ends at once, on the frame after Play, and says so through onFinished.
 using UnityEngine;
 
 namespace MMT
@@ -18,14 +18,23 @@ namespace MMT
 		}
 
 		/// <summary>
-		/// The movie has no frames, so it finishes as soon as it starts and is not playing after.
+		/// The movie has no frames: it ends on the first frame after Play, where the plugin's frame
+		/// update reports the end.
 		/// </summary>
 		public void Play()
 		{
-			playing = false;
-			if (onFinished != null)
+			playing = true;
+		}
+
+		void Update()
+		{
+			if (playing)
 			{
-				onFinished(this);
+				playing = false;
+				if (onFinished != null)
+				{
+					onFinished(this);
+				}
 			}
 		}
 

@@ -1,0 +1,229 @@
+using System;
+using System.IO;
+using StandIn.State;
+using ServerRole = StandIn.State.Role;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The account jobs from the data server on, from the start against the stand-in server: the
+    /// random name and the role's creation on the create screen, the first disciple, entering the
+    /// game to the main screen, the reconnect after a lost link, being put offline, and the raw
+    /// debug command in the chat input.
+    /// </summary>
+    public class EnterGameTests
+    {
+        private const string Login = GameRun.UI + "/dengluUI";
+        private const string Create = GameRun.UI + "/createUI";
+        private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
+        private const string Head = "UI Root (2D)/Camera/TopLeft/Panel(Clone)/mengpaixinxiUI";
+        private const string Boss = "UI Root (2D)/Camera/TopLeft/Panel(Clone)/bubaishenhua/time";
+        private const string Chat = "UI Root (2D)/Camera/BottomLeft/Panel(Clone)/Input";
+        private const string Spinner = "UI Root (2D)/Camera/Anchor/ConnectionAgainParent(Clone)/ZhuanquanGameObject";
+
+        /// <summary>
+        /// The create screen opens with a name from the server; the random button asks for another.
+        /// </summary>
+        [Fact]
+        public void RandomNameComesFromTheServer()
+        {
+            using (GameRun run = EnterServer(null))
+            {
+                run.RunUntil(() => Shown(run, Create + "/create") && Name(run).Length > 0);
+                run.Type(Create + "/campName", "");
+                run.Click(Create + "/create/ButtonRandom");
+                run.RunUntil(() => Name(run).Length > 0);
+                Assert.Contains(run.Server.Tables.Surnames, s => Name(run).StartsWith(s));
+                Assert.False(run.Server.Accounts.RoleNameTaken(Name(run)));
+            }
+        }
+
+        /// <summary>
+        /// An empty name gets the screen's message and a taken one the server's; a name with a
+        /// sensitive word is created masked, and the first disciple is offered.
+        /// </summary>
+        [Fact]
+        public void CreateRoleChecksTheNameAndCreatesTheRole()
+        {
+            using (GameRun run = EnterServer(null))
+            {
+                NewRole(run.Server, "taken", "Hero");
+                run.RunUntil(() => Shown(run, Create + "/create"));
+                run.Type(Create + "/campName", "  ");
+                run.Click(Create + "/create/ButtonCreate");
+                Assert.Equal("Enter a name", run.Label(Message));
+
+                run.Type(Create + "/campName", "Hero");
+                run.Click(Create + "/create/ButtonCreate");
+                run.RunUntil(() => run.Label(Message) == "That name is taken");
+
+                run.Type(Create + "/campName", "admin7");
+                run.Click(Create + "/create/ButtonCreate");
+                run.RunUntil(() => Shown(run, Create + "/select/diZiItem2"));
+                Assert.Equal("*****7", run.Server.Accounts.ByName("alice").Role.Name);
+                Assert.Equal("[238e23]Monk[-]", run.Label(Create + "/select/diZiItem1/name"));
+            }
+        }
+
+        /// <summary>
+        /// A returning player's role joins the game: the main screen's head bar and purse show the
+        /// player record, and the main screen's own requests (the boss countdown) are answered.
+        /// </summary>
+        [Fact]
+        public void EnterTheGameShowsThePlayerRecord()
+        {
+            using (GameRun run = EnterServer(server =>
+            {
+                ServerRole role = NewRole(server, "alice", "Hero");
+                role.Record.TakeFirstDisciple(server.Tables, server.Tables.Disciples[0].Id);
+                role.FirstDiscipleChosen = true;
+                role.Record.Money = 2500;
+            }))
+            {
+                run.RunUntil(() => Shown(run, Head + "/name1"));
+                Assert.Equal("Hero", run.Label(Head + "/name1"));
+                Assert.Equal("1", run.Label(Head + "/Level"));
+                Assert.Equal("VIP0", run.Label(Head + "/ButtonVip/Label"));
+                Assert.Equal("Silver：2500", run.Label("UI Root (2D)/Camera/Bottom/Panel(Clone)/Mount/money"));
+                run.RunUntil(() => Shown(run, Boss) && run.Label(Boss).Length > 0);
+                Assert.Equal("01:00:00", run.Label(Boss));
+                Assert.False(Shown(run, Create));
+            }
+        }
+
+        /// <summary>
+        /// A new role picks its first disciple on the create screen; the pick reaches the server,
+        /// the game is joined as a first-time creation, and the main screen opens.
+        /// </summary>
+        [Fact]
+        public void FirstDiscipleIsPickedThenTheGameOpens()
+        {
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            try
+            {
+                using (GameRun run = EnterServer(null))
+                {
+                    run.RunUntil(() => Shown(run, Create + "/create") && Name(run).Length > 0);
+                    run.Click(Create + "/create/ButtonCreate");
+                    run.RunUntil(() => Shown(run, Create + "/select/diZiItem2"));
+                    run.Click(Create + "/select/diZiItem2");
+                    run.Click(Create + "/select/ButtonEnter");
+                    run.RunUntil(() => Shown(run, Head + "/name1"));
+                    ServerRole role = run.Server.Accounts.ByName("alice").Role;
+                    Assert.Equal(run.Server.Tables.Disciples[2].Id, role.Record.Disciples[0].Config.Id);
+                    Assert.Equal(role.Name, run.Label(Head + "/name1"));
+                    Assert.Contains("HandleNotification->FIRST_TIME_CREATE", log.ToString());
+                }
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+        }
+
+        /// <summary>
+        /// When the game server stops answering, the ping finds the lost link: the spinner shows, a
+        /// new connection joins the game again, and the spinner goes.
+        /// </summary>
+        [Fact]
+        public void LostLinkReconnects()
+        {
+            using (GameRun run = InTheGame())
+            {
+                run.Server.Command("drop");
+                run.RunUntil(() => Shown(run, Spinner), 4000);
+                run.RunUntil(() => !Shown(run, Spinner), 1000);
+                Assert.Equal("Hero", run.Label(Head + "/name1"));
+            }
+        }
+
+        /// <summary>
+        /// The server's kick shows its message and returns to the login screen.
+        /// </summary>
+        [Fact]
+        public void KickReturnsToTheLoginScreen()
+        {
+            using (GameRun run = InTheGame())
+            {
+                run.Server.PushToGame(39, 1);
+                run.RunUntil(() => Shown(run, Message) && run.Label(Message) == "The server has put you offline");
+                run.RunUntil(() => Shown(run, Login + "/LoginPanel/ButtonLogin"));
+                Assert.False(Shown(run, Head));
+            }
+        }
+
+        /// <summary>
+        /// A raw command typed in the chat input reaches the game server with its typed fields: the
+        /// stand-in runs "takeover", which puts the player offline.
+        /// </summary>
+        [Fact]
+        public void DebugCommandFromTheChatInputReachesTheServer()
+        {
+            using (GameRun run = InTheGame())
+            {
+                run.Type(Chat, "/send utf takeover");
+                run.Click(Chat + "/ButtonSend");
+                run.RunUntil(() => Shown(run, Message) && run.Label(Message) == "Your account has logged in elsewhere");
+            }
+        }
+
+        /// <summary>
+        /// Starts the program, logs the account "alice" in on the login screen and enters the
+        /// stand-in's server; setup may give the server state first (else the account is new).
+        /// </summary>
+        private static GameRun EnterServer(Action<StandIn.StandInServer> setup)
+        {
+            GameRun run = GameRun.Start();
+            if (setup == null)
+            {
+                run.Server.Accounts.Register("alice", "pw");
+            }
+            else
+            {
+                setup(run.Server);
+            }
+            run.RunUntil(() => Shown(run, Login + "/LoginPanel/ButtonLogin"));
+            run.Type(Login + "/LoginPanel/InputName", "alice");
+            run.Type(Login + "/LoginPanel/InputPassword", "pw");
+            run.Click(Login + "/LoginPanel/ButtonLogin");
+            run.RunUntil(() => Shown(run, Login + "/ServerPanel/ButtonEnter"));
+            run.Click(Login + "/ServerPanel/ButtonEnter");
+            return run;
+        }
+
+        /// <summary>
+        /// A returning player's role "Hero" on the main screen.
+        /// </summary>
+        private static GameRun InTheGame()
+        {
+            GameRun run = EnterServer(server =>
+            {
+                ServerRole role = NewRole(server, "alice", "Hero");
+                role.Record.TakeFirstDisciple(server.Tables, server.Tables.Disciples[0].Id);
+                role.FirstDiscipleChosen = true;
+            });
+            run.RunUntil(() => Shown(run, Head + "/name1"));
+            return run;
+        }
+
+        private static ServerRole NewRole(StandIn.StandInServer server, string account, string name)
+        {
+            Account a = server.Accounts.Register(account, "pw");
+            return server.Accounts.CreateRole(a, name, 1, 0, 0, 1, PlayerRecord.NewRole(server.Tables));
+        }
+
+        private static string Name(GameRun run)
+        {
+            return run.Find(Create + "/campName").GetComponent<UIInput>().text;
+        }
+
+        private static bool Shown(GameRun run, string path)
+        {
+            UnityEngine.GameObject go = run.Find(path);
+            return go != null && go.activeInHierarchy;
+        }
+    }
+}
