@@ -115,6 +115,7 @@ namespace Game.Tests
                     ServerRole role = run.Server.Accounts.ByName("alice").Role;
                     Assert.Equal(run.Server.Tables.Disciples[2].Id, role.Record.Disciples[0].Config.Id);
                     Assert.Equal(role.Name, run.Label(Head + "/name1"));
+                    Assert.Equal(role.Record.Disciples.Count, KindUtil.GetHeroInfo().diZiList.Count);
                     Assert.Contains("HandleNotification->FIRST_TIME_CREATE", log.ToString());
                 }
             }
