@@ -216,21 +216,18 @@ public class ForgeControl : MonoBehaviour
     /// </summary>
     private void QiangHua(GameObject go)
     {
-        if (!CanQiangHua())
-        {
-            return;
-        }
-        List<object> data = new List<object>();
-        data.Add(currentEquip.equipId);
-        data.Add(currentEquip.onlyId);
-        Loading.Instance.isLoading(true);
-        NetFacade.GetInstance().SendNotification("ZHUANGBEI_LEVEL", data);
+        SendQiangHua("ZHUANGBEI_LEVEL");
     }
 
     /// <summary>
     /// Strengthens as far as the money goes, in one request.
     /// </summary>
     private void YiJianQiangHua(GameObject go)
+    {
+        SendQiangHua("ZHUANGBEI_FORGE");
+    }
+
+    private void SendQiangHua(string command)
     {
         if (!CanQiangHua())
         {
@@ -240,7 +237,7 @@ public class ForgeControl : MonoBehaviour
         data.Add(currentEquip.equipId);
         data.Add(currentEquip.onlyId);
         Loading.Instance.isLoading(true);
-        NetFacade.GetInstance().SendNotification("ZHUANGBEI_FORGE", data);
+        NetFacade.GetInstance().SendNotification(command, data);
     }
 
     public void UpdateUIQiangHua(EquipVO2 equip)
