@@ -16,6 +16,12 @@ namespace StandIn
         /// <summary>The Resources/ folder: the files the resource host serves and the config tables
         /// the player record takes its ids from. Relative to the settings file's folder.</summary>
         public string ResourcesPath { get; set; } = "Resources";
+        /// <summary>A new role's level (campLv), so that a person can try both sides of a level gate.</summary>
+        public int StartLevel { get; set; } = 1;
+        /// <summary>How many other players the stand-in makes at its start (accounts "rival1" ...,
+        /// password "pw", roles with the first disciples of the tables), so that a person alone sees
+        /// a list of opponents, ranked players and plunder targets.</summary>
+        public int StandInRoles { get; set; } = 3;
 
         public static Settings Load(string path)
         {

@@ -37,8 +37,23 @@ namespace StandIn
         {
             StandInServer server = new StandInServer { Settings = s };
             server.Tables = ConfigTables.Load(s.ResourcesPath);
-            Replies.AccountReplies.Register(server.Dispatch);
-            Replies.MainScreenReplies.Register(server.Dispatch);
+            // Every class of StandIn.Replies registers its entries: Register(Dispatch).
+            foreach (Type t in typeof(StandInServer).Assembly.GetTypes())
+            {
+                if (t.Namespace == "StandIn.Replies" && t.GetMethod("Register", new[] { typeof(Dispatch) }) is System.Reflection.MethodInfo m && m.IsStatic)
+                {
+                    m.Invoke(null, new object[] { server.Dispatch });
+                }
+            }
+            for (int i = 1; i <= s.StandInRoles; i++)
+            {
+                Role rival = server.Accounts.CreateRole(server.Accounts.Register("rival" + i, "pw"), "Rival" + i, 1, 0, 0, 1, PlayerRecord.NewRole(server.Tables, s.StartLevel));
+                if (rival != null && server.Tables.Disciples.Count > 0)
+                {
+                    rival.Record.TakeFirstDisciple(server.Tables, server.Tables.Disciples[(i - 1) % server.Tables.Disciples.Count].Id);
+                    rival.FirstDiscipleChosen = true;
+                }
+            }
             server.data = server.Listen(s.DataPort, "data");
             server.game = server.Listen(s.GamePort, "game");
             server.http = HttpHost.Start(server, s.HttpPort);

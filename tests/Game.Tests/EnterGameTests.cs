@@ -14,10 +14,10 @@ namespace Game.Tests
     /// </summary>
     public class EnterGameTests
     {
-        private const string Login = GameRun.UI + "/dengluUI";
+        private const string Login = GameRun.Login;
         private const string Create = GameRun.UI + "/createUI";
         private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
-        private const string Head = "UI Root (2D)/Camera/TopLeft/Panel(Clone)/mengpaixinxiUI";
+        private const string Head = GameRun.Head;
         private const string Boss = "UI Root (2D)/Camera/TopLeft/Panel(Clone)/bubaishenhua/time";
         private const string Chat = "UI Root (2D)/Camera/BottomLeft/Panel(Clone)/Input";
         private const string Spinner = "UI Root (2D)/Camera/Anchor/ConnectionAgainParent(Clone)/ZhuanquanGameObject";
@@ -171,60 +171,17 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>
-        /// Starts the program, logs the account "alice" in on the login screen and enters the
-        /// stand-in's server; setup may give the server state first (else the account is new).
-        /// </summary>
-        private static GameRun EnterServer(Action<StandIn.StandInServer> setup)
-        {
-            GameRun run = GameRun.Start();
-            if (setup == null)
-            {
-                run.Server.Accounts.Register("alice", "pw");
-            }
-            else
-            {
-                setup(run.Server);
-            }
-            run.RunUntil(() => Shown(run, Login + "/LoginPanel/ButtonLogin"));
-            run.Type(Login + "/LoginPanel/InputName", "alice");
-            run.Type(Login + "/LoginPanel/InputPassword", "pw");
-            run.Click(Login + "/LoginPanel/ButtonLogin");
-            run.RunUntil(() => Shown(run, Login + "/ServerPanel/ButtonEnter"));
-            run.Click(Login + "/ServerPanel/ButtonEnter");
-            return run;
-        }
+        private static GameRun EnterServer(Action<StandIn.StandInServer> setup) => GameRun.EnterServer(setup);
 
-        /// <summary>
-        /// A returning player's role "Hero" on the main screen.
-        /// </summary>
-        private static GameRun InTheGame()
-        {
-            GameRun run = EnterServer(server =>
-            {
-                ServerRole role = NewRole(server, "alice", "Hero");
-                role.Record.TakeFirstDisciple(server.Tables, server.Tables.Disciples[0].Id);
-                role.FirstDiscipleChosen = true;
-            });
-            run.RunUntil(() => Shown(run, Head + "/name1"));
-            return run;
-        }
+        private static GameRun InTheGame() => GameRun.InTheGame();
 
-        private static ServerRole NewRole(StandIn.StandInServer server, string account, string name)
-        {
-            Account a = server.Accounts.Register(account, "pw");
-            return server.Accounts.CreateRole(a, name, 1, 0, 0, 1, PlayerRecord.NewRole(server.Tables));
-        }
+        private static ServerRole NewRole(StandIn.StandInServer server, string account, string name) => GameRun.NewRole(server, account, name);
 
         private static string Name(GameRun run)
         {
             return run.Find(Create + "/campName").GetComponent<UIInput>().text;
         }
 
-        private static bool Shown(GameRun run, string path)
-        {
-            UnityEngine.GameObject go = run.Find(path);
-            return go != null && go.activeInHierarchy;
-        }
+        private static bool Shown(GameRun run, string path) => run.Shown(path);
     }
 }

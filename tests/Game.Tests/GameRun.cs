@@ -28,6 +28,9 @@ namespace Game.Tests
     public sealed class GameRun : IDisposable
     {
         public const string UI = "UI Root (2D)/Camera/Anchor/UI";
+        public const string Login = UI + "/dengluUI";
+        /// <summary>The main screen's head bar, which shows once the game is entered.</summary>
+        public const string Head = "UI Root (2D)/Camera/TopLeft/Panel(Clone)/mengpaixinxiUI";
 
         /// <summary>
         /// Real time a frame waits for the world (the server, sockets) in RunUntil.
@@ -145,6 +148,65 @@ namespace Game.Tests
         public string Label(string path)
         {
             return Find(path).GetComponent<UILabel>().text;
+        }
+
+        /// <summary>
+        /// Whether the object at the path is there and active, as a person would see it.
+        /// </summary>
+        public bool Shown(string path)
+        {
+            GameObject go = Find(path);
+            return go != null && go.activeInHierarchy;
+        }
+
+        /// <summary>
+        /// Starts the program, logs the account "alice" (password "pw") in on the login screen and
+        /// enters the stand-in's server; setup may give the server state first (else the account is new).
+        /// </summary>
+        public static GameRun EnterServer(Action<StandInServer> setup)
+        {
+            GameRun run = Start();
+            if (setup == null)
+            {
+                run.Server.Accounts.Register("alice", "pw");
+            }
+            else
+            {
+                setup(run.Server);
+            }
+            run.RunUntil(() => run.Shown(Login + "/LoginPanel/ButtonLogin"));
+            run.Type(Login + "/LoginPanel/InputName", "alice");
+            run.Type(Login + "/LoginPanel/InputPassword", "pw");
+            run.Click(Login + "/LoginPanel/ButtonLogin");
+            run.RunUntil(() => run.Shown(Login + "/ServerPanel/ButtonEnter"));
+            run.Click(Login + "/ServerPanel/ButtonEnter");
+            return run;
+        }
+
+        /// <summary>
+        /// A returning player's role "Hero" (account "alice", its first disciples chosen) on the main
+        /// screen; setup may change the role's record on the server first.
+        /// </summary>
+        public static GameRun InTheGame(Action<StandIn.State.Role> setup = null)
+        {
+            GameRun run = EnterServer(server =>
+            {
+                StandIn.State.Role role = NewRole(server, "alice", "Hero");
+                role.Record.TakeFirstDisciple(server.Tables, server.Tables.Disciples[0].Id);
+                role.FirstDiscipleChosen = true;
+                setup?.Invoke(role);
+            });
+            run.RunUntil(() => run.Shown(Head + "/name1"));
+            return run;
+        }
+
+        /// <summary>
+        /// An account with a new role on the server, as role creation leaves it.
+        /// </summary>
+        public static StandIn.State.Role NewRole(StandInServer server, string account, string name)
+        {
+            StandIn.State.Account a = server.Accounts.Register(account, "pw");
+            return server.Accounts.CreateRole(a, name, 1, 0, 0, 1, StandIn.State.PlayerRecord.NewRole(server.Tables));
         }
 
         /// <summary>

@@ -80,6 +80,23 @@ namespace StandIn.State
             }
         }
 
+        /// <summary>Every role, in the order of their ids: the other players that lists show.</summary>
+        public List<Role> Roles()
+        {
+            lock (gate)
+            {
+                return byName.Values.Where(a => a.Role != null).Select(a => a.Role).OrderBy(r => r.Id).ToList();
+            }
+        }
+
+        public Role RoleById(int id)
+        {
+            lock (gate)
+            {
+                return byName.Values.Select(a => a.Role).FirstOrDefault(r => r != null && r.Id == id);
+            }
+        }
+
         public bool RoleNameTaken(string roleName)
         {
             lock (gate)

@@ -10,7 +10,7 @@ using System.Text;
 
 namespace StandIn.State
 {
-    public sealed class ConfigTables
+    public sealed partial class ConfigTables
     {
         /// <summary>A diZi row (DiZiCofigData): the id and the level-one values the record sends.</summary>
         public sealed class Disciple
@@ -43,10 +43,14 @@ namespace StandIn.State
         /// <summary>guaiWu ids (GuaiWuConfigData).</summary>
         public readonly List<int> Monsters = new List<int>();
 
+        /// <summary>Resources/config, or null.</summary>
+        public string Dir { get; private set; }
+
         public static ConfigTables Load(string resourcesPath)
         {
             ConfigTables t = new ConfigTables();
             string dir = resourcesPath == null ? null : Path.Combine(resourcesPath, "config");
+            t.Dir = dir;
             Dictionary<int, int> fateTypes = new Dictionary<int, int>();
             foreach (string[] c in Rows(dir, "diZiDiZiYuanFen", 3))
             {
@@ -99,6 +103,9 @@ namespace StandIn.State
         }
 
         public Disciple FindDisciple(int id) => Disciples.FirstOrDefault(d => d.Id == id);
+
+        /// <summary>The data rows of config/NAME (as Rows reads them), for the features' replies.</summary>
+        public IEnumerable<string[]> Table(string name, int minCells = 1) => Rows(Dir, name, minCells);
 
         /// <summary>The fate ids of a diZi row are "-1" or a ';' list; the client files each one
         /// under its type (4..7) and throws on an unknown id or type.</summary>

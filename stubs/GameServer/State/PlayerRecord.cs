@@ -9,7 +9,7 @@ using StandIn.Wire;
 
 namespace StandIn.State
 {
-    public sealed class PlayerRecord
+    public sealed partial class PlayerRecord
     {
         public sealed class GoodsItem
         {
@@ -33,6 +33,8 @@ namespace StandIn.State
             public int Loc;
         }
 
+        /// <summary>campLv.</summary>
+        public int Level = 1;
         public long Money = 10000;
         public long YuanBao = 100;
         public int TiLi = 30;
@@ -45,9 +47,9 @@ namespace StandIn.State
 
         /// <summary>The record of a new role: the first three items (one each, slots 1..3) and the
         /// first three pieces of equipment of the tables.</summary>
-        public static PlayerRecord NewRole(ConfigTables tables)
+        public static PlayerRecord NewRole(ConfigTables tables, int level = 1)
         {
-            PlayerRecord r = new PlayerRecord();
+            PlayerRecord r = new PlayerRecord { Level = level };
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
             {
                 r.Goods.Add(new GoodsItem { Loc = i + 1, Id = tables.Goods[i], Num = 1 });
@@ -102,7 +104,7 @@ namespace StandIn.State
             ByteWriter w = new ByteWriter();
             // bytesWriteForBaseInfo (with bytesWriteForUpLv)
             w.Int(role.Id).Utf(role.Name);
-            w.Long(0).Int(1).Int(1).Int(0);                 // campWeiWang, campLv, maxDiZiLv, maxDiZiStrengthenLv
+            w.Long(0).Int(Level).Int(1).Int(0);             // campWeiWang, campLv, maxDiZiLv, maxDiZiStrengthenLv
             w.Long(Money).Long(YuanBao).Int(0);             // money, yuanBao, ShengWang
             w.Int(TiLi).Int(0).Int(AllTiLi);                // tiLi, nextTiLi, allTiLi
             w.Int(YuanQi).Int(0).Int(AllYuanQi);            // yuanQi, nextYuanQi, allYuanQi
