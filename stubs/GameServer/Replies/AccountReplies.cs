@@ -33,7 +33,7 @@ namespace StandIn.Replies
             d.On(MonDataInfo.RENREN_GAME_LOGIN_DATASERVER_M, MonTypeDataInfo.login, "RenRenLoginDC", (s, r) => Reply.Fault(SessionInvalid));
             // SendManualCommand (/send: plain) and SendDCCommand (/sendDC: block) write byte 10 and
             // the typed fields; SendDebugDCResponse reads nothing. Fields that are one UTF naming a
-            // console command (/send utf kick, takeover, dinghao or drop) run it, so a developer
+            // console command (/send utf kick, takeover, dinghao, drop or lose) run it, so a developer
             // in the game can have the server push.
             d.OnModule(10, "Debug", (s, r) =>
             {
