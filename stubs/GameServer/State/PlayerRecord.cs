@@ -59,6 +59,7 @@ namespace StandIn.State
                 ConfigTables.Equip e = tables.Equips[i];
                 r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, Name = e.Name, ChengZhang = e.ChengZhang });
             }
+            r.NewGoals(tables);
             return r;
         }
 

@@ -1,0 +1,51 @@
+// Stand-in for the game's servers: the player record's goals (config/damubiao, each with the four
+// small goals of config/xiaomubiao) and opening-week gifts. No game rules: a small goal is done when
+// the record says so (a new role has the first goal's done, so that its reward can be claimed), and a
+// goal is done when all its small goals are.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace StandIn.State
+{
+    public sealed partial class PlayerRecord
+    {
+        public sealed class Goal
+        {
+            public int Id;
+            public List<int> SmallGoals = new List<int>();
+        }
+
+        /// <summary>Small goal ids that are done.</summary>
+        public readonly HashSet<int> SmallGoalsDone = new HashSet<int>();
+        /// <summary>Goal ids whose reward was claimed.</summary>
+        public readonly HashSet<int> GoalsClaimed = new HashSet<int>();
+        /// <summary>The role's day of the opening week (the opening-week gifts up to it can be claimed).</summary>
+        public int OpeningDay = 1;
+        public readonly HashSet<int> GiftDaysClaimed = new HashSet<int>();
+
+        public bool GoalDone(Goal g) => g.SmallGoals.All(SmallGoalsDone.Contains);
+
+        /// <summary>A new role's goals: the first goal of the table is done.</summary>
+        public void NewGoals(ConfigTables tables)
+        {
+            Goal first = tables.Goals().FirstOrDefault();
+            if (first != null)
+            {
+                SmallGoalsDone.UnionWith(first.SmallGoals);
+            }
+        }
+    }
+
+    public sealed partial class ConfigTables
+    {
+        /// <summary>damubiao rows: id (column 0) and the small goal ids (column 2, ';' between).</summary>
+        public List<PlayerRecord.Goal> Goals()
+        {
+            return Table("damubiao", 20).Select(c => new PlayerRecord.Goal
+            {
+                Id = int.Parse(c[0]),
+                SmallGoals = c[2].Split(';').Select(int.Parse).ToList(),
+            }).ToList();
+        }
+    }
+}
