@@ -38,9 +38,10 @@ public class ResourceLoader : MonoBehaviour
     /// </summary>
     public bool DirectToThreePartCharge = false;
     /// <summary>
-    /// Hides the gift code entry in the settings.
+    /// The settings screen shows its gift code entry only while this is set (SetUpUIControler hides
+    /// it when false).
     /// </summary>
-    public bool ShutDownCDK = false;
+    public bool ShutDownCDK = true;
     /// <summary>
     /// Debug build: with canSkipDaguanqia the stages can be skipped without battles.
     /// </summary>

@@ -22,6 +22,8 @@ namespace StandIn
         /// password "pw", roles with the first disciples of the tables), so that a person alone sees
         /// a list of opponents, ranked players and plunder targets.</summary>
         public int StandInRoles { get; set; } = 3;
+        /// <summary>The CD keys the settings screen can redeem (each once a role); any other is refused.</summary>
+        public string[] CdKeys { get; set; } = { "WELCOME" };
 
         public static Settings Load(string path)
         {

@@ -62,6 +62,13 @@ namespace UnityEngine
             MethodInfo m = EngineHost.FindMethod(GetType(), methodName, true);
             if (m == null) return false;
             ParameterInfo[] ps = m.GetParameters();
+            // Of overloads, the one whose parameter takes the value, else the one without parameters.
+            if (ps.Length == 1 && value != null && !ps[0].ParameterType.IsInstanceOfType(value)
+                && EngineHost.FindMethod(GetType(), methodName, false) is MethodInfo none && none.GetParameters().Length == 0)
+            {
+                m = none;
+                ps = new ParameterInfo[0];
+            }
             object[] args = null;
             if (ps.Length == 1)
                 args = new[] { value ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };

@@ -75,7 +75,7 @@ namespace UnityEngine
                 {
                     if (item.StartsWith("tag=")) go.tag = item.Substring(4);
                     else if (item == "inactive") go.activeSelfField = false;
-                    else if (item.IndexOf('=') > item.IndexOf('.') && item.IndexOf('.') > 0) SetField(go, item, file);
+                    else if (item.IndexOf('=') > item.IndexOf('.') && item.IndexOf('.') > 0) SetField(root, go, item, file);
                     else if (EngineHost.FindType(item) is Type t) go.Add(t, true);
                     else Debug.LogError(file + ": no component class " + item);
                 }
@@ -84,8 +84,9 @@ namespace UnityEngine
         }
 
         /// <summary>"Component.field=value": a value the missing prefab set in its inspector (a string, number, bool or
-        /// enum field of a component listed before it on that object).</summary>
-        static void SetField(GameObject go, string item, string file)
+        /// enum field of a component listed before it on that object, or a GameObject field given as a path in the
+        /// prefab, "." for its root).</summary>
+        static void SetField(GameObject root, GameObject go, string item, string file)
         {
             int dot = item.IndexOf('.'), eq = item.IndexOf('=');
             Component c = EngineHost.FindType(item.Substring(0, dot)) is Type t ? go.GetComponent(t) : null;
@@ -96,7 +97,8 @@ namespace UnityEngine
                 return;
             }
             string v = item.Substring(eq + 1);
-            f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            if (f.FieldType == typeof(GameObject)) f.SetValue(c, v == "." ? root : root.transform.Find(v).gameObject);
+            else f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         static int fillDepth;

@@ -29,6 +29,8 @@ namespace Game.Tests
     {
         public const string UI = "UI Root (2D)/Camera/Anchor/UI";
         public const string Login = UI + "/dengluUI";
+        /// <summary>The announcement's button that closes it, over the server list.</summary>
+        public const string Notice = UI + "/SetUpUI(Clone)/Activity/ButtonLogin";
         /// <summary>The main screen's head bar, which shows once the game is entered.</summary>
         public const string Head = "UI Root (2D)/Camera/TopLeft/Panel(Clone)/mengpaixinxiUI";
 
@@ -179,6 +181,10 @@ namespace Game.Tests
             run.Type(Login + "/LoginPanel/InputPassword", "pw");
             run.Click(Login + "/LoginPanel/ButtonLogin");
             run.RunUntil(() => run.Shown(Login + "/ServerPanel/ButtonEnter"));
+            if (run.Shown(Notice))
+            {
+                run.Click(Notice);
+            }
             run.Click(Login + "/ServerPanel/ButtonEnter");
             return run;
         }

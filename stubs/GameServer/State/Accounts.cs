@@ -114,6 +114,15 @@ namespace StandIn.State
             }
         }
 
+        /// <summary>The account's role is gone: its next login creates a new one.</summary>
+        public void ResetRole(Account a)
+        {
+            lock (gate)
+            {
+                a.Role = null;
+            }
+        }
+
         /// <summary>Gives the account its role; null when it has one or the name is taken.</summary>
         public Role CreateRole(Account a, string name, int camp, int mid, int sex, int headId, PlayerRecord record)
         {

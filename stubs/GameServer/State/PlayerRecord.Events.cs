@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: the player record's goals (config/damubiao, each with the four
-// small goals of config/xiaomubiao) and opening-week gifts. No game rules: a small goal is done when
+// small goals of config/xiaomubiao), opening-week gifts and CD keys. No game rules: a small goal is done when
 // the record says so (a new role has the first goal's done, so that its reward can be claimed), and a
 // goal is done when all its small goals are.
 using System.Collections.Generic;
@@ -22,6 +22,22 @@ namespace StandIn.State
         /// <summary>The role's day of the opening week (the opening-week gifts up to it can be claimed).</summary>
         public int OpeningDay = 1;
         public readonly HashSet<int> GiftDaysClaimed = new HashSet<int>();
+        /// <summary>The CD keys this role redeemed.</summary>
+        public readonly HashSet<string> CdKeysUsed = new HashSet<string>();
+
+        /// <summary>count more of an item: on its stack, else in a new bag slot.</summary>
+        public void AddGoods(int id, int count)
+        {
+            GoodsItem g = Goods.FirstOrDefault(x => x.Id == id);
+            if (g != null)
+            {
+                g.Num += count;
+            }
+            else
+            {
+                Goods.Add(new GoodsItem { Loc = Goods.Count == 0 ? 1 : Goods.Max(x => x.Loc) + 1, Id = id, Num = count });
+            }
+        }
 
         public bool GoalDone(Goal g) => g.SmallGoals.All(SmallGoalsDone.Contains);
 
