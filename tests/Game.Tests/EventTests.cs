@@ -17,7 +17,7 @@ namespace Game.Tests
         private const string Settings = GameRun.UI + "/SetUpUI(Clone)";
 
         /// <summary>
-        /// V3, V1, V2: the goals icon shows while the event runs; the panel lists the record's goals
+        /// V3, V1, V2, AE2: the goals icon shows while the event runs; the panel lists the record's goals
         /// with their small goals (done ones in green); only a done goal can be claimed, and its
         /// claim is kept on the server and marks it claimed.
         /// </summary>
@@ -28,7 +28,10 @@ namespace Game.Tests
             {
                 run.RunUntil(() => run.Shown(BottomLeft + "/Buttonluntan"));
                 run.Click(BottomLeft + "/Buttonluntan");
+                // AE2: the spinner covers the screen until the reply comes.
+                Assert.True(run.Shown(GameRun.UI + "/Loading(Clone)"));
                 run.RunUntil(() => run.Shown(Goals + "/MuBiaoItem_2"));
+                Assert.False(run.Shown(GameRun.UI + "/Loading(Clone)"));
                 Assert.Equal("First steps", run.Label(Goals + "/MuBiaoItem_1/NameLabel"));
                 Assert.Equal("[238e23]Reach level 1", run.Label(Goals + "/MuBiaoItem_1/XiaoMuBiao1"));
                 Assert.Equal("Reach level 10", run.Label(Goals + "/MuBiaoItem_2/XiaoMuBiao1"));
