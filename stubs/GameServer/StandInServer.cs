@@ -32,6 +32,8 @@ namespace StandIn
         public Accounts Accounts { get; } = new Accounts();
         public ConfigTables Tables { get; private set; }
         public Dispatch Dispatch { get; } = new Dispatch();
+        /// <summary>The world chat's last messages, each as the chat push writes it.</summary>
+        public List<byte[]> WorldChat { get; } = new List<byte[]>();
         /// <summary>Set by the console line `lose`: the next fight (State.Fight) is a loss.</summary>
         public volatile bool NextFightLost;
 
@@ -102,6 +104,15 @@ namespace StandIn
             lock (sessions)
             {
                 sessions.Remove(s);
+            }
+        }
+
+        /// <summary>The open game-server connections (one a player in the game).</summary>
+        public List<Session> GameSessions()
+        {
+            lock (sessions)
+            {
+                return sessions.FindAll(x => x.Kind == "game" && x.Account != null);
             }
         }
 

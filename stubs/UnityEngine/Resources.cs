@@ -84,8 +84,8 @@ namespace UnityEngine
         }
 
         /// <summary>"Component.field=value": a value the missing prefab set in its inspector (a string, number, bool or
-        /// enum field of a component listed before it on that object, or a GameObject field given as a path in the
-        /// prefab, "." for its root).</summary>
+        /// enum field of a component listed before it on that object, or a GameObject or component field given as a
+        /// path in the prefab, "." for its root).</summary>
         static void SetField(GameObject root, GameObject go, string item, string file)
         {
             int dot = item.IndexOf('.'), eq = item.IndexOf('=');
@@ -97,7 +97,9 @@ namespace UnityEngine
                 return;
             }
             string v = item.Substring(eq + 1);
-            if (f.FieldType == typeof(GameObject)) f.SetValue(c, v == "." ? root : root.transform.Find(v).gameObject);
+            GameObject at = f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType) ? (v == "." ? root : root.transform.Find(v).gameObject) : null;
+            if (f.FieldType == typeof(GameObject)) f.SetValue(c, at);
+            else if (at != null) f.SetValue(c, at.GetComponent(f.FieldType));
             else f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
 

@@ -94,7 +94,10 @@ namespace Game.Tests
             if (Server != null)
             {
                 // The program ends as a process would: its connections close, and so their ping
-                // timers stop.
+                // timers stop. The server goes silent first: a reply read on the socket's own thread
+                // while the socket closes here would fail in that thread (which Unity only logs).
+                Server.Command("drop");
+                Thread.Sleep(20);
                 GameConnectServer connections = (GameConnectServer)NetFacade.GetInstance().RetrieveProxy(ProxyName.GAMESERVER_PROXY);
                 connections?.close(1);
                 connections?.close(2);

@@ -60,6 +60,8 @@ namespace StandIn.State
                 r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, Name = e.Name, ChengZhang = e.ChengZhang });
             }
             r.NewGoals(tables);
+            r.NewTasks(tables);
+            r.NewPets(tables);
             return r;
         }
 
@@ -140,8 +142,7 @@ namespace StandIn.State
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
             w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
             w.Byte(0);                                      // guide steps
-            w.Byte(0);                                      // chengJiu
-            w.Byte(0);                                      // meiRiRenWu
+            WriteTasks(w);                                  // chengJiu, meiRiRenWu
             w.Int(0);                                       // YuanShen
             w.Byte(0);                                      // weiShou line-up
             w.Int(0);                                       // weiShou (weishouVO)

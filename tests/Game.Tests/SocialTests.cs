@@ -1,0 +1,90 @@
+using System.Reflection;
+using StandIn.Wire;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Chat, the helper, pets, relations and friends, from the main screen against the stand-in
+    /// server (issue 20).
+    /// </summary>
+    public class SocialTests
+    {
+        private const string BottomRight = "UI Root (2D)/Camera/BottomRight/Panel(Clone)/Button_X/Panel";
+        private const string Chat = GameRun.UI + "/ChatUI(Clone)";
+        private const string Helper = GameRun.UI + "/ZhushouUI(Clone)";
+        private const string Pets = GameRun.UI + "/ChongWuUI(Clone)";
+        private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
+
+        /// <summary>
+        /// S1, S2: the chat window shows the world's history; an empty message is refused; a
+        /// message goes out with its sensitive words masked and comes back in the player's colour.
+        /// </summary>
+        [Fact]
+        public void ChatShowsTheHistoryAndSendsAMaskedMessage()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                run.Server.WorldChat.Add(new ByteWriter().Int(10001).Utf("Rival1").Byte(0).Utf("Good day").ToArray());
+                // A new program: the window asks for the history on its first opening.
+                typeof(ChatControl).GetField("HadInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                run.Click("UI Root (2D)/Camera/BottomLeft/Panel(Clone)/Buttonchat");
+                run.RunUntil(() => run.Shown(Chat + "/DraggablePanel/UIGrid/ChatItem_29"));
+                Assert.Equal("Rival1 : Good day", run.Label(Chat + "/DraggablePanel/UIGrid/ChatItem_29/LabelName"));
+
+                run.Click(Chat + "/ButtonSend");
+                Assert.Equal("Type a message first", run.Label(Message));
+                run.Type(Chat + "/input", "Hello admin");
+                run.Click(Chat + "/ButtonSend");
+                run.RunUntil(() => run.Label(Chat + "/DraggablePanel/UIGrid/ChatItem_29/LabelName") != "Rival1 : Good day");
+                Assert.Equal("Hero : [02d705]Hello *****[-]", run.Label(Chat + "/DraggablePanel/UIGrid/ChatItem_29/LabelName"));
+                Assert.Equal("Rival1 : Good day", run.Label(Chat + "/DraggablePanel/UIGrid/ChatItem_28/LabelName"));
+            }
+        }
+
+        /// <summary>
+        /// S5, S6: the helper lists the daily tasks and achievements; a done one is claimed, and a
+        /// claimed achievement gives way to the next of its chain, which the server pushes.
+        /// </summary>
+        [Fact]
+        public void HelperClaimsADoneEntryAndTheNextAchievementComes()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                run.Click(BottomRight + "/ZhushouUI");
+                Assert.Equal("1/1", run.Label(Helper + "/DragPanel/UIGrid/item_20001/LabelRate"));
+                run.Click(Helper + "/DragPanel/UIGrid/item_20001/Button");
+                run.RunUntil(() => run.Shown(Helper + "/DragPanel/UIGrid/item_20001") && run.Label(Helper + "/DragPanel/UIGrid/item_20001/LabelRate") == "Claimed");
+                Assert.Equal("Claimed: keep it up", run.Label(Message));
+
+                run.Click(Helper + "/Tab/ChengJiu");
+                run.Click(Helper + "/DragPanel/UIGrid/item_10001/Button");
+                run.RunUntil(() => run.Shown(Helper + "/DragPanel/UIGrid/item_10002") && !run.Shown(Helper + "/DragPanel/UIGrid/item_10001"));
+                Assert.Equal("0/3", run.Label(Helper + "/DragPanel/UIGrid/item_10002/LabelRate"));
+            }
+        }
+
+        /// <summary>
+        /// Z1, Z2: the pet screen shows the record's pet; feeding two of the food grows it by the
+        /// food's growth each and uses the food up on the server.
+        /// </summary>
+        [Fact]
+        public void PetGrowsWhenFed()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                run.Click(BottomRight + "/chongwuUI");
+                run.RunUntil(() => run.Shown(Pets + "/Panel/feed"));
+                Assert.Equal("Crane LV1", run.Label(Pets + "/Panel/tips"));
+                run.Click(Pets + "/Panel/feed");
+                run.Frames(1);
+                run.Click(Pets + "/NumberTips/add");
+                run.Click(Pets + "/NumberTips/confirm");
+                run.RunUntil(() => run.Label(Pets + "/Panel/exp") == "20/100");
+                Assert.Equal("Fed Crane: it gained 20 growth", run.Label(Message));
+                Assert.Equal(3, run.Server.Accounts.ByName("alice").Role.Record.Goods.Find(g => g.Id == 11000027).Num);
+            }
+        }
+    }
+}
