@@ -134,7 +134,7 @@ namespace UnityEngine
                 {
                     List<(int at, Type cast)> sites = LoadCalls(m);
                     if (sites.Count > 0 && sites.TrueForAll(s => s.cast == sites[0].cast)) found = sites[0].cast;
-                    else if (sites.Count > 0) found = (sites.Find(s => s.at >= offset).cast ?? sites[sites.Count - 1].cast);
+                    else if (sites.Count > 0) found = sites[sites.FindIndex(s => s.at >= offset) is int i && i >= 0 ? i : sites.Count - 1].cast;
                 }
                 catch (Exception) { }
                 casts[(m, offset)] = found;

@@ -50,6 +50,7 @@ namespace StandIn.State
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1)
         {
             PlayerRecord r = new PlayerRecord { Level = level };
+            r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
             {
                 r.Goods.Add(new GoodsItem { Loc = i + 1, Id = tables.Goods[i], Num = 1 });
@@ -133,12 +134,14 @@ namespace StandIn.State
                 WriteDisciple(w, d);
             }
             w.Byte(0);                                      // hunPo
-            w.Int(0);                                       // big levels (BigLevelInfoVO)
+            w.Int(BigLevels.Count);                         // big levels (BigLevelInfoVO)
+            BigLevels.ForEach(b => WriteBigLevel(w, b));
             w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
             w.Byte(0).Byte(0);                              // hasChickenNum, hasYuanQiDanNum
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
             w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
-            w.Byte(0);                                      // guide steps
+            w.Byte(GuideSteps.Count);                       // guide steps
+            GuideSteps.ForEach(g => w.Byte(g));
             w.Byte(0);                                      // chengJiu
             w.Byte(0);                                      // meiRiRenWu
             w.Int(0);                                       // YuanShen
