@@ -295,9 +295,6 @@ public class GuanQiaUIControl : MonoBehaviour
         UIButtonMessage juqingBtn = transform.Find("Tab/Button1").GetComponent<UIButtonMessage>();
         juqingBtn.target = this.gameObject;
         juqingBtn.functionName = "OnClickJuQing";
-        UIButtonMessage starsBtn = transform.Find("Tab/ButtonManXingJiangLi").GetComponent<UIButtonMessage>();
-        starsBtn.target = this.gameObject;
-        starsBtn.functionName = "ShowStartsAwardTip";
 
         gqData = DaGuanQiaConfigData.getSelf().getDaGuanQiaData(daGuanQiaId);
         // 更新tab

@@ -68,12 +68,6 @@ public class GuanQiaUIStarsTips : MonoBehaviour {
 		// All buttons and titles start hidden; Func and Func2 below switch on only the ones that
 		// have data.
 		transform.Find("Buttonputong").gameObject.SetActive(false);
-		foreach (string name in new[] { "Buttonputong:PutongButton", "Buttongaoshou:GaoshouButton", "Buttonzongshi:ZongshiButton" })
-		{
-			UIButtonMessage claim = transform.Find(name.Split(':')[0]).GetComponent<UIButtonMessage>();
-			claim.target = gameObject;
-			claim.functionName = name.Split(':')[1];
-		}
 		transform.Find("Buttongaoshou").gameObject.SetActive(false);
 		transform.Find("Buttonzongshi").gameObject.SetActive(false);
 		transform.Find("putongtitle").gameObject.SetActive(false);

@@ -135,7 +135,7 @@ namespace Game.Tests
 
                 run.Click(tips);
                 run.RunUntil(() => run.Shown(tips + "/yilingqu"));
-                Assert.Equal("Reward claimed", run.Label(Message));
+                Assert.Equal("Claimed", run.Label(Message));
                 Assert.Equal(3, record.Goods.First(g => g.Id == 13000001).Num);
                 Assert.Equal(2, record.BigLevels[0].Lines[0].Reward);
             }
