@@ -21,12 +21,15 @@ namespace StandIn.State
             public int ShenJia;
         }
 
-        /// <summary>A zhuangBei row (EquipConfigData): id, name and growth text.</summary>
+        /// <summary>A zhuangBei row (EquipConfigData): id, name, growth text, base attribute
+        /// ("type:value") and strengthen cost.</summary>
         public sealed class Equip
         {
             public int Id;
             public string Name;
             public string ChengZhang;
+            public string ShuXingDef;
+            public int Coins;
         }
 
         /// <summary>diZi rows the client can read a record of: HeroPlayerInfoVO looks up each
@@ -84,7 +87,7 @@ namespace StandIn.State
             {
                 if (c[7] != "-1" && int.TryParse(c[0], out int id))
                 {
-                    t.Equips.Add(new Equip { Id = id, Name = c[1], ChengZhang = c[8] });
+                    t.Equips.Add(new Equip { Id = id, Name = c[1], ChengZhang = c[8], ShuXingDef = c[7], Coins = Num(c[16]) });
                 }
             }
             foreach (string[] c in Rows(dir, "menPaiQuMing", 2))

@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: the player's bag and equipment as the bag, goods and equipment
-// replies change them (BagReplies, EquipReplies).
+// replies change them (BagReplies, EquipReplies), and their layouts in the client's readers.
 using System.Linq;
 using StandIn.Wire;
 
@@ -7,10 +7,34 @@ namespace StandIn.State
 {
     public sealed partial class PlayerRecord
     {
+        public sealed partial class EquipItem
+        {
+            /// <summary>The zhuangBei row: the base attribute and the strengthen cost.</summary>
+            public ConfigTables.Equip Config;
+            /// <summary>Strengthen level.</summary>
+            public int Lv = 1;
+            public int StarLv;
+        }
+
         /// <summary>The goods in that bag slot with that id, or null.</summary>
         public GoodsItem FindGoods(int id, int loc) => Goods.FirstOrDefault(g => g.Id == id && g.Loc == loc);
 
+        public EquipItem FindEquip(long onlyId) => Equips.FirstOrDefault(e => e.OnlyId == onlyId);
+
         /// <summary>GoodsVO.bytesRead: loc, id, num.</summary>
         public static ByteWriter WriteGoods(ByteWriter w, GoodsItem g) => w.Short(g.Loc).Int(g.Id).Short(g.Num);
+
+        /// <summary>EquipVO2.bytesRead: onlyId, equipId, lv, smaQuality, chushi, chengzhang, nextLv,
+        /// money (the strengthen cost), the basic, next-level and appended attributes (u8 n, n ×
+        /// UTF type, UTF value), the wearer's name, starLv, currentAdd, nextAdd, starTaoLv,
+        /// starTaoAdd. The basic attribute is the table's, for every level alike.</summary>
+        public static ByteWriter WriteEquip(ByteWriter w, EquipItem e)
+        {
+            string[] attr = (e.Config?.ShuXingDef ?? "1:0").Split(':');
+            string value = attr[1].Split('_')[0];
+            w.Long(e.OnlyId).Int(e.EquipId).Short(e.Lv).Byte(0).Int(0).Utf(e.ChengZhang).Short(e.Lv + 1).Int(e.Config?.Coins ?? 0);
+            w.Byte(1).Utf(attr[0]).Utf(value).Byte(1).Utf(attr[0]).Utf(value).Byte(0);
+            return w.Utf(e.Name).Int(e.StarLv).Int(0).Int(0).Int(0).Int(0);
+        }
     }
 }

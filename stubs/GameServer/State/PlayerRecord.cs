@@ -18,10 +18,11 @@ namespace StandIn.State
             public int Num;
         }
 
-        public sealed class EquipItem
+        public sealed partial class EquipItem
         {
             public long OnlyId;
             public int EquipId;
+            /// <summary>The wearer's name (EquipVO2.name); empty while nobody wears it.</summary>
             public string Name;
             public string ChengZhang;
         }
@@ -57,7 +58,7 @@ namespace StandIn.State
             for (int i = 0; i < tables.Equips.Count && i < 3; i++)
             {
                 ConfigTables.Equip e = tables.Equips[i];
-                r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, Name = e.Name, ChengZhang = e.ChengZhang });
+                r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, ChengZhang = e.ChengZhang, Config = e });
             }
             return r;
         }
@@ -117,11 +118,7 @@ namespace StandIn.State
             w.Short(Equips.Count);
             foreach (EquipItem e in Equips)
             {
-                // EquipVO2: onlyId, equipId, lv, smaQuality, chushi, chengzhang, nextLv, money,
-                // three attribute lists, name, starLv, currentAdd, nextAdd, starTaoLv, starTaoAdd
-                w.Long(e.OnlyId).Int(e.EquipId).Short(1).Byte(0).Int(0).Utf(e.ChengZhang).Short(2).Int(0);
-                w.Byte(0).Byte(0).Byte(0);
-                w.Utf(e.Name).Int(0).Int(0).Int(0).Int(0).Int(0);
+                WriteEquip(w, e);
             }
             w.Short(0);                                     // skills (HeroPlayerSkillVO)
             w.Short(0);                                     // formations (ZhenFaInfoVO)
