@@ -1,6 +1,9 @@
 // Stand-in for the game's servers: the bag (ROLEBAG_C on the roles module, answered by RoleServer's
-// push 1) and the goods module 16 (use an item, buy one and use it), with the goods push
-// (GoodsBagServer 1) that tells the bag an item's new count.
+// push 1) and the goods module 16: use an item from the bag, or buy one at the shop table's price
+// and use it. The stamina noodle and the energy pill add their wuPin effect (column 16) to the
+// record and use up one of the day's top-ups; the pushes tell the client the item's new count
+// (GoodsBagServer 1), the stamina or energy (RoleServer 19, 20) and the yuanbao left (RoleServer 8).
+using System.Linq;
 using StandIn.State;
 using StandIn.Tcp;
 using StandIn.Wire;
@@ -10,10 +13,19 @@ namespace StandIn.Replies
     public static class BagReplies
     {
         public const int GoodsModule = 16;
+        /// <summary>The client's GoodsConfigData.LAMIAN_ID (stamina) and its energy pill.</summary>
+        public const int Noodle = 13000005;
+        public const int QiPill = 13000006;
+        public const string NoGoods = "tishi.noGoods";
+        public const string NoYuanBao = "tishi.noYuanBao";
+
+        private const int Roles = MonDataInfo.GAME_ROLES_GAMESERVER_M;
 
         public static void Register(Dispatch d)
         {
-            d.On(MonDataInfo.GAME_ROLES_GAMESERVER_M, 1, "BagInit", BagInit);
+            d.On(Roles, 1, "BagInit", BagInit);
+            d.On(GoodsModule, 1, "UseGoods", UseGoods);
+            d.On(GoodsModule, 3, "BuyAndUseGoods", BuyAndUseGoods);
         }
 
         /// <summary>BagInitCommand, a plain send with no fields: RoleServer's push 1 reads u8 n,
@@ -21,7 +33,7 @@ namespace StandIn.Replies
         private static Reply BagInit(Session s, Request r)
         {
             PlayerRecord rec = s.Account.Role.Record;
-            ByteWriter w = new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(1).Byte(rec.Goods.Count);
+            ByteWriter w = new ByteWriter().Byte(Roles).Byte(1).Byte(rec.Goods.Count);
             foreach (PlayerRecord.GoodsItem g in rec.Goods)
             {
                 PlayerRecord.WriteGoods(w, g);
@@ -29,6 +41,71 @@ namespace StandIn.Replies
             s.Push(w);
             r.Note = rec.Goods.Count + " goods";
             return null;
+        }
+
+        /// <summary>UseGoodsCommand: int id, short loc. One fewer in that slot (GoodsBagServer's
+        /// push 1; a count of 0 takes it out of the bag), then its effect. UseGoodsResponse reads
+        /// nothing. Not in the bag: the fault its onFault shows.</summary>
+        private static Reply UseGoods(Session s, Request r)
+        {
+            int id = r.Args.Int();
+            int loc = r.Args.Short();
+            PlayerRecord rec = s.Account.Role.Record;
+            PlayerRecord.GoodsItem g = rec.FindGoods(id, loc);
+            if (g == null || g.Num <= 0)
+            {
+                return Reply.Fault(NoGoods);
+            }
+            g.Num--;
+            if (g.Num == 0)
+            {
+                rec.Goods.Remove(g);
+            }
+            s.Push(PlayerRecord.WriteGoods(new ByteWriter().Byte(GoodsModule).Byte(1), g));
+            Use(s, id);
+            r.Note = "goods " + id + " in slot " + loc + ": " + g.Num + " left";
+            return Reply.Empty();
+        }
+
+        /// <summary>BuyAndUseGoodsCommand: int id. The shop row selling it names the price of its
+        /// bundle, in yuanbao; too little is the fault its onFault shows. BuyAndUseGoodsResponse
+        /// reads bool used.</summary>
+        private static Reply BuyAndUseGoods(Session s, Request r)
+        {
+            int id = r.Args.Int();
+            PlayerRecord rec = s.Account.Role.Record;
+            string[] shop = s.Server.Tables.Table("shop", 13).FirstOrDefault(c => c[5] == id.ToString());
+            int price = shop == null ? 0 : int.Parse(shop[8].Split(';')[0]);
+            if (shop == null || rec.YuanBao < price)
+            {
+                return Reply.Fault(NoYuanBao);
+            }
+            rec.YuanBao -= price;
+            s.Push(new ByteWriter().Byte(Roles).Byte(8).Long(rec.YuanBao));
+            Use(s, id);
+            r.Note = "goods " + id + " for " + price + " yuanbao";
+            return Reply.Ok(new ByteWriter().Bool(true));
+        }
+
+        /// <summary>The item's effect: the noodle's stamina (RoleServer's push 19) or the pill's
+        /// energy (push 20), each u8 top-ups left, int value, int next, int all.</summary>
+        private static void Use(Session s, int id)
+        {
+            PlayerRecord rec = s.Account.Role.Record;
+            string[] row = s.Server.Tables.Table("wuPin", 21).FirstOrDefault(c => c[0] == id.ToString());
+            int effect = row != null && int.TryParse(row[16], out int v) ? v : 0;
+            if (id == Noodle)
+            {
+                rec.TiLi += effect;
+                rec.ChickenNum--;
+                s.Push(new ByteWriter().Byte(Roles).Byte(19).Byte(rec.ChickenNum).Int(rec.TiLi).Int(0).Int(rec.AllTiLi));
+            }
+            else if (id == QiPill)
+            {
+                rec.YuanQi += effect;
+                rec.YuanQiDanNum--;
+                s.Push(new ByteWriter().Byte(Roles).Byte(20).Byte(rec.YuanQiDanNum).Int(rec.YuanQi).Int(0).Int(rec.AllYuanQi));
+            }
         }
     }
 }

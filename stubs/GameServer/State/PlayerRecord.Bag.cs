@@ -16,6 +16,10 @@ namespace StandIn.State
             public int StarLv;
         }
 
+        /// <summary>Stamina and energy top-ups left today (hasChickenNum, hasYuanQiDanNum).</summary>
+        public int ChickenNum = 3;
+        public int YuanQiDanNum = 3;
+
         /// <summary>The goods in that bag slot with that id, or null.</summary>
         public GoodsItem FindGoods(int id, int loc) => Goods.FirstOrDefault(g => g.Id == id && g.Loc == loc);
 
