@@ -37,7 +37,7 @@ public class EquipChongZhuResponse : BaseResponse
 	{
 	   LanguageData language = LanguageKit.getLanguageReponse(data);
 	    game.log.Log.log("返回装备技能信息错误:");
-	   Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("SHOW_SYSTEM_INFO", false); 
+	   Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("SHOW_SYSTEM_INFO", language); 
 	   NoticeManager.sendSysWindow(language);
 	}
 	public override void onSuccess(IByteBuffer data)

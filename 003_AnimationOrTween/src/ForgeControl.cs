@@ -118,8 +118,8 @@ public class ForgeControl : MonoBehaviour
     }
 
     /// <summary>
-    /// v[0] is the equipment itself, or (from the equipment screen) v[1] is the list slot whose
-    /// GUIItem holds it. The panel opens on strengthen.
+    /// v[0] is the equipment itself, or (from the equipment screen) v[1] is the info node of the
+    /// list slot whose GUIItem holds it. The panel opens on strengthen.
     /// </summary>
     public void UpdateData(params object[] v)
     {
@@ -129,7 +129,7 @@ public class ForgeControl : MonoBehaviour
         }
         else
         {
-            currentEquip = (EquipVO2)((GameObject)v[1]).GetComponent<GUIItem>().GameProperty;
+            currentEquip = (EquipVO2)((GameObject)v[1]).transform.parent.GetComponent<GUIItem>().GameProperty;
         }
         equipList.Clear();
         ShowPanel("QiangHua");

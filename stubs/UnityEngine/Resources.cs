@@ -9,7 +9,8 @@
 //   type is read from the cast after the call in the caller's code), or null where the caller wants a TextAsset.
 // A placeholder (and a described prefab) stands for missing art: Find on it or on anything under it gives a blank
 // child of that name, GetComponent gives a new component, and a component the stand-in adds there gets its
-// serialized fields of GameObject, Transform or component types filled with blank children named after the field.
+// serialized fields of GameObject, Transform or component types filled with blank children named after the field
+// (and its serialized arrays empty).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -120,6 +121,8 @@ namespace UnityEngine
                     {
                         Type ft = f.FieldType;
                         if (!Object.IsSerialized(f) || f.IsDefined(typeof(HideInInspector), true)) continue;
+                        // A serialized array is never null in Unity: one the prefab left empty is empty.
+                        if (ft.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                         if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
                         if (!Object.IsNull(f.GetValue(c) as Object)) continue;
                         Transform child = c.transform.Find(f.Name);

@@ -1,5 +1,6 @@
 using System.Linq;
 using Xunit;
+using ServerRole = StandIn.State.Role;
 
 namespace Game.Tests
 {
@@ -12,6 +13,8 @@ namespace Game.Tests
         private const string Equip = GameRun.UI + "/equipUI(Clone)";
         private const string EquipButton = "UI Root (2D)/Camera/TopRight/Panel(Clone)/Shiji/equipUI";
         private const string Page = Equip + "/uiGrid/EquipListitem_0";
+        private const string Forge = Equip + "/forgePanel";
+        private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
 
         /// <summary>
         /// The screen lists the record's equipment, best first, nobody wearing it.
@@ -28,6 +31,130 @@ namespace Game.Tests
                 Assert.Equal("1lv", run.Label(Page + "/EquipAboutUI_0/info/LabelLevel"));
                 Assert.Equal("", run.Label(Page + "/EquipAboutUI_0/info/LabelEquip"));
             }
+        }
+    
+        /// <summary>
+        /// Strengthen raises the first piece a level at the cost the record sends; one-click
+        /// strengthen as far as the money goes: the panel shows the levels of the server's pushes.
+        /// </summary>
+        [Fact]
+        public void StrengthenShowsTheServersLevels()
+        {
+            using (GameRun run = OpenForge())
+            {
+                run.Click(Forge + "/QiangHua/ButtonQiangHua");
+                run.RunUntil(() => run.Label(Forge + "/QiangHua/LabelLevel") == "2lv");
+                Assert.Equal("3lv", run.Label(Forge + "/QiangHua/LabelNext"));
+                run.Click(Forge + "/QiangHua/ButtonYiJian");
+                run.RunUntil(() => run.Label(Forge + "/QiangHua/LabelLevel") == "101lv");
+                Assert.Equal(0, KindUtil.GetHeroInfo().money);
+            }
+        }
+
+        /// <summary>
+        /// The server's faults show their messages: the money spent since the game was entered, a
+        /// piece gone from the record when it is recast.
+        /// </summary>
+        [Fact]
+        public void ForgeFaultsShowTheServersMessage()
+        {
+            ServerRole hero = null;
+            using (GameRun run = OpenForge(role => hero = role))
+            {
+                hero.Record.Money = 50;
+                run.Click(Forge + "/QiangHua/ButtonQiangHua");
+                run.RunUntil(() => run.Label(Message) == "Not enough silver");
+                Assert.Equal("1lv", run.Label(Forge + "/QiangHua/LabelLevel"));
+                hero.Record.Equips.Clear();
+                run.Click(Forge + "/Tab/recast1Panel");
+                run.Click(Forge + "/recast1Panel/ButtonChongZhu");
+                run.RunUntil(() => run.Label(Message) == "No such equipment");
+            }
+        }
+
+        /// <summary>
+        /// A star for the shengXingCost row's item, then the recast piece: the panels show the
+        /// server's equipment.
+        /// </summary>
+        [Fact]
+        public void StarAndRecastShowTheServersEquipment()
+        {
+            using (GameRun run = OpenForge())
+            {
+                run.Click(Forge + "/Tab/ShengXing");
+                Assert.Equal("Pillx1 ", run.Label(Forge + "/ShengXing/LabelCost"));
+                run.Click(Forge + "/ShengXing/ButtonShengXing");
+                run.RunUntil(() => run.Shown(Forge + "/ShengXing/StarLv") && run.Label(Forge + "/ShengXing/StarLv") == "1");
+                Assert.Equal("Herbx1 ", run.Label(Forge + "/ShengXing/LabelCost"));
+                Assert.Equal(0, KindUtil.GetBagGoodsNum(13000001));
+                run.Click(Forge + "/Tab/recast1Panel");
+                run.Click(Forge + "/recast1Panel/ButtonChongZhu");
+                run.RunUntil(() => run.Label(Forge + "/recast1Panel/StarLv") == "1");
+            }
+        }
+
+        /// <summary>
+        /// A hole drilled at the zhuangbeidakong price, a gem inlaid in it and taken out again:
+        /// the holes and the gem count follow the server.
+        /// </summary>
+        [Fact]
+        public void GemsGoInAndOutOfDrilledHoles()
+        {
+            const string BaoShi = Forge + "/BaoShi";
+            const string Gem = Forge + "/DraggablePanel/UIGrid/BaoShiPackageListitem_0/PackageAboutUI_0/info";
+            using (GameRun run = OpenForge())
+            {
+                run.Click(Forge + "/Tab/BaoShi");
+                Assert.True(run.Shown(BaoShi + "/Kong1/lock"));
+                run.Click(BaoShi + "/ButtonDaKong");
+                Assert.Equal("100", run.Label(Forge + "/DaKongTips/LabelSilver"));
+                run.Click(Forge + "/DaKongTips/ButtonConfirm");
+                run.RunUntil(() => !run.Shown(BaoShi + "/Kong1/lock"));
+                Assert.Equal(9900, KindUtil.GetHeroInfo().money);
+                run.Click(BaoShi + "/ButtonRangQian");
+                Assert.Equal("3", run.Label(Gem + "/LabelNumber2"));
+                run.Click(Gem + "/ButtoRangQian");
+                run.RunUntil(() => run.Shown(BaoShi + "/Kong1/Texture") && !run.Shown(Forge + "/DraggablePanel"));
+                run.Click(BaoShi + "/Kong1");
+                run.RunUntil(() => !run.Shown(BaoShi + "/Kong1/Texture"));
+                run.Click(BaoShi + "/ButtonRangQian");
+                Assert.Equal("3", run.Label(Gem + "/LabelNumber2"));
+            }
+        }
+
+        /// <summary>
+        /// Selling the first piece from its tips: the server's push takes it off the list, at the
+        /// price the dialog shows.
+        /// </summary>
+        [Fact]
+        public void SellingTakesThePieceOffTheList()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                run.Click(EquipButton);
+                run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_2/info"));
+                run.Click(Page + "/EquipAboutUI_0/info/Box");
+                run.Click(GameRun.UI + "/Tips/twoObj/Button1");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/TanChuKuang/sellEquipTips(Clone)/ButtonConfirm"));
+                Assert.Equal("100", run.Label(GameRun.UI + "/TanChuKuang/sellEquipTips(Clone)/yinliang"));
+                run.Click(GameRun.UI + "/TanChuKuang/sellEquipTips(Clone)/ButtonConfirm");
+                run.RunUntil(() => !run.Shown(Page + "/EquipAboutUI_2/info"));
+                Assert.Equal(2, KindUtil.GetHeroInfo().equipList.Count);
+                Assert.Equal(10100, KindUtil.GetHeroInfo().money);
+            }
+        }
+
+        /// <summary>
+        /// The equipment screen with the forge panel open on its first piece.
+        /// </summary>
+        private static GameRun OpenForge(System.Action<ServerRole> setup = null)
+        {
+            GameRun run = GameRun.InTheGame(setup);
+            run.Click(EquipButton);
+            run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_0/info"));
+            run.Click(Page + "/EquipAboutUI_0/info/forgePanel");
+            run.RunUntil(() => run.Shown(Forge + "/QiangHua/ButtonQiangHua"));
+            return run;
         }
     }
 }

@@ -47,7 +47,7 @@ namespace StandIn.State
         public readonly List<DiscipleItem> Disciples = new List<DiscipleItem>();
 
         /// <summary>The record of a new role: the first three items (one each, slots 1..3) and the
-        /// first three pieces of equipment of the tables.</summary>
+        /// first three pieces of equipment of the tables, and three of the first gem.</summary>
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1)
         {
             PlayerRecord r = new PlayerRecord { Level = level };
@@ -60,6 +60,7 @@ namespace StandIn.State
                 ConfigTables.Equip e = tables.Equips[i];
                 r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, ChengZhang = e.ChengZhang, Config = e });
             }
+            r.TakeFirstGems(tables);
             return r;
         }
 
@@ -142,8 +143,7 @@ namespace StandIn.State
             w.Byte(0);                                      // weiShou line-up
             w.Int(0);                                       // weiShou (weishouVO)
             w.Bool(false);
-            w.Int(0);                                       // bagua holes (zhuangbeikongmapVO)
-            w.Int(0);                                       // gems (baoshimapVO)
+            WriteHolesAndGems(w);                           // bagua holes, gems
             return w.ToArray();
         }
 

@@ -18,17 +18,18 @@ public static class NGUITools
 	}
 
 	/// <summary>
-	/// The first component of the type on the object or on one of its parents.
+	/// The first component of the type on the object or on one of its parents; where none has one,
+	/// what GetComponent gives on the object (on missing art, a new one).
 	/// </summary>
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
 		if (go == null) return null;
 		for (Transform t = go.transform; t != null; t = t.parent)
 		{
-			T comp = t.gameObject.GetComponent<T>();
-			if (comp != null) return comp;
+			T[] comps = t.gameObject.GetComponents<T>();
+			if (comps.Length > 0) return comps[0];
 		}
-		return null;
+		return go.GetComponent<T>();
 	}
 
 	/// <summary>
