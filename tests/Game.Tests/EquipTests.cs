@@ -12,7 +12,7 @@ namespace Game.Tests
     {
         private const string Equip = GameRun.UI + "/equipUI(Clone)";
         private const string EquipButton = "UI Root (2D)/Camera/TopRight/Panel(Clone)/Shiji/equipUI";
-        private const string Page = Equip + "/uiGrid/EquipListitem_0";
+        private const string Page = Equip + "/equipPanel/DraggablePanel/UIGrid/EquipListitem_0";
         private const string Forge = Equip + "/forgePanel";
         private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
 

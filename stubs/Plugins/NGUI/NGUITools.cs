@@ -18,8 +18,8 @@ public static class NGUITools
 	}
 
 	/// <summary>
-	/// The first component of the type on the object or on one of its parents; where none has one,
-	/// what GetComponent gives on the object (on missing art, a new one).
+	/// The first component of the type on the object or on one of its parents; one that a prefab description
+	/// put there is found before a placeholder makes a blank one.
 	/// </summary>
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
@@ -29,7 +29,12 @@ public static class NGUITools
 			T[] comps = t.gameObject.GetComponents<T>();
 			if (comps.Length > 0) return comps[0];
 		}
-		return go.GetComponent<T>();
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			T comp = t.gameObject.GetComponent<T>();
+			if (comp != null) return comp;
+		}
+		return null;
 	}
 
 	/// <summary>
