@@ -61,6 +61,7 @@ namespace StandIn.State
                 r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, ChengZhang = e.ChengZhang, Config = e });
             }
             r.TakeFirstGems(tables);
+            r.NewGoals(tables);
             return r;
         }
 
