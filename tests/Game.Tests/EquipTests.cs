@@ -1,4 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
+using com.game.common.game.model.vo.equip;
+using game.facade.net;
+using game.model.vo.HeroPlayer;
 using Xunit;
 using ServerRole = StandIn.State.Role;
 
@@ -142,6 +146,38 @@ namespace Game.Tests
                 Assert.Equal(2, KindUtil.GetHeroInfo().equipList.Count);
                 Assert.Equal(10100, KindUtil.GetHeroInfo().money);
             }
+        }
+
+        /// <summary>
+        /// A piece put on a disciple, as the disciple screens send it, then taken off: the
+        /// disciple's equipment and the equipment screen's wearer follow the server.
+        /// </summary>
+        [Fact]
+        public void PutOnAndTakeOffFollowTheServer()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                HeroPlayerInfoVO dizi = KindUtil.GetHeroInfo().diZiList.Values.First();
+                EquipVO2 boots = KindUtil.GetHeroInfo().equipList.Values.Last();
+                Wear(dizi, boots, "ZHUANGBEI_EQUIP");
+                run.RunUntil(() => dizi.equip.Count == 1 && dizi.equip[0].onlyId == boots.onlyId);
+                run.Click(EquipButton);
+                run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_0/info"));
+                Assert.Equal("ZhuangBeiYuSwordsman", run.Label(Page + "/EquipAboutUI_0/info/LabelEquip"));
+                Wear(dizi, boots, "ZHUANGBEI_UNLOAD");
+                run.RunUntil(() => dizi.equip.Count == 0);
+                Assert.Equal("", KindUtil.GetHeroInfo().equipList[boots.onlyId].name);
+            }
+        }
+
+        private static void Wear(HeroPlayerInfoVO dizi, EquipVO2 equip, string command)
+        {
+            Dictionary<string, object> data = new Dictionary<string, object>();
+            data.Add("diziOnlyId", dizi.id);
+            data.Add("diziId", dizi.showId);
+            data.Add("equipOnlyId", equip.onlyId);
+            data.Add("equipId", equip.equipId);
+            NetFacade.GetInstance().SendNotification(command, data);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the equipment module 23 (strengthen, one-click strengthen,
-// sell, recast, raise stars) and the gem module 58 (drill a hole, combine gems, inlay, remove),
-// as the forge panel and the equipment screen send them. Each answers from the record, changed
+// sell, recast, raise stars), the gem module 58 (drill a hole, combine gems, inlay, remove), as
+// the forge panel and the equipment screen send them, and putting equipment on a disciple and
+// taking it off (module 9). Each answers from the record, changed
 // as the request names: a level or star more at the zhuangBei or shengXingCost price, a hole at
 // the zhuangbeidakong price, a gem moved between the bag and a hole, n gems made one of the next
 // grade; the pushes give the client the new equipment (EquipBagServer 3), the holes (BaoShiServer
@@ -17,6 +18,8 @@ namespace StandIn.Replies
     {
         public const int EquipModule = 23;
         public const int GemModule = 58;
+        /// <summary>The disciples' module (ZhuangBei_EquipCommand, EquipUnloadCommand).</summary>
+        public const int DiZiModule = 9;
         public const string NoEquip = "tishi.noEquip";
         public const string NoMoney = "tishi.noMoney";
 
@@ -30,6 +33,8 @@ namespace StandIn.Replies
             d.On(EquipModule, 6, "EquipForge", (s, r) => Strengthen(s, r, true));
             d.On(EquipModule, 7, "EquipShengXing", ShengXing);
             d.On(EquipModule, 8, "EquipShengXing", ShengXing);
+            d.On(DiZiModule, 8, "ZhuangBeiEquip", (s, r) => Wear(s, r, true));
+            d.On(DiZiModule, 9, "EquipUnload", (s, r) => Wear(s, r, false));
             d.On(GemModule, 1, "DaKong", DaKong);
             d.On(GemModule, 2, "BaoShiHeCheng", HeCheng);
             d.On(GemModule, 3, "BaoShiRangQian", RangQian);
@@ -78,7 +83,7 @@ namespace StandIn.Replies
             {
                 return Reply.Fault(NoEquip);
             }
-            string[] row = s.Server.Tables.Table("zhuangBei", 21).FirstOrDefault(c => c[0] == e.EquipId.ToString());
+            string[] row = EquipRow(s, e);
             string[] shenJia = row == null ? new[] { "0" } : row[15].Split(';');
             int price = (int.Parse(shenJia[0]) + (shenJia.Length > 1 ? int.Parse(shenJia[1]) * (e.Lv - 1) : 0)) * 10;
             rec.Equips.Remove(e);
@@ -143,6 +148,56 @@ namespace StandIn.Replies
             r.Note = e.OnlyId + " to star " + e.StarLv;
             return Reply.Ok(new ByteWriter().Bool(true));
         }
+
+        /// <summary>ZhuangBei_EquipCommand (put on) and EquipUnloadCommand (take off): long
+        /// diziOnlyId, int diziId, long equipOnlyId, int equipId. Put on, the piece is on that
+        /// disciple, in place of the one of its zhuangBei type (column 6) that the disciple wore,
+        /// with the disciple's diZi name as its wearer's; taken off, on nobody. Both responses read
+        /// long diziOnlyId, int diziId, u8 n, n × (int equipId, long onlyId): what the disciple
+        /// wears now; EquipBagServer's push 3 gives the client each changed piece's wearer.</summary>
+        private static Reply Wear(Session s, Request r, bool on)
+        {
+            long diziOnlyId = r.Args.Long();
+            int diziId = r.Args.Int();
+            PlayerRecord rec = s.Account.Role.Record;
+            PlayerRecord.DiscipleItem dizi = rec.Disciples.FirstOrDefault(x => x.Id == diziOnlyId);
+            PlayerRecord.EquipItem e = rec.FindEquip(r.Args.Long());
+            if (dizi == null || e == null || (!on && e.WornBy != diziOnlyId))
+            {
+                return Reply.Fault(NoEquip);
+            }
+            if (on)
+            {
+                string type = EquipRow(s, e)?[6];
+                foreach (PlayerRecord.EquipItem old in rec.Worn(dizi).Where(x => x != e && EquipRow(s, x)?[6] == type))
+                {
+                    Wear(s, old, 0, null);
+                }
+                string[] row = s.Server.Tables.Table("diZi", 2).FirstOrDefault(c => c[0] == dizi.Config.Id.ToString());
+                Wear(s, e, diziOnlyId, row?[1]);
+            }
+            else
+            {
+                Wear(s, e, 0, null);
+            }
+            ByteWriter w = new ByteWriter().Long(diziOnlyId).Int(diziId).Byte(rec.Worn(dizi).Count);
+            foreach (PlayerRecord.EquipItem x in rec.Worn(dizi))
+            {
+                w.Int(x.EquipId).Long(x.OnlyId);
+            }
+            r.Note = e.OnlyId + (on ? " on " : " off ") + diziOnlyId;
+            return Reply.Ok(w);
+        }
+
+        private static void Wear(Session s, PlayerRecord.EquipItem e, long diziOnlyId, string name)
+        {
+            e.WornBy = diziOnlyId;
+            e.Name = name;
+            PushEquip(s, e);
+        }
+
+        private static string[] EquipRow(Session s, PlayerRecord.EquipItem e) =>
+            s.Server.Tables.Table("zhuangBei", 21).FirstOrDefault(c => c[0] == e.EquipId.ToString());
 
         /// <summary>DaKongCommand: int equipId, long onlyId. The next hole's zhuangbeidakong row
         /// (number, grade, gold, silver) names its price; DaKongResponse reads bool, then the

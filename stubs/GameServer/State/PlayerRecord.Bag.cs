@@ -15,6 +15,8 @@ namespace StandIn.State
             /// <summary>Strengthen level.</summary>
             public int Lv = 1;
             public int StarLv;
+            /// <summary>The only id of the disciple wearing it, 0 while nobody does.</summary>
+            public long WornBy;
             /// <summary>The holes drilled, from hole 1: the gem id in each, 0 while empty.</summary>
             public readonly List<int> Holes = new List<int>();
         }
@@ -56,6 +58,21 @@ namespace StandIn.State
             return w.Utf(e.Name).Int(e.StarLv).Int(0).Int(0).Int(0).Int(0);
         }
     
+        /// <summary>The equipment the disciple wears.</summary>
+        public List<EquipItem> Worn(DiscipleItem d) => Equips.Where(e => e.WornBy == d.Id).ToList();
+
+        /// <summary>The equipment of HeroPlayerInfoVO.bytesRead: u8 n, n × (int equipId, long onlyId,
+        /// short beishu).</summary>
+        private void WriteWorn(ByteWriter w, DiscipleItem d)
+        {
+            List<EquipItem> worn = Worn(d);
+            w.Byte(worn.Count);
+            foreach (EquipItem e in worn)
+            {
+                w.Int(e.EquipId).Long(e.OnlyId).Short(1);
+            }
+        }
+
         /// <summary>zhuangbeikongmapVO.bytesRead: the equipment's only id, u8 holes, an int a hole
         /// (the gem in it, or 0).</summary>
         public static ByteWriter WriteHoles(ByteWriter w, EquipItem e)

@@ -151,7 +151,7 @@ namespace StandIn.State
         /// <summary>HeroPlayerInfoVO.bytesRead: id, showId, btyesReadBase, skills, equipment, meridians,
         /// the four activated-fate lists (each led by its type byte, which the client stores back into
         /// YuanFenType, so the client's values are sent), then training.</summary>
-        private static void WriteDisciple(ByteWriter w, DiscipleItem d)
+        private void WriteDisciple(ByteWriter w, DiscipleItem d)
         {
             ConfigTables.Disciple c = d.Config;
             w.Long(d.Id).Int(c.Id);
@@ -162,7 +162,7 @@ namespace StandIn.State
             w.Int(c.MingZhong).Utf("0").Int(c.ShanBi).Utf("0").Int(c.BaoJi).Utf("0").Int(c.KangBao).Utf("0").Int(c.HuiXin).Utf("0");
             w.Byte(d.Loc);
             w.Byte(0);                                      // skills
-            w.Byte(0);                                      // equipment
+            WriteWorn(w, d);                                // equipment
             w.Byte(0);                                      // meridians
             w.Byte(5).Byte(0);                              // YuanFenType.DIZI
             w.Byte(7).Byte(0);                              // YuanFenType.ZHUANGBEI
