@@ -98,6 +98,34 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The second star takes a copy: picked on the pick screen, it is counted on the star
+        /// panel and gone after the star goes up.
+        /// </summary>
+        [Fact]
+        public void StarTakesTheCopyPicked()
+        {
+            const string Pick = GameRun.UI + "/equipSelectUI(Clone)/DraggablePanel/UIGrid/EquipListitem_0/EquipAboutUI_0/info";
+            using (GameRun run = OpenForge(role =>
+            {
+                StandIn.State.PlayerRecord.EquipItem boots = role.Record.Equips[2];
+                boots.StarLv = 1;
+                role.Record.Equips.Add(new StandIn.State.PlayerRecord.EquipItem { OnlyId = 100009, EquipId = boots.EquipId, ChengZhang = boots.ChengZhang, Config = boots.Config, StarLv = 1 });
+            }))
+            {
+                run.Click(Forge + "/Tab/ShengXing");
+                Assert.Equal("0/1", run.Label(Forge + "/ShengXing/LabelEquip"));
+                run.Click(Forge + "/ShengXing/ButtonSelect");
+                run.RunUntil(() => run.Shown(Pick + "/ButtonSelect"));
+                run.Click(Pick + "/ButtonSelect");
+                Assert.True(run.Shown(Pick + "/ButtonUnSelect"));
+                run.RunUntil(() => run.Label(Forge + "/ShengXing/LabelEquip") == "1/1");
+                run.Click(Forge + "/ShengXing/ButtonShengXing");
+                run.RunUntil(() => run.Label(Forge + "/ShengXing/StarLv") == "2");
+                Assert.Equal(3, KindUtil.GetHeroInfo().equipList.Count);
+            }
+        }
+
+        /// <summary>
         /// A hole drilled at the zhuangbeidakong price, a gem inlaid in it and taken out again:
         /// the holes and the gem count follow the server.
         /// </summary>
