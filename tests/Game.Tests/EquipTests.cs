@@ -155,6 +155,26 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Combining gems, as the combine screen sends it (nothing opens that screen): two gems make
+        /// one of the next grade, in the counts the server pushes; one is too few.
+        /// </summary>
+        [Fact]
+        public void TwoGemsCombineIntoOneOfTheNextGrade()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                ClearPushedGems();
+                int gem = KindUtil.GetHeroInfo().baoshimapinfoVOs.Keys.First();
+                NetFacade.GetInstance().SendNotification("BAOSHI_HECHENG", new List<object> { gem, 2 });
+                run.RunUntil(() => ForgeControl.current_baoshimapinfoVOs.ContainsKey(gem + 1));
+                Assert.Equal(1, ForgeControl.current_baoshimapinfoVOs[gem].baoshi_num);
+                Assert.Equal(1, ForgeControl.current_baoshimapinfoVOs[gem + 1].baoshi_num);
+                NetFacade.GetInstance().SendNotification("BAOSHI_HECHENG", new List<object> { gem, 2 });
+                run.RunUntil(() => run.Label(Message) == "That item is not in the bag");
+            }
+        }
+
+        /// <summary>
         /// Selling the first piece from its tips: the server's push takes it off the list, at the
         /// price the dialog shows.
         /// </summary>
@@ -214,11 +234,22 @@ namespace Game.Tests
         private static GameRun OpenForge(System.Action<ServerRole> setup = null)
         {
             GameRun run = GameRun.InTheGame(setup);
+            ClearPushedGems();
             run.Click(EquipButton);
             run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_0/info"));
             run.Click(Page + "/EquipAboutUI_0/info/forgePanel");
             run.RunUntil(() => run.Shown(Forge + "/QiangHua/ButtonQiangHua"));
             return run;
+        }
+    
+        /// <summary>
+        /// The forge panel keeps the gem and hole pushes since login in statics, which a new
+        /// program starts without.
+        /// </summary>
+        private static void ClearPushedGems()
+        {
+            ForgeControl.current_baoshimapinfoVOs.Clear();
+            ForgeControl.zhuangbeikongmapinfoVOs.Clear();
         }
     }
 }
