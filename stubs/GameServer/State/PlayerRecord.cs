@@ -18,10 +18,11 @@ namespace StandIn.State
             public int Num;
         }
 
-        public sealed class EquipItem
+        public sealed partial class EquipItem
         {
             public long OnlyId;
             public int EquipId;
+            /// <summary>The wearer's name (EquipVO2.name); empty while nobody wears it.</summary>
             public string Name;
             public string ChengZhang;
         }
@@ -46,7 +47,7 @@ namespace StandIn.State
         public readonly List<DiscipleItem> Disciples = new List<DiscipleItem>();
 
         /// <summary>The record of a new role: the first three items (one each, slots 1..3) and the
-        /// first three pieces of equipment of the tables.</summary>
+        /// first three pieces of equipment of the tables, and three of the first gem.</summary>
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1)
         {
             PlayerRecord r = new PlayerRecord { Level = level };
@@ -58,8 +59,9 @@ namespace StandIn.State
             for (int i = 0; i < tables.Equips.Count && i < 3; i++)
             {
                 ConfigTables.Equip e = tables.Equips[i];
-                r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, Name = e.Name, ChengZhang = e.ChengZhang });
+                r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, ChengZhang = e.ChengZhang, Config = e });
             }
+            r.TakeFirstGems(tables);
             r.NewGoals(tables);
             r.NewTasks(tables);
             r.NewPets(tables);
@@ -121,11 +123,7 @@ namespace StandIn.State
             w.Short(Equips.Count);
             foreach (EquipItem e in Equips)
             {
-                // EquipVO2: onlyId, equipId, lv, smaQuality, chushi, chengzhang, nextLv, money,
-                // three attribute lists, name, starLv, currentAdd, nextAdd, starTaoLv, starTaoAdd
-                w.Long(e.OnlyId).Int(e.EquipId).Short(1).Byte(0).Int(0).Utf(e.ChengZhang).Short(2).Int(0);
-                w.Byte(0).Byte(0).Byte(0);
-                w.Utf(e.Name).Int(0).Int(0).Int(0).Int(0).Int(0);
+                WriteEquip(w, e);
             }
             w.Short(0);                                     // skills (HeroPlayerSkillVO)
             w.Short(0);                                     // formations (ZhenFaInfoVO)
@@ -140,7 +138,7 @@ namespace StandIn.State
             w.Int(BigLevels.Count);                         // big levels (BigLevelInfoVO)
             BigLevels.ForEach(b => WriteBigLevel(w, b));
             w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
-            w.Byte(0).Byte(0);                              // hasChickenNum, hasYuanQiDanNum
+            w.Byte(ChickenNum).Byte(YuanQiDanNum);          // hasChickenNum, hasYuanQiDanNum
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
             w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
             w.Byte(GuideSteps.Count);                       // guide steps
@@ -150,15 +148,14 @@ namespace StandIn.State
             w.Byte(0);                                      // weiShou line-up
             w.Int(0);                                       // weiShou (weishouVO)
             w.Bool(false);
-            w.Int(0);                                       // bagua holes (zhuangbeikongmapVO)
-            w.Int(0);                                       // gems (baoshimapVO)
+            WriteHolesAndGems(w);                           // bagua holes, gems
             return w.ToArray();
         }
 
         /// <summary>HeroPlayerInfoVO.bytesRead: id, showId, btyesReadBase, skills, equipment, meridians,
         /// the four activated-fate lists (each led by its type byte, which the client stores back into
         /// YuanFenType, so the client's values are sent), then training.</summary>
-        private static void WriteDisciple(ByteWriter w, DiscipleItem d)
+        private void WriteDisciple(ByteWriter w, DiscipleItem d)
         {
             ConfigTables.Disciple c = d.Config;
             w.Long(d.Id).Int(c.Id);
@@ -169,7 +166,7 @@ namespace StandIn.State
             w.Int(c.MingZhong).Utf("0").Int(c.ShanBi).Utf("0").Int(c.BaoJi).Utf("0").Int(c.KangBao).Utf("0").Int(c.HuiXin).Utf("0");
             w.Byte(d.Loc);
             w.Byte(0);                                      // skills
-            w.Byte(0);                                      // equipment
+            WriteWorn(w, d);                                // equipment
             w.Byte(0);                                      // meridians
             w.Byte(5).Byte(0);                              // YuanFenType.DIZI
             w.Byte(7).Byte(0);                              // YuanFenType.ZHUANGBEI
