@@ -3,13 +3,15 @@
 // - a TextAsset where a data file exists (the path with .txt, .xml, .bytes or no extension);
 // - a prefab built from a plain description where "<path>.prefab" exists: one line per object, "PATH: ITEM ...",
 //   PATH "." for the root or a child path "a/b", each ITEM a component class name, "tag=NAME", "inactive" or
-//   "Component.field=value" (a value set in the missing prefab's inspector, no spaces);
+//   "Component.field=value" (a value set in the missing prefab's inspector, no spaces; for a GameObject or component
+//   field, the object's path from the prefab's root, "." the root);
 //   lines starting with '#' are comments;
 // - else a blank placeholder: a GameObject, or a blank texture, clip or sound where the caller casts to one (the
 //   type is read from the cast after the call in the caller's code), or null where the caller wants a TextAsset.
 // A placeholder (and a described prefab) stands for missing art: Find on it or on anything under it gives a blank
 // child of that name, GetComponent gives a new component, and a component the stand-in adds there gets its
-// serialized fields of GameObject, Transform or component types filled with blank children named after the field.
+// serialized fields of GameObject, Transform or component types filled with blank children named after the field
+// (and its serialized arrays empty).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -84,8 +86,8 @@ namespace UnityEngine
         }
 
         /// <summary>"Component.field=value": a value the missing prefab set in its inspector (a string, number, bool or
-        /// enum field of a component listed before it on that object, or a GameObject or component field given as a
-        /// path in the prefab, "." for its root).</summary>
+        /// enum field of a component listed before it on that object, or a GameObject field given as a path in the
+        /// prefab, "." for its root).</summary>
         static void SetField(GameObject root, GameObject go, string item, string file)
         {
             int dot = item.IndexOf('.'), eq = item.IndexOf('=');
@@ -97,9 +99,8 @@ namespace UnityEngine
                 return;
             }
             string v = item.Substring(eq + 1);
-            GameObject at = f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType) ? (v == "." ? root : root.transform.Find(v).gameObject) : null;
-            if (f.FieldType == typeof(GameObject)) f.SetValue(c, at);
-            else if (at != null) f.SetValue(c, at.GetComponent(f.FieldType));
+            if (f.FieldType == typeof(GameObject)) f.SetValue(c, v == "." ? root : root.transform.Find(v).gameObject);
+            else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, (v == "." ? root : root.transform.Find(v).gameObject).GetComponent(f.FieldType));
             else f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
 
@@ -124,6 +125,8 @@ namespace UnityEngine
                     {
                         Type ft = f.FieldType;
                         if (!Object.IsSerialized(f) || f.IsDefined(typeof(HideInInspector), true)) continue;
+                        // A serialized array is never null in Unity: one the prefab left empty is empty.
+                        if (ft.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                         if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
                         if (!Object.IsNull(f.GetValue(c) as Object)) continue;
                         Transform child = c.transform.Find(f.Name);

@@ -18,14 +18,14 @@ public static class NGUITools
 	}
 
 	/// <summary>
-	/// The first component of the type on the object or on one of its parents.
+	/// The first component of the type on the object or on one of its parents; a search finds what is there,
+	/// and makes nothing on missing art.
 	/// </summary>
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
 		if (go == null) return null;
 		for (Transform t = go.transform; t != null; t = t.parent)
 		{
-			// GetComponents: a search finds what is there, and makes nothing on missing art.
 			T[] comps = t.gameObject.GetComponents<T>();
 			if (comps.Length > 0) return comps[0];
 		}
