@@ -2,7 +2,8 @@
 // folder; its art and prefabs are missing, so Load gives:
 // - a TextAsset where a data file exists (the path with .txt, .xml, .bytes or no extension);
 // - a prefab built from a plain description where "<path>.prefab" exists: one line per object, "PATH: ITEM ...",
-//   PATH "." for the root or a child path "a/b", each ITEM a component class name, "tag=NAME" or "inactive";
+//   PATH "." for the root or a child path "a/b", each ITEM a component class name, "tag=NAME", "inactive" or
+//   "Component.field=value" (a value set in the missing prefab's inspector, no spaces);
 //   lines starting with '#' are comments;
 // - else a blank placeholder: a GameObject, or a blank texture, clip or sound where the caller casts to one (the
 //   type is read from the cast after the call in the caller's code), or null where the caller wants a TextAsset.
@@ -74,11 +75,28 @@ namespace UnityEngine
                 {
                     if (item.StartsWith("tag=")) go.tag = item.Substring(4);
                     else if (item == "inactive") go.activeSelfField = false;
+                    else if (item.IndexOf('=') > item.IndexOf('.') && item.IndexOf('.') > 0) SetField(go, item, file);
                     else if (EngineHost.FindType(item) is Type t) go.Add(t, true);
                     else Debug.LogError(file + ": no component class " + item);
                 }
             }
             return root;
+        }
+
+        /// <summary>"Component.field=value": a value the missing prefab set in its inspector (a string, number, bool or
+        /// enum field of a component listed before it on that object).</summary>
+        static void SetField(GameObject go, string item, string file)
+        {
+            int dot = item.IndexOf('.'), eq = item.IndexOf('=');
+            Component c = EngineHost.FindType(item.Substring(0, dot)) is Type t ? go.GetComponent(t) : null;
+            FieldInfo f = c?.GetType().GetField(item.Substring(dot + 1, eq - dot - 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f == null)
+            {
+                Debug.LogError(file + ": no field for " + item);
+                return;
+            }
+            string v = item.Substring(eq + 1);
+            f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         static int fillDepth;
@@ -134,7 +152,11 @@ namespace UnityEngine
                 {
                     List<(int at, Type cast)> sites = LoadCalls(m);
                     if (sites.Count > 0 && sites.TrueForAll(s => s.cast == sites[0].cast)) found = sites[0].cast;
-                    else if (sites.Count > 0) found = (sites.Find(s => s.at >= offset).cast ?? sites[sites.Count - 1].cast);
+                    else if (sites.Count > 0)
+                    {
+                        int i = sites.FindIndex(s => s.at >= offset);
+                        found = sites[i < 0 ? sites.Count - 1 : i].cast;
+                    }
                 }
                 catch (Exception) { }
                 casts[(m, offset)] = found;
