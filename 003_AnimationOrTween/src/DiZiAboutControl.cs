@@ -47,23 +47,6 @@ public class DiZiAboutControl : GUIControl
         }
     }
 
-    protected override void Awake()
-    {
-        // The screen's wiring: the tab panels under Panel, and each tab button of Panel/DiZiTab
-        // switches the strip to its panel and shows the disciple there.
-        Transform panel = transform.Find("Panel");
-        infoPanel = panel.Find("diziInfoUI").gameObject;
-        yuanfen = panel.Find("DizhiYuanfenUI").gameObject;
-        qianghua = panel.Find("DizhiJingmeiqianghuaUI").gameObject;
-        xiulian = panel.Find("DiZiXiuLianUI").gameObject;
-        JinJie = panel.Find("DiZiJinJie").gameObject;
-        Transform tabs = panel.Find("DiZiTab");
-        for (int i = 0; i < tabs.childCount; i++)
-        {
-            UIEventListener.Get(tabs.GetChild(i).gameObject).onClick = delegate(GameObject tab) { tabs.gameObject.SendMessage("ChangeUI", tab); Tab(tab); };
-        }
-    }
-
     protected override void InitData()
     {
         // The loading indicator is shown only while the list is built. The hero list is read from

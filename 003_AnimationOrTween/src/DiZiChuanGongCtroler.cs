@@ -100,10 +100,10 @@ public class DiZiChuanGongCtroler : MonoBehaviour
             return;
         }
         ChuanGongVO vo = new ChuanGongVO();
-        vo.diZiOnlyIdTo = shiFu.id;
-        vo.diziToId = shiFu.showId;
-        vo.diZiOnlyIdFrom = tuDi.id;
-        vo.diziFromId = tuDi.showId;
+        vo.diZiOnlyIdTo = tuDi.id;
+        vo.diziToId = tuDi.showId;
+        vo.diZiOnlyIdFrom = shiFu.id;
+        vo.diziFromId = shiFu.showId;
         vo.itemId = 0;
         Loading.Instance.isLoading(true);
         NetFacade.GetInstance().SendNotification("DIZI_CHUANGONG", vo);

@@ -42,6 +42,14 @@ public class DiZiJingMaiInfo : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The tab strip (TabComponent) sends Show when it opens this tab.
+    /// </summary>
+    public void Show()
+    {
+        DiZiAboutControl.Instance.Tab(gameObject);
+    }
+
     public void ChangeRole(HeroPlayerInfoVO hero)
     {
         currentHero = hero;

@@ -9,6 +9,14 @@ using game.model.vo.yuanfen;
 /// </summary>
 public class DiZiYuanFen : MonoBehaviour
 {
+    /// <summary>
+    /// The tab strip (TabComponent) sends Show when it opens this tab.
+    /// </summary>
+    public void Show()
+    {
+        DiZiAboutControl.Instance.Tab(gameObject);
+    }
+
     public void ChangeRole(HeroPlayerInfoVO hero)
     {
         Transform grid = transform.Find("DraggablePanel/UIGrid");

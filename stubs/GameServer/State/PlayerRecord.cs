@@ -26,7 +26,7 @@ namespace StandIn.State
             public string ChengZhang;
         }
 
-        public sealed class DiscipleItem
+        public sealed partial class DiscipleItem
         {
             public long Id;
             public ConfigTables.Disciple Config;
@@ -59,6 +59,7 @@ namespace StandIn.State
                 ConfigTables.Equip e = tables.Equips[i];
                 r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, Name = e.Name, ChengZhang = e.ChengZhang });
             }
+            r.TakeFirstSkillsAndSouls(tables);
             return r;
         }
 
@@ -123,7 +124,7 @@ namespace StandIn.State
                 w.Byte(0).Byte(0).Byte(0);
                 w.Utf(e.Name).Int(0).Int(0).Int(0).Int(0).Int(0);
             }
-            w.Short(0);                                     // skills (HeroPlayerSkillVO)
+            WriteSkills(w);                                 // skills (HeroPlayerSkillVO)
             w.Short(0);                                     // formations (ZhenFaInfoVO)
             w.Long(0).Int(0);                               // nowZhenFaId, nowChuZhanShenJia
             w.Byte(0);                                      // equipment and skill slots
@@ -132,7 +133,7 @@ namespace StandIn.State
             {
                 WriteDisciple(w, d);
             }
-            w.Byte(0);                                      // hunPo
+            WriteHunPo(w);                                  // hunPo
             w.Int(0);                                       // big levels (BigLevelInfoVO)
             w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
             w.Byte(0).Byte(0);                              // hasChickenNum, hasYuanQiDanNum
@@ -153,19 +154,19 @@ namespace StandIn.State
         /// <summary>HeroPlayerInfoVO.bytesRead: id, showId, btyesReadBase, skills, equipment, meridians,
         /// the four activated-fate lists (each led by its type byte, which the client stores back into
         /// YuanFenType, so the client's values are sent), then training.</summary>
-        private static void WriteDisciple(ByteWriter w, DiscipleItem d)
+        private void WriteDisciple(ByteWriter w, DiscipleItem d)
         {
             ConfigTables.Disciple c = d.Config;
             w.Long(d.Id).Int(c.Id);
-            w.Int(1).Int(0).Long(0).Long(100);              // lv, breakLv, exp, needExp
+            w.Int(d.Lv).Int(d.BreakLv).Long(d.Exp).Long(100); // lv, breakLv, exp, needExp
             w.Int(c.ShenJia);                               // price
             w.Int(c.ZhenQi).Int(c.ZhenQi);                  // nowZhenQi, maxZhenQi
             w.Int(c.QiXue).Int(c.WuLi).Int(c.NeiLi).Int(c.ShenFa).Int(c.FangYu);
             w.Int(c.MingZhong).Utf("0").Int(c.ShanBi).Utf("0").Int(c.BaoJi).Utf("0").Int(c.KangBao).Utf("0").Int(c.HuiXin).Utf("0");
             w.Byte(d.Loc);
-            w.Byte(0);                                      // skills
+            WriteDiscipleSkills(w, d);                      // skills
             w.Byte(0);                                      // equipment
-            w.Byte(0);                                      // meridians
+            WriteMeridians(w, d);                           // meridians
             w.Byte(5).Byte(0);                              // YuanFenType.DIZI
             w.Byte(7).Byte(0);                              // YuanFenType.ZHUANGBEI
             w.Byte(6).Byte(0);                              // YuanFenType.JINENG
