@@ -105,7 +105,10 @@ namespace UnityEngine
                 Transform root = go.transform;
                 while (root.parent != null) root = root.parent;
                 GameObject target = v == "." ? root.gameObject : root.Find(v).gameObject;
+                // The blank child named after the field, which the stand-in made when the component was added, goes.
+                GameObject blank = go.transform.Find(f.Name).gameObject;
                 f.SetValue(c, f.FieldType == typeof(GameObject) ? target : target.GetComponent(f.FieldType));
+                if (blank != target && blank.transform.childCount == 0) Object.DestroyImmediate(blank);
                 return;
             }
             f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
