@@ -100,14 +100,12 @@ namespace UnityEngine
                 return;
             }
             string v = item.Substring(eq + 1);
-            if (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))
-            {
-                GameObject target = v == "." ? root : root.transform.Find(v).gameObject;
-                Transform blank = go.transform.Find(f.Name);
-                f.SetValue(c, f.FieldType == typeof(GameObject) ? target : target.GetComponent(f.FieldType));
-                if (blank != null && blank.gameObject != target && blank.childCount == 0) Object.DestroyImmediate(blank.gameObject);
-            }
+            GameObject at = f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType) ? (v == "." ? root : root.transform.Find(v).gameObject) : null;
+            if (f.FieldType == typeof(GameObject)) f.SetValue(c, at);
+            else if (at != null) f.SetValue(c, at.GetComponent(f.FieldType));
             else f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            Transform blank = at == null ? null : go.transform.Find(f.Name);
+            if (blank != null && blank.gameObject != at && blank.childCount == 0) Object.DestroyImmediate(blank.gameObject);
         }
 
         static int fillDepth;

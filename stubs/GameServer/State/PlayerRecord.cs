@@ -18,10 +18,11 @@ namespace StandIn.State
             public int Num;
         }
 
-        public sealed class EquipItem
+        public sealed partial class EquipItem
         {
             public long OnlyId;
             public int EquipId;
+            /// <summary>The wearer's name (EquipVO2.name); empty while nobody wears it.</summary>
             public string Name;
             public string ChengZhang;
         }
@@ -46,10 +47,11 @@ namespace StandIn.State
         public readonly List<DiscipleItem> Disciples = new List<DiscipleItem>();
 
         /// <summary>The record of a new role: the first three items (one each, slots 1..3) and the
-        /// first three pieces of equipment of the tables.</summary>
+        /// first three pieces of equipment of the tables, and three of the first gem.</summary>
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1)
         {
             PlayerRecord r = new PlayerRecord { Level = level };
+            r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
             {
                 r.Goods.Add(new GoodsItem { Loc = i + 1, Id = tables.Goods[i], Num = 1 });
@@ -57,9 +59,12 @@ namespace StandIn.State
             for (int i = 0; i < tables.Equips.Count && i < 3; i++)
             {
                 ConfigTables.Equip e = tables.Equips[i];
-                r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, Name = e.Name, ChengZhang = e.ChengZhang });
+                r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, ChengZhang = e.ChengZhang, Config = e });
             }
+            r.TakeFirstGems(tables);
             r.NewGoals(tables);
+            r.NewTasks(tables);
+            r.NewPets(tables);
             r.TakeFirstSkillsAndSouls(tables);
             return r;
         }
@@ -119,11 +124,7 @@ namespace StandIn.State
             w.Short(Equips.Count);
             foreach (EquipItem e in Equips)
             {
-                // EquipVO2: onlyId, equipId, lv, smaQuality, chushi, chengzhang, nextLv, money,
-                // three attribute lists, name, starLv, currentAdd, nextAdd, starTaoLv, starTaoAdd
-                w.Long(e.OnlyId).Int(e.EquipId).Short(1).Byte(0).Int(0).Utf(e.ChengZhang).Short(2).Int(0);
-                w.Byte(0).Byte(0).Byte(0);
-                w.Utf(e.Name).Int(0).Int(0).Int(0).Int(0).Int(0);
+                WriteEquip(w, e);
             }
             WriteSkills(w);                                 // skills (HeroPlayerSkillVO)
             w.Short(0);                                     // formations (ZhenFaInfoVO)
@@ -135,20 +136,20 @@ namespace StandIn.State
                 WriteDisciple(w, d);
             }
             WriteHunPo(w);                                  // hunPo
-            w.Int(0);                                       // big levels (BigLevelInfoVO)
+            w.Int(BigLevels.Count);                         // big levels (BigLevelInfoVO)
+            BigLevels.ForEach(b => WriteBigLevel(w, b));
             w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
-            w.Byte(0).Byte(0);                              // hasChickenNum, hasYuanQiDanNum
+            w.Byte(ChickenNum).Byte(YuanQiDanNum);          // hasChickenNum, hasYuanQiDanNum
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
             w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
-            w.Byte(0);                                      // guide steps
-            w.Byte(0);                                      // chengJiu
-            w.Byte(0);                                      // meiRiRenWu
+            w.Byte(GuideSteps.Count);                       // guide steps
+            GuideSteps.ForEach(g => w.Byte(g));
+            WriteTasks(w);                                  // chengJiu, meiRiRenWu
             w.Int(0);                                       // YuanShen
             w.Byte(0);                                      // weiShou line-up
             w.Int(0);                                       // weiShou (weishouVO)
             w.Bool(false);
-            w.Int(0);                                       // bagua holes (zhuangbeikongmapVO)
-            w.Int(0);                                       // gems (baoshimapVO)
+            WriteHolesAndGems(w);                           // bagua holes, gems
             return w.ToArray();
         }
 
@@ -166,7 +167,7 @@ namespace StandIn.State
             w.Int(c.MingZhong).Utf("0").Int(c.ShanBi).Utf("0").Int(c.BaoJi).Utf("0").Int(c.KangBao).Utf("0").Int(c.HuiXin).Utf("0");
             w.Byte(d.Loc);
             WriteDiscipleSkills(w, d);                      // skills
-            w.Byte(0);                                      // equipment
+            WriteWorn(w, d);                                // equipment
             WriteMeridians(w, d);                           // meridians
             w.Byte(5).Byte(0);                              // YuanFenType.DIZI
             w.Byte(7).Byte(0);                              // YuanFenType.ZHUANGBEI

@@ -1,0 +1,255 @@
+using System.Collections.Generic;
+using System.Linq;
+using com.game.common.game.model.vo.equip;
+using game.facade.net;
+using game.model.vo.HeroPlayer;
+using Xunit;
+using ServerRole = StandIn.State.Role;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The equipment jobs from the main screen against the stand-in server: the equipment screen
+    /// and the forge panel it opens.
+    /// </summary>
+    public class EquipTests
+    {
+        private const string Equip = GameRun.UI + "/equipUI(Clone)";
+        private const string EquipButton = "UI Root (2D)/Camera/TopRight/Panel(Clone)/Shiji/equipUI";
+        private const string Page = Equip + "/equipPanel/DraggablePanel/UIGrid/EquipListitem_0";
+        private const string Forge = Equip + "/forgePanel";
+        private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
+
+        /// <summary>
+        /// The screen lists the record's equipment, best first, nobody wearing it.
+        /// </summary>
+        [Fact]
+        public void EquipmentScreenListsTheRecord()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                run.Click(EquipButton);
+                run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_2/info"));
+                string[] names = run.Server.Tables.Equips.Take(3).Select(e => "[ffffff]" + e.Name + "[-]").Reverse().ToArray();
+                Assert.Equal(names, Enumerable.Range(0, 3).Select(i => run.Label(Page + "/EquipAboutUI_" + i + "/info/LabelName")).ToArray());
+                Assert.Equal("1lv", run.Label(Page + "/EquipAboutUI_0/info/LabelLevel"));
+                Assert.Equal("", run.Label(Page + "/EquipAboutUI_0/info/LabelEquip"));
+            }
+        }
+    
+        /// <summary>
+        /// Strengthen raises the first piece a level at the cost the record sends; one-click
+        /// strengthen as far as the money goes: the panel shows the levels of the server's pushes.
+        /// </summary>
+        [Fact]
+        public void StrengthenShowsTheServersLevels()
+        {
+            using (GameRun run = OpenForge())
+            {
+                run.Click(Forge + "/QiangHua/ButtonQiangHua");
+                run.RunUntil(() => run.Label(Forge + "/QiangHua/LabelLevel") == "2lv");
+                Assert.Equal("3lv", run.Label(Forge + "/QiangHua/LabelNext"));
+                run.Click(Forge + "/QiangHua/ButtonYiJian");
+                run.RunUntil(() => run.Label(Forge + "/QiangHua/LabelLevel") == "101lv");
+                Assert.Equal(0, KindUtil.GetHeroInfo().money);
+            }
+        }
+
+        /// <summary>
+        /// The server's faults show their messages: the money spent since the game was entered, a
+        /// piece gone from the record when it is recast.
+        /// </summary>
+        [Fact]
+        public void ForgeFaultsShowTheServersMessage()
+        {
+            ServerRole hero = null;
+            using (GameRun run = OpenForge(role => hero = role))
+            {
+                hero.Record.Money = 50;
+                run.Click(Forge + "/QiangHua/ButtonQiangHua");
+                run.RunUntil(() => run.Label(Message) == "Not enough silver");
+                Assert.Equal("1lv", run.Label(Forge + "/QiangHua/LabelLevel"));
+                hero.Record.Equips.Clear();
+                run.Click(Forge + "/Tab/recast1Panel");
+                run.Click(Forge + "/recast1Panel/ButtonChongZhu");
+                run.RunUntil(() => run.Label(Message) == "No such equipment");
+            }
+        }
+
+        /// <summary>
+        /// A star for the shengXingCost row's item, then the recast piece: the panels show the
+        /// server's equipment.
+        /// </summary>
+        [Fact]
+        public void StarAndRecastShowTheServersEquipment()
+        {
+            using (GameRun run = OpenForge())
+            {
+                run.Click(Forge + "/Tab/ShengXing");
+                Assert.Equal("Pillx1 ", run.Label(Forge + "/ShengXing/LabelCost"));
+                run.Click(Forge + "/ShengXing/ButtonShengXing");
+                run.RunUntil(() => run.Shown(Forge + "/ShengXing/StarLv") && run.Label(Forge + "/ShengXing/StarLv") == "1");
+                Assert.Equal("Herbx1 ", run.Label(Forge + "/ShengXing/LabelCost"));
+                Assert.Equal(0, KindUtil.GetBagGoodsNum(13000001));
+                run.Click(Forge + "/Tab/recast1Panel");
+                run.Click(Forge + "/recast1Panel/ButtonChongZhu");
+                run.RunUntil(() => run.Label(Forge + "/recast1Panel/StarLv") == "1");
+            }
+        }
+
+        /// <summary>
+        /// The second star takes a copy: picked on the pick screen, it is counted on the star
+        /// panel and gone after the star goes up.
+        /// </summary>
+        [Fact]
+        public void StarTakesTheCopyPicked()
+        {
+            const string Pick = GameRun.UI + "/equipSelectUI(Clone)/DraggablePanel/UIGrid/EquipListitem_0/EquipAboutUI_0/info";
+            using (GameRun run = OpenForge(role =>
+            {
+                StandIn.State.PlayerRecord.EquipItem boots = role.Record.Equips[2];
+                boots.StarLv = 1;
+                role.Record.Equips.Add(new StandIn.State.PlayerRecord.EquipItem { OnlyId = 100009, EquipId = boots.EquipId, ChengZhang = boots.ChengZhang, Config = boots.Config, StarLv = 1 });
+            }))
+            {
+                run.Click(Forge + "/Tab/ShengXing");
+                Assert.Equal("0/1", run.Label(Forge + "/ShengXing/LabelEquip"));
+                run.Click(Forge + "/ShengXing/ButtonSelect");
+                run.RunUntil(() => run.Shown(Pick + "/ButtonSelect"));
+                run.Click(Pick + "/ButtonSelect");
+                Assert.True(run.Shown(Pick + "/ButtonUnSelect"));
+                run.RunUntil(() => run.Label(Forge + "/ShengXing/LabelEquip") == "1/1");
+                run.Click(Forge + "/ShengXing/ButtonShengXing");
+                run.RunUntil(() => run.Label(Forge + "/ShengXing/StarLv") == "2");
+                Assert.Equal(3, KindUtil.GetHeroInfo().equipList.Count);
+            }
+        }
+
+        /// <summary>
+        /// A hole drilled at the zhuangbeidakong price, a gem inlaid in it and taken out again:
+        /// the holes and the gem count follow the server.
+        /// </summary>
+        [Fact]
+        public void GemsGoInAndOutOfDrilledHoles()
+        {
+            const string BaoShi = Forge + "/BaoShi";
+            const string Gem = Forge + "/DraggablePanel/UIGrid/BaoShiPackageListitem_0/PackageAboutUI_0/info";
+            using (GameRun run = OpenForge())
+            {
+                run.Click(Forge + "/Tab/BaoShi");
+                Assert.True(run.Shown(BaoShi + "/Kong1/lock"));
+                run.Click(BaoShi + "/ButtonDaKong");
+                Assert.Equal("100", run.Label(Forge + "/DaKongTips/LabelSilver"));
+                run.Click(Forge + "/DaKongTips/ButtonConfirm");
+                run.RunUntil(() => !run.Shown(BaoShi + "/Kong1/lock"));
+                Assert.Equal(9900, KindUtil.GetHeroInfo().money);
+                run.Click(BaoShi + "/ButtonRangQian");
+                Assert.Equal("3", run.Label(Gem + "/LabelNumber2"));
+                run.Click(Gem + "/ButtoRangQian");
+                run.RunUntil(() => run.Shown(BaoShi + "/Kong1/Texture") && !run.Shown(Forge + "/DraggablePanel"));
+                run.Click(BaoShi + "/Kong1");
+                run.RunUntil(() => !run.Shown(BaoShi + "/Kong1/Texture"));
+                run.Click(BaoShi + "/ButtonRangQian");
+                Assert.Equal("3", run.Label(Gem + "/LabelNumber2"));
+            }
+        }
+
+        /// <summary>
+        /// Combining gems, as the combine screen sends it (nothing opens that screen): two gems make
+        /// one of the next grade, in the counts the server pushes; one is too few.
+        /// </summary>
+        [Fact]
+        public void TwoGemsCombineIntoOneOfTheNextGrade()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                ClearPushedGems();
+                int gem = KindUtil.GetHeroInfo().baoshimapinfoVOs.Keys.First();
+                NetFacade.GetInstance().SendNotification("BAOSHI_HECHENG", new List<object> { gem, 2 });
+                run.RunUntil(() => ForgeControl.current_baoshimapinfoVOs.ContainsKey(gem + 1));
+                Assert.Equal(1, ForgeControl.current_baoshimapinfoVOs[gem].baoshi_num);
+                Assert.Equal(1, ForgeControl.current_baoshimapinfoVOs[gem + 1].baoshi_num);
+                NetFacade.GetInstance().SendNotification("BAOSHI_HECHENG", new List<object> { gem, 2 });
+                run.RunUntil(() => run.Label(Message) == "That item is not in the bag");
+            }
+        }
+
+        /// <summary>
+        /// Selling the first piece from its tips: the server's push takes it off the list, at the
+        /// price the dialog shows.
+        /// </summary>
+        [Fact]
+        public void SellingTakesThePieceOffTheList()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                run.Click(EquipButton);
+                run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_2/info"));
+                run.Click(Page + "/EquipAboutUI_0/info/Box");
+                run.Click(GameRun.UI + "/Tips/twoObj/Button1");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/TanChuKuang/sellEquipTips(Clone)/ButtonConfirm"));
+                Assert.Equal("100", run.Label(GameRun.UI + "/TanChuKuang/sellEquipTips(Clone)/yinliang"));
+                run.Click(GameRun.UI + "/TanChuKuang/sellEquipTips(Clone)/ButtonConfirm");
+                run.RunUntil(() => !run.Shown(Page + "/EquipAboutUI_2/info"));
+                Assert.Equal(2, KindUtil.GetHeroInfo().equipList.Count);
+                Assert.Equal(10100, KindUtil.GetHeroInfo().money);
+            }
+        }
+
+        /// <summary>
+        /// A piece put on a disciple, as the disciple screens send it, then taken off: the
+        /// disciple's equipment and the equipment screen's wearer follow the server.
+        /// </summary>
+        [Fact]
+        public void PutOnAndTakeOffFollowTheServer()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                HeroPlayerInfoVO dizi = KindUtil.GetHeroInfo().diZiList.Values.First();
+                EquipVO2 boots = KindUtil.GetHeroInfo().equipList.Values.Last();
+                Wear(dizi, boots, "ZHUANGBEI_EQUIP");
+                run.RunUntil(() => dizi.equip.Count == 1 && dizi.equip[0].onlyId == boots.onlyId);
+                run.Click(EquipButton);
+                run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_0/info"));
+                Assert.Equal("ZhuangBeiYuSwordsman", run.Label(Page + "/EquipAboutUI_0/info/LabelEquip"));
+                Wear(dizi, boots, "ZHUANGBEI_UNLOAD");
+                run.RunUntil(() => dizi.equip.Count == 0);
+                Assert.Equal("", KindUtil.GetHeroInfo().equipList[boots.onlyId].name);
+            }
+        }
+
+        private static void Wear(HeroPlayerInfoVO dizi, EquipVO2 equip, string command)
+        {
+            Dictionary<string, object> data = new Dictionary<string, object>();
+            data.Add("diziOnlyId", dizi.id);
+            data.Add("diziId", dizi.showId);
+            data.Add("equipOnlyId", equip.onlyId);
+            data.Add("equipId", equip.equipId);
+            NetFacade.GetInstance().SendNotification(command, data);
+        }
+
+        /// <summary>
+        /// The equipment screen with the forge panel open on its first piece.
+        /// </summary>
+        private static GameRun OpenForge(System.Action<ServerRole> setup = null)
+        {
+            GameRun run = GameRun.InTheGame(setup);
+            ClearPushedGems();
+            run.Click(EquipButton);
+            run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_0/info"));
+            run.Click(Page + "/EquipAboutUI_0/info/forgePanel");
+            run.RunUntil(() => run.Shown(Forge + "/QiangHua/ButtonQiangHua"));
+            return run;
+        }
+    
+        /// <summary>
+        /// The forge panel keeps the gem and hole pushes since login in statics, which a new
+        /// program starts without.
+        /// </summary>
+        private static void ClearPushedGems()
+        {
+            ForgeControl.current_baoshimapinfoVOs.Clear();
+            ForgeControl.zhuangbeikongmapinfoVOs.Clear();
+        }
+    }
+}
