@@ -3,8 +3,9 @@
 // - a TextAsset where a data file exists (the path with .txt, .xml, .bytes or no extension);
 // - a prefab built from a plain description where "<path>.prefab" exists: one line per object, "PATH: ITEM ...",
 //   PATH "." for the root or a child path "a/b", each ITEM a component class name, "tag=NAME", "inactive" or
-//   "Component.field=value" (a value set in the missing prefab's inspector, no spaces; for a GameObject or component
-//   field, the object's path from the prefab's root, "." the root);
+//   "Component.field=value" (a value set in the missing prefab's inspector, no spaces) or "solid" (an object whose
+//   children the code makes: Find and GetComponent on it answer null for what the description does not list, as on
+//   objects the code builds);
 //   lines starting with '#' are comments;
 // - else a blank placeholder: a GameObject, or a blank texture, clip or sound where the caller casts to one (the
 //   type is read from the cast after the call in the caller's code), or null where the caller wants a TextAsset.
@@ -77,6 +78,7 @@ namespace UnityEngine
                 {
                     if (item.StartsWith("tag=")) go.tag = item.Substring(4);
                     else if (item == "inactive") go.activeSelfField = false;
+                    else if (item == "solid") go.placeholder = false;
                     else if (item.IndexOf('=') > item.IndexOf('.') && item.IndexOf('.') > 0) SetField(root, go, item, file);
                     else if (EngineHost.FindType(item) is Type t) go.Add(t, true);
                     else Debug.LogError(file + ": no component class " + item);
@@ -86,8 +88,8 @@ namespace UnityEngine
         }
 
         /// <summary>"Component.field=value": a value the missing prefab set in its inspector (a string, number, bool or
-        /// enum field of a component listed before it on that object, or a GameObject field given as a path in the
-        /// prefab, "." for its root).</summary>
+        /// enum field of a component listed before it on that object, or a GameObject or component field given as a
+        /// path in the prefab, "." for its root, in place of the blank child made for that field).</summary>
         static void SetField(GameObject root, GameObject go, string item, string file)
         {
             int dot = item.IndexOf('.'), eq = item.IndexOf('=');
@@ -99,9 +101,12 @@ namespace UnityEngine
                 return;
             }
             string v = item.Substring(eq + 1);
-            if (f.FieldType == typeof(GameObject)) f.SetValue(c, v == "." ? root : root.transform.Find(v).gameObject);
-            else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, (v == "." ? root : root.transform.Find(v).gameObject).GetComponent(f.FieldType));
+            GameObject at = f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType) ? (v == "." ? root : root.transform.Find(v).gameObject) : null;
+            if (f.FieldType == typeof(GameObject)) f.SetValue(c, at);
+            else if (at != null) f.SetValue(c, at.GetComponent(f.FieldType));
             else f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            Transform blank = at == null ? null : go.transform.Find(f.Name);
+            if (blank != null && blank.gameObject != at && blank.childCount == 0) Object.DestroyImmediate(blank.gameObject);
         }
 
         static int fillDepth;

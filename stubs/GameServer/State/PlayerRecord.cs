@@ -27,7 +27,7 @@ namespace StandIn.State
             public string ChengZhang;
         }
 
-        public sealed class DiscipleItem
+        public sealed partial class DiscipleItem
         {
             public long Id;
             public ConfigTables.Disciple Config;
@@ -65,6 +65,7 @@ namespace StandIn.State
             r.NewGoals(tables);
             r.NewTasks(tables);
             r.NewPets(tables);
+            r.TakeFirstSkillsAndSouls(tables);
             return r;
         }
 
@@ -125,7 +126,7 @@ namespace StandIn.State
             {
                 WriteEquip(w, e);
             }
-            w.Short(0);                                     // skills (HeroPlayerSkillVO)
+            WriteSkills(w);                                 // skills (HeroPlayerSkillVO)
             w.Short(0);                                     // formations (ZhenFaInfoVO)
             w.Long(0).Int(0);                               // nowZhenFaId, nowChuZhanShenJia
             w.Byte(0);                                      // equipment and skill slots
@@ -134,7 +135,7 @@ namespace StandIn.State
             {
                 WriteDisciple(w, d);
             }
-            w.Byte(0);                                      // hunPo
+            WriteHunPo(w);                                  // hunPo
             w.Int(BigLevels.Count);                         // big levels (BigLevelInfoVO)
             BigLevels.ForEach(b => WriteBigLevel(w, b));
             w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
@@ -159,15 +160,15 @@ namespace StandIn.State
         {
             ConfigTables.Disciple c = d.Config;
             w.Long(d.Id).Int(c.Id);
-            w.Int(1).Int(0).Long(0).Long(100);              // lv, breakLv, exp, needExp
+            w.Int(d.Lv).Int(d.BreakLv).Long(d.Exp).Long(100); // lv, breakLv, exp, needExp
             w.Int(c.ShenJia);                               // price
             w.Int(c.ZhenQi).Int(c.ZhenQi);                  // nowZhenQi, maxZhenQi
             w.Int(c.QiXue).Int(c.WuLi).Int(c.NeiLi).Int(c.ShenFa).Int(c.FangYu);
             w.Int(c.MingZhong).Utf("0").Int(c.ShanBi).Utf("0").Int(c.BaoJi).Utf("0").Int(c.KangBao).Utf("0").Int(c.HuiXin).Utf("0");
             w.Byte(d.Loc);
-            w.Byte(0);                                      // skills
+            WriteDiscipleSkills(w, d);                      // skills
             WriteWorn(w, d);                                // equipment
-            w.Byte(0);                                      // meridians
+            WriteMeridians(w, d);                           // meridians
             w.Byte(5).Byte(0);                              // YuanFenType.DIZI
             w.Byte(7).Byte(0);                              // YuanFenType.ZHUANGBEI
             w.Byte(6).Byte(0);                              // YuanFenType.JINENG
