@@ -122,7 +122,7 @@ namespace StandIn
 
         /// <summary>A console line: kick, takeover and dinghao push those messages to the game
         /// connections; drop makes them go silent, as a lost link does (the client's ping then
-        /// finds it and reconnects). False for any other line.</summary>
+        /// finds it and reconnects); levelup raises their roles' level by one. False for any other line.</summary>
         public bool Command(string line)
         {
             switch (line)
@@ -136,6 +136,12 @@ namespace StandIn
                         sessions.FindAll(x => x.Kind == "game").ForEach(x => x.Lost = true);
                     }
                     Log("drop: the game connections go silent");
+                    return true;
+                case "levelup":
+                    lock (sessions)
+                    {
+                        sessions.FindAll(x => x.Kind == "game" && x.Account?.Role != null).ForEach(Replies.SchoolReplies.LevelUp);
+                    }
                     return true;
             }
             return false;

@@ -135,7 +135,7 @@ namespace StandIn.State
             w.Byte(0);                                      // hunPo
             w.Int(0);                                       // big levels (BigLevelInfoVO)
             w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
-            w.Byte(0).Byte(0);                              // hasChickenNum, hasYuanQiDanNum
+            w.Byte(TiLiUses).Byte(YuanQiUses);              // hasChickenNum, hasYuanQiDanNum
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
             w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
             w.Byte(0);                                      // guide steps

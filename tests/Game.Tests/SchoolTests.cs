@@ -1,0 +1,136 @@
+using StandIn.State;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The school panel (the main screen's head): its times from the server, topping up stamina
+    /// and energy from it, and the team's new name.
+    /// </summary>
+    public class SchoolTests
+    {
+        private const string Panel = GameRun.UI + "/mengpaixinxiUI(Clone)";
+        private const string Dialog = GameRun.UI + "/TanChuKuang";
+        private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
+
+        /// <summary>
+        /// The panel shows the record and asks the server for its times, which replace those of
+        /// joining.
+        /// </summary>
+        [Fact]
+        public void OpenShowsTheSchoolAndTheServersTimes()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                Record(run).AllTiLi = 7230;
+                run.Click(GameRun.Head);
+                Assert.Equal("Hero", run.Label(Panel + "/Info/LabelName"));
+                Assert.Equal("30/30", run.Label(Panel + "/Info/tili"));
+                run.RunUntil(() => run.Label(Panel + "/Info/LabelNB2").StartsWith("02:00"));
+            }
+        }
+
+        /// <summary>
+        /// Stamina comes from the bag's noodles, or bought at once for yuanbao; the server's
+        /// stamina and energy pushes refresh the panel. Too little yuanbao gets the server's
+        /// message.
+        /// </summary>
+        [Fact]
+        public void TopUpFromTheBagOrBoughtAtOnce()
+        {
+            using (GameRun run = GameRun.InTheGame(role =>
+                role.Record.Goods.Add(new PlayerRecord.GoodsItem { Loc = 9, Id = 13000005, Num = 1 })))
+            {
+                run.Click(GameRun.Head);
+                TopUp(run, "Button2+");
+                run.RunUntil(() => run.Label(Panel + "/Info/tili") == "40/30");
+                Assert.DoesNotContain(Record(run).Goods, g => g.Id == 13000005);
+
+                TopUp(run, "Button2+");
+                run.RunUntil(() => run.Label(Panel + "/Info/tili") == "50/30");
+                Assert.Equal(80, Record(run).YuanBao);
+
+                TopUp(run, "Button1+");
+                run.RunUntil(() => run.Label(Panel + "/Info/yuanqi") == "40/30");
+
+                Record(run).YuanBao = 5;
+                TopUp(run, "Button1+");
+                run.RunUntil(() => run.Shown(Message) && run.Label(Message) == "Not enough yuanbao");
+                Assert.Equal("40/30", run.Label(Panel + "/Info/yuanqi"));
+            }
+        }
+
+        /// <summary>
+        /// The server's level push (the console line "levelup") shows on the open panel.
+        /// </summary>
+        [Fact]
+        public void LevelPushShowsOnThePanel()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                run.Click(GameRun.Head);
+                Assert.Equal("1", run.Label(Panel + "/Info/LabelLevel2"));
+                run.Server.Command("levelup");
+                run.RunUntil(() => run.Label(Panel + "/Info/LabelLevel2") == "2");
+            }
+        }
+
+        /// <summary>
+        /// Without a rename card only a message shows.
+        /// </summary>
+        [Fact]
+        public void RenameNeedsTheCard()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                run.Click(GameRun.Head);
+                run.Click(Panel + "/Info/ButtonRename");
+                Assert.Equal("You have no rename card", run.Label(Message));
+                Assert.False(run.Shown(Dialog + "/TipsChangeName(Clone)"));
+            }
+        }
+
+        /// <summary>
+        /// The rename dialog refuses an empty name and a listed word, the server one that is
+        /// taken; a new name takes the card and shows on the panel.
+        /// </summary>
+        [Fact]
+        public void RenameChecksTheNameThenRenamesTheTeam()
+        {
+            using (GameRun run = GameRun.InTheGame(role =>
+                role.Record.Goods.Add(new PlayerRecord.GoodsItem { Loc = 9, Id = 11000021, Num = 1 })))
+            {
+                run.Click(GameRun.Head);
+                run.Click(Panel + "/Info/ButtonRename");
+                run.Frames(1);
+                Rename(run, " ");
+                Assert.Equal("Enter a team name", run.Label(Message));
+                Rename(run, "admin1");
+                Assert.Equal("That name has a forbidden word, enter another", run.Label(Message));
+                Rename(run, "Rival1");
+                run.RunUntil(() => run.Label(Message) == "That name is taken");
+
+                run.Click(Panel + "/Info/ButtonRename");
+                run.Frames(1);
+                Rename(run, "Wanderers");
+                run.RunUntil(() => run.Label(Panel + "/Info/LabelName") == "Wanderers");
+                Assert.Equal("The team has a new name", run.Label(Message));
+                Assert.DoesNotContain(Record(run).Goods, g => g.Id == 11000021);
+            }
+        }
+
+        private static void Rename(GameRun run, string name)
+        {
+            run.Type(Dialog + "/TipsChangeName(Clone)/Input/input", name);
+            run.Click(Dialog + "/TipsChangeName(Clone)/ButtonConfirm");
+        }
+
+        private static void TopUp(GameRun run, string button)
+        {
+            run.Click(Panel + "/Info/" + button);
+            run.Click(Dialog + "/NumTips(Clone)/ButtonUseing");
+        }
+
+        private static PlayerRecord Record(GameRun run) => run.Server.Accounts.ByName("alice").Role.Record;
+    }
+}
