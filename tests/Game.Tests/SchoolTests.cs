@@ -55,7 +55,7 @@ namespace Game.Tests
 
                 Record(run).YuanBao = 5;
                 TopUp(run, "Button1+");
-                run.RunUntil(() => run.Shown(Message) && run.Label(Message) == "Not enough yuanbao");
+                run.RunUntil(() => run.Shown(Message) && run.Label(Message) == "Not enough gold");
                 Assert.Equal("40/30", run.Label(Panel + "/Info/yuanqi"));
             }
         }

@@ -16,7 +16,7 @@ namespace StandIn.Replies
         public const int TiLiItem = 13000005;
         public const int YuanQiItem = 13000006;
         public const string GoodsMissing = "tishi.goodsMissing";
-        public const string YuanBaoShort = "tishi.yuanbaoShort";
+        public const string YuanBaoShort = "tishi.notEnoughYuanBao";
         public const string NoUsesLeft = "tishi.noUsesLeft";
 
         private const int ROLES_M = MonDataInfo.GAME_ROLES_GAMESERVER_M;
@@ -131,13 +131,18 @@ namespace StandIn.Replies
             return true;
         }
 
+        /// <summary>The wuPin row of an item, or null.</summary>
+        internal static string[] GoodsRow(Session s, int id) => s.Server.Tables.Table("wuPin", 21).FirstOrDefault(c => c[0] == id.ToString());
+
+        /// <summary>How much an item gives: its effect2 (wuPin column 16), which the tips show.</summary>
+        internal static int Effect(string[] row) => row != null && int.TryParse(row[16], out int v) ? v : 0;
+
         /// <summary>The item's effect2 (wuPin column 16) added to stamina or energy, a use fewer,
         /// and RoleServer's TILI_FRUSH (19) or YUANQI_FRUSH (20): u8 uses left, int value, int next,
         /// int all.</summary>
         private static void TopUp(Session s, PlayerRecord p, int id)
         {
-            string[] row = s.Server.Tables.Table("wuPin", 21).FirstOrDefault(c => c[0] == id.ToString());
-            int add = row != null && int.TryParse(row[16], out int v) ? v : 0;
+            int add = Effect(GoodsRow(s, id));
             if (id == TiLiItem)
             {
                 p.TiLi += add;

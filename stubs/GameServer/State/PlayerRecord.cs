@@ -105,7 +105,7 @@ namespace StandIn.State
             // bytesWriteForBaseInfo (with bytesWriteForUpLv)
             w.Int(role.Id).Utf(role.Name);
             w.Long(0).Int(Level).Int(1).Int(0);             // campWeiWang, campLv, maxDiZiLv, maxDiZiStrengthenLv
-            w.Long(Money).Long(YuanBao).Int(0);             // money, yuanBao, ShengWang
+            w.Long(Money).Long(YuanBao).Int(ShengWang);     // money, yuanBao, ShengWang
             w.Int(TiLi).Int(0).Int(AllTiLi);                // tiLi, nextTiLi, allTiLi
             w.Int(YuanQi).Int(0).Int(AllYuanQi);            // yuanQi, nextYuanQi, allYuanQi
             w.Utf(role.HeadId.ToString());                  // bytesWriteForHead
@@ -153,7 +153,7 @@ namespace StandIn.State
         /// <summary>HeroPlayerInfoVO.bytesRead: id, showId, btyesReadBase, skills, equipment, meridians,
         /// the four activated-fate lists (each led by its type byte, which the client stores back into
         /// YuanFenType, so the client's values are sent), then training.</summary>
-        private static void WriteDisciple(ByteWriter w, DiscipleItem d)
+        private void WriteDisciple(ByteWriter w, DiscipleItem d)
         {
             ConfigTables.Disciple c = d.Config;
             w.Long(d.Id).Int(c.Id);
@@ -170,7 +170,7 @@ namespace StandIn.State
             w.Byte(7).Byte(0);                              // YuanFenType.ZHUANGBEI
             w.Byte(6).Byte(0);                              // YuanFenType.JINENG
             w.Byte(4).Byte(0);                              // YuanFenType.ZHENFA
-            w.Int(0).Int(0).Byte(0);                        // xinQing, chengGongLv, training attributes
+            WriteTraining(w, Training(d.Id));               // xinQing, chengGongLv, training attributes
         }
 
         /// <summary>What JoinGameBackDCResponse reads: a zip whose one entry is named by the

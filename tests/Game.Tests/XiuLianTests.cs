@@ -1,0 +1,80 @@
+using StandIn.State;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Cultivation, the disciple screen's training tab (XiuLianControl): the technique list and a
+    /// new one, a mood item used on the disciple, and cultivating a technique.
+    /// </summary>
+    public class XiuLianTests
+    {
+        private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
+        private const string Tab = GameRun.UI + "/diziAboutUI(Clone)/Panel/DiZiXiuLianUI";
+        private const string Grid = Tab + "/DraggablePanel/UIGrid/XiuLianItem_";
+
+        /// <summary>
+        /// The tab asks for the list; a refresh gets the server's next techniques as a push.
+        /// </summary>
+        [Fact]
+        public void ListComesFromTheServerAndIsRefreshed()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                OpenTab(run);
+                run.RunUntil(() => run.Shown(Grid + "80002"));
+                Assert.Equal("[ffffff]Iron body[-]", run.Label(Grid + "80001/LabelName"));
+                run.Click(Tab + "/ButtonShuaXin");
+                run.RunUntil(() => run.Shown(Grid + "80003"));
+                Assert.False(run.Shown(Grid + "80002"));
+                Assert.Equal("New techniques", run.Label(Message));
+            }
+        }
+
+        /// <summary>
+        /// Cultivating needs a chosen technique, the mood and the reputation it costs; a mood
+        /// item raises the disciple's mood, and cultivating takes it and grows the attribute.
+        /// </summary>
+        [Fact]
+        public void MoodItemThenCultivate()
+        {
+            using (GameRun run = GameRun.InTheGame(role =>
+                role.Record.Goods.Add(new PlayerRecord.GoodsItem { Loc = 9, Id = 13000007, Num = 1 })))
+            {
+                OpenTab(run);
+                run.RunUntil(() => run.Shown(Grid + "80001"));
+                run.Click(Tab + "/ButtonXiuLian");
+                Assert.Equal("Choose a technique", run.Label(Message));
+                run.Click(Grid + "80001");
+                run.Click(Tab + "/ButtonXiuLian");
+                Assert.Equal("Not enough mood", run.Label(Message));
+
+                run.Click(Tab + "/ButtonXinQing");
+                run.Click(GameRun.UI + "/TipsDaoJuYong(Clone)/DraggablePanel/Grid/XiuLianDaoJuItem_1/Button/UserButton");
+                run.RunUntil(() => run.Label(Tab + "/LabelXinQing") == "Mood: 5");
+                Assert.Equal("Used", run.Label(Message));
+
+                run.Click(Tab + "/ButtonXiuLian");
+                run.RunUntil(() => run.Label(Tab + "/LabelXinQing") == "Mood: 3");
+                Assert.Equal("Cultivated", run.Label(Message));
+                Assert.Equal("Attack+5\n", run.Label(Tab + "/LabelShuXing"));
+
+                run.Click(Grid + "80002");
+                run.Click(Tab + "/ButtonXiuLian");
+                Assert.Equal("Not enough reputation", run.Label(Message));
+            }
+        }
+
+        /// <summary>
+        /// The disciple screen's training tab shows the first disciple, as DiZiAboutControl.Tab
+        /// does when its tab button is clicked.
+        /// </summary>
+        private static void OpenTab(GameRun run)
+        {
+            GameObject screen = GUIManage.Instance.RequestFirstUI("diziAboutUI");
+            XiuLianControl tab = screen.transform.Find("Panel/DiZiXiuLianUI").GetComponent<XiuLianControl>();
+            tab.ChangeRole(KindUtil.GetHeroInfo().diZiList[run.Server.Tables.Disciples[0].Id]);
+        }
+    }
+}
