@@ -3,7 +3,9 @@
 // - a TextAsset where a data file exists (the path with .txt, .xml, .bytes or no extension);
 // - a prefab built from a plain description where "<path>.prefab" exists: one line per object, "PATH: ITEM ...",
 //   PATH "." for the root or a child path "a/b", each ITEM a component class name, "tag=NAME", "inactive" or
-//   "Component.field=value" (a value set in the missing prefab's inspector, no spaces);
+//   "Component.field=value" (a value set in the missing prefab's inspector, no spaces; for an object field, the
+//   object's path from the prefab's root, "." the root) or "solid" (an object whose children the code makes: Find and
+//   GetComponent on it answer null for what the description does not list, as on objects the code builds);
 //   lines starting with '#' are comments;
 // - else a blank placeholder: a GameObject, or a blank texture, clip or sound where the caller casts to one (the
 //   type is read from the cast after the call in the caller's code), or null where the caller wants a TextAsset.
@@ -75,6 +77,7 @@ namespace UnityEngine
                 {
                     if (item.StartsWith("tag=")) go.tag = item.Substring(4);
                     else if (item == "inactive") go.activeSelfField = false;
+                    else if (item == "solid") go.placeholder = false;
                     else if (item.IndexOf('=') > item.IndexOf('.') && item.IndexOf('.') > 0) SetField(go, item, file);
                     else if (EngineHost.FindType(item) is Type t) go.Add(t, true);
                     else Debug.LogError(file + ": no component class " + item);
@@ -96,6 +99,15 @@ namespace UnityEngine
                 return;
             }
             string v = item.Substring(eq + 1);
+            if (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))
+            {
+                // An object the missing prefab wired into the field: its path from the prefab's root.
+                Transform root = go.transform;
+                while (root.parent != null) root = root.parent;
+                GameObject target = v == "." ? root.gameObject : root.Find(v).gameObject;
+                f.SetValue(c, f.FieldType == typeof(GameObject) ? target : target.GetComponent(f.FieldType));
+                return;
+            }
             f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
 

@@ -121,7 +121,7 @@ namespace Game.Tests
 
         private static void Rename(GameRun run, string name)
         {
-            run.Type(Dialog + "/TipsChangeName(Clone)/Input/input", name);
+            run.Type(Dialog + "/TipsChangeName(Clone)/Input", name);
             run.Click(Dialog + "/TipsChangeName(Clone)/ButtonConfirm");
         }
 

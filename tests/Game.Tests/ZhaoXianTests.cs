@@ -1,0 +1,86 @@
+using StandIn.State;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Recruiting sages (ZhaoXianControl), opened as the helper's daily task opens it
+    /// (MainUICtroler.ShowZhaoXian): the event list and the recruit list, a new list, and a
+    /// recruit paid in yuanbao or with an item, whose souls TipsAward shows.
+    /// </summary>
+    public class ZhaoXianTests
+    {
+        private const string Screen = GameRun.UI + "/ZhaoXIanUI(Clone)";
+        private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
+        private const string Sage = GameRun.UI + "/TipsDiZi(Clone)";
+
+        /// <summary>
+        /// The screen opens on the event's list; the recruit list is refreshed for yuanbao there
+        /// and not on the event's.
+        /// </summary>
+        [Fact]
+        public void ListsShowTheSagesAndTheRecruitListIsRefreshed()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                Open(run);
+                Assert.Equal("01:00:00", run.Label(Screen + "/Fond/LabelTimeValue"));
+                Assert.False(run.Shown(Screen + "/ZhaoXianUI/TipsDiziHuoInfo_3"));
+                Assert.Equal("[238e23]Swordsman[-]", SageAt(run, 0));
+
+                run.Click(Screen + "/ButtonShuaXin");
+                Assert.Equal("The event list can't be refreshed", run.Label(Message));
+                run.Click(Screen + "/Tab/ZhaoXian");
+                run.Click(Screen + "/ButtonShuaXin");
+                run.RunUntil(() => SageAt(run, 0) == "[238e23]Monk[-]");
+                Assert.Equal(85, Record(run).YuanBao);
+            }
+        }
+
+        /// <summary>
+        /// A recruit takes the cost of the slot clicked and shows the sage's souls; the server
+        /// refuses one the record can't pay.
+        /// </summary>
+        [Fact]
+        public void RecruitTakesTheCostAndShowsTheSouls()
+        {
+            using (GameRun run = GameRun.InTheGame(role =>
+            {
+                role.Record.YuanBao = 200;
+                role.Record.Goods.Add(new PlayerRecord.GoodsItem { Loc = 9, Id = 11000025, Num = 1 });
+            }))
+            {
+                Open(run);
+                run.Click(Screen + "/DragPanel/UIGrid/ZhaoXianWuPin_1/Button");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/TipsAwakeHunPo(Clone)"));
+                Assert.Equal("[238e23]Swordsman[-]", run.Label(GameRun.UI + "/TipsAwakeHunPo(Clone)/LabelName"));
+                Assert.DoesNotContain(Record(run).Goods, g => g.Id == 11000025);
+
+                Record(run).YuanBao = 100;
+                run.Click(Screen + "/DragPanel/UIGrid/ZhaoXianWuPin_0/Button");
+                run.RunUntil(() => run.Shown(Message) && run.Label(Message) == "Not enough gold");
+            }
+        }
+
+        private static void Open(GameRun run)
+        {
+            MainUICtroler.instance.SendMessage("ShowZhaoXian", SendMessageOptions.RequireReceiver);
+            run.RunUntil(() => run.Shown(Screen + "/DragPanel/UIGrid/ZhaoXianWuPin_1"));
+        }
+
+        /// <summary>
+        /// The sage of a list slot, as its tips show it; the tips are closed again.
+        /// </summary>
+        private static string SageAt(GameRun run, int slot)
+        {
+            run.Click(Screen + "/ZhaoXianUI/TipsDiziHuoInfo_" + slot);
+            string name = run.Label(Sage + "/LabelName");
+            run.Click(Sage + "/ButtonClose");
+            run.Frames(1);
+            return name;
+        }
+
+        private static PlayerRecord Record(GameRun run) => run.Server.Accounts.ByName("alice").Role.Record;
+    }
+}
