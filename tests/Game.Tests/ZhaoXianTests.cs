@@ -1,12 +1,11 @@
 using StandIn.State;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Recruiting sages (ZhaoXianControl), opened as the helper's daily task opens it
-    /// (MainUICtroler.ShowZhaoXian): the event list and the recruit list, a new list, and a
+    /// Recruiting sages (ZhaoXianControl), opened from the helper's daily task (its track type
+    /// MainUICtroler.ShowZhaoXian): the event list and the recruit list, a new list, and a
     /// recruit paid in yuanbao or with an item, whose souls TipsAward shows.
     /// </summary>
     public class ZhaoXianTests
@@ -14,6 +13,7 @@ namespace Game.Tests
         private const string Screen = GameRun.UI + "/ZhaoXIanUI(Clone)";
         private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
         private const string Sage = GameRun.UI + "/TipsDiZi(Clone)";
+        private const string Helper = "UI Root (2D)/Camera/BottomRight/Panel(Clone)/Button_X/Panel/ZhushouUI";
 
         /// <summary>
         /// The screen opens on the event's list; the recruit list is refreshed for yuanbao there
@@ -45,17 +45,13 @@ namespace Game.Tests
         [Fact]
         public void RecruitTakesTheCostAndShowsTheSouls()
         {
-            using (GameRun run = GameRun.InTheGame(role =>
-            {
-                role.Record.YuanBao = 200;
-                role.Record.Goods.Add(new PlayerRecord.GoodsItem { Loc = 9, Id = 11000025, Num = 1 });
-            }))
+            using (GameRun run = GameRun.InTheGame(role => role.Record.YuanBao = 200))
             {
                 Open(run);
                 run.Click(Screen + "/DragPanel/UIGrid/ZhaoXianWuPin_1/Button");
                 run.RunUntil(() => run.Shown(GameRun.UI + "/TipsAwakeHunPo(Clone)"));
                 Assert.Equal("[238e23]Swordsman[-]", run.Label(GameRun.UI + "/TipsAwakeHunPo(Clone)/LabelName"));
-                Assert.DoesNotContain(Record(run).Goods, g => g.Id == 11000025);
+                Assert.DoesNotContain(Record(run).Goods, g => g.Id == 13000002);
 
                 Record(run).YuanBao = 100;
                 run.Click(Screen + "/DragPanel/UIGrid/ZhaoXianWuPin_0/Button");
@@ -63,10 +59,15 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The helper's daily task "go" button opens the screen, which takes the helper away.
+        /// </summary>
         private static void Open(GameRun run)
         {
-            MainUICtroler.instance.SendMessage("ShowZhaoXian", SendMessageOptions.RequireReceiver);
+            run.Click(Helper);
+            run.Click(GameRun.UI + "/ZhushouUI(Clone)/DragPanel/UIGrid/item_1/Button");
             run.RunUntil(() => run.Shown(Screen + "/DragPanel/UIGrid/ZhaoXianWuPin_1"));
+            Assert.False(run.Shown(GameRun.UI + "/ZhushouUI(Clone)"));
         }
 
         /// <summary>

@@ -54,6 +54,7 @@ namespace StandIn.State
             {
                 r.Goods.Add(new GoodsItem { Loc = i + 1, Id = tables.Goods[i], Num = 1 });
             }
+            r.TakeDailyTasks(tables);
             for (int i = 0; i < tables.Equips.Count && i < 3; i++)
             {
                 ConfigTables.Equip e = tables.Equips[i];
@@ -140,7 +141,7 @@ namespace StandIn.State
             w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
             w.Byte(0);                                      // guide steps
             w.Byte(0);                                      // chengJiu
-            w.Byte(0);                                      // meiRiRenWu
+            WriteDailyTasks(w);                             // meiRiRenWu
             w.Int(0);                                       // YuanShen
             w.Byte(0);                                      // weiShou line-up
             w.Int(0);                                       // weiShou (weishouVO)
