@@ -54,7 +54,7 @@ namespace StandIn.Replies
                 return Reply.Fault(NoUsesLeft);
             }
             p.UseOne(g);
-            s.Push(new ByteWriter().Byte(16).Byte(1).Short(loc).Int(id).Short(g.Num));
+            GoodsPush(s, g);
             TopUp(s, p, id);
             r.Note = "item " + id + " at " + loc + ", " + g.Num + " left";
             return null;
@@ -81,7 +81,7 @@ namespace StandIn.Replies
                 return Reply.Fault(NoUsesLeft);
             }
             p.YuanBao -= price;
-            s.Push(new ByteWriter().Byte(ROLES_M).Byte(8).Long(p.YuanBao));
+            YuanBaoPush(s, p);
             TopUp(s, p, id);
             r.Note = "item " + id + " for " + price + " yuanbao";
             return Reply.Ok(new ByteWriter().Bool(true));
@@ -107,7 +107,7 @@ namespace StandIn.Replies
             }
             role.Record.UseOne(g);
             role.Name = name;
-            s.Push(new ByteWriter().Byte(16).Byte(1).Short(loc).Int(id).Short(g.Num));
+            GoodsPush(s, g);
             s.Push(new ByteWriter().Byte(ROLES_M).Byte(25).Utf(name));
             r.Note = "now " + name;
             return null;
@@ -130,6 +130,13 @@ namespace StandIn.Replies
             if (id == YuanQiItem) return p.YuanQiUses > 0;
             return true;
         }
+
+        /// <summary>GoodsBagServer's GOODS_UPDATA (16/1): the slot's GoodsVO, short loc, int id, short
+        /// count (none left empties the slot).</summary>
+        internal static void GoodsPush(Session s, PlayerRecord.GoodsItem g) => s.Push(new ByteWriter().Byte(16).Byte(1).Short(g.Loc).Int(g.Id).Short(g.Num));
+
+        /// <summary>RoleServer's UPDATA_YUANBAO (3/8): long yuanbao.</summary>
+        internal static void YuanBaoPush(Session s, PlayerRecord p) => s.Push(new ByteWriter().Byte(ROLES_M).Byte(8).Long(p.YuanBao));
 
         /// <summary>The wuPin row of an item, or null.</summary>
         internal static string[] GoodsRow(Session s, int id) => s.Server.Tables.Table("wuPin", 21).FirstOrDefault(c => c[0] == id.ToString());

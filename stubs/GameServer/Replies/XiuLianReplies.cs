@@ -59,7 +59,7 @@ namespace StandIn.Replies
                 return Reply.Ok(new ByteWriter().Bool(false));
             }
             p.UseOne(g);
-            s.Push(new ByteWriter().Byte(16).Byte(1).Short(g.Loc).Int(g.Id).Short(g.Num));
+            SchoolReplies.GoodsPush(s, g);
             PlayerRecord.TrainingState t = p.Training(discipleId);
             if (row[8] == XinQingItem)
             {

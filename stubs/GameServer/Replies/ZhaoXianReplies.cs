@@ -81,7 +81,7 @@ namespace StandIn.Replies
             }
             p.YuanBao -= RefreshPrice;
             p.SageStart += ListSize;
-            s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(8).Long(p.YuanBao));
+            SchoolReplies.YuanBaoPush(s, p);
             List<int> list = List(s);
             ByteWriter w = new ByteWriter().Bool(true).Int(list.Count);
             list.ForEach(id => w.Int(id));
@@ -111,7 +111,7 @@ namespace StandIn.Replies
                     return Reply.Fault(SchoolReplies.YuanBaoShort);
                 }
                 p.YuanBao -= YuanBaoPrice;
-                s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(8).Long(p.YuanBao));
+                SchoolReplies.YuanBaoPush(s, p);
             }
             else
             {
@@ -125,7 +125,7 @@ namespace StandIn.Replies
                 {
                     p.UseOne(g);
                 }
-                s.Push(new ByteWriter().Byte(16).Byte(1).Short(g.Loc).Int(g.Id).Short(g.Num));
+                SchoolReplies.GoodsPush(s, g);
             }
             s.Push(Screen(s, new ByteWriter().Byte(ZHAOXIAN_M).Byte(6)));
             r.Note = "mode " + mode + ", cost " + item + ": sage " + list[0];
