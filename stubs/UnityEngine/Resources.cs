@@ -78,7 +78,7 @@ namespace UnityEngine
                     if (item.StartsWith("tag=")) go.tag = item.Substring(4);
                     else if (item == "inactive") go.activeSelfField = false;
                     else if (item == "solid") go.placeholder = false;
-                    else if (item.IndexOf('=') > item.IndexOf('.') && item.IndexOf('.') > 0) SetField(go, item, file);
+                    else if (item.IndexOf('=') > item.IndexOf('.') && item.IndexOf('.') > 0) SetField(root, go, item, file);
                     else if (EngineHost.FindType(item) is Type t) go.Add(t, true);
                     else Debug.LogError(file + ": no component class " + item);
                 }
@@ -87,8 +87,9 @@ namespace UnityEngine
         }
 
         /// <summary>"Component.field=value": a value the missing prefab set in its inspector (a string, number, bool or
-        /// enum field of a component listed before it on that object).</summary>
-        static void SetField(GameObject go, string item, string file)
+        /// enum field of a component listed before it on that object, or a GameObject or component field given as a
+        /// path in the prefab, "." for its root).</summary>
+        static void SetField(GameObject root, GameObject go, string item, string file)
         {
             int dot = item.IndexOf('.'), eq = item.IndexOf('=');
             Component c = EngineHost.FindType(item.Substring(0, dot)) is Type t ? go.GetComponent(t) : null;
@@ -101,14 +102,10 @@ namespace UnityEngine
             string v = item.Substring(eq + 1);
             if (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))
             {
-                // An object the missing prefab wired into the field: its path from the prefab's root.
-                Transform root = go.transform;
-                while (root.parent != null) root = root.parent;
-                GameObject target = v == "." ? root.gameObject : root.Find(v).gameObject;
+                GameObject target = v == "." ? root : root.transform.Find(v).gameObject;
                 f.SetValue(c, f.FieldType == typeof(GameObject) ? target : target.GetComponent(f.FieldType));
-                return;
             }
-            f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            else f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         static int fillDepth;
