@@ -51,6 +51,14 @@ public class XiuLianControl : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The tab strip (TabComponent) sends Show when it opens this tab.
+    /// </summary>
+    public void Show()
+    {
+        DiZiAboutControl.Instance.Tab(gameObject);
+    }
+
     public void ChangeRole(HeroPlayerInfoVO hero)
     {
         instance = this;
