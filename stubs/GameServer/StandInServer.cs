@@ -135,7 +135,8 @@ namespace StandIn
 
         /// <summary>A console line: kick, takeover and dinghao push those messages to the game
         /// connections; drop makes them go silent, as a lost link does (the client's ping then
-        /// finds it and reconnects); lose makes the next fight a loss. False for any other line.</summary>
+        /// finds it and reconnects); lose makes the next fight a loss; levelup raises their roles' level
+        /// by one. False for any other line.</summary>
         public bool Command(string line)
         {
             switch (line)
@@ -153,6 +154,12 @@ namespace StandIn
                 case "lose":
                     NextFightLost = true;
                     Log("lose: the next fight is a loss");
+                    return true;
+                case "levelup":
+                    lock (sessions)
+                    {
+                        sessions.FindAll(x => x.Kind == "game" && x.Account?.Role != null).ForEach(Replies.SchoolReplies.LevelUp);
+                    }
                     return true;
             }
             return false;
