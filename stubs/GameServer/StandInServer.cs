@@ -136,7 +136,7 @@ namespace StandIn
         /// <summary>A console line: kick, takeover and dinghao push those messages to the game
         /// connections; drop makes them go silent, as a lost link does (the client's ping then
         /// finds it and reconnects); lose makes the next fight a loss; levelup raises their roles' level
-        /// by one. False for any other line.</summary>
+        /// by one; notice sends them the server's announcement. False for any other line.</summary>
         public bool Command(string line)
         {
             switch (line)
@@ -150,6 +150,9 @@ namespace StandIn
                         sessions.FindAll(x => x.Kind == "game").ForEach(x => x.Lost = true);
                     }
                     Log("drop: the game connections go silent");
+                    return true;
+                case "notice":
+                    Replies.ChatReplies.Notice(this);
                     return true;
                 case "lose":
                     NextFightLost = true;

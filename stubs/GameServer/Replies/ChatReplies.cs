@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the world chat (module 28): the history (ChatInitCommand, a plain
 // send answered by the push 28/2) and a message (ChatSendCommand, answered by the push 28/1 to every
 // player in the game). The last 30 messages are kept for the history, as the client's window holds.
+// The console line `notice` sends every player the server's announcement (the push 28/100).
 using System.Collections.Generic;
 using StandIn.State;
 using StandIn.Tcp;
@@ -11,6 +12,7 @@ namespace StandIn.Replies
     public static class ChatReplies
     {
         public const int Kept = 30;
+        public const string NoticeKey = "tishi.notice";
 
         public static void Register(Dispatch d)
         {
@@ -52,6 +54,16 @@ namespace StandIn.Replies
                 other.Push(new ByteWriter().Byte(28).Byte(1).Raw(message));
             }
             return null;
+        }
+
+        /// <summary>The push [28][100] to every player in the game, which ChatModeService shows as a
+        /// system message: short 0, the language key tishi.notice, u8 0 parameters.</summary>
+        public static void Notice(StandInServer server)
+        {
+            foreach (Session s in server.GameSessions())
+            {
+                s.Push(new ByteWriter().Byte(28).Byte(100).Short(0).Utf(NoticeKey).Byte(0));
+            }
         }
     }
 }

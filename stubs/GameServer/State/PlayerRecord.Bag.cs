@@ -62,14 +62,18 @@ namespace StandIn.State
         public List<EquipItem> Worn(DiscipleItem d) => Equips.Where(e => e.WornBy == d.Id).ToList();
 
         /// <summary>The equipment of HeroPlayerInfoVO.bytesRead: u8 n, n × (int equipId, long onlyId,
-        /// short beishu).</summary>
-        private void WriteWorn(ByteWriter w, DiscipleItem d)
+        /// short beishu); bytesReadForOtherHero (another player's) reads short lv, short starLv there.</summary>
+        private void WriteWorn(ByteWriter w, DiscipleItem d, bool other)
         {
             List<EquipItem> worn = Worn(d);
             w.Byte(worn.Count);
             foreach (EquipItem e in worn)
             {
-                w.Int(e.EquipId).Long(e.OnlyId).Short(1);
+                w.Int(e.EquipId).Long(e.OnlyId).Short(other ? e.Lv : 1);
+                if (other)
+                {
+                    w.Short(e.StarLv);
+                }
             }
         }
 

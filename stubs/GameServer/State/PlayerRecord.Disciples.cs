@@ -120,11 +120,12 @@ namespace StandIn.State
             }
         }
 
-        /// <summary>HeroPlayerInfoVO.bytesRead for one disciple (TuPo's reply, the add push).</summary>
-        public byte[] Disciple(DiscipleItem d)
+        /// <summary>HeroPlayerInfoVO.bytesRead for one disciple (TuPo's reply, the add push);
+        /// other: bytesReadForOtherHero (another player's disciple, as a friend's view reads it).</summary>
+        public byte[] Disciple(DiscipleItem d, bool other = false)
         {
             ByteWriter w = new ByteWriter();
-            WriteDisciple(w, d);
+            WriteDisciple(w, d, other);
             return w.ToArray();
         }
     }
