@@ -81,7 +81,7 @@ public class FriendResponse : BaseResponse
                     item.bytesRead(data);
                     dic3["data"] = item;
                     // The flag comes after the whole item record.
-                    dic3["flag"] = data.readByte();
+                    dic3["flag"] = (int)data.readByte();
                 }
                 Log.log("_____________________________dll搜索返回" + suc1);
                 dic3["suc"] = suc1;

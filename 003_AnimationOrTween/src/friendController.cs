@@ -368,7 +368,7 @@ public class friendController : GUIControl {
              SystemInfoControl.Instance.ShowInfo(FountController.GetSelf().getInfo(FountController.GetSelf().meiyougaiwanjia));
             }
              }
-         // This not-found message is shown after every callback, including a successful search.
+         else
          SystemInfoControl.Instance.ShowInfo(FountController.GetSelf().getInfo(FountController.GetSelf().meiyougaiwanjia));
     }//end单点回调
 
@@ -418,10 +418,6 @@ public class friendController : GUIControl {
                 UpdateItem();
             }
 
-           UIGrid ui4 = guidTips.GetComponent<UIGrid>();
-           // The grid's sort expects FriendsMsgInfo in each row's GameProperty, but rows built by
-           // UpdateItem hold FriendsInfoItem.
-           ui4.sortByCustom = new UIGrid.SortByCustom(sortByCustomLiuYan);
            upUIGrid(transform.FindChild("AddFriednTips/DraggablePanel"), transform.FindChild("AddFriednTips/DraggablePanel/UIGrid"));
 
     }//end添加好友方案
