@@ -72,5 +72,124 @@ namespace Game.Tests
                 Assert.False(run.Shown(Add + "/DraggablePanel/UIGrid/enyuanFayanTipsItem0/ButtonJiejiao"));
             }
         }
+
+        /// <summary>
+        /// S3 (the badge), Y7, Y3, Y8: another player's request raises the relations badge and shows
+        /// in the letters; accepting it makes the two friends; the friend is listed, then deleted.
+        /// </summary>
+        [Fact]
+        public void AcceptedRequestMakesAFriend()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                StandIn.State.Role hero = run.Server.Accounts.ByName("alice").Role, rival = run.Server.Accounts.ByName("rival1").Role;
+                Assert.True(FriendReplies.AskFriend(run.Server, rival, hero));
+                run.RunUntil(() => run.Shown(BottomRight + "/enyuanUI/tishiLabel"));
+                Assert.Equal("1", run.Label(BottomRight + "/enyuanUI/tishiLabel"));
+
+                run.Click(BottomRight + "/enyuanUI");
+                run.RunUntil(() => run.Shown(Letters + "/Frienditem0"));
+                Assert.Equal("Rival1 asks to be your friend", run.Label(Letters + "/Frienditem0/GroupF/info/Label1"));
+                run.Click(Letters + "/Frienditem0/GroupF/ButtonAgree");
+                run.RunUntil(() => run.Shown(Letters + "/Frienditem0/GroupF/Label4"));
+                Assert.Equal("Accepted", run.Label(Letters + "/Frienditem0/GroupF/Label4"));
+                Assert.False(run.Shown(Letters + "/Frienditem0/GroupF/ButtonAgree"));
+                Assert.Contains(hero.Id, rival.Record.Friends);
+                run.RunUntil(() => !run.Find(BottomRight + "/enyuanUI/tishiLabel").activeSelf);
+
+                run.Click(Screen + "/Tab/FriendPanel");
+                run.RunUntil(() => run.Shown(Friends + "/FriendItem_0"));
+                Assert.Equal("Rival1", run.Label(Friends + "/FriendItem_0/info/LabelName"));
+                run.Click(Friends + "/FriendItem_0/ButtonDelete");
+                run.Click(Screen + "/DeleFriednTips/Buttondele");
+                run.RunUntil(() => run.Label(Message) == "Friend deleted");
+                Assert.Null(run.Find(Friends + "/FriendItem_0"));
+                Assert.Empty(rival.Record.Friends);
+                Assert.Empty(hero.Record.Friends);
+            }
+        }
+
+        /// <summary>
+        /// Y11-Y13: a friend's message waits unread in the list; the history shows it; a message
+        /// sent goes into the friend's record, and the friend's answer is pushed into the open talk.
+        /// </summary>
+        [Fact]
+        public void MessagesPassBetweenFriends()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                const string Talk = Screen + "/enyuanLiuyanTips";
+                StandIn.State.Role hero = run.Server.Accounts.ByName("alice").Role, rival = run.Server.Accounts.ByName("rival1").Role;
+                hero.Record.Friends.Add(rival.Id);
+                rival.Record.Friends.Add(hero.Id);
+                Assert.True(FriendReplies.SendMessage(run.Server, rival, hero, "Good day"));
+                run.Click(BottomRight + "/enyuanUI");
+                run.RunUntil(() => run.Shown(Letters + "/item0"));
+                run.Click(Screen + "/Tab/FriendPanel");
+                run.RunUntil(() => run.Shown(Friends + "/FriendItem_0/ButtonLiuyan/Label_num"));
+                Assert.Equal("1", run.Label(Friends + "/FriendItem_0/ButtonLiuyan/Label_num"));
+
+                run.Click(Friends + "/FriendItem_0/ButtonLiuyan");
+                run.RunUntil(() => run.Shown(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem0"));
+                Assert.Equal("Rival1", run.Label(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem0/info/LabelName"));
+                Assert.Equal("Good day", run.Label(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem0/info/Label1"));
+                Assert.Empty(hero.Record.Unread);
+
+                run.Type(Talk + "/Input", "Hello");
+                run.Click(Talk + "/ButtonFasong");
+                run.RunUntil(() => rival.Record.Messages(hero.Id).Count == 2);
+                Assert.Equal("Me", run.Label(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem1/info/LabelName"));
+                Assert.Equal("Hello", rival.Record.Messages(hero.Id)[1].Text);
+                Assert.Equal(1, rival.Record.Unread[hero.Id]);
+
+                Assert.True(FriendReplies.SendMessage(run.Server, rival, hero, "Farewell"));
+                run.RunUntil(() => run.Shown(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem"));
+                Assert.Equal("Farewell", run.Label(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem/info/Label1"));
+            }
+        }
+
+        /// <summary>
+        /// Y9, Y10: a friend's line-up opens on the disciple screen; a spar with the friend is
+        /// fought and won, and the relations screen comes back.
+        /// </summary>
+        [Fact]
+        public void FriendIsViewedAndSparred()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                StandIn.State.Role hero = run.Server.Accounts.ByName("alice").Role, rival = run.Server.Accounts.ByName("rival1").Role;
+                hero.Record.Friends.Add(rival.Id);
+                rival.Record.Friends.Add(hero.Id);
+                run.Click(BottomRight + "/enyuanUI");
+                run.RunUntil(() => run.Shown(Letters + "/item0"));
+                run.Click(Screen + "/Tab/FriendPanel");
+                run.RunUntil(() => run.Shown(Friends + "/FriendItem_0"));
+                run.Click(Friends + "/FriendItem_0/ButtonQiecuo");
+                // The fight hides the screens under UI, the message layer among them; the label
+                // still takes the message.
+                run.RunUntil(() => run.Label(Message) == "You won the spar", 3000);
+                run.RunUntil(() => run.Shown(Friends + "/FriendItem_0"));
+                run.Click(Friends + "/FriendItem_0/ButtonFind");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/diziAboutUI(Clone)/name"));
+                Assert.Equal("[238e23]Swordsman[-]", run.Label(GameRun.UI + "/diziAboutUI(Clone)/name"));
+            }
+        }
+
+        /// <summary>
+        /// S3: the server's announcement (the console line notice, here typed as the debug
+        /// command in the main screen's chat input) shows as a system message.
+        /// </summary>
+        [Fact]
+        public void AnnouncementShows()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                const string Input = "UI Root (2D)/Camera/BottomLeft/Panel(Clone)/Input";
+                run.Type(Input, "/send utf notice");
+                run.Click(Input + "/ButtonSend");
+                run.RunUntil(() => run.Shown(Message));
+                Assert.Equal("Announcement: the server restarts for maintenance at midnight", run.Label(Message));
+            }
+        }
     }
 }

@@ -188,7 +188,7 @@ namespace StandIn.Replies
         }
 
         /// <summary>[int role]. u8 n, n × HeroPlayerInfoVO.bytesReadForOtherHero: the friend's line-up.
-        /// Not a friend: the fault tishi.notFriend.</summary>
+        /// Not a friend: the fault tishi.notFriend (FriendResponse shows no fault).</summary>
         private static Reply View(Session s, Request r)
         {
             Role friend = Friend(s, r.Args.Int());
