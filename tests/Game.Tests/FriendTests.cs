@@ -38,8 +38,8 @@ namespace Game.Tests
 
         /// <summary>
         /// Y3-Y6: the friends' tab is empty; the add-friend panel lists the other players, and a
-        /// request to one goes into that player's record; the search finds a player by name (one
-        /// asked already shows as asked) and says when there is none.
+        /// request to one goes into that player's record, once; the search finds a player by name
+        /// (one asked already shows as asked) and says when there is none.
         /// </summary>
         [Fact]
         public void RequestGoesToTheOtherPlayer()
@@ -47,10 +47,7 @@ namespace Game.Tests
             using (GameRun run = GameRun.InTheGame())
             {
                 const string Add = Screen + "/AddFriednTips";
-                run.Click(BottomRight + "/enyuanUI");
-                run.RunUntil(() => run.Shown(Letters + "/item0"));
-                run.Click(Screen + "/Tab/FriendPanel");
-                run.RunUntil(() => run.Shown(Screen + "/FriendPanel/DraggablePanel"));
+                OpenFriends(run);
                 Assert.Null(run.Find(Friends + "/FriendItem_0"));
                 run.Click(Screen + "/FriendPanel/Sprite (enyuanDriection)");
                 run.RunUntil(() => run.Shown(Add + "/DraggablePanel/UIGrid/enyuanFayanTipsItem2"));
@@ -60,22 +57,30 @@ namespace Game.Tests
                 Assert.Equal("Friend request sent", run.Label(Message));
                 StandIn.State.Role rival = run.Server.Accounts.ByName("rival1").Role;
                 Assert.Equal("Hero asks to be your friend", rival.Record.FriendRequests.Single().Text);
+                run.Click(Add + "/ButtonReturn");
+                run.Click(Screen + "/FriendPanel/Sprite (enyuanDriection)");
+                run.RunUntil(() => run.Shown(Add + "/DraggablePanel/UIGrid/enyuanFayanTipsItem0/ButtonJiejiao"));
+                run.Click(Add + "/DraggablePanel/UIGrid/enyuanFayanTipsItem0/ButtonJiejiao");
+                run.RunUntil(() => run.Label(Message) == "The request could not be sent");
+                Assert.Single(rival.Record.FriendRequests);
 
-                run.Type(Add + "/Input", "Nobody");
-                run.Click(Add + "/ButtonSearch");
-                run.RunUntil(() => run.Label(Message) == "No such player");
                 run.Type(Add + "/Input", "Rival1");
                 run.Click(Add + "/ButtonSearch");
                 run.RunUntil(() => run.Find(Add + "/DraggablePanel/UIGrid/enyuanFayanTipsItem1") == null);
                 Assert.Equal("Rival1", run.Label(Add + "/DraggablePanel/UIGrid/enyuanFayanTipsItem0/info/LabelName"));
                 Assert.True(run.Shown(Add + "/DraggablePanel/UIGrid/enyuanFayanTipsItem0/Label"));
                 Assert.False(run.Shown(Add + "/DraggablePanel/UIGrid/enyuanFayanTipsItem0/ButtonJiejiao"));
+                Assert.Equal("The request could not be sent", run.Label(Message));
+                run.Type(Add + "/Input", "Nobody");
+                run.Click(Add + "/ButtonSearch");
+                run.RunUntil(() => run.Label(Message) == "No such player");
             }
         }
 
         /// <summary>
-        /// S3 (the badge), Y7, Y3, Y8: another player's request raises the relations badge and shows
-        /// in the letters; accepting it makes the two friends; the friend is listed, then deleted.
+        /// S3 (the badge), Y7, Y3, Y8: other players' requests raise the relations badge and show
+        /// in the letters; accepting one makes the two friends, rejecting one doesn't; the friend is
+        /// listed, then deleted.
         /// </summary>
         [Fact]
         public void AcceptedRequestMakesAFriend()
@@ -83,9 +88,10 @@ namespace Game.Tests
             using (GameRun run = GameRun.InTheGame())
             {
                 StandIn.State.Role hero = run.Server.Accounts.ByName("alice").Role, rival = run.Server.Accounts.ByName("rival1").Role;
+                StandIn.State.Role rival2 = run.Server.Accounts.ByName("rival2").Role;
                 Assert.True(FriendReplies.AskFriend(run.Server, rival, hero));
-                run.RunUntil(() => run.Shown(BottomRight + "/enyuanUI/tishiLabel"));
-                Assert.Equal("1", run.Label(BottomRight + "/enyuanUI/tishiLabel"));
+                Assert.True(FriendReplies.AskFriend(run.Server, rival2, hero));
+                run.RunUntil(() => run.Shown(BottomRight + "/enyuanUI/tishiLabel") && run.Label(BottomRight + "/enyuanUI/tishiLabel") == "2");
 
                 run.Click(BottomRight + "/enyuanUI");
                 run.RunUntil(() => run.Shown(Letters + "/Frienditem0"));
@@ -95,6 +101,10 @@ namespace Game.Tests
                 Assert.Equal("Accepted", run.Label(Letters + "/Frienditem0/GroupF/Label4"));
                 Assert.False(run.Shown(Letters + "/Frienditem0/GroupF/ButtonAgree"));
                 Assert.Contains(hero.Id, rival.Record.Friends);
+                run.Click(Letters + "/Frienditem1/GroupF/ButtonRepulse");
+                run.RunUntil(() => run.Shown(Letters + "/Frienditem1/GroupF/Label4"));
+                Assert.Equal("Rejected", run.Label(Letters + "/Frienditem1/GroupF/Label4"));
+                Assert.Empty(rival2.Record.Friends);
                 run.RunUntil(() => !run.Find(BottomRight + "/enyuanUI/tishiLabel").activeSelf);
 
                 run.Click(Screen + "/Tab/FriendPanel");
@@ -123,9 +133,7 @@ namespace Game.Tests
                 hero.Record.Friends.Add(rival.Id);
                 rival.Record.Friends.Add(hero.Id);
                 Assert.True(FriendReplies.SendMessage(run.Server, rival, hero, "Good day"));
-                run.Click(BottomRight + "/enyuanUI");
-                run.RunUntil(() => run.Shown(Letters + "/item0"));
-                run.Click(Screen + "/Tab/FriendPanel");
+                OpenFriends(run);
                 run.RunUntil(() => run.Shown(Friends + "/FriendItem_0/ButtonLiuyan/Label_num"));
                 Assert.Equal("1", run.Label(Friends + "/FriendItem_0/ButtonLiuyan/Label_num"));
 
@@ -160,9 +168,7 @@ namespace Game.Tests
                 StandIn.State.Role hero = run.Server.Accounts.ByName("alice").Role, rival = run.Server.Accounts.ByName("rival1").Role;
                 hero.Record.Friends.Add(rival.Id);
                 rival.Record.Friends.Add(hero.Id);
-                run.Click(BottomRight + "/enyuanUI");
-                run.RunUntil(() => run.Shown(Letters + "/item0"));
-                run.Click(Screen + "/Tab/FriendPanel");
+                OpenFriends(run);
                 run.RunUntil(() => run.Shown(Friends + "/FriendItem_0"));
                 run.Click(Friends + "/FriendItem_0/ButtonQiecuo");
                 // The fight hides the screens under UI, the message layer among them; the label
@@ -190,6 +196,17 @@ namespace Game.Tests
                 run.RunUntil(() => run.Shown(Message));
                 Assert.Equal("Announcement: the server restarts for maintenance at midnight", run.Label(Message));
             }
+        }
+
+        /// <summary>
+        /// Opens the relations screen (its letters come first) and its friends' tab.
+        /// </summary>
+        private static void OpenFriends(GameRun run)
+        {
+            run.Click(BottomRight + "/enyuanUI");
+            run.RunUntil(() => run.Shown(Letters + "/item0"));
+            run.Click(Screen + "/Tab/FriendPanel");
+            run.RunUntil(() => run.Shown(Screen + "/FriendPanel/DraggablePanel"));
         }
     }
 }
