@@ -1,6 +1,5 @@
 using System.Linq;
 using StandIn.Replies;
-using StandIn.State;
 using Xunit;
 
 namespace Game.Tests
@@ -157,8 +156,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Y9, Y10: a friend's line-up opens on the disciple screen; a spar with the friend is
-        /// fought and won, and the relations screen comes back.
+        /// Y9, Y10: a spar with the friend is fought and won, and the relations screen comes back;
+        /// a lost one (the console line lose) ends on the defeat screen, which leads back; the
+        /// friend's line-up opens on the disciple screen.
         /// </summary>
         [Fact]
         public void FriendIsViewedAndSparred()
@@ -174,6 +174,11 @@ namespace Game.Tests
                 // The fight hides the screens under UI, the message layer among them; the label
                 // still takes the message.
                 run.RunUntil(() => run.Label(Message) == "You won the spar", 3000);
+                run.RunUntil(() => run.Shown(Friends + "/FriendItem_0"));
+                run.Server.Command("lose");
+                run.Click(Friends + "/FriendItem_0/ButtonQiecuo");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/battleUI/combatFailureUI(Clone)/ButtonColse"), 3000);
+                run.Click(GameRun.UI + "/battleUI/combatFailureUI(Clone)/ButtonColse");
                 run.RunUntil(() => run.Shown(Friends + "/FriendItem_0"));
                 run.Click(Friends + "/FriendItem_0/ButtonFind");
                 run.RunUntil(() => run.Shown(GameRun.UI + "/diziAboutUI(Clone)/name"));
