@@ -59,7 +59,8 @@ namespace UnityEngine
         /// <summary>SendMessage's receiving end: true if the class has the method.</summary>
         internal bool Receive(string methodName, object value)
         {
-            MethodInfo m = EngineHost.FindMethod(GetType(), methodName, true);
+            // With no value, the overload without parameters where there is one.
+            MethodInfo m = (value == null ? EngineHost.FindMethod(GetType(), methodName, false) : null) ?? EngineHost.FindMethod(GetType(), methodName, true);
             if (m == null) return false;
             ParameterInfo[] ps = m.GetParameters();
             // Of overloads, the one whose parameter takes the value, else the one without parameters.
