@@ -28,8 +28,7 @@ public class LunJianMediator : Mediator
 	private GameObject luunjianBelvilixBaPanel;
 
 	/// <summary>
-	/// PureMVC delivers only the notifications named here, so REFRESH_LUNJIAN_ZHENGBA, though
-	/// handled below, never reaches this mediator unless it is added to this list.
+	/// PureMVC delivers only the notifications named here.
 	/// </summary>
 	public override List<string> ListNotificationInterests
 	{
@@ -42,6 +41,7 @@ public class LunJianMediator : Mediator
 			list.Add(LunjianFacadeCMD.AWARD_BACK);
 			list.Add(LunjianFacadeCMD.REFRESH_HONOR);
 			list.Add(LunjianFacadeCMD.REFRESH_LUNJIAN_COUNT);
+			list.Add(LunjianFacadeCMD.REFRESH_LUNJIAN_ZHENGBA);
 
 			list.Add(LunjianFacadeCMD.ENTER_KUAFU_STATE);
 			list.Add(LunjianFacadeCMD.KUAFU_UPDATE_PLAYER);

@@ -2,7 +2,8 @@
 // folder; its art and prefabs are missing, so Load gives:
 // - a TextAsset where a data file exists (the path with .txt, .xml, .bytes or no extension);
 // - a prefab built from a plain description where "<path>.prefab" exists: one line per object, "PATH: ITEM ...",
-//   PATH "." for the root or a child path "a/b", each ITEM a component class name, "tag=NAME" or "inactive";
+//   PATH "." for the root or a child path "a/b", each ITEM a component class name, "tag=NAME", "inactive" or
+//   "closed" (its children are only those the code adds: Find under it gives null for a missing one);
 //   lines starting with '#' are comments;
 // - else a blank placeholder: a GameObject, or a blank texture, clip or sound where the caller casts to one (the
 //   type is read from the cast after the call in the caller's code), or null where the caller wants a TextAsset.
@@ -74,6 +75,7 @@ namespace UnityEngine
                 {
                     if (item.StartsWith("tag=")) go.tag = item.Substring(4);
                     else if (item == "inactive") go.activeSelfField = false;
+                    else if (item == "closed") go.placeholder = false;
                     else if (EngineHost.FindType(item) is Type t) go.Add(t, true);
                     else Debug.LogError(file + ": no component class " + item);
                 }

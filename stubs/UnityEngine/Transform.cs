@@ -53,7 +53,8 @@ namespace UnityEngine
 
         static float Divide(float a, float b) { return b == 0 ? 0 : a / b; }
 
-        /// <summary>The child at that path ("a/b/c"); under a placeholder, a missing child is made blank.</summary>
+        /// <summary>The child at that path ("a/b/c"); under a placeholder, a missing child is made blank,
+        /// except a "(Clone)": only Instantiate makes those, so a screen that isn't open is not found.</summary>
         public Transform Find(string name)
         {
             Transform t = this;
@@ -62,7 +63,7 @@ namespace UnityEngine
                 Transform next = null;
                 foreach (Transform child in t.children)
                     if (child.name == part) { next = child; break; }
-                if (next == null && t.gameObject.placeholder)
+                if (next == null && t.gameObject.placeholder && !part.EndsWith("(Clone)"))
                     next = new GameObject(part, t, true, t.gameObject.isAsset).transform;
                 if (next == null) return null;
                 t = next;

@@ -25,8 +25,9 @@ public static class NGUITools
 		if (go == null) return null;
 		for (Transform t = go.transform; t != null; t = t.parent)
 		{
-			T comp = t.gameObject.GetComponent<T>();
-			if (comp != null) return comp;
+			// GetComponents: a search finds what is there; GetComponent would add one to missing art.
+			T[] comps = t.gameObject.GetComponents<T>();
+			if (comps.Length > 0) return comps[0];
 		}
 		return null;
 	}

@@ -1,0 +1,59 @@
+// Stand-in for the game's servers: a role's arena (lunjian) and cross-server arena state, kept
+// beside the player record: honour, matches, challenges left, the daily reward and the
+// champion rewards taken. No game rules: a challenge is one fewer, a claim is taken once.
+using System.Collections.Generic;
+
+namespace StandIn.State
+{
+    public sealed partial class PlayerRecord
+    {
+        /// <summary>Challenges a day, the arena's and the cross-server arena's.</summary>
+        public const int ArenaChallenges = 5;
+
+        public int ArenaHonor;
+        public int ArenaMatches;
+        public int ArenaWins;
+        public int ArenaChallengesLeft = ArenaChallenges;
+        /// <summary>Opponent lists asked for again (the arena's and the cross-server arena's).</summary>
+        public int ArenaRefreshes;
+        /// <summary>The day's rank reward is there to claim (LunJianInfoVO.isHasGetLJAward).</summary>
+        public bool ArenaAwardClaimable = true;
+        public int KuaFuChallengesLeft = ArenaChallenges;
+        /// <summary>Champion rewards taken, as "type_condition".</summary>
+        public readonly HashSet<string> ChampionAwardsTaken = new HashSet<string>();
+
+        /// <summary>Disciples in the line-up: config id and position (PlayerInfo.locDic).</summary>
+        public IEnumerable<DiscipleItem> LineUp()
+        {
+            foreach (DiscipleItem d in Disciples)
+            {
+                if (d.Loc > 0)
+                {
+                    yield return d;
+                }
+            }
+        }
+
+        /// <summary>The line-up's worth (shenjia): the disciples' prices.</summary>
+        public int LineUpWorth()
+        {
+            int sum = 0;
+            foreach (DiscipleItem d in LineUp())
+            {
+                sum += d.Config.ShenJia;
+            }
+            return sum;
+        }
+
+        /// <summary>The disciples as another player sees them: HeroPlayerInfoVO.bytesReadForOtherHero,
+        /// the same layout as the record's own.</summary>
+        public void WriteDisciplesForOthers(Wire.ByteWriter w)
+        {
+            w.Byte(Disciples.Count);
+            foreach (DiscipleItem d in Disciples)
+            {
+                WriteDisciple(w, d);
+            }
+        }
+    }
+}
