@@ -13,6 +13,7 @@ namespace Game.Tests
         private const string Rival = Arena + "/RivalPlayer/back0/labelPlayer1/Labelname";
         private const string KuaFu = GameRun.UI + "/KuaFuLunJianUI(Clone)";
         private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
+        private const string Result = GameRun.UI + "/battleUI/combatResultUI(Clone)";
 
         /// <summary>The arena's level (specialLimit 302).</summary>
         private const int ArenaLevel = 2;
@@ -149,6 +150,62 @@ namespace Game.Tests
                 run.RunUntil(() => run.Shown(ranking + "/Panel/UIGrid/LunJianitem3"));
                 Assert.Equal("Hero", run.Label(ranking + "/Panel/UIGrid/LunJianitem3/LabelName"));
                 Assert.Equal("Stand-in", run.Label(ranking + "/Panel/UIGrid/LunJianitem3/Server"));
+            }
+        }
+
+        /// <summary>
+        /// J3, J7, J10: a challenge fights the opponent to the result screen and back, one
+        /// challenge fewer; the player's row in the ranking then replays that fight, while a role
+        /// that hasn't fought has no report.
+        /// </summary>
+        [Fact]
+        public void AChallengeFightsAndLeavesAReport()
+        {
+            using (GameRun run = OpenArena())
+            {
+                run.Click(Arena + "/RivalPlayer/back0/1_model(Clone)");
+                run.Frames(1);
+                run.Click(Arena + "/luanjianPopup(Clone)/tiaozhan/Checkbox");
+                run.RunUntil(() => run.Shown(Result), 6000);
+                run.Click(Result + "/ButtonContinue");
+                run.RunUntil(() => run.Shown(Rival));
+                Assert.Equal("4", run.Label(Arena + "/BottomRight/LabelLeft"));
+
+                string ranking = GameRun.UI + "/lunjianpaihangUI(Clone)/Panel/UIGrid/";
+                run.Click(Arena + "/ButtonPaiMing");
+                run.RunUntil(() => run.Shown(ranking + "LunJianitem3"));
+                run.Click(ranking + "LunJianitem0/ButtonDetailed");
+                run.Frames(30);
+                Assert.False(run.Shown(Rival));
+                run.Click(ranking + "LunJianitem3/ButtonDetailed");
+                run.RunUntil(() => run.Shown(Rival), 6000);
+            }
+        }
+
+        /// <summary>
+        /// K3, K6: a cross-server challenge fights to its result screen and back, one challenge
+        /// fewer; the player's row in its ranking replays the fight.
+        /// </summary>
+        [Fact]
+        public void ACrossServerChallengeFightsAndLeavesAReport()
+        {
+            using (GameRun run = OpenArena())
+            {
+                run.Click(Arena + "/zhujiao/ButtonKuaFu");
+                run.RunUntil(() => run.Shown(KuaFu + "/RivalPlayer/back0/1_model(Clone)"));
+                run.Click(KuaFu + "/RivalPlayer/back0/1_model(Clone)");
+                run.Frames(1);
+                run.Click(KuaFu + "/luanjianPopup/tiaozhan/Checkbox");
+                run.RunUntil(() => run.Shown(Result), 6000);
+                run.Click(Result + "/ButtonColse");
+                run.RunUntil(() => run.Shown(KuaFu + "/BottomRight/LabelLeft"));
+                Assert.Equal("4", run.Label(KuaFu + "/BottomRight/LabelLeft"));
+
+                string ranking = GameRun.UI + "/KuaFuPaiHangUI(Clone)/Panel/UIGrid/";
+                run.Click(KuaFu + "/ButtonPaiMing");
+                run.RunUntil(() => run.Shown(ranking + "LunJianitem3"));
+                run.Click(ranking + "LunJianitem3/ButtonDetailed");
+                run.RunUntil(() => run.Shown(KuaFu + "/BottomRight/LabelLeft"), 6000);
             }
         }
     }

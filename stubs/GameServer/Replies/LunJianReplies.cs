@@ -21,10 +21,12 @@ namespace StandIn.Replies
         {
             d.On(12, 1, "LunJian Info", Info);
             d.On(12, 2, "LunJian PaiMing", PaiMing);
+            d.On(12, 3, "LunJian TiaoZhan", TiaoZhan);
             d.On(12, 4, "LunJian UpdatePlayer", UpdatePlayer);
             d.On(12, 5, "LunJian ZhengBa Award", ZhengBaAward);
             d.On(12, 6, "LunJian ViewXiangQing", ViewXiangQing);
             d.On(12, 7, "LunJian ZhengBa List", ZhengBaList);
+            d.On(12, 8, "LunJian ZhanBao", (s, r) => ZhanBao(s, r, 12, 8));
             d.On(12, 9, "LunJian Award", Award);
             d.On(54, 1, "KuaFuLunJian Open", (s, r) => Reply.Ok(KuaFuInfo(s)));
             d.On(54, 2, "KuaFuLunJian Refresh", (s, r) =>
@@ -32,8 +34,10 @@ namespace StandIn.Replies
                 s.Account.Role.Record.ArenaRefreshes++;
                 return Reply.Ok(KuaFuPlayers(s, new ByteWriter()));
             });
+            d.On(54, 3, "KuaFuLunJian Battle", KuaFuBattle);
             d.On(54, 4, "KuaFuLunJian ViewXiangQing", KuaFuViewXiangQing);
             d.On(54, 5, "KuaFuLunJian PaiHangBang", KuaFuPaiHangBang);
+            d.On(54, 7, "KuaFuLunJian ZhanBao", (s, r) => ZhanBao(s, r, -1, -1));
         }
 
         /// <summary>The ranking: every role, in the order of their ids.</summary>
@@ -140,6 +144,90 @@ namespace StandIn.Replies
             else
             {
                 o.Record.WriteDisciplesForOthers(w);
+            }
+            s.Push(w);
+            return null;
+        }
+
+        /// <summary>The player's line-up against the role's: the two sides, the turns, bool won,
+        /// u8 stars (LunJianServer.battleData's and KuaFuLunJianInfoResponse's shared head), kept
+        /// as the player's last report.</summary>
+        private static byte[] Challenge(Session s, Role o, bool won)
+        {
+            List<Fight.Fighter> left = Fight.LineUp(s.Account.Role.Record, s.Server.Tables);
+            List<Fight.Fighter> right = o == null ? new List<Fight.Fighter>() : Fight.LineUp(o.Record, s.Server.Tables);
+            ByteWriter w = new ByteWriter();
+            Fight.Side(w, s.Account.Role.Name, left);
+            Fight.Side(w, o == null ? "" : o.Name, right);
+            Fight.Turns(w, left, right, won);
+            w.Bool(won).Byte(won ? 3 : 0);
+            PlayerRecord rec = s.Account.Role.Record;
+            rec.ArenaReport = w.ToArray();
+            rec.ArenaMatches++;
+            rec.ArenaWins += won ? 1 : 0;
+            return rec.ArenaReport;
+        }
+
+        /// <summary>TiaoZhanCommand (12, 3, int level, int role id): a challenge is one fewer.
+        /// Sub 3 (battleData, LUN_JIAN_TIAO_ZHAN) reads the fight, then int exp, bool levelled,
+        /// int disciple exp, int money, the player's disciples {int id, long}, u8 awards; sub 11
+        /// (REFRESH_LUNJIAN_COUNT) the challenges left and a day's.</summary>
+        private static Reply TiaoZhan(Session s, Request r)
+        {
+            r.Args.Int();
+            Role o = s.Server.Accounts.RoleById(r.Args.Int());
+            PlayerRecord rec = s.Account.Role.Record;
+            bool won = Fight.PlayerWins(s.Server);
+            ByteWriter w = new ByteWriter().Byte(12).Byte(3).Raw(Challenge(s, o, won));
+            List<Fight.Fighter> left = Fight.LineUp(rec, s.Server.Tables);
+            w.Int(0).Bool(false).Int(0).Int(0).Byte(left.Count);
+            foreach (Fight.Fighter f in left)
+            {
+                w.Int(f.Id).Long(0);
+            }
+            w.Byte(0);
+            rec.ArenaChallengesLeft = System.Math.Max(0, rec.ArenaChallengesLeft - 1);
+            r.Note = (o == null ? "nobody" : o.Name) + ": " + (won ? "won" : "lost");
+            s.Push(w);
+            s.Push(new ByteWriter().Byte(12).Byte(11).Int(rec.ArenaChallengesLeft).Int(PlayerRecord.ArenaChallenges));
+            return null;
+        }
+
+        /// <summary>KuaFuLunJianInfoCommand Battle (54, 3, int id, int server, int role id): the
+        /// fight (battleData, KuaFU), no pets (two false flags), the player's index, its change and
+        /// the challenges left, then the opponents again (readPlayer); sub 14 pushes the count.</summary>
+        private static Reply KuaFuBattle(Session s, Request r)
+        {
+            r.Args.Int();
+            r.Args.Int();
+            Role o = s.Server.Accounts.RoleById(r.Args.Int());
+            PlayerRecord rec = s.Account.Role.Record;
+            bool won = Fight.PlayerWins(s.Server);
+            ByteWriter w = new ByteWriter().Raw(Challenge(s, o, won)).Bool(false).Bool(false);
+            rec.KuaFuChallengesLeft = System.Math.Max(0, rec.KuaFuChallengesLeft - 1);
+            w.Int(Ranking(s).IndexOf(s.Account.Role)).Int(0).Int(rec.KuaFuChallengesLeft);
+            r.Note = (o == null ? "nobody" : o.Name) + ": " + (won ? "won" : "lost");
+            s.Push(new ByteWriter().Byte(12).Byte(14).Int(rec.KuaFuChallengesLeft));
+            return Reply.Ok(KuaFuPlayers(s, w));
+        }
+
+        /// <summary>ZhanBaoCommand (12, 8, int report id) and KuaFuLunJianInfoCommand ZhanBao
+        /// (54, 7, int report id): a ranked role's last report (its id is the role's), read as bool
+        /// there is one, then the fight (LUN_JIAN_ZHAN_BAO); the arena's as push sub 8, the
+        /// cross-server arena's as the reply.</summary>
+        private static Reply ZhanBao(Session s, Request r, int module, int sub)
+        {
+            Role o = s.Server.Accounts.RoleById(r.Args.Int());
+            byte[] report = o == null ? null : o.Record.ArenaReport;
+            ByteWriter w = module < 0 ? new ByteWriter() : new ByteWriter().Byte(module).Byte(sub);
+            w.Bool(report != null);
+            if (report != null)
+            {
+                w.Raw(report);
+            }
+            if (module < 0)
+            {
+                return Reply.Ok(w);
             }
             s.Push(w);
             return null;

@@ -19,6 +19,8 @@ namespace StandIn.State
         /// <summary>The day's rank reward is there to claim (LunJianInfoVO.isHasGetLJAward).</summary>
         public bool ArenaAwardClaimable = true;
         public int KuaFuChallengesLeft = ArenaChallenges;
+        /// <summary>The last challenge's fight, as a report replays it (null: none yet).</summary>
+        public byte[] ArenaReport;
         /// <summary>Champion rewards taken, as "type_condition".</summary>
         public readonly HashSet<string> ChampionAwardsTaken = new HashSet<string>();
 
