@@ -137,14 +137,7 @@ namespace StandIn.Replies
         {
             Role o = s.Server.Accounts.RoleById(r.Args.Int());
             ByteWriter w = new ByteWriter().Byte(12).Byte(6).Bool(false);
-            if (o == null)
-            {
-                w.Byte(0);
-            }
-            else
-            {
-                o.Record.WriteDisciplesForOthers(w);
-            }
+            PlayerRecord.WriteDisciplesOf(w, o);
             s.Push(w);
             return null;
         }
@@ -357,14 +350,7 @@ namespace StandIn.Replies
             r.Args.Int();
             Role o = s.Server.Accounts.RoleById(r.Args.Int());
             ByteWriter w = new ByteWriter();
-            if (o == null)
-            {
-                w.Byte(0);
-            }
-            else
-            {
-                o.Record.WriteDisciplesForOthers(w);
-            }
+            PlayerRecord.WriteDisciplesOf(w, o);
             return Reply.Ok(w);
         }
 

@@ -47,14 +47,18 @@ namespace StandIn.State
             return sum;
         }
 
-        /// <summary>The disciples as another player sees them: HeroPlayerInfoVO.bytesReadForOtherHero,
-        /// the same layout as the record's own.</summary>
-        public void WriteDisciplesForOthers(Wire.ByteWriter w)
+        /// <summary>A role's disciples as another player sees them: byte n, n ×
+        /// HeroPlayerInfoVO.bytesReadForOtherHero, the same layout as the record's own; none for
+        /// no role.</summary>
+        public static void WriteDisciplesOf(Wire.ByteWriter w, Role o)
         {
-            w.Byte(Disciples.Count);
-            foreach (DiscipleItem d in Disciples)
+            w.Byte(o == null ? 0 : o.Record.Disciples.Count);
+            if (o != null)
             {
-                WriteDisciple(w, d);
+                foreach (DiscipleItem d in o.Record.Disciples)
+                {
+                    WriteDisciple(w, d);
+                }
             }
         }
     }
