@@ -272,10 +272,12 @@ public class lveduoControl : GUIControl
     }
 
     /// <summary>
-    /// Shows the raid's result dialog (its card flip or its try-again button).
+    /// Shows the raid's result dialog (its card flip or its try-again button) over this screen,
+    /// which the targets' list hid.
     /// </summary>
     public void BattleReslut(Dictionary dic)
     {
+        GUIManage.Instance.ShowRequestUI(gameObject);
         TanChuKuangControl.Instance.Show(TanChuKuangType.LveDuoInfo, dic);
     }
 }
