@@ -32,6 +32,8 @@ namespace StandIn
         public Accounts Accounts { get; } = new Accounts();
         public ConfigTables Tables { get; private set; }
         public Dispatch Dispatch { get; } = new Dispatch();
+        /// <summary>The world chat's last messages, each as the chat push writes it.</summary>
+        public List<byte[]> WorldChat { get; } = new List<byte[]>();
         /// <summary>Set by the console line `lose`: the next fight (State.Fight) is a loss.</summary>
         public volatile bool NextFightLost;
 
@@ -105,6 +107,15 @@ namespace StandIn
             }
         }
 
+        /// <summary>The open game-server connections (one a player in the game).</summary>
+        public List<Session> GameSessions()
+        {
+            lock (sessions)
+            {
+                return sessions.FindAll(x => x.Kind == "game" && x.Account != null);
+            }
+        }
+
         /// <summary>Pushes [module][sub] to every open game-server connection, e.g. (39, 1) kick,
         /// (39, 0) or (34, 0) logged in elsewhere. Returns how many got it.</summary>
         public int PushToGame(int module, int sub)
@@ -124,7 +135,8 @@ namespace StandIn
 
         /// <summary>A console line: kick, takeover and dinghao push those messages to the game
         /// connections; drop makes them go silent, as a lost link does (the client's ping then
-        /// finds it and reconnects); lose makes the next fight a loss. False for any other line.</summary>
+        /// finds it and reconnects); lose makes the next fight a loss; levelup raises their roles' level
+        /// by one. False for any other line.</summary>
         public bool Command(string line)
         {
             switch (line)
@@ -142,6 +154,12 @@ namespace StandIn
                 case "lose":
                     NextFightLost = true;
                     Log("lose: the next fight is a loss");
+                    return true;
+                case "levelup":
+                    lock (sessions)
+                    {
+                        sessions.FindAll(x => x.Kind == "game" && x.Account?.Role != null).ForEach(Replies.SchoolReplies.LevelUp);
+                    }
                     return true;
             }
             return false;

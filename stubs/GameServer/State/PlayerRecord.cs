@@ -18,15 +18,16 @@ namespace StandIn.State
             public int Num;
         }
 
-        public sealed class EquipItem
+        public sealed partial class EquipItem
         {
             public long OnlyId;
             public int EquipId;
+            /// <summary>The wearer's name (EquipVO2.name); empty while nobody wears it.</summary>
             public string Name;
             public string ChengZhang;
         }
 
-        public sealed class DiscipleItem
+        public sealed partial class DiscipleItem
         {
             public long Id;
             public ConfigTables.Disciple Config;
@@ -46,10 +47,11 @@ namespace StandIn.State
         public readonly List<DiscipleItem> Disciples = new List<DiscipleItem>();
 
         /// <summary>The record of a new role: the first three items (one each, slots 1..3) and the
-        /// first three pieces of equipment of the tables.</summary>
+        /// first three pieces of equipment of the tables, and three of the first gem.</summary>
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1)
         {
             PlayerRecord r = new PlayerRecord { Level = level };
+            r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
             {
                 r.Goods.Add(new GoodsItem { Loc = i + 1, Id = tables.Goods[i], Num = 1 });
@@ -57,9 +59,13 @@ namespace StandIn.State
             for (int i = 0; i < tables.Equips.Count && i < 3; i++)
             {
                 ConfigTables.Equip e = tables.Equips[i];
-                r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, Name = e.Name, ChengZhang = e.ChengZhang });
+                r.Equips.Add(new EquipItem { OnlyId = 100001 + i, EquipId = e.Id, ChengZhang = e.ChengZhang, Config = e });
             }
+            r.TakeFirstGems(tables);
             r.NewGoals(tables);
+            r.NewTasks(tables);
+            r.NewPets(tables);
+            r.TakeFirstSkillsAndSouls(tables);
             return r;
         }
 
@@ -106,7 +112,7 @@ namespace StandIn.State
             // bytesWriteForBaseInfo (with bytesWriteForUpLv)
             w.Int(role.Id).Utf(role.Name);
             w.Long(0).Int(Level).Int(1).Int(0);             // campWeiWang, campLv, maxDiZiLv, maxDiZiStrengthenLv
-            w.Long(Money).Long(YuanBao).Int(0);             // money, yuanBao, ShengWang
+            w.Long(Money).Long(YuanBao).Int(ShengWang);     // money, yuanBao, ShengWang
             w.Int(TiLi).Int(0).Int(AllTiLi);                // tiLi, nextTiLi, allTiLi
             w.Int(YuanQi).Int(0).Int(AllYuanQi);            // yuanQi, nextYuanQi, allYuanQi
             w.Utf(role.HeadId.ToString());                  // bytesWriteForHead
@@ -118,13 +124,9 @@ namespace StandIn.State
             w.Short(Equips.Count);
             foreach (EquipItem e in Equips)
             {
-                // EquipVO2: onlyId, equipId, lv, smaQuality, chushi, chengzhang, nextLv, money,
-                // three attribute lists, name, starLv, currentAdd, nextAdd, starTaoLv, starTaoAdd
-                w.Long(e.OnlyId).Int(e.EquipId).Short(1).Byte(0).Int(0).Utf(e.ChengZhang).Short(2).Int(0);
-                w.Byte(0).Byte(0).Byte(0);
-                w.Utf(e.Name).Int(0).Int(0).Int(0).Int(0).Int(0);
+                WriteEquip(w, e);
             }
-            w.Short(0);                                     // skills (HeroPlayerSkillVO)
+            WriteSkills(w);                                 // skills (HeroPlayerSkillVO)
             w.Short(0);                                     // formations (ZhenFaInfoVO)
             w.Long(0).Int(0);                               // nowZhenFaId, nowChuZhanShenJia
             w.Byte(0);                                      // equipment and skill slots
@@ -133,45 +135,45 @@ namespace StandIn.State
             {
                 WriteDisciple(w, d);
             }
-            w.Byte(0);                                      // hunPo
-            w.Int(0);                                       // big levels (BigLevelInfoVO)
+            WriteHunPo(w);                                  // hunPo
+            w.Int(BigLevels.Count);                         // big levels (BigLevelInfoVO)
+            BigLevels.ForEach(b => WriteBigLevel(w, b));
             w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
-            w.Byte(0).Byte(0);                              // hasChickenNum, hasYuanQiDanNum
+            w.Byte(ChickenNum).Byte(YuanQiDanNum);          // hasChickenNum, hasYuanQiDanNum
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
             w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
-            w.Byte(0);                                      // guide steps
-            w.Byte(0);                                      // chengJiu
-            w.Byte(0);                                      // meiRiRenWu
+            w.Byte(GuideSteps.Count);                       // guide steps
+            GuideSteps.ForEach(g => w.Byte(g));
+            WriteTasks(w);                                  // chengJiu, meiRiRenWu
             w.Int(0);                                       // YuanShen
             w.Byte(0);                                      // weiShou line-up
             w.Int(0);                                       // weiShou (weishouVO)
             w.Bool(false);
-            w.Int(0);                                       // bagua holes (zhuangbeikongmapVO)
-            w.Int(0);                                       // gems (baoshimapVO)
+            WriteHolesAndGems(w);                           // bagua holes, gems
             return w.ToArray();
         }
 
         /// <summary>HeroPlayerInfoVO.bytesRead: id, showId, btyesReadBase, skills, equipment, meridians,
         /// the four activated-fate lists (each led by its type byte, which the client stores back into
         /// YuanFenType, so the client's values are sent), then training.</summary>
-        private static void WriteDisciple(ByteWriter w, DiscipleItem d)
+        private void WriteDisciple(ByteWriter w, DiscipleItem d)
         {
             ConfigTables.Disciple c = d.Config;
             w.Long(d.Id).Int(c.Id);
-            w.Int(1).Int(0).Long(0).Long(100);              // lv, breakLv, exp, needExp
+            w.Int(d.Lv).Int(d.BreakLv).Long(d.Exp).Long(100); // lv, breakLv, exp, needExp
             w.Int(c.ShenJia);                               // price
             w.Int(c.ZhenQi).Int(c.ZhenQi);                  // nowZhenQi, maxZhenQi
             w.Int(c.QiXue).Int(c.WuLi).Int(c.NeiLi).Int(c.ShenFa).Int(c.FangYu);
             w.Int(c.MingZhong).Utf("0").Int(c.ShanBi).Utf("0").Int(c.BaoJi).Utf("0").Int(c.KangBao).Utf("0").Int(c.HuiXin).Utf("0");
             w.Byte(d.Loc);
-            w.Byte(0);                                      // skills
-            w.Byte(0);                                      // equipment
-            w.Byte(0);                                      // meridians
+            WriteDiscipleSkills(w, d);                      // skills
+            WriteWorn(w, d);                                // equipment
+            WriteMeridians(w, d);                           // meridians
             w.Byte(5).Byte(0);                              // YuanFenType.DIZI
             w.Byte(7).Byte(0);                              // YuanFenType.ZHUANGBEI
             w.Byte(6).Byte(0);                              // YuanFenType.JINENG
             w.Byte(4).Byte(0);                              // YuanFenType.ZHENFA
-            w.Int(0).Int(0).Byte(0);                        // xinQing, chengGongLv, training attributes
+            WriteTraining(w, Training(d.Id));               // xinQing, chengGongLv, training attributes
         }
 
         /// <summary>What JoinGameBackDCResponse reads: a zip whose one entry is named by the
