@@ -62,14 +62,18 @@ namespace StandIn.State
         public List<EquipItem> Worn(DiscipleItem d) => Equips.Where(e => e.WornBy == d.Id).ToList();
 
         /// <summary>The equipment of HeroPlayerInfoVO.bytesRead: u8 n, n × (int equipId, long onlyId,
-        /// short beishu).</summary>
-        private void WriteWorn(ByteWriter w, DiscipleItem d)
+        /// short beishu); forOthers: then short star level 0 (bytesReadForOtherHero).</summary>
+        private void WriteWorn(ByteWriter w, DiscipleItem d, bool forOthers = false)
         {
             List<EquipItem> worn = Worn(d);
             w.Byte(worn.Count);
             foreach (EquipItem e in worn)
             {
                 w.Int(e.EquipId).Long(e.OnlyId).Short(1);
+                if (forOthers)
+                {
+                    w.Short(0);
+                }
             }
         }
 

@@ -48,8 +48,7 @@ namespace StandIn.State
         }
 
         /// <summary>A role's disciples as another player sees them: byte n, n ×
-        /// HeroPlayerInfoVO.bytesReadForOtherHero, the same layout as the record's own; none for
-        /// no role.</summary>
+        /// HeroPlayerInfoVO.bytesReadForOtherHero; none for no role.</summary>
         public static void WriteDisciplesOf(Wire.ByteWriter w, Role o)
         {
             w.Byte(o == null ? 0 : o.Record.Disciples.Count);
@@ -57,7 +56,7 @@ namespace StandIn.State
             {
                 foreach (DiscipleItem d in o.Record.Disciples)
                 {
-                    WriteDisciple(w, d);
+                    o.Record.WriteDisciple(w, d, true);
                 }
             }
         }

@@ -155,8 +155,9 @@ namespace StandIn.State
 
         /// <summary>HeroPlayerInfoVO.bytesRead: id, showId, btyesReadBase, skills, equipment, meridians,
         /// the four activated-fate lists (each led by its type byte, which the client stores back into
-        /// YuanFenType, so the client's values are sent), then training.</summary>
-        private void WriteDisciple(ByteWriter w, DiscipleItem d)
+        /// YuanFenType, so the client's values are sent), then training; forOthers: as another player
+        /// reads it (bytesReadForOtherHero, whose equipment has a star level).</summary>
+        private void WriteDisciple(ByteWriter w, DiscipleItem d, bool forOthers = false)
         {
             ConfigTables.Disciple c = d.Config;
             w.Long(d.Id).Int(c.Id);
@@ -167,7 +168,7 @@ namespace StandIn.State
             w.Int(c.MingZhong).Utf("0").Int(c.ShanBi).Utf("0").Int(c.BaoJi).Utf("0").Int(c.KangBao).Utf("0").Int(c.HuiXin).Utf("0");
             w.Byte(d.Loc);
             WriteDiscipleSkills(w, d);                      // skills
-            WriteWorn(w, d);                                // equipment
+            WriteWorn(w, d, forOthers);                     // equipment
             WriteMeridians(w, d);                           // meridians
             w.Byte(5).Byte(0);                              // YuanFenType.DIZI
             w.Byte(7).Byte(0);                              // YuanFenType.ZHUANGBEI
