@@ -129,7 +129,7 @@ namespace StandIn.State
             WriteSkills(w);                                 // skills (HeroPlayerSkillVO)
             w.Short(0);                                     // formations (ZhenFaInfoVO)
             w.Long(0).Int(0);                               // nowZhenFaId, nowChuZhanShenJia
-            w.Byte(0);                                      // equipment and skill slots
+            WriteLineUp(w);                                 // the line-up's slots (locDic)
             w.Byte(Disciples.Count);
             foreach (DiscipleItem d in Disciples)
             {
@@ -141,7 +141,7 @@ namespace StandIn.State
             w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
             w.Byte(ChickenNum).Byte(YuanQiDanNum);          // hasChickenNum, hasYuanQiDanNum
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
-            w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
+            WriteTower(w);
             w.Byte(GuideSteps.Count);                       // guide steps
             GuideSteps.ForEach(g => w.Byte(g));
             WriteTasks(w);                                  // chengJiu, meiRiRenWu

@@ -1,0 +1,73 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The challenge tower (O) against the stand-in. Its panel is a pane of the adventure hall
+    /// (issue 19), so the tests send what that pane's buttons send: YongChuangPanel's YongChuang
+    /// (the climb) and PaiHangBang (the ranking).
+    /// </summary>
+    public class YongChuangTests
+    {
+        private const string Tower = GameRun.UI + "/MojiaoUI2(Clone)";
+        private const string Ranking = GameRun.UI + "/MojiaopaihangUI(Clone)";
+
+        /// <summary>The player's record with a fourth disciple in the line-up, as the climb needs.</summary>
+        private static GameRun WithFourDisciples()
+        {
+            StandIn.State.ConfigTables.Disciple spearman = new StandIn.State.ConfigTables.Disciple { Id = 10004, QiXue = 100, WuLi = 20, NeiLi = 20 };
+            return GameRun.InTheGame(role => role.Record.Disciples.Add(new StandIn.State.PlayerRecord.DiscipleItem { Id = 200004, Config = spearman, Loc = 4 }));
+        }
+
+        private static void Pane(string button)
+        {
+            new GameObject("MojiaoUI").AddComponent<YongChuangPanel>().SendMessage(button, SendMessageOptions.RequireReceiver);
+        }
+
+        /// <summary>
+        /// O1, O3, O7: with fewer than four in the line-up the climb is refused; with four the
+        /// floor's opponents show, a fight won is the next floor and its stars (pushed to the
+        /// player's record), through the tower's result screen.
+        /// </summary>
+        [Fact]
+        public void TheClimbFightsTheFloorsOpponents()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                Pane("YongChuang");
+                Assert.Equal(FountController.instance.getInfo(FountController.instance.zhishaoshangzhensiren), run.Label(GameRun.UI + "/systeminfo(Clone)/label"));
+            }
+            using (GameRun run = WithFourDisciples())
+            {
+                Pane("YongChuang");
+                run.RunUntil(() => run.Shown(Tower + "/group/Label12") && KindUtil.GetHeroInfo().chuang.guanQia != null);
+                Assert.Equal("0", run.Label(Tower + "/group/Label12"));
+                run.Frames(60);
+                run.Click(Tower + "/Button2");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/battleUI/MojiaoUI3(Clone)/group/BeiShu"), 6000);
+                Assert.Equal("X2", run.Label(GameRun.UI + "/battleUI/MojiaoUI3(Clone)/group/BeiShu"));
+                Assert.Equal(2, KindUtil.GetHeroInfo().chuang.nowGuanQian);
+                Assert.Equal(2, KindUtil.GetHeroInfo().chuang.nowStar);
+            }
+        }
+
+        /// <summary>
+        /// O5, O6: the ranking lists every role by its best floor; a row's player shows his
+        /// disciples.
+        /// </summary>
+        [Fact]
+        public void TheRankingListsTheClimbersAndShowsOne()
+        {
+            using (GameRun run = GameRun.InTheGame(role => role.Record.TowerBestFloor = 5))
+            {
+                Pane("PaiHangBang");
+                run.RunUntil(() => run.Shown(Ranking + "/Panel/UIGrid/3/info/LabelName"));
+                Assert.Equal("Hero", run.Label(Ranking + "/Panel/UIGrid/0/info/LabelName"));
+                Assert.Equal("5", run.Label(Ranking + "/Panel/UIGrid/0/info/lvNum"));
+                run.Click(Ranking + "/Panel/UIGrid/1/ButtonLook");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/diziAboutUI(Clone)/name"));
+            }
+        }
+    }
+}
