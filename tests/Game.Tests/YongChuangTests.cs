@@ -14,10 +14,14 @@ namespace Game.Tests
         private const string Ranking = GameRun.UI + "/MojiaopaihangUI(Clone)";
 
         /// <summary>The player's record with a fourth disciple in the line-up, as the climb needs.</summary>
-        private static GameRun WithFourDisciples()
+        private static GameRun WithFourDisciples(System.Action<StandIn.State.Role> setup = null)
         {
             StandIn.State.ConfigTables.Disciple spearman = new StandIn.State.ConfigTables.Disciple { Id = 10004, QiXue = 100, WuLi = 20, NeiLi = 20 };
-            return GameRun.InTheGame(role => role.Record.Disciples.Add(new StandIn.State.PlayerRecord.DiscipleItem { Id = 200004, Config = spearman, Loc = 4 }));
+            return GameRun.InTheGame(role =>
+            {
+                role.Record.Disciples.Add(new StandIn.State.PlayerRecord.DiscipleItem { Id = 200004, Config = spearman, Loc = 4 });
+                setup?.Invoke(role);
+            });
         }
 
         private static void Pane(string button)
@@ -49,6 +53,27 @@ namespace Game.Tests
                 Assert.Equal("X2", run.Label(GameRun.UI + "/battleUI/MojiaoUI3(Clone)/group/BeiShu"));
                 Assert.Equal(2, KindUtil.GetHeroInfo().chuang.nowGuanQian);
                 Assert.Equal(2, KindUtil.GetHeroInfo().chuang.nowStar);
+            }
+        }
+
+        /// <summary>
+        /// O4: after a try used, back on floor 1, the sweep takes the climb back up to the best
+        /// floor and the screen shows its tips.
+        /// </summary>
+        [Fact]
+        public void TheSweepGoesBackToTheBestFloor()
+        {
+            using (GameRun run = WithFourDisciples(role =>
+            {
+                role.Record.TowerTriesUsed = 1;
+                role.Record.TowerBestFloor = 3;
+            }))
+            {
+                Pane("YongChuang");
+                run.RunUntil(() => run.Shown(Tower + "/ButtonSaoDang"));
+                run.Click(Tower + "/ButtonSaoDang");
+                run.RunUntil(() => run.Shown(Tower + "/Tips"));
+                Assert.Equal(3, KindUtil.GetHeroInfo().chuang.nowGuanQian);
             }
         }
 
