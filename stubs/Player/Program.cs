@@ -2,6 +2,9 @@
 // or the class named as its argument), runs frames at the engine's pace, and takes typed lines on standard input as a
 // person's hands and eyes:
 //   click PATH        press and release the object at that hierarchy path, as NGUI's camera does
+//   drag PATH TARGET  press the object at PATH, drag it and release it over the object at TARGET, as NGUI's camera
+//                     sends it: OnPress(true) and OnDrag to the pressed object, OnDrop(pressed) to the target,
+//                     OnPress(false) to the pressed object
 //   type PATH TEXT    set the text of the input field there
 //   wait N            run N frames
 //   show [PATH]       print the active hierarchy (under PATH, or all of it) with the labels' and inputs' text
@@ -66,6 +69,9 @@ static class Program
             case "click":
                 Click(rest);
                 return;
+            case "drag":
+                Drag(rest);
+                return;
             case "type":
                 Type(rest);
                 return;
@@ -80,7 +86,7 @@ static class Program
                 EngineHost.QuitRequested = true;
                 return;
             default:
-                Console.WriteLine("error: unknown command '" + command + "' (click, type, wait, show, quit)");
+                Console.WriteLine("error: unknown command '" + command + "' (click, drag, type, wait, show, quit)");
                 return;
         }
     }
@@ -89,17 +95,46 @@ static class Program
     /// An object whose collider is switched off can't be touched.</summary>
     static void Click(string path)
     {
-        GameObject go = Lookup(path);
+        GameObject go = Touchable(path);
         if (go == null) return;
-        foreach (Collider c in go.GetComponents<Collider>())
-            if (!c.enabled)
-            {
-                Console.WriteLine("error: '" + path + "' can't be clicked now (its collider is off)");
-                return;
-            }
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>What NGUI's camera sends for a drag and drop: OnPress(true), then OnDrag with the move to the pressed
+    /// object, OnDrop(pressed) to the object under the release, OnPress(false) to the pressed object. The line is
+    /// cut at the first space where both sides name an object.</summary>
+    static void Drag(string rest)
+    {
+        for (int cut = rest.IndexOf(' '); cut > 0; cut = rest.IndexOf(' ', cut + 1))
+        {
+            if (Find(rest.Substring(0, cut)) == null || Find(rest.Substring(cut + 1).Trim()) == null) continue;
+            GameObject go = Touchable(rest.Substring(0, cut));
+            GameObject target = go == null ? null : Touchable(rest.Substring(cut + 1).Trim());
+            if (target == null) return;
+            Vector3 move = target.transform.position - go.transform.position;
+            go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnDrag", new Vector2(move.x, move.y), SendMessageOptions.DontRequireReceiver);
+            target.SendMessage("OnDrop", go, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            return;
+        }
+        Console.WriteLine("error: drag takes two paths of objects (drag PATH TARGET)");
+    }
+
+    /// <summary>An active object at that path that a touch can reach (its colliders on), or an error line.</summary>
+    static GameObject Touchable(string path)
+    {
+        GameObject go = Lookup(path);
+        if (go == null) return null;
+        foreach (Collider c in go.GetComponents<Collider>())
+            if (!c.enabled)
+            {
+                Console.WriteLine("error: '" + path + "' can't be touched now (its collider is off)");
+                return null;
+            }
+        return go;
     }
 
     /// <summary>The path is the longest start of the line that names an input field; the rest is the text.</summary>

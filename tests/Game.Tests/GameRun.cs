@@ -140,6 +140,22 @@ namespace Game.Tests
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         }
 
+        /// <summary>
+        /// What NGUI's camera sends for a drag and drop from one object to another, as the player's drag.
+        /// </summary>
+        public void Drag(string path, string target)
+        {
+            GameObject go = Find(path);
+            GameObject to = Find(target);
+            Assert.True(go != null && go.activeInHierarchy, "nothing to drag at " + path);
+            Assert.True(to != null && to.activeInHierarchy, "nothing to drop on at " + target);
+            Vector3 move = to.transform.position - go.transform.position;
+            go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnDrag", new Vector2(move.x, move.y), SendMessageOptions.DontRequireReceiver);
+            to.SendMessage("OnDrop", go, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        }
+
         public void Type(string path, string text)
         {
             Find(path).GetComponent<UIInput>().text = text;
