@@ -115,7 +115,7 @@ public class weishouResponse : BaseResponse
 
                 Log.log("dll  交换位置····_d>>>>" + dictionary);
 
-                Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("WEISHOU_UPDATE", dictionary);
+                Facade.GetInstance("WeiShou_Facade").SendNotification("WEISHOU_UPDATE", dictionary);
                 break;
         }
         

@@ -104,7 +104,7 @@ internal class weishouServer : com.game.net.IService
                 SuccessData["data"]=OPPEN;
 
                 Log.log("推送》》》》》》》》》》》打开位置：：："+infoVO5.index);
-                Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("WEISHOU_UPDATE", SuccessData);
+                Facade.GetInstance("WeiShou_Facade").SendNotification("WEISHOU_UPDATE", SuccessData);
                 break;
         }
     }

@@ -2,7 +2,9 @@
 // folder; its art and prefabs are missing, so Load gives:
 // - a TextAsset where a data file exists (the path with .txt, .xml, .bytes or no extension);
 // - a prefab built from a plain description where "<path>.prefab" exists: one line per object, "PATH: ITEM ...",
-//   PATH "." for the root or a child path "a/b", each ITEM a component class name, "tag=NAME" or "inactive";
+//   PATH "." for the root or a child path "a/b", each ITEM a component class name, "tag=NAME", "inactive" or "whole"
+//   (the object is described whole: it keeps Unity's rules, so Find and GetComponent on it answer null for a child
+//   or component that no line names);
 //   lines starting with '#' are comments;
 // - else a blank placeholder: a GameObject, or a blank texture, clip or sound where the caller casts to one (the
 //   type is read from the cast after the call in the caller's code), or null where the caller wants a TextAsset.
@@ -63,6 +65,7 @@ namespace UnityEngine
         static GameObject BuildPrefab(string name, string file)
         {
             var root = new GameObject(name, null, true, true);
+            var whole = new List<GameObject>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 string line = raw.Trim();
@@ -74,10 +77,12 @@ namespace UnityEngine
                 {
                     if (item.StartsWith("tag=")) go.tag = item.Substring(4);
                     else if (item == "inactive") go.activeSelfField = false;
+                    else if (item == "whole") whole.Add(go);
                     else if (EngineHost.FindType(item) is Type t) go.Add(t, true);
                     else Debug.LogError(file + ": no component class " + item);
                 }
             }
+            foreach (GameObject go in whole) go.placeholder = false;
             return root;
         }
 

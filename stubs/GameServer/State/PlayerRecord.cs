@@ -124,9 +124,7 @@ namespace StandIn.State
                 w.Utf(e.Name).Int(0).Int(0).Int(0).Int(0).Int(0);
             }
             w.Short(0);                                     // skills (HeroPlayerSkillVO)
-            w.Short(0);                                     // formations (ZhenFaInfoVO)
-            w.Long(0).Int(0);                               // nowZhenFaId, nowChuZhanShenJia
-            w.Byte(0);                                      // equipment and skill slots
+            WriteFormations(w);                             // formations, nowZhenFaId, nowChuZhanShenJia, line-up
             w.Byte(Disciples.Count);
             foreach (DiscipleItem d in Disciples)
             {
@@ -142,8 +140,7 @@ namespace StandIn.State
             w.Byte(0);                                      // chengJiu
             w.Byte(0);                                      // meiRiRenWu
             w.Int(0);                                       // YuanShen
-            w.Byte(0);                                      // weiShou line-up
-            w.Int(0);                                       // weiShou (weishouVO)
+            WriteBeasts(w);                                 // weiShou slots and weiShou (weishouVO)
             w.Bool(false);
             w.Int(0);                                       // bagua holes (zhuangbeikongmapVO)
             w.Int(0);                                       // gems (baoshimapVO)
