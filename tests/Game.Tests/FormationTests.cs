@@ -171,7 +171,7 @@ namespace Game.Tests
                 run.RunUntil(() => run.Label(Message) == "Upgraded");
                 Assert.Equal("2", run.Label(M + "/Weishou/Right/LV2"));
 
-                // The next level costs two souls, which the bag's count doesn't exceed.
+                // One soul is left, fewer than the next level's two.
                 run.Click(M + "/Weishou/Right/tisheng");
                 Assert.Equal("Too few beast souls", run.Label(Message));
             }

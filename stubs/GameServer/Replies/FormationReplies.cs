@@ -2,7 +2,8 @@
 // 9/3, then ZhenFaServer 3 and the combat power, ZhenFaBagServer 10), the formation in use
 // (ZHENFA_ZHUANGBEI 15/2, then ZhenFaBagServer 4), a formation's level-up (ZHENFA_LEVELUP 15/1, then
 // ZhenFaBagServer 2 and 3), the guardian beasts (WEISHOU_K 56/1, 2, 3, 8, with weishouServer 5 for
-// each beast that moves) and the companion slots (9/30, 31, 32), each in the layout its reader reads.
+// each beast that moves and GoodsBagServer 1 for the souls an upgrade takes) and the companion slots
+// (9/30, 31, 32), each in the layout its reader reads.
 using StandIn.State;
 using StandIn.Tcp;
 using StandIn.Wire;
@@ -157,8 +158,9 @@ namespace StandIn.Replies
         }
 
         /// <summary>WeiShouCommand weishoushengji: long only id, int id. One level more for the cost
-        /// of the weishoushengji row of that level ("item_count": beast 110 pays the second column);
-        /// too few souls is a fault. Reply: bool true, weishouVO.</summary>
+        /// of the weishoushengji row of that level ("item_count": beast 110 pays the second column),
+        /// the souls' new count pushed (GoodsBagServer 1, GoodsVO); too few souls is a fault. Reply:
+        /// bool true, weishouVO.</summary>
         private static Reply BeastUp(Session s, Request r)
         {
             long onlyId = r.Args.Long();
@@ -183,6 +185,7 @@ namespace StandIn.Replies
                 return Reply.Fault("weishouhunpobuzu");
             }
             soul.Num -= price;
+            s.Push(new ByteWriter().Byte(16).Byte(1).Short(soul.Loc).Int(soul.Id).Short(soul.Num));
             b.Level++;
             r.Note = "beast " + onlyId + " to level " + b.Level;
             return Reply.Ok(PlayerRecord.WriteBeast(new ByteWriter().Bool(true), b));
