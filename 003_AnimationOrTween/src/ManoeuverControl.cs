@@ -99,35 +99,6 @@ public class ManoeuverControl : GUIControl
     bool isbl;
 
     /// <summary>
-    /// The screen's wiring, as its prefab holds it: the tab strip starts on the line-up and each
-    /// tab button switches it; a line-up slot opens the candidate list and a beast slot the beast
-    /// list; both kinds of slot take a dropped item and report it to DragFinish.
-    /// </summary>
-    protected override void Awake()
-    {
-        Transform tab = this.transform.Find("Tab");
-        tab.GetComponent<TabComponent>().currentUIName = "BuZhen";
-        for (int i = 0; i < tab.childCount; i++)
-        {
-            SetButton(tab.GetChild(i), tab.gameObject, "ChangeUI");
-        }
-        for (int i = 1; i <= 7; i++)
-        {
-            SetButton(this.transform.Find("BuZhen/Left/" + i), this.gameObject, "ShangZhen");
-            SetButton(this.transform.Find("Weishou/Left/" + i), this.gameObject, "onclik");
-            this.transform.Find("BuZhen/Left/" + i).GetComponent<DragResult>().trans = this.transform;
-            this.transform.Find("Weishou/Left/" + i).GetComponent<DragResult>().trans = this.transform;
-        }
-    }
-
-    void SetButton(Transform button, GameObject target, string functionName)
-    {
-        UIButtonMessage message = button.GetComponent<UIButtonMessage>();
-        message.target = target;
-        message.functionName = functionName;
-    }
-
-    /// <summary>
     /// 数据初始化
     /// </summary>
     protected override void InitData()
@@ -1227,7 +1198,6 @@ public class ManoeuverControl : GUIControl
                 loc.Add(vo.showId);
                 guiItem.GameProperty = loc;
                 child.FindChild("info/diziShangZhenUI").GetComponent<UIButtonMessage>().target = this.gameObject;
-                child.FindChild("info/diziShangZhenUI").GetComponent<UIButtonMessage>().functionName = "ShangZhenClick";
                 child.FindChild("info/diziHuanRenUI").gameObject.SetActive(false);
             }
             else
@@ -1238,7 +1208,6 @@ public class ManoeuverControl : GUIControl
                 loc.Add(vo.showId);
                 guiItem.GameProperty = loc;
                 child.FindChild("info/diziHuanRenUI").GetComponent<UIButtonMessage>().target = this.gameObject;
-                child.FindChild("info/diziHuanRenUI").GetComponent<UIButtonMessage>().functionName = "HuanRenClick";
                 child.FindChild("info/diziShangZhenUI").gameObject.SetActive(false);
             }
         }

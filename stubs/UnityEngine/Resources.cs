@@ -89,8 +89,8 @@ namespace UnityEngine
         }
 
         /// <summary>"Component.field=value": a value the missing prefab set in its inspector (a string, number, bool or
-        /// enum field of a component listed before it on that object, or a GameObject field given as a path in the
-        /// prefab, "." for its root).</summary>
+        /// enum field of a component listed before it on that object, or a GameObject or component field given as a path
+        /// in the prefab, "." for its root).</summary>
         static void SetField(GameObject root, GameObject go, string item, string file)
         {
             int dot = item.IndexOf('.'), eq = item.IndexOf('=');
@@ -103,6 +103,7 @@ namespace UnityEngine
             }
             string v = item.Substring(eq + 1);
             if (f.FieldType == typeof(GameObject)) f.SetValue(c, v == "." ? root : root.transform.Find(v).gameObject);
+            else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, (v == "." ? root : root.transform.Find(v).gameObject).GetComponent(f.FieldType));
             else f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
 
