@@ -165,7 +165,7 @@ namespace Game.Tests
             using (GameRun run = Screen(role =>
             {
                 BeastInSlot1(role);
-                role.Record.Goods.Add(new PlayerRecord.GoodsItem { Loc = 4, Id = 11000030, Num = 2 });
+                role.Record.Goods.Add(new PlayerRecord.GoodsItem { Loc = role.Record.Goods.Count + 1, Id = 11000030, Num = 2 });
             }))
             {
                 OpenTab(run, "Weishou");
