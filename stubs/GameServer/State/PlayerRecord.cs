@@ -127,9 +127,7 @@ namespace StandIn.State
                 WriteEquip(w, e);
             }
             WriteSkills(w);                                 // skills (HeroPlayerSkillVO)
-            w.Short(0);                                     // formations (ZhenFaInfoVO)
-            w.Long(0).Int(0);                               // nowZhenFaId, nowChuZhanShenJia
-            w.Byte(0);                                      // equipment and skill slots
+            WriteFormations(w);                             // formations, nowZhenFaId, nowChuZhanShenJia, line-up
             w.Byte(Disciples.Count);
             foreach (DiscipleItem d in Disciples)
             {
@@ -146,8 +144,7 @@ namespace StandIn.State
             GuideSteps.ForEach(g => w.Byte(g));
             WriteTasks(w);                                  // chengJiu, meiRiRenWu
             w.Int(0);                                       // YuanShen
-            w.Byte(0);                                      // weiShou line-up
-            w.Int(0);                                       // weiShou (weishouVO)
+            WriteBeasts(w);                                 // weiShou slots and weiShou (weishouVO)
             w.Bool(false);
             WriteHolesAndGems(w);                           // bagua holes, gems
             return w.ToArray();
