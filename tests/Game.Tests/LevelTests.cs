@@ -21,7 +21,7 @@ namespace Game.Tests
 
         /// <summary>
         /// B1-B4, P1: the map's node opens the big level; stage 101 plays its scripted battle
-        /// (virtrualBattal), 102 the server's; each won stage shows its money and opens the next; with the line at full stars the noodle card shows, the tutorial step it points
+        /// (virtrualBattal), 102 the server's with its in-fight story (zhandouneijuqing), two taps; each won stage shows its money and opens the next; with the line at full stars the noodle card shows, the tutorial step it points
         /// at is saved on the server, and the next big level is on the map.
         /// </summary>
         [Fact]
@@ -41,7 +41,13 @@ namespace Game.Tests
                 Assert.True(run.Shown(Cards + "/101/Panel/Checkbox3/Checkmark"));
                 Assert.Equal("25/30", run.Label(Stages + "/info/Label4"));
 
-                Assert.Equal("Bandit Camp", Fight(run, 102, Result));
+                string story = "UI Root (2D)/Camera/Anchor/juqingduihuaPrefab(Clone)";
+                Assert.Equal("Bandit Camp", Fight(run, 102, story));
+                Assert.Equal("Halt, bandits!", run.Label(story + "/Left/Label"));
+                run.Click(story);
+                Assert.Equal("This camp is ours.", run.Label(story + "/Right/Label"));
+                run.Click(story);
+                run.RunUntil(() => run.Shown(Result), 6000);
                 run.Click(Result + "/ButtonContinue");
                 run.RunUntil(() => run.Shown(Cards + "/1_1/Button"));
                 Assert.Equal("6/6", run.Label(Cards + "/1_1/xingShu"));
