@@ -53,7 +53,8 @@ namespace StandIn.Replies
             ConfigTables tables = s.Server.Tables;
             PlayerRecord record = s.Account.Role.Record;
             string[] row = tables.Table("xiaoGuanQia", 29).First(c => c[0] == small.ToString());
-            PlayerRecord.Stage stage = record.Line(big, type)?.Stages.FirstOrDefault(x => x.Id == small) ?? PlayerRecord.NewStage(small, tables);
+            PlayerRecord.Stage reached = record.Line(big, type)?.Stages.FirstOrDefault(x => x.Id == small);
+            PlayerRecord.Stage stage = reached ?? PlayerRecord.NewStage(small, tables);
             List<Fight.Fighter> left = Fight.LineUp(record, tables);
             List<int> ids = new List<int>();
             for (int i = 8; i <= 14; i++)
@@ -79,7 +80,10 @@ namespace StandIn.Replies
             {
                 record.Money += stage.Money;
                 stage.Stars = 3;
-                OpenNext(s, record, big, type, small);
+                if (reached != null)
+                {
+                    OpenNext(s, record, big, type, small);
+                }
             }
             r.Note = "stage " + big + "/" + small + " (" + type + "): " + (won ? "won" : "lost");
             return Reply.Ok(w);
