@@ -198,7 +198,8 @@ namespace Game.Tests
 
         /// <summary>
         /// A piece put on a disciple, as the disciple screens send it, then taken off: the
-        /// disciple's equipment and the equipment screen's wearer follow the server.
+        /// disciple's equipment and the equipment screen's wearer follow the server; taking off
+        /// what the disciple no longer wears is the server's fault.
         /// </summary>
         [Fact]
         public void PutOnAndTakeOffFollowTheServer()
@@ -215,6 +216,8 @@ namespace Game.Tests
                 Wear(dizi, boots, "ZHUANGBEI_UNLOAD");
                 run.RunUntil(() => dizi.equip.Count == 0);
                 Assert.Equal("", KindUtil.GetHeroInfo().equipList[boots.onlyId].name);
+                Wear(dizi, boots, "ZHUANGBEI_UNLOAD");
+                run.RunUntil(() => run.Label(Message) == "No such equipment");
             }
         }
 
@@ -235,6 +238,10 @@ namespace Game.Tests
         {
             GameRun run = GameRun.InTheGame(setup);
             ClearPushedGems();
+            // The star costs as the table has them: the tables load once per process, and another
+            // test sets a row by hand.
+            XingCostConfigData.getSelf().dataDic.Clear();
+            XingCostConfigData.getSelf().Init(ConfigLoader.GetLoadTxt("config/shengXingCost"));
             run.Click(EquipButton);
             run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_0/info"));
             run.Click(Page + "/EquipAboutUI_0/info/forgePanel");
