@@ -15,6 +15,11 @@ public class NumberTipsControl : MonoBehaviour {
 	private int siglePrice=-1;
 	
 	private Action<int> wAction;
+
+	void Awake()
+	{
+		UIEventListener.Get(transform.Find("ButtonQueDing").gameObject).onClick = go => queDing();
+	}
 	
 	/// <summary>
 	/// Starts at quantity 1 with total = single price; whenQueDing receives the confirmed amount.

@@ -29,6 +29,24 @@ public class StoreControl : GUIControl
 	private string CachedGoodsName = string.Empty;
 	private int CachedGoodsId = -1;
 	private int CachedTotalNumber = -1;
+
+	/// <summary>
+	/// Wires the screen's own buttons to the methods they call.
+	/// </summary>
+	protected override void Awake()
+	{
+		foreach (string tab in new string[] { "RecruitPanel", "GiftsPanel", "StorePanel" })
+		{
+			UIEventListener.Get(transform.Find("Tab/" + tab).gameObject).onClick = Tab;
+		}
+		for (int i = 1; i < 4; i++)
+		{
+			UIEventListener.Get(transform.Find("RecruitPanel/ButtonRecruit" + i).gameObject).onClick = clickRecruit;
+		}
+		UIEventListener.Get(transform.Find("ButtonChongzhi").gameObject).onClick = go => showCZ();
+		UIEventListener.Get(transform.Find("ButtonVip").gameObject).onClick = go => showVip();
+		UIEventListener.Get(transform.Find("ButtonClose").gameObject).onClick = go => Close();
+	}
 	
 	protected override void InitData()
 	{
@@ -390,6 +408,7 @@ public class StoreControl : GUIControl
 		setData(SList,trans,vo,data);
 		
 		trans.FindChild("ItemBuy/ButtonBuy").GetComponent<UIButtonMessage>().target = gameObject;
+		trans.FindChild("ItemBuy/ButtonBuy").GetComponent<UIButtonMessage>().functionName = "liBaoBuy";
 		
 		// -1 is shown as unlimited purchase. Any other value is shown as a limit count.
 		if(vo.buyLimitNum == -1){
@@ -509,6 +528,7 @@ public class StoreControl : GUIControl
 			SC_LBGoodsVO vo = S_List[i];
 			
 			trans.FindChild("ButtonBuy").GetComponent<UIButtonMessage>().target = gameObject;
+			trans.FindChild("ButtonBuy").GetComponent<UIButtonMessage>().functionName = "itemBuy";
 			UITools.SetUILabel(trans.FindChild("Label2"), vo.item_Num.ToString());
 			
 			if(vo.isDiscount){
@@ -573,6 +593,7 @@ public class StoreControl : GUIControl
 		trans.GetComponent<GUIItem>().GameProperty = vo;
 		
 		trans.FindChild("Cao/ButtonFind").GetComponent<UIButtonMessage>().target = gameObject;
+		trans.FindChild("Cao/ButtonFind").GetComponent<UIButtonMessage>().functionName = "showTip";
 		trans.FindChild("Cao/ButtonFind").GetComponent<GUIItem>().GameProperty = vo;
 		UITools.SetUILabel(trans.FindChild("LabelName"), ColorManager.SetFontColor(data.name, data.quality));
 		

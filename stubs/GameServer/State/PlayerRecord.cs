@@ -141,7 +141,7 @@ namespace StandIn.State
             w.Byte(0);                                      // guide steps
             w.Byte(0);                                      // chengJiu
             w.Byte(0);                                      // meiRiRenWu
-            w.Int(0);                                       // YuanShen
+            w.Int(YuanShen);
             w.Byte(0);                                      // weiShou line-up
             w.Int(0);                                       // weiShou (weishouVO)
             w.Bool(false);
