@@ -408,7 +408,6 @@ public class StoreControl : GUIControl
 		setData(SList,trans,vo,data);
 		
 		trans.FindChild("ItemBuy/ButtonBuy").GetComponent<UIButtonMessage>().target = gameObject;
-		trans.FindChild("ItemBuy/ButtonBuy").GetComponent<UIButtonMessage>().functionName = "liBaoBuy";
 		
 		// -1 is shown as unlimited purchase. Any other value is shown as a limit count.
 		if(vo.buyLimitNum == -1){
@@ -528,7 +527,6 @@ public class StoreControl : GUIControl
 			SC_LBGoodsVO vo = S_List[i];
 			
 			trans.FindChild("ButtonBuy").GetComponent<UIButtonMessage>().target = gameObject;
-			trans.FindChild("ButtonBuy").GetComponent<UIButtonMessage>().functionName = "itemBuy";
 			UITools.SetUILabel(trans.FindChild("Label2"), vo.item_Num.ToString());
 			
 			if(vo.isDiscount){
@@ -593,7 +591,6 @@ public class StoreControl : GUIControl
 		trans.GetComponent<GUIItem>().GameProperty = vo;
 		
 		trans.FindChild("Cao/ButtonFind").GetComponent<UIButtonMessage>().target = gameObject;
-		trans.FindChild("Cao/ButtonFind").GetComponent<UIButtonMessage>().functionName = "showTip";
 		trans.FindChild("Cao/ButtonFind").GetComponent<GUIItem>().GameProperty = vo;
 		UITools.SetUILabel(trans.FindChild("LabelName"), ColorManager.SetFontColor(data.name, data.quality));
 		

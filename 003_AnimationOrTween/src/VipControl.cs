@@ -46,6 +46,16 @@ public class VipControl:GUIControl {
 		private static VipControl vip = null;
 		public static VipControl Instance { get {  return vip; } }
 	
+		/// <summary>
+		/// Wires the screen's own buttons to the methods they call.
+		/// </summary>
+		protected override void Awake()
+		{
+			UIEventListener.Get(transform.Find("ButtonChongzhi").gameObject).onClick = go => showCZ();
+			UIEventListener.Get(transform.Find("ButtonVip").gameObject).onClick = go => showVip();
+			UIEventListener.Get(transform.Find("ButtonClose").gameObject).onClick = go => Close();
+		}
+
 		void Update()
 		{
 			

@@ -337,7 +337,8 @@ namespace UnityEngine
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) { }
-        public T GetStatic<T>(string fieldName) { return default(T); }
+        /// <summary>A static Java object (the activity) is another object whose calls do nothing.</summary>
+        public T GetStatic<T>(string fieldName) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default(T); }
         public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
     }
 

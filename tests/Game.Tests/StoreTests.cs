@@ -1,4 +1,6 @@
+using StandIn.Replies;
 using StandIn.State;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -12,6 +14,10 @@ namespace Game.Tests
         private const string StoreButton = "UI Root (2D)/Camera/TopRight/Panel(Clone)/StoreUI";
         private const string Store = GameRun.UI + "/StoreUI(Clone)";
         private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
+        private const string Vip = GameRun.UI + "/VipUI(Clone)";
+        private const string Boxes = Vip + "/VipPrivilegePanel/DraggablePanel/UIGrid";
+        private const string Recharge = "UI Root (2D)/Camera/TopRight/Panel(Clone)/ButtonChongzhi";
+        private const string OrdersKey = "saveOrderPrefix";
 
         /// <summary>
         /// C1, C2: the shop's items tab lists the shop's goods; buying one (the count dialog's
@@ -56,6 +62,91 @@ namespace Game.Tests
                 run.Click(Store + "/StorePanel/NumberTips/ButtonQueDing");
                 run.RunUntil(() => run.Label(Message) == "Not enough gold");
                 Assert.Equal(10, run.Server.Accounts.ByName("alice").Role.Record.YuanBao);
+            }
+        }
+
+        /// <summary>
+        /// AC1, AC2: the VIP panel lists the VIP table's gift boxes; the box of the player's level is
+        /// for sale and buying it marks it bought; the next level's box is not for sale.
+        /// </summary>
+        [Fact]
+        public void VipPanelSellsTheBoxOfThePlayersLevel()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                run.Click(GameRun.Head + "/ButtonVip");
+                run.RunUntil(() => run.Shown(Boxes + "/vip_1"));
+                Assert.Equal("10", run.Label(Boxes + "/vip_0/Label4"));
+                Assert.True(run.Shown(Boxes + "/vip_1/Tab/ButtonBuyed2"));
+                run.Click(Boxes + "/vip_0/Tab/ButtonBuy");
+                run.RunUntil(() => run.Shown(Boxes + "/vip_0/Tab/ButtonBuyed1"));
+                Assert.False(run.Shown(Boxes + "/vip_0/Tab/ButtonBuy"));
+                Assert.Equal(90, run.Server.Accounts.ByName("alice").Role.Record.YuanBao);
+            }
+        }
+
+        /// <summary>
+        /// C7, C11: the recharge panel lists the server's packages; with a month card the month card's
+        /// row shows it.
+        /// </summary>
+        [Fact]
+        public void RechargePanelListsPackagesAndTheMonthCard()
+        {
+            using (GameRun run = GameRun.InTheGame(role => role.Record.MonthCard = true))
+            {
+                run.Click(Recharge);
+                run.RunUntil(() => run.Shown(Vip + "/uiGrid/Item0/Sprite (vip18)"));
+                Assert.Equal("60 gold", run.Label(Vip + "/uiGrid/Item1/Label1"));
+                Assert.Equal("6", run.Label(Vip + "/uiGrid/Item1/Button/Label"));
+            }
+        }
+
+        /// <summary>
+        /// C8, C9: buying a package creates an order on the server and hands it to the platform,
+        /// which doesn't answer it paid: nothing is given. When the platform's SDK reports it paid (the
+        /// test's own call), the game keeps the order and reports it, and the month card shows.
+        /// </summary>
+        [Fact]
+        public void AnOrderIsGivenOnlyWhenThePlatformReportsItPaid()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                PlayerRecord record = run.Server.Accounts.ByName("alice").Role.Record;
+                run.Click(Recharge);
+                run.RunUntil(() => run.Shown(Vip + "/uiGrid/Item0/Button"));
+                run.Click(Vip + "/uiGrid/Item0/Button");
+                run.RunUntil(() => record.Orders.Count == 1);
+                run.Frames(30);
+                PlayerRecord.Order order = System.Linq.Enumerable.Single(record.Orders.Values);
+                Assert.False(order.Paid);
+                Assert.Equal(100, record.YuanBao);
+                Assert.False(run.Shown(Vip + "/uiGrid/Item0/Sprite (vip18)"));
+
+                YiJieSDKOffLineHelper sdk = new GameObject("sdk").AddComponent<YiJieSDKOffLineHelper>();
+                sdk.YiJieSDKPay(new game.model.vo.goods.SC_ChongZhiVO { dingdanNum = order.Number });
+                sdk.SendMessage("PayResult", "{\"result\":\"0\",\"customParams\":\"{\\\"originalJson\\\":\\\"{}\\\",\\\"signature\\\":\\\"s\\\"}\"}", SendMessageOptions.RequireReceiver);
+                run.RunUntil(() => run.Shown(Vip + "/uiGrid/Item0/Sprite (vip18)"));
+                Assert.Equal(400, record.YuanBao);
+                Assert.StartsWith(order.Number + "###", PlayerPrefs.GetString(OrdersKey));
+            }
+        }
+
+        /// <summary>
+        /// C10: orders kept on the device are validated at login: one the server made is confirmed
+        /// and dropped; one it doesn't know gets its fault and stays.
+        /// </summary>
+        [Fact]
+        public void KeptOrdersAreValidatedAtLogin()
+        {
+            using (GameRun run = GameRun.InTheGame(role =>
+            {
+                role.Record.Orders["SO1"] = new PlayerRecord.Order { Number = "SO1", PackageId = RechargeReplies.MonthCardId };
+                YiJieSDKOffLineHelper.localOrder.saveTheOrder(new YiJieSDKOffLineHelper.localOrder("SO1", "proof"));
+                YiJieSDKOffLineHelper.localOrder.saveTheOrder(new YiJieSDKOffLineHelper.localOrder("SO9", "proof"));
+            }))
+            {
+                run.RunUntil(() => run.Label(Message) == "No such order" && PlayerPrefs.GetString(OrdersKey) == "SO9###proof");
+                Assert.True(run.Server.Accounts.ByName("alice").Role.Record.MonthCard);
             }
         }
 

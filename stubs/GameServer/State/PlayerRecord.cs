@@ -50,6 +50,7 @@ namespace StandIn.State
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1)
         {
             PlayerRecord r = new PlayerRecord { Level = level };
+            r.VipBoxes.AddRange(tables.VipBoxes());
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
             {
                 r.Goods.Add(new GoodsItem { Loc = i + 1, Id = tables.Goods[i], Num = 1 });
@@ -134,7 +135,7 @@ namespace StandIn.State
             }
             w.Byte(0);                                      // hunPo
             w.Int(0);                                       // big levels (BigLevelInfoVO)
-            w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
+            WriteVip(w);
             w.Byte(0).Byte(0);                              // hasChickenNum, hasYuanQiDanNum
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
             w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);

@@ -18,11 +18,17 @@ public static class NGUITools
 	}
 
 	/// <summary>
-	/// The first component of the type on the object or on one of its parents.
+	/// The first component of the type on the object or on one of its parents; one that a prefab description
+	/// put there is found before a placeholder makes a blank one.
 	/// </summary>
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
 		if (go == null) return null;
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			T[] comps = t.gameObject.GetComponents<T>();
+			if (comps.Length > 0) return comps[0];
+		}
 		for (Transform t = go.transform; t != null; t = t.parent)
 		{
 			T comp = t.gameObject.GetComponent<T>();
