@@ -66,6 +66,51 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// C3, C4: the recruit hall shows the draws' prices and the day's free draw; the free draw
+        /// gives soul pieces of a disciple the player holds, and then no free draw is left.
+        /// </summary>
+        [Fact]
+        public void RecruitHallGivesTheDaysFreeDraw()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                string hall = Store + "/RecruitPanel";
+                run.Click(StoreButton);
+                run.RunUntil(() => Says(run, hall + "/Label1", "[238e23]1/1"));
+                Assert.Equal("300", run.Label(hall + "/Label6"));
+                run.Click(hall + "/ButtonRecruit1");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/getGoodsShow/TipsRecruitSoul(Clone)"));
+                Assert.Equal("[ff0000]No free draws left today", run.Label(hall + "/Label11"));
+                Assert.Equal("100", run.Label(Store + "/Label"));
+            }
+        }
+
+        /// <summary>
+        /// C4: a draw whose wait isn't over is paid: it takes its price and gives the disciple the
+        /// player lacks; with too little gold it is the server's fault.
+        /// </summary>
+        [Fact]
+        public void PaidDrawTakesItsPrice()
+        {
+            using (GameRun run = GameRun.InTheGame(role =>
+            {
+                role.Record.YuanBao = 150;
+                role.Record.RecruitWait[2] = 3600;
+                role.Record.Disciples.RemoveAt(2);
+            }))
+            {
+                string hall = Store + "/RecruitPanel";
+                run.Click(StoreButton);
+                run.RunUntil(() => Says(run, hall + "/Label5", "100"));
+                run.Click(hall + "/ButtonRecruit2");
+                run.RunUntil(() => run.Shown(hall) && Says(run, Store + "/Label", "50"));
+                Assert.Equal(3, run.Server.Accounts.ByName("alice").Role.Record.Disciples.Count);
+                run.Click(hall + "/ButtonRecruit2");
+                run.RunUntil(() => run.Label(Message) == "Not enough gold");
+            }
+        }
+
+        /// <summary>
         /// AC1, AC2: the VIP panel lists the VIP table's gift boxes; the box of the player's level is
         /// for sale and buying it marks it bought; the next level's box is not for sale.
         /// </summary>
@@ -148,6 +193,11 @@ namespace Game.Tests
                 run.RunUntil(() => run.Label(Message) == "No such order" && PlayerPrefs.GetString(OrdersKey) == "SO9###proof");
                 Assert.True(run.Server.Accounts.ByName("alice").Role.Record.MonthCard);
             }
+        }
+
+        private static bool Says(GameRun run, string path, string text)
+        {
+            return run.Shown(path) && run.Label(path) == text;
         }
 
         private static void OpenTab(GameRun run, string tab)

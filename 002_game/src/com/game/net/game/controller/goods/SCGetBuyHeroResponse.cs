@@ -39,8 +39,8 @@ namespace com.game.net.game.controller.goods
 			{
 				if (num <= 0)
 				{
-					dictionary["nowNum"] = data.readByte();
-					dictionary["allNum"] = data.readByte();
+					dictionary["nowNum"] = (int)data.readByte();
+					dictionary["allNum"] = (int)data.readByte();
 				}
 			}
 			dictionary["xingyunzhi"] = data.readInt();
