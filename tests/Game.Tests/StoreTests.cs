@@ -195,6 +195,29 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// C5: the yuanshen exchange shop (opened as the boss panel's exchange button opens it: that
+        /// panel comes with the adventures) sells for yuanshen and counts down its limit; with too
+        /// little yuanshen the shop refuses.
+        /// </summary>
+        [Fact]
+        public void YuanShenShopSellsForYuanShen()
+        {
+            using (GameRun run = GameRun.InTheGame(role => role.Record.YuanShen = 30))
+            {
+                string shop = GameRun.UI + "/YuanShenStoreUI(Clone)";
+                string item = shop + "/DaoJuPanel/DraggablePanel/UIGrid/YuanShenList_0/YuanShenItem_0/info";
+                game.facade.net.NetFacade.GetInstance().SendNotification(game.facade.net.NetFacadeCMD.SC_GET_GOODS, 6);
+                run.RunUntil(() => Says(run, shop + "/Label", "30"));
+                Assert.Equal("One scroll", run.Label(item + "/des"));
+                run.Click(item + "/BtnDuihuan");
+                run.RunUntil(() => Says(run, shop + "/Label", "10"));
+                Assert.Equal("Left 1/2times", run.Label(item + "/buylimit"));
+                run.Click(item + "/BtnDuihuan");
+                Assert.Equal("Not enough yuanshen", run.Label(Message));
+            }
+        }
+
         private static bool Says(GameRun run, string path, string text)
         {
             return run.Shown(path) && run.Label(path) == text;
