@@ -177,6 +177,34 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// C12: an app store's signed order (the test's own call, as the store's purchase callback)
+        /// gets the server's key; the signed order is reported with SC_TELLSERVER and given. An order
+        /// the server didn't make gets its fault.
+        /// </summary>
+        [Fact]
+        public void SignedOrderIsReportedWithTheServersKey()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                PlayerRecord record = run.Server.Accounts.ByName("alice").Role.Record;
+                run.Click(Recharge);
+                run.RunUntil(() => run.Shown(Vip + "/uiGrid/Item1/Button"));
+                run.Click(Vip + "/uiGrid/Item1/Button");
+                run.RunUntil(() => record.Orders.Count == 1);
+                foreach (string number in new[] { "SO9", System.Linq.Enumerable.Single(record.Orders.Keys) })
+                {
+                    game.util.Dictionary signed = new game.util.Dictionary();
+                    signed["OurOrder"] = number;
+                    signed["GooglePlayOrder"] = "GPA.1";
+                    signed["PackageName"] = "game";
+                    game.facade.net.NetFacade.GetInstance().SendNotification(game.facade.net.NetFacadeCMD.SC_GETTHEKEY, signed);
+                }
+                run.RunUntil(() => record.YuanBao == 160);
+                Assert.Equal("No such order", run.Label(Message));
+            }
+        }
+
+        /// <summary>
         /// C10: orders kept on the device are validated at login: one the server made is confirmed
         /// and dropped; one it doesn't know gets its fault and stays.
         /// </summary>

@@ -3,8 +3,9 @@
 // (SC_GET_ORDERMSG, 32/2, in SC_ChongZhiVO's layout; "-1" for a package it doesn't sell), and a
 // paid order reported (SC_TELLSERVER) or re-validated at login (SC_VALIDATEORDER), which share
 // 32/3: int 1 for an order it made (the first report of it gives the package: its gold, or the
-// month card), a fault for one it didn't. The payment itself is the platform's: no stand-in here
-// answers "paid".
+// month card), a fault for one it didn't; and the signing key for an order it made (SC_GETTHEKEY,
+// 32/4: the app store's signed-order check, which the client then reports with SC_TELLSERVER). The
+// payment itself is the platform's: no stand-in here answers "paid".
 using System.Linq;
 using StandIn.State;
 using StandIn.Tcp;
@@ -15,6 +16,8 @@ namespace StandIn.Replies
     public static class RechargeReplies
     {
         public const string UnknownOrder = "tishi.unknownOrder";
+        /// <summary>The key SC_GETTHEKEY gives for signing a store's order.</summary>
+        public const string SignKey = "stand-in";
 
         /// <summary>A recharge package: id, name, gold, price.</summary>
         public sealed class Package
@@ -40,6 +43,7 @@ namespace StandIn.Replies
             d.On(32, 1, "SCGetChongZhiInit", Panel);
             d.On(32, 2, "SCGetOrderNum", NewOrder);
             d.On(32, 3, "SCTellTheServer/SCValidateTheOrder", Report);
+            d.On(32, 4, "SCGettheKey", (s, r) => s.Account.Role.Record.Orders.ContainsKey(r.Args.Utf()) ? Reply.Ok(new ByteWriter().Int(1).Utf(SignKey)) : Reply.Fault(UnknownOrder));
             d.On(44, 1, "YueKa", (s, r) => Reply.Ok(new ByteWriter().Bool(s.Account.Role.Record.MonthCard)));
         }
 

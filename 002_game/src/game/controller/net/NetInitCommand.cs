@@ -160,6 +160,7 @@ namespace game.controller.net
 
             //支付成功后告诉服务器
             NetFacade.GetInstance().RegisterCommand(NetFacadeCMD.SC_TELLSERVER, new com.game.net.game.controller.goods.SCTellTheServerCommand());
+            NetFacade.GetInstance().RegisterCommand(NetFacadeCMD.SC_GETTHEKEY, new com.game.net.game.controller.goods.SCGettheKeyCommand());
 
             //花费钱的时候打开充值界面
             NetFacade.GetInstance().RegisterCommand(NetFacadeCMD.SC_CHOGNZHI_PANEL, new com.game.net.game.controller.goods.SCGetChongZhiInitCommand());

@@ -166,7 +166,7 @@ namespace com.game.net.game.controller.goods
 				global::game.util.Dictionary dictionary = new global::game.util.Dictionary();
 				dictionary["ourOrderID"] = this.ourOrderid;
 				string text2 = this.sgin(this.ourOrderid, this.tick, this.PackageName, this.GD, 0, text);
-				dictionary["md5"] = string.Concat(new object[]
+				dictionary["googlePlay"] = string.Concat(new object[]
 				{
 					this.ourOrderid,
 					";",
