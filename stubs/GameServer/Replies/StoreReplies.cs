@@ -76,8 +76,8 @@ namespace StandIn.Replies
                 return Reply.Fault(row.Shop == YuanShenShop ? NotEnoughYuanShen : NotEnoughYuanBao);
             }
             rec.Bought[id] = rec.TimesBought(id) + num;
-            int held = rec.AddGoods(row.GoodsId, row.Num * num);
-            ByteWriter w = new ByteWriter().Int(id).Int(held);
+            rec.AddGoods(row.GoodsId, row.Num * num);
+            ByteWriter w = new ByteWriter().Int(id).Int(rec.GoodsCount(row.GoodsId));
             if (row.Shop == YuanShenShop)
             {
                 rec.YuanShen -= cost;

@@ -17,20 +17,6 @@ namespace StandIn.State
         /// <summary>How many of the goods the record holds.</summary>
         public int GoodsCount(int id) => Goods.Where(g => g.Id == id).Sum(g => g.Num);
 
-        /// <summary>Adds n of the goods (a new slot after the last one where the record has none) and
-        /// gives the count now held.</summary>
-        public int AddGoods(int id, int n)
-        {
-            GoodsItem item = Goods.FirstOrDefault(g => g.Id == id);
-            if (item == null)
-            {
-                item = new GoodsItem { Loc = Goods.Count == 0 ? 1 : Goods.Max(g => g.Loc) + 1, Id = id };
-                Goods.Add(item);
-            }
-            item.Num += n;
-            return item.Num;
-        }
-
         /// <summary>RoleServer's UPDATA_YUANBAO push (3/8): long yuanbao.</summary>
         public static ByteWriter YuanBaoPush(PlayerRecord r) => new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(8).Long(r.YuanBao);
 
