@@ -157,12 +157,8 @@ namespace Game.Tests
             using (GameRun run = GameRun.InTheGame())
             {
                 PlayerRecord record = run.Server.Accounts.ByName("alice").Role.Record;
-                run.Click(Recharge);
-                run.RunUntil(() => run.Shown(Vip + "/uiGrid/Item0/Button"));
-                run.Click(Vip + "/uiGrid/Item0/Button");
-                run.RunUntil(() => record.Orders.Count == 1);
+                PlayerRecord.Order order = BuyPackage(run, 0);
                 run.Frames(30);
-                PlayerRecord.Order order = System.Linq.Enumerable.Single(record.Orders.Values);
                 Assert.False(order.Paid);
                 Assert.Equal(100, record.YuanBao);
                 Assert.False(run.Shown(Vip + "/uiGrid/Item0/Sprite (vip18)"));
@@ -187,11 +183,7 @@ namespace Game.Tests
             using (GameRun run = GameRun.InTheGame())
             {
                 PlayerRecord record = run.Server.Accounts.ByName("alice").Role.Record;
-                run.Click(Recharge);
-                run.RunUntil(() => run.Shown(Vip + "/uiGrid/Item1/Button"));
-                run.Click(Vip + "/uiGrid/Item1/Button");
-                run.RunUntil(() => record.Orders.Count == 1);
-                foreach (string number in new[] { "SO9", System.Linq.Enumerable.Single(record.Orders.Keys) })
+                foreach (string number in new[] { "SO9", BuyPackage(run, 1).Number })
                 {
                     game.util.Dictionary signed = new game.util.Dictionary();
                     signed["OurOrder"] = number;
@@ -244,6 +236,21 @@ namespace Game.Tests
                 run.Click(item + "/BtnDuihuan");
                 Assert.Equal("Not enough yuanshen", run.Label(Message));
             }
+        }
+
+        /// <summary>
+        /// Opens the recharge panel and clicks the buy button of its package at that index: the
+        /// order the server made for it.
+        /// </summary>
+        private static PlayerRecord.Order BuyPackage(GameRun run, int index)
+        {
+            PlayerRecord record = run.Server.Accounts.ByName("alice").Role.Record;
+            string button = Vip + "/uiGrid/Item" + index + "/Button";
+            run.Click(Recharge);
+            run.RunUntil(() => run.Shown(button));
+            run.Click(button);
+            run.RunUntil(() => record.Orders.Count == 1);
+            return System.Linq.Enumerable.Single(record.Orders.Values);
         }
 
         private static bool Says(GameRun run, string path, string text)
