@@ -29,24 +29,6 @@ public class StoreControl : GUIControl
 	private string CachedGoodsName = string.Empty;
 	private int CachedGoodsId = -1;
 	private int CachedTotalNumber = -1;
-
-	/// <summary>
-	/// Wires the screen's own buttons to the methods they call.
-	/// </summary>
-	protected override void Awake()
-	{
-		foreach (string tab in new string[] { "RecruitPanel", "GiftsPanel", "StorePanel" })
-		{
-			UIEventListener.Get(transform.Find("Tab/" + tab).gameObject).onClick = Tab;
-		}
-		for (int i = 1; i < 4; i++)
-		{
-			UIEventListener.Get(transform.Find("RecruitPanel/ButtonRecruit" + i).gameObject).onClick = clickRecruit;
-		}
-		UIEventListener.Get(transform.Find("ButtonChongzhi").gameObject).onClick = go => showCZ();
-		UIEventListener.Get(transform.Find("ButtonVip").gameObject).onClick = go => showVip();
-		UIEventListener.Get(transform.Find("ButtonClose").gameObject).onClick = go => Close();
-	}
 	
 	protected override void InitData()
 	{

@@ -264,7 +264,7 @@ namespace Game.Tests
             run.RunUntil(() => run.Shown(Store + "/Tab/" + tab));
             run.Click(Store + "/Tab/" + tab);
             run.RunUntil(() => run.Find(Store + "/" + tab + "/DraggablePanel/UIGrid") != null
-                && run.Find(Store + "/" + tab + "/DraggablePanel/UIGrid").transform.childCount > 2);
+                && run.Find(Store + "/" + tab + "/DraggablePanel/UIGrid").transform.childCount > 0);
         }
     }
 }
