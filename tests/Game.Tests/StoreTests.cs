@@ -60,7 +60,7 @@ namespace Game.Tests
                 run.RunUntil(() => run.Shown(Store + "/StorePanel/DraggablePanel/UIGrid/1002"));
                 run.Click(Store + "/StorePanel/DraggablePanel/UIGrid/1002/ButtonBuy");
                 run.Click(Store + "/StorePanel/NumberTips/ButtonQueDing");
-                run.RunUntil(() => run.Label(Message) == "Not enough gold");
+                run.RunUntil(() => run.Label(Message) == "Not enough yuanbao");
                 Assert.Equal(10, run.Server.Accounts.ByName("alice").Role.Record.YuanBao);
             }
         }
@@ -106,7 +106,7 @@ namespace Game.Tests
                 run.RunUntil(() => run.Shown(hall) && Says(run, Store + "/Label", "50"));
                 Assert.Equal(3, run.Server.Accounts.ByName("alice").Role.Record.Disciples.Count);
                 run.Click(hall + "/ButtonRecruit2");
-                run.RunUntil(() => run.Label(Message) == "Not enough gold");
+                run.RunUntil(() => run.Label(Message) == "Not enough yuanbao");
             }
         }
 

@@ -51,7 +51,7 @@ namespace StandIn.Replies
             {
                 if (Prices[kind] > rec.YuanBao)
                 {
-                    return Reply.Fault(StoreReplies.NotEnoughYuanBao);
+                    return Reply.Fault(BagReplies.NoYuanBao);
                 }
                 rec.YuanBao -= Prices[kind];
                 s.Push(PlayerRecord.YuanBaoPush(rec));

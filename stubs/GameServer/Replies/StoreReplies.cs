@@ -13,7 +13,6 @@ namespace StandIn.Replies
 {
     public static class StoreReplies
     {
-        public const string NotEnoughYuanBao = "tishi.notEnoughYuanBao";
         public const string NotEnoughYuanShen = "tishi.notEnoughYuanShen";
         public const string LimitReached = "tishi.buyLimitReached";
 
@@ -73,7 +72,7 @@ namespace StandIn.Replies
             }
             if (row.Shop == YuanShenShop ? cost > rec.YuanShen : row.Shop != GuildShop && cost > rec.YuanBao)
             {
-                return Reply.Fault(row.Shop == YuanShenShop ? NotEnoughYuanShen : NotEnoughYuanBao);
+                return Reply.Fault(row.Shop == YuanShenShop ? NotEnoughYuanShen : BagReplies.NoYuanBao);
             }
             rec.Bought[id] = rec.TimesBought(id) + num;
             rec.AddGoods(row.GoodsId, row.Num * num);

@@ -33,7 +33,7 @@ namespace StandIn.State
         {
             ByteWriter w = new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(5);
             WriteVip(w);
-            return w.Byte(0).Byte(0);
+            return w.Byte(ChickenNum).Byte(YuanQiDanNum);
         }
     }
 }
