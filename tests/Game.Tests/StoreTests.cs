@@ -67,7 +67,7 @@ namespace Game.Tests
 
         /// <summary>
         /// C3, C4: the recruit hall shows the draws' prices and the day's free draw; the free draw
-        /// gives soul pieces of a disciple the player holds, and then no free draw is left.
+        /// gives the disciple the player lacks, and then no free draw is left.
         /// </summary>
         [Fact]
         public void RecruitHallGivesTheDaysFreeDraw()
@@ -79,7 +79,8 @@ namespace Game.Tests
                 run.RunUntil(() => Says(run, hall + "/Label1", "[238e23]1/1"));
                 Assert.Equal("300", run.Label(hall + "/Label6"));
                 run.Click(hall + "/ButtonRecruit1");
-                run.RunUntil(() => run.Shown(GameRun.UI + "/getGoodsShow/TipsRecruitSoul(Clone)"));
+                run.RunUntil(() => run.Shown(GameRun.UI + "/getGoodsShow/TipsRecruitApprentice(Clone)"));
+                Assert.Equal(4, run.Server.Accounts.ByName("alice").Role.Record.Disciples.Count);
                 Assert.Equal("[ff0000]No free draws left today", run.Label(hall + "/Label11"));
                 Assert.Equal("100", run.Label(Store + "/Label"));
             }
@@ -96,7 +97,6 @@ namespace Game.Tests
             {
                 role.Record.YuanBao = 150;
                 role.Record.RecruitWait[2] = 3600;
-                role.Record.Disciples.RemoveAt(2);
             }))
             {
                 string hall = Store + "/RecruitPanel";
@@ -104,7 +104,7 @@ namespace Game.Tests
                 run.RunUntil(() => Says(run, hall + "/Label5", "100"));
                 run.Click(hall + "/ButtonRecruit2");
                 run.RunUntil(() => run.Shown(hall) && Says(run, Store + "/Label", "50"));
-                Assert.Equal(3, run.Server.Accounts.ByName("alice").Role.Record.Disciples.Count);
+                Assert.Equal(4, run.Server.Accounts.ByName("alice").Role.Record.Disciples.Count);
                 run.Click(hall + "/ButtonRecruit2");
                 run.RunUntil(() => run.Label(Message) == "Not enough yuanbao");
             }

@@ -1,9 +1,9 @@
 // Stand-in for the game's servers: the recruit hall (SC_GET_HERO_C, 18/4, in SC_RecruitVO's
 // layout) and a draw (SC_BUY_HERO_C, 18/5, as SCGetBuyHeroResponse reads it). Three kinds of draw,
 // each with a price; the first kind has one free draw a day, the other two are free when their wait
-// is over and then wait a day. A draw gives the first disciple of the table that the player lacks,
-// or, when the player has them all, soul pieces of the first. A paid draw with too little gold is a
-// fault.
+// is over and then wait a day. A draw gives the first disciple of the table that the player lacks
+// (pushed as RoleServer's new disciple, 3/17), or, when the player has them all, soul pieces of the
+// first (pushed, 3/18). A paid draw with too little gold is a fault.
 using System.Linq;
 using StandIn.State;
 using StandIn.Tcp;
@@ -65,17 +65,20 @@ namespace StandIn.Replies
                 rec.RecruitWait[kind] = Day;
             }
             ConfigTables tables = s.Server.Tables;
-            ConfigTables.Disciple got = tables.Disciples.FirstOrDefault(d => rec.Disciples.All(x => x.Config.Id != d.Id));
+            ConfigTables.Disciple got = tables.Disciples.FirstOrDefault(d => rec.FindDisciple(d.Id) == null);
             ByteWriter w = new ByteWriter();
             if (got != null)
             {
-                rec.Disciples.Add(new PlayerRecord.DiscipleItem { Id = 200001 + rec.Disciples.Count, Config = got, Loc = 0 });
+                PlayerRecord.DiscipleItem dizi = new PlayerRecord.DiscipleItem { Id = 200001 + rec.Disciples.Count, Config = got };
+                rec.Disciples.Add(dizi);
+                s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(17).Byte(1).Raw(rec.Disciple(dizi)));
                 w.Int(got.Id).Bool(true);
             }
             else
             {
                 int id = tables.Disciples[0].Id;
                 rec.HunPo[id] = (rec.HunPo.TryGetValue(id, out int held) ? held : 0) + SoulPieces;
+                s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(18).Byte(1).Int(id).Int(rec.HunPo[id]));
                 w.Int(id).Bool(false).Int(SoulPieces).Int(rec.HunPo[id]);
             }
             w.Int(kind == 1 ? 0 : rec.RecruitWait[kind]);

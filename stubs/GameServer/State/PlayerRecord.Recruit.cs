@@ -1,7 +1,5 @@
 // Stand-in for the game's servers: the recruit hall's state in the player record: the day's free
-// draw of the first kind, the waits before the other two kinds are free again, and the soul pieces
-// that a disciple already held gives instead.
-using System.Collections.Generic;
+// draw of the first kind and the waits before the other two kinds are free again.
 
 namespace StandIn.State
 {
@@ -10,7 +8,5 @@ namespace StandIn.State
         public int RecruitFreeLeft = 1;
         /// <summary>Seconds until draws of kinds 2 and 3 are free again (0: free now).</summary>
         public readonly int[] RecruitWait = new int[4];
-        /// <summary>Soul pieces, by disciple id.</summary>
-        public readonly Dictionary<int, int> HunPo = new Dictionary<int, int>();
     }
 }
