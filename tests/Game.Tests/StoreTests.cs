@@ -111,6 +111,34 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// C6: the guild's screen (the player's guild from the server) opens the guild shop, which
+        /// sells for guild merit; with too little merit the shop refuses.
+        /// </summary>
+        [Fact]
+        public void GuildShopSellsForGuildMerit()
+        {
+            using (GameRun run = GameRun.InTheGame(role =>
+            {
+                role.Record.GuildName = "Stand-in";
+                role.Record.GongXun = 50;
+            }))
+            {
+                string shop = GameRun.UI + "/JunTuanStoreUI(Clone)";
+                string item = shop + "/DraggablePanel/UIGrid/JunTuanStoreList_0/JunTuanStoreItem_0/info";
+                string store = GameRun.UI + "/MyJunTuanUI(Clone)/DraggablePanel/UIGrid/select1";
+                run.Click("UI Root (2D)/Camera/BottomRight/Panel(Clone)/Button_X/Panel/juntuanUI");
+                run.RunUntil(() => run.Shown(store));
+                run.Click(store);
+                run.RunUntil(() => Says(run, shop + "/gongxun", "50"));
+                run.Click(item + "/BtnDuihuan");
+                run.RunUntil(() => Says(run, shop + "/gongxun", "20"));
+                Assert.Equal(20, run.Server.Accounts.ByName("alice").Role.Record.GongXun);
+                run.Click(item + "/BtnDuihuan");
+                Assert.Equal("Not enough guild merit", run.Label(Message));
+            }
+        }
+
+        /// <summary>
         /// AC1, AC2: the VIP panel lists the VIP table's gift boxes; the box of the player's level is
         /// for sale and buying it marks it bought; the next level's box is not for sale.
         /// </summary>

@@ -1,9 +1,9 @@
 // Stand-in for the game's servers: the shop (module 18): a shop's goods (SC_GET_GOODS, whose cmd
 // byte is the shop: 1 items, 2 gift packs, 6 yuanshen exchange, 7 guild shop) in the layout of
 // SC_LBGoodsVO.bytesRead (1, 2) or bytesDuiHuanRead (6, 7), and a purchase (SC_BUY_GOODS, 18/3) as
-// SCBuyGoodsResponse reads it. A purchase takes the row's price from the record (yuanbao, or
-// yuanshen in the exchange shop) and gives its goods; too little money or a used-up limit is a
-// fault.
+// SCBuyGoodsResponse reads it. A purchase takes the row's price from the record (yuanbao; yuanshen
+// in the exchange shop, guild merit in the guild shop) and gives its goods; too little money or a
+// used-up limit is a fault.
 using System.Collections.Generic;
 using StandIn.State;
 using StandIn.Tcp;
@@ -14,6 +14,7 @@ namespace StandIn.Replies
     public static class StoreReplies
     {
         public const string NotEnoughYuanShen = "tishi.notEnoughYuanShen";
+        public const string NotEnoughGongXun = "tishi.notEnoughGongXun";
         public const string LimitReached = "tishi.buyLimitReached";
 
         public const int Items = 1, GiftPacks = 2, YuanShenShop = 6, GuildShop = 7;
@@ -70,9 +71,10 @@ namespace StandIn.Replies
             {
                 return Reply.Fault(LimitReached);
             }
-            if (row.Shop == YuanShenShop ? cost > rec.YuanShen : row.Shop != GuildShop && cost > rec.YuanBao)
+            long money = row.Shop == YuanShenShop ? rec.YuanShen : row.Shop == GuildShop ? rec.GongXun : rec.YuanBao;
+            if (cost > money)
             {
-                return Reply.Fault(row.Shop == YuanShenShop ? NotEnoughYuanShen : BagReplies.NoYuanBao);
+                return Reply.Fault(row.Shop == YuanShenShop ? NotEnoughYuanShen : row.Shop == GuildShop ? NotEnoughGongXun : BagReplies.NoYuanBao);
             }
             rec.Bought[id] = rec.TimesBought(id) + num;
             rec.AddGoods(row.GoodsId, row.Num * num);
@@ -82,7 +84,11 @@ namespace StandIn.Replies
                 rec.YuanShen -= cost;
                 s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(27).Long(rec.YuanShen));
             }
-            else if (row.Shop != GuildShop)
+            else if (row.Shop == GuildShop)
+            {
+                rec.GongXun -= cost;
+            }
+            else
             {
                 rec.YuanBao -= cost;
                 s.Push(PlayerRecord.YuanBaoPush(rec));
