@@ -51,6 +51,7 @@ namespace StandIn.State
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1)
         {
             PlayerRecord r = new PlayerRecord { Level = level };
+            r.VipBoxes.AddRange(tables.VipBoxes());
             r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
             {
@@ -136,14 +137,14 @@ namespace StandIn.State
             WriteHunPo(w);                                  // hunPo
             w.Int(BigLevels.Count);                         // big levels (BigLevelInfoVO)
             BigLevels.ForEach(b => WriteBigLevel(w, b));
-            w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
+            WriteVip(w);
             w.Byte(ChickenNum).Byte(YuanQiDanNum);          // hasChickenNum, hasYuanQiDanNum
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
             w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
             w.Byte(GuideSteps.Count);                       // guide steps
             GuideSteps.ForEach(g => w.Byte(g));
             WriteTasks(w);                                  // chengJiu, meiRiRenWu
-            w.Int(0);                                       // YuanShen
+            w.Int(YuanShen);
             WriteBeasts(w);                                 // weiShou slots and weiShou (weishouVO)
             w.Bool(false);
             WriteHolesAndGems(w);                           // bagua holes, gems
