@@ -30,8 +30,8 @@ public class QyGiftGetAwardResponse : BaseResponse
         // true, the type becomes Refresh or RefreshXiaoFei to match the request.
         if (data.readBoolean())
         {
-            awardData["index"] = data.readByte();
-            awardData["flag"] = data.readByte();
+            awardData["index"] = (int)data.readByte();
+            awardData["flag"] = (int)data.readByte();
             if (this._type == QyGiftType.GetAward)
             {
                 awardData["type"] = QyGiftType.Refresh;

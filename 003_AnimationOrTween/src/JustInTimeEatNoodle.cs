@@ -25,6 +25,7 @@ public class JustInTimeEatNoodle:MonoBehaviour{
 	{
 	
 		_d=(Dictionary<int, int>)((Dictionary)data) ["data"];
+        UIEventListener.Get(transform.Find("Button").gameObject).onClick = eatChicken;
         // Dark icon by default; it lights only when some meal has status 1.
         transform.Find("Button/nodle").GetComponent<UITexture>().mainTexture=(Texture2D)Resources.Load("Icons/icon/QiYuMeiShiDark");
         if (((Dictionary)data).ContainsKey("TiliUpValue"))

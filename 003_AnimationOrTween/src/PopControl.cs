@@ -69,6 +69,7 @@ public class PopControl : Mediator
         this.RegisterListener("ZhaoXian_Facade", (new ZhaoXianMeDiator("ZhaoXianClent")));
         this.RegisterListener("ChongWu_Facade", (new ChongwuMediator("OPEN_CHONGWU")));
         this.RegisterListener("WeiShou_Facade", (new WeishouMediator("WEISHOU_UPDATE")));
+        this.RegisterListener("QIYU_FACADE", (new QiYuMediator("OPEN_QIYUPANEL")));
     }
 
     /// <summary>

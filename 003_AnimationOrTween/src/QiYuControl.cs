@@ -137,6 +137,7 @@ public class QiYuControl : GUIControl
                 }
 
                 go.GetComponent<UIButtonMessage>().target = this.gameObject;
+                go.GetComponent<UIButtonMessage>().functionName = "ChangeUI";
                 go.FindChild("Sprite (QYselect)").gameObject.SetActive(false);
 
                 CheckJiaoBiao(key, go);

@@ -62,6 +62,13 @@ namespace UnityEngine
             MethodInfo m = EngineHost.FindMethod(GetType(), methodName, true);
             if (m == null) return false;
             ParameterInfo[] ps = m.GetParameters();
+            // As Unity does, an overload without parameters takes a value that the one-parameter overload can't.
+            if (ps.Length == 1 && value != null && !ps[0].ParameterType.IsInstanceOfType(value)
+                && EngineHost.FindMethod(GetType(), methodName, false) is MethodInfo none)
+            {
+                m = none;
+                ps = m.GetParameters();
+            }
             object[] args = null;
             if (ps.Length == 1)
                 args = new[] { value ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };

@@ -82,8 +82,17 @@ public class UIGrid : MonoBehaviour
 				new Vector3(0f, -cellHeight * i, depth);
 		}
 
-		UIDraggablePanel drag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
-		if (drag != null) drag.UpdateScrollbars(true);
+		// The panel that is there above: on a blank placeholder none is made, whose scroll bars would
+		// become cells of this grid.
+		for (Transform t = myTrans; t != null; t = t.parent)
+		{
+			UIDraggablePanel[] drag = t.gameObject.GetComponents<UIDraggablePanel>();
+			if (drag.Length > 0)
+			{
+				drag[0].UpdateScrollbars(true);
+				break;
+			}
+		}
 	}
 }
 

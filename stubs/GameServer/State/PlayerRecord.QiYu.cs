@@ -1,0 +1,42 @@
+// Stand-in for the game's servers: the adventure hall's state in the player record (the level-up
+// gifts taken, the meals, the sign-in, the recharge and spending totals and the gift tiers taken,
+// the lucky draw's free draws and wins). No game rules.
+using System.Collections.Generic;
+
+namespace StandIn.State
+{
+    public sealed partial class PlayerRecord
+    {
+        /// <summary>The levels whose level-up gift was taken.</summary>
+        public readonly HashSet<int> LevelGiftsTaken = new HashSet<int>();
+        /// <summary>Meal 1 and 2: 0 not yet time, 1 served, 2 eaten, 3 missed.</summary>
+        public readonly Dictionary<int, int> Meals = new Dictionary<int, int> { { 1, 1 }, { 2, 0 } };
+        public bool SignedIn;
+        public int SignDays;
+        /// <summary>The sign-in text the player picked (a config/qiandao id).</summary>
+        public int SignText;
+        /// <summary>Yuanbao recharged (the billing stand-in pays nothing, so only a test sets it)
+        /// and spent (the lucky draw's price) in the gift events.</summary>
+        public long Recharged;
+        public long Spent;
+        /// <summary>The gift tiers taken, as "event id:tier".</summary>
+        public readonly HashSet<string> GiftTiersTaken = new HashSet<string>();
+        public int FreeDraws = 1;
+        /// <summary>The lucky draw's wins: goods id and number.</summary>
+        public readonly List<int[]> DrawWins = new List<int[]>();
+
+        /// <summary>One more of that item, in a new slot if the bag has none.</summary>
+        public void AddGoods(int id, int num)
+        {
+            GoodsItem g = Goods.Find(x => x.Id == id);
+            if (g == null)
+            {
+                Goods.Add(new GoodsItem { Loc = Goods.Count + 1, Id = id, Num = num });
+            }
+            else
+            {
+                g.Num += num;
+            }
+        }
+    }
+}

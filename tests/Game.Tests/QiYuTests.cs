@@ -1,0 +1,170 @@
+using System;
+using ServerRole = StandIn.State.Role;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The adventure hall's jobs (Q1-Q12) from the main screen against the stand-in server: the
+    /// hall opens on its heaviest event, each tab asks for its pane, and each pane's buttons send
+    /// their requests and show the replies.
+    /// </summary>
+    public class QiYuTests
+    {
+        private const string Hall = GameRun.UI + "/QiyuUI(Clone)";
+        private const string Tabs = Hall + "/DraggablePanel/UIGrid/";
+        private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
+
+        /// <summary>
+        /// The main screen's adventure button opens the hall, which shows the money and opens its
+        /// heaviest tab.
+        /// </summary>
+        private static GameRun OpenHall(Action<ServerRole> setup = null)
+        {
+            GameRun run = GameRun.InTheGame(setup);
+            run.Click("UI Root (2D)/Camera/TopRight/Panel(Clone)/Shiji/QiyuUI");
+            run.RunUntil(() => run.Shown(Hall + "/UpgradeAwardUI/DragPanel/UIGrid/1"));
+            return run;
+        }
+
+        private static void Tab(GameRun run, string pane, string shown)
+        {
+            run.Click(Tabs + pane);
+            run.RunUntil(() => run.Shown(Hall + "/" + pane + "/" + shown));
+        }
+
+        private static StandIn.State.PlayerRecord Hero(GameRun run) => run.Server.Accounts.Roles().Find(r => r.Name == "Hero").Record;
+
+        private static string Text(string key) => FountController.instance.getInfo(key);
+
+        /// <summary>
+        /// Q1, Q2: the level-up gift of a level reached is taken once; one not reached only gets
+        /// the screen's message.
+        /// </summary>
+        [Fact]
+        public void LevelUpGiftIsTakenOnceAndOnlyWhenReached()
+        {
+            using (GameRun run = OpenHall())
+            {
+                string rows = Hall + "/UpgradeAwardUI/DragPanel/UIGrid/";
+                Assert.Equal("100", run.Label(Hall + "/LabelNum2"));
+                Assert.Equal("10", run.Label(rows + "1/Label2"));
+                Assert.True(run.Shown(Tabs + "ZhaoXianUI"));
+
+                run.Click(rows + "5/Button");
+                Assert.Equal(Text(FountController.instance.TianJiaoBuZong), run.Label(Message));
+
+                run.Click(rows + "1/Button");
+                run.RunUntil(() => run.Shown(rows + "1/GameObjectGray") && !run.Shown(rows + "1/Button"));
+                Assert.Equal(110, Hero(run).YuanBao);
+                Assert.Contains(1, Hero(run).LevelGiftsTaken);
+            }
+        }
+
+        /// <summary>
+        /// Q3: the served meal is eaten for stamina; with none served the button sends nothing.
+        /// </summary>
+        [Fact]
+        public void ServedMealIsEatenOnce()
+        {
+            using (GameRun run = OpenHall())
+            {
+                Tab(run, "MeishiUI", "Label1");
+                run.Click(Hall + "/MeishiUI/Button");
+                run.RunUntil(() => run.Label(Message) == Text(FountController.instance.gongxitilizengjia) + "20");
+                Assert.Contains(Text(FountController.instance.yijingchile), run.Label(Hall + "/MeishiUI/Label1"));
+                Assert.Contains(Text(FountController.instance.meidaoshijian), run.Label(Hall + "/MeishiUI/Label2"));
+
+                run.Click(Hall + "/MeishiUI/Button");
+                run.Frames(20);
+                Assert.Equal(50, Hero(run).TiLi);
+            }
+        }
+
+        /// <summary>
+        /// Q5: signing in picks a text in the dialog and counts the day; signed in, the button only
+        /// says so.
+        /// </summary>
+        [Fact]
+        public void SignInCountsTheDayOnce()
+        {
+            using (GameRun run = OpenHall())
+            {
+                Tab(run, "QiandaoUI", "RightPanel/Button/weiFaBu");
+                Assert.Equal("0", run.Label(Hall + "/QiandaoUI/RightPanel/yiFaBu"));
+                run.Click(Hall + "/QiandaoUI/RightPanel/Button");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/TanChuKuang/TipsQiandaoRelease(Clone)/ButtonRelease"));
+                run.Click(GameRun.UI + "/TanChuKuang/TipsQiandaoRelease(Clone)/ButtonRelease");
+                run.RunUntil(() => run.Label(Hall + "/QiandaoUI/RightPanel/yiFaBu") == "1");
+                Assert.True(run.Shown(Hall + "/QiandaoUI/RightPanel/Button/yiFaBu"));
+                Assert.Equal(Text(FountController.instance.LingQuChengGong), run.Label(Message));
+
+                run.Click(Hall + "/QiandaoUI/RightPanel/Button");
+                Assert.Equal(Text(FountController.instance.YingJingQianDao), run.Label(Message));
+            }
+        }
+
+        /// <summary>
+        /// Q6: a tier the recharge total reaches is taken, and the ranking lists the player.
+        /// </summary>
+        [Fact]
+        public void RechargeGiftTierIsTakenAndRanked()
+        {
+            using (GameRun run = OpenHall(role => role.Record.Recharged = 10))
+            {
+                Tab(run, "ChongZhiGiftUI", "uiGrid/slot3");
+                Assert.Equal("10", run.Label(Hall + "/ChongZhiGiftUI/money"));
+                run.Click(Hall + "/ChongZhiGiftUI/uiGrid/slot2/Button");
+                run.Click(Hall + "/ChongZhiGiftUI/uiGrid/slot1/Button");
+                run.RunUntil(() => run.Label(Message) == Text(FountController.instance.LingQuChengGong));
+                Assert.Equal(new[] { "qy_chongzhi:1" }, Hero(run).GiftTiersTaken);
+
+                run.Click(Hall + "/ChongZhiGiftUI/paihangbang");
+                string ranking = GameRun.UI + "/TanChuKuang/PaihangbangTips(Clone)/Panel/UIGrid/paihangAwardItem(Clone)/info/name";
+                run.RunUntil(() => run.Shown(ranking));
+                Assert.Equal("Hero", run.Label(ranking));
+            }
+        }
+
+        /// <summary>
+        /// Q10, Q7: the free draw and a single draw win, ten draws fail for too little yuanbao; what
+        /// the draws spent makes the spending gift's first tier takeable.
+        /// </summary>
+        [Fact]
+        public void DrawsSpendYuanbaoForTheSpendingGift()
+        {
+            using (GameRun run = OpenHall())
+            {
+                Tab(run, "ChoujiangUI", "Items/item1");
+                Assert.Equal("10", run.Label(Hall + "/ChoujiangUI/ButtonOne/cost"));
+                run.Click(Hall + "/ChoujiangUI/ButtonFree");
+                run.RunUntil(() => !run.Shown(Hall + "/ChoujiangUI/ButtonFree"));
+                run.Click(Hall + "/ChoujiangUI/ButtonOne");
+                run.Click(Hall + "/ChoujiangUI/ButtonTen");
+                run.RunUntil(() => run.Label(Message) == Text(FountController.instance.ChoujiangPanel_choujiangshibai));
+                Assert.Equal(90, Hero(run).YuanBao);
+                Assert.Equal(2, Hero(run).DrawWins.Count);
+
+                Tab(run, "XiaoFeiGiftUI", "uiGrid/slot1");
+                Assert.Equal("10", run.Label(Hall + "/XiaoFeiGiftUI/money"));
+                run.Click(Hall + "/XiaoFeiGiftUI/uiGrid/slot1/Button");
+                run.RunUntil(() => Hero(run).GiftTiersTaken.Contains("qy_xiaofei2:1"));
+            }
+        }
+
+        /// <summary>
+        /// Q12: the tower and sage tabs open their panes in the hall.
+        /// </summary>
+        [Fact]
+        public void TowerAndSagePanesOpen()
+        {
+            using (GameRun run = OpenHall())
+            {
+                run.Click(Tabs + "MojiaoUI");
+                run.RunUntil(() => run.Shown(Hall + "/MojiaoUI") && !run.Shown(Hall + "/UpgradeAwardUI"));
+                run.Click(Tabs + "ZhaoXianUI");
+                run.RunUntil(() => run.Shown(Hall + "/ZhaoXianUI") && !run.Shown(Hall + "/MojiaoUI"));
+            }
+        }
+    }
+}
