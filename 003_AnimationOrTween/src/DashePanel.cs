@@ -41,6 +41,9 @@ public class DashePanel : MonoBehaviour {
 	void Awake()
 	{
 	    instance = this;
+	    UIEventListener.Get(buttonShuaxin.gameObject).onClick = go => Fresh();
+	    UIEventListener.Get(transform.Find("Tips/ButtonJinRu").gameObject).onClick = go => JinRuFuBen();
+	    UIEventListener.Get(transform.Find("Tips/ButtonClose").gameObject).onClick = go => CloseTips();
 	    for (int i = 0; i < MaxCount; i++)
 	    {
             var widgets = transform.Find("Slot" + (i+1)).gameObject.GetComponentsInChildren<UIWidget>();
@@ -143,6 +146,8 @@ public class DashePanel : MonoBehaviour {
                     // The stage is carried on the button so slotsOnclick gets the FubenInfo of the
                     // slot that was clicked.
                     button.data = data1;
+                    button.target = gameObject;
+                    button.functionName = "slotsOnclick";
                 }
 			}
 		}

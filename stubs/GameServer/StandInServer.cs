@@ -32,6 +32,8 @@ namespace StandIn
         public Accounts Accounts { get; } = new Accounts();
         public ConfigTables Tables { get; private set; }
         public Dispatch Dispatch { get; } = new Dispatch();
+        /// <summary>Set by the console line `boss`: the adventure hall's boss event is open.</summary>
+        public volatile bool BossOpen;
 
         public static StandInServer Start(Settings s)
         {
@@ -122,7 +124,7 @@ namespace StandIn
 
         /// <summary>A console line: kick, takeover and dinghao push those messages to the game
         /// connections; drop makes them go silent, as a lost link does (the client's ping then
-        /// finds it and reconnects). False for any other line.</summary>
+        /// finds it and reconnects); boss opens or closes the boss event. False for any other line.</summary>
         public bool Command(string line)
         {
             switch (line)
@@ -136,6 +138,10 @@ namespace StandIn
                         sessions.FindAll(x => x.Kind == "game").ForEach(x => x.Lost = true);
                     }
                     Log("drop: the game connections go silent");
+                    return true;
+                case "boss":
+                    BossOpen = !BossOpen;
+                    Log("boss: the boss event is " + (BossOpen ? "open" : "closed"));
                     return true;
             }
             return false;

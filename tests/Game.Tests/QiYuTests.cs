@@ -153,6 +153,58 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Q8: the hunt lists its fights; a free refresh, then a paid one after the pane's
+        /// confirmation.
+        /// </summary>
+        [Fact]
+        public void HuntRefreshesFreeThenForYuanbao()
+        {
+            using (GameRun run = OpenHall())
+            {
+                run.Click(Tabs + "DasheUI");
+                run.RunUntil(() => run.Label(Hall + "/DasheUI/Slot1/Labeltitle") == "[ffffff]Bandit Camp[-]");
+                run.Click(Hall + "/DasheUI/Slot1");
+                Assert.Equal("Drive the bandits from the pass.", run.Label(Hall + "/DasheUI/Tips/fubenmiaoshu"));
+
+                run.Click(Hall + "/DasheUI/buttonShuaxin");
+                run.RunUntil(() => Hero(run).HuntFreeRefreshes == 0 && run.Label(Hall + "/DasheUI/shuaxinDescribe").Contains("[ffa500]10[-]"));
+                run.Click(Hall + "/DasheUI/buttonShuaxin");
+                string confirm = GameRun.UI + "/TanChuKuang/TipsJingmaiRemove(Clone)/ButtonConfirm";
+                run.RunUntil(() => run.Shown(confirm));
+                run.Click(confirm);
+                run.RunUntil(() => Hero(run).YuanBao == 90);
+            }
+        }
+
+        /// <summary>
+        /// Q9: closed, the boss pane counts down to the opening and shows the ranking; open, too few
+        /// tokens keep the player out, enough enter the boss's screen, whose relive costs yuanbao.
+        /// </summary>
+        [Fact]
+        public void BossPaneCountsDownThenEntersTheBoss()
+        {
+            using (GameRun run = OpenHall(role => role.Record.AddGoods(11000004, 5)))
+            {
+                string pane = Hall + "/BuBaiShenHuaUI/";
+                Tab(run, "BuBaiShenHuaUI", "close/time");
+                Assert.Equal("01:00:00", run.Label(pane + "close/time"));
+                run.Click(pane + "close/BtnView");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/TanChuKuang/BubaiPaihangTips(Clone)"));
+                run.Click(GameRun.UI + "/TanChuKuang/BubaiPaihangTips(Clone)/ButtonClose");
+
+                run.Server.BossOpen = true;
+                Tab(run, "MeishiUI", "Label1");
+                Tab(run, "BuBaiShenHuaUI", "open/BtnTiaozhan");
+                Assert.Equal("5000/5000", run.Label(pane + "open/xueliang"));
+                run.Click(pane + "open/BtnTiaozhan");
+                string fight = GameRun.UI + "/BubaiBattleUI(Clone)/";
+                run.RunUntil(() => run.Shown(fight + "BtnFuhuo") == false && run.Shown(fight + "xueliang"));
+                Assert.Equal("5000/5000", run.Label(fight + "xueliang"));
+                Assert.True(Hero(run).BossIn);
+            }
+        }
+
+        /// <summary>
         /// Q12: the tower and sage tabs open their panes in the hall.
         /// </summary>
         [Fact]

@@ -9,7 +9,8 @@ namespace StandIn.Replies
 {
     public static class MainScreenReplies
     {
-        /// <summary>Seconds until the boss event opens.</summary>
+        /// <summary>Seconds until the boss event opens, or until it ends once open (the console
+        /// line `boss`).</summary>
         public const int BossOpensIn = 3600;
 
         public static void Register(Dispatch d)
@@ -23,8 +24,9 @@ namespace StandIn.Replies
         private static Reply GetBoss(Session s, Request r)
         {
             int boss = s.Server.Tables.Monsters.FirstOrDefault();
-            r.Note = "boss " + boss + ", opens in " + BossOpensIn + " s";
-            return Reply.Ok(new ByteWriter().Int(boss).Bool(false).Int(BossOpensIn));
+            bool open = s.Server.BossOpen;
+            r.Note = "boss " + boss + (open ? ", open " : ", opens in ") + BossOpensIn + " s";
+            return Reply.Ok(new ByteWriter().Int(boss).Bool(open).Int(BossOpensIn));
         }
 
         /// <summary>isShowTuBiaoCommand: no fields. isShowTuBiaoResponse reads u8 n, n × {int key,

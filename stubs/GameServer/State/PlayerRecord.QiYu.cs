@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the adventure hall's state in the player record (the level-up
 // gifts taken, the meals, the sign-in, the recharge and spending totals and the gift tiers taken,
-// the lucky draw's free draws and wins). No game rules.
+// the lucky draw's free draws and wins, protect grandma, the hunt and the boss). No game rules.
 using System.Collections.Generic;
 
 namespace StandIn.State
@@ -24,6 +24,19 @@ namespace StandIn.State
         public int FreeDraws = 1;
         /// <summary>The lucky draw's wins: goods id and number.</summary>
         public readonly List<int[]> DrawWins = new List<int[]>();
+
+        /// <summary>Protect grandma: 1 drive the robbers off, 2 collect the reward, 3 done for the
+        /// day; the drives made (three a day).</summary>
+        public int ProtectState = 1;
+        public int ProtectDrives;
+        /// <summary>The hunt: fights left today and free refreshes.</summary>
+        public int HuntFights = 3;
+        public int HuntFreeRefreshes = 1;
+        /// <summary>The boss: the damage dealt, the attacks made and whether the player is in
+        /// the boss's scene.</summary>
+        public long BossDamage;
+        public int BossAttacks;
+        public bool BossIn;
 
         /// <summary>One more of that item, in a new slot if the bag has none.</summary>
         public void AddGoods(int id, int num)

@@ -1,0 +1,191 @@
+// Stand-in for the game's servers: the adventure hall's panes that lead to a fight: protect
+// grandma (31/1..3, the push 31/1), the hunt (45/1..3) and the boss (46/2..13, the pushes 46/7,
+// 46/8, 46/12), each in the layout its response's onSuccess reads, answered from the player record.
+using System.Collections.Generic;
+using System.Linq;
+using StandIn.State;
+using StandIn.Tcp;
+using StandIn.Wire;
+
+namespace StandIn.Replies
+{
+    public static class QiYuFightReplies
+    {
+        /// <summary>The hunt's price of a refresh once the free ones are used.</summary>
+        public const int HuntRefreshCost = 10;
+
+        /// <summary>The boss's price of reliving at once.</summary>
+        public const int ReliveCost = 10;
+
+        public static void Register(Dispatch d)
+        {
+            d.On(31, 1, "QyProtect open", ProtectOpen);
+            d.On(31, 3, "QyProtect get award", ProtectGetAward);
+            d.On(45, 1, "QyDashe open", HuntOpen);
+            d.On(45, 3, "QyDashe refresh", HuntRefresh);
+            d.On(46, 2, "QyBuBai open", BossOpen);
+            d.On(46, 4, "QyBuBai relive", BossRelive);
+            d.On(46, 5, "QyBuBai cheer", BossCheer);
+            d.On(46, 9, "QyBuBai ranking", BossRanking);
+            d.On(46, 13, "QyBuBai ranking", BossRanking);
+            d.On(46, 10, "QyBuBai enter", BossEnter);
+        }
+
+        /// <summary>QyProtectInfo: u8 state, u8 drives, int goods, int num, int goods, int num:
+        /// the reward, the tables' first two items.</summary>
+        private static ByteWriter ProtectInfo(Session s, ByteWriter w)
+        {
+            PlayerRecord p = s.Account.Role.Record;
+            List<int> goods = s.Server.Tables.Goods;
+            w.Byte(p.ProtectState).Byte(p.ProtectDrives);
+            for (int i = 0; i < 2; i++)
+            {
+                w.Int(i < goods.Count ? goods[i] : 0).Int(1);
+            }
+            return w;
+        }
+
+        private static Reply ProtectOpen(Session s, Request r) => Reply.Ok(ProtectInfo(s, new ByteWriter()));
+
+        /// <summary>QyProtectGetAwardResponse reads nothing: the reward goes to the record, and the
+        /// push 31/1 (QiYuProtectServer) brings the pane its next state: drive again, or done
+        /// after three drives.</summary>
+        private static Reply ProtectGetAward(Session s, Request r)
+        {
+            PlayerRecord p = s.Account.Role.Record;
+            if (p.ProtectState != 2)
+            {
+                return Reply.Fault("tishi.cannotTake");
+            }
+            s.Server.Tables.Goods.Take(2).ToList().ForEach(g => p.AddGoods(g, 1));
+            p.ProtectState = p.ProtectDrives < 3 ? 1 : 3;
+            s.Push(ProtectInfo(s, new ByteWriter().Byte(31).Byte(1)));
+            return null;
+        }
+
+        /// <summary>QyDasheInfo: u8 fights left, u8 free refreshes, int refresh price, u8 n, n ×
+        /// {int config/dasheqiantai id, bool open, [u8 n, n × int goods]}: each row of the table,
+        /// open while fights are left, its reward the tables' first item.</summary>
+        private static Reply HuntInfo(Session s)
+        {
+            PlayerRecord p = s.Account.Role.Record;
+            List<string[]> rows = s.Server.Tables.Table("dasheqiantai", 6).ToList();
+            ByteWriter w = new ByteWriter().Byte(p.HuntFights).Byte(p.HuntFreeRefreshes).Int(HuntRefreshCost).Byte(rows.Count);
+            foreach (string[] c in rows)
+            {
+                w.Int(int.Parse(c[0])).Bool(p.HuntFights > 0);
+                if (p.HuntFights > 0)
+                {
+                    w.Byte(1).Int(s.Server.Tables.Goods[0]);
+                }
+            }
+            return Reply.Ok(w);
+        }
+
+        private static Reply HuntOpen(Session s, Request r) => HuntInfo(s);
+
+        /// <summary>A free refresh, else its price in yuanbao; too little: a fault.</summary>
+        private static Reply HuntRefresh(Session s, Request r)
+        {
+            PlayerRecord p = s.Account.Role.Record;
+            if (p.HuntFreeRefreshes > 0)
+            {
+                p.HuntFreeRefreshes--;
+            }
+            else if (p.YuanBao >= HuntRefreshCost)
+            {
+                p.YuanBao -= HuntRefreshCost;
+            }
+            else
+            {
+                return Reply.Fault("tishi.notEnoughGold");
+            }
+            return HuntInfo(s);
+        }
+
+        /// <summary>The boss: the first guaiWu row, its health column 7.</summary>
+        private static int BossId(Session s) => s.Server.Tables.Monsters.FirstOrDefault();
+
+        private static long BossMaxHp(Session s) =>
+            s.Server.Tables.Table("guaiWu", 28).Where(c => c[0] == BossId(s).ToString()).Select(c => long.Parse(c[7])).FirstOrDefault();
+
+        /// <summary>The players who hit the boss, most damage first.</summary>
+        private static List<Role> Hitters(Session s) =>
+            s.Server.Accounts.Roles().Where(x => x.Record != null && x.Record.BossDamage > 0).OrderByDescending(x => x.Record.BossDamage).ToList();
+
+        private static long BossHp(Session s) => System.Math.Max(0, BossMaxHp(s) - Hitters(s).Sum(x => x.Record.BossDamage));
+
+        /// <summary>QyBuBaiInfo: int boss, int its yuanshen (0), bool open; closed: UTF last
+        /// killer ("-1": none), int yuanshen, int seconds to the opening; open: long hp, long most
+        /// hp, int seconds left, int players in, bool in.</summary>
+        private static Reply BossOpen(Session s, Request r)
+        {
+            PlayerRecord p = s.Account.Role.Record;
+            ByteWriter w = new ByteWriter().Int(BossId(s)).Int(0).Bool(s.Server.BossOpen);
+            if (s.Server.BossOpen)
+            {
+                int inScene = s.Server.Accounts.Roles().Count(x => x.Record != null && x.Record.BossIn);
+                w.Long(BossHp(s)).Long(BossMaxHp(s)).Int(MainScreenReplies.BossOpensIn).Int(inScene).Bool(p.BossIn);
+            }
+            else
+            {
+                w.Utf("-1").Int(0).Int(MainScreenReplies.BossOpensIn);
+            }
+            return Reply.Ok(w);
+        }
+
+        /// <summary>u8 n, n × QyBubaiPaihang: u8 rank, UTF name, long damage, int share of the
+        /// boss's health in hundredths of a percent, int yuanshen (0).</summary>
+        private static ByteWriter Ranking(Session s, ByteWriter w)
+        {
+            List<Role> hitters = Hitters(s);
+            long max = System.Math.Max(1, BossMaxHp(s));
+            w.Byte(hitters.Count);
+            for (int i = 0; i < hitters.Count; i++)
+            {
+                long damage = hitters[i].Record.BossDamage;
+                w.Byte(i + 1).Utf(hitters[i].Name).Long(damage).Int((int)(damage * 10000 / max)).Int(0);
+            }
+            return w;
+        }
+
+        private static Reply BossRanking(Session s, Request r) => Reply.Ok(Ranking(s, new ByteWriter()));
+
+        /// <summary>QyStateChanged: int seconds to the next attack (0), int cheer (1: can), int
+        /// ten cheers (1), int relive price, int reputation gained (0), int attacks made.</summary>
+        private static ByteWriter BossState(PlayerRecord p, ByteWriter w) =>
+            w.Int(0).Int(1).Int(1).Int(ReliveCost).Int(0).Int(p.BossAttacks);
+
+        /// <summary>Entering the boss's scene, while the event is open: bool, int damage so far,
+        /// QyStateChanged; closed: a fault.</summary>
+        private static Reply BossEnter(Session s, Request r)
+        {
+            PlayerRecord p = s.Account.Role.Record;
+            if (!s.Server.BossOpen)
+            {
+                return Reply.Fault("tishi.bossClosed");
+            }
+            p.BossIn = true;
+            return Reply.Ok(BossState(p, new ByteWriter().Bool(true).Int((int)p.BossDamage)));
+        }
+
+        /// <summary>QyBuBaiCommand GuWu: u8 cheers. bool done.</summary>
+        private static Reply BossCheer(Session s, Request r)
+        {
+            r.Note = r.Args.Byte() + " cheer(s)";
+            return Reply.Ok(new ByteWriter().Bool(true));
+        }
+
+        /// <summary>Reliving at once takes its price: bool done; too little yuanbao: false.</summary>
+        private static Reply BossRelive(Session s, Request r)
+        {
+            PlayerRecord p = s.Account.Role.Record;
+            if (p.YuanBao < ReliveCost)
+            {
+                return Reply.Ok(new ByteWriter().Bool(false));
+            }
+            p.YuanBao -= ReliveCost;
+            return Reply.Ok(new ByteWriter().Bool(true));
+        }
+    }
+}
