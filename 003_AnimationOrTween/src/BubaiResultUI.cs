@@ -24,6 +24,7 @@ public class BubaiResultUI : MonoBehaviour
 	{
 		BubaiResultUI.instance = this;
 		QyBuBaiEnd qyBuBaiEnd = (QyBuBaiEnd)d["data"];
+		UIEventListener.Get(base.transform.Find("ButtonClose").gameObject).onClick = go => this.Close();
 		// If the boss was not killed, the label text is replaced and the "double" marker is
 		// hidden.
 		if (!qyBuBaiEnd.isKilled)

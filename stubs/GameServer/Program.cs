@@ -2,7 +2,7 @@
 // stubs/GameServer/settings.json or settings.json under the current folder, else the defaults),
 // starts the server and runs until killed. Lines on standard input push to the game connections:
 // "kick" (ServerTirenServer 39/1), "takeover" (ServerTirenServer 39/0), "dinghao" (RawMsgServer 34/0),
-// "drop" (the game connections go silent, as a lost link does), "lose" (the next fight is a loss).
+// "drop" (the game connections go silent, as a lost link does), "lose" (the next fight is a loss), "boss" (opens or closes the boss event).
 using System;
 using System.IO;
 using System.Threading;
@@ -25,7 +25,7 @@ namespace StandIn
                 {
                     if (line.Trim().Length > 0 && !server.Command(line.Trim()))
                     {
-                        Console.WriteLine("[stand-in] commands: kick, takeover, dinghao, drop, lose");
+                        Console.WriteLine("[stand-in] commands: kick, takeover, dinghao, drop, lose, boss");
                     }
                 }
                 // No standard input (started in the background): run until killed.

@@ -177,8 +177,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Q9: closed, the boss pane counts down to the opening and shows the ranking; open, too few
-        /// tokens keep the player out, enough enter the boss's screen, whose relive costs yuanbao.
+        /// Q9: closed, the boss pane counts down to the opening and shows the ranking; open, the
+        /// player enters the boss's screen, and the attack's fight kills the boss: the result
+        /// screen shows the damage and the rank.
         /// </summary>
         [Fact]
         public void BossPaneCountsDownThenEntersTheBoss()
@@ -201,6 +202,67 @@ namespace Game.Tests
                 run.RunUntil(() => run.Shown(fight + "BtnFuhuo") == false && run.Shown(fight + "xueliang"));
                 Assert.Equal("5000/5000", run.Label(fight + "xueliang"));
                 Assert.True(Hero(run).BossIn);
+
+                run.Click(fight + "BtnGongji");
+                run.RunUntil(() => run.Shown(Battle + "combatBubaiUI(Clone)"), 6000);
+                Assert.Equal(5000, Hero(run).BossDamage);
+                run.Click(Battle + "combatBubaiUI(Clone)/ButtonContinue");
+                string result = GameRun.UI + "/BubaiResultUI(Clone)/";
+                run.RunUntil(() => run.Shown(result + "shanghai"));
+                Assert.Equal("5000", run.Label(result + "shanghai"));
+                Assert.Equal("1", run.Label(result + "paiming"));
+                run.Click(result + "ButtonClose");
+                run.RunUntil(() => run.Label(pane + "open/xueliang") == "0/5000");
+            }
+        }
+
+        private const string Battle = GameRun.UI + "/battleUI/";
+
+        /// <summary>
+        /// Q4: a drive lost after `lose` leaves the robbers; a drive won plays to the result screen,
+        /// back in the hall the reward is collected and the next drive offered.
+        /// </summary>
+        [Fact]
+        public void ProtectGrandmaDriveThenCollect()
+        {
+            using (GameRun run = OpenHall())
+            {
+                string pane = Hall + "/BaohuUI/RightPanel/";
+                Tab(run, "BaohuUI", "RightPanel/Qugan/Button");
+                run.Server.Command("lose");
+                run.Click(pane + "Qugan/Button");
+                run.RunUntil(() => run.Shown(Battle + "combatFailureUI(Clone)"), 6000);
+                Assert.Equal(1, Hero(run).ProtectState);
+
+                run.Click(Battle + "combatFailureUI(Clone)/ButtonContinue");
+                run.RunUntil(() => run.Shown(pane + "Qugan/Button"));
+                run.Click(pane + "Qugan/Button");
+                run.RunUntil(() => run.Shown(Battle + "combatResultUI(Clone)/ButtonContinue"), 6000);
+                run.Click(Battle + "combatResultUI(Clone)/ButtonContinue");
+                run.RunUntil(() => run.Shown(pane + "Linqu/Button"));
+                Assert.Contains("1/3", run.Label(Hall + "/BaohuUI/Label1"));
+                run.Click(pane + "Linqu/Button");
+                run.RunUntil(() => run.Shown(pane + "Qugan/Button"));
+                Assert.Equal(2, Hero(run).Goods.Find(g => g.Id == run.Server.Tables.Goods[0]).Num);
+            }
+        }
+
+        /// <summary>
+        /// Q8: the camp's fight plays to the result screen and uses one of the day's fights.
+        /// </summary>
+        [Fact]
+        public void HuntFightUsesAFight()
+        {
+            using (GameRun run = OpenHall())
+            {
+                run.Click(Tabs + "DasheUI");
+                run.RunUntil(() => run.Label(Hall + "/DasheUI/Slot1/Labeltitle") != "");
+                run.Click(Hall + "/DasheUI/Slot1");
+                run.Click(Hall + "/DasheUI/Tips/ButtonJinRu");
+                run.RunUntil(() => run.Shown(Battle + "combatResultUI(Clone)/ButtonContinue"), 6000);
+                Assert.Contains("[ffa500]2[-]", run.Label(Hall + "/DasheUI/shuaxinCishu"));
+                run.Click(Battle + "combatResultUI(Clone)/ButtonContinue");
+                run.RunUntil(() => run.Shown(Hall + "/DasheUI/Slot1"));
             }
         }
 

@@ -20,10 +20,13 @@ namespace StandIn.Replies
         public static void Register(Dispatch d)
         {
             d.On(31, 1, "QyProtect open", ProtectOpen);
+            d.On(31, 2, "QyProtect drive", ProtectDrive);
             d.On(31, 3, "QyProtect get award", ProtectGetAward);
             d.On(45, 1, "QyDashe open", HuntOpen);
+            d.On(45, 2, "QyDashe fight", HuntFight);
             d.On(45, 3, "QyDashe refresh", HuntRefresh);
             d.On(46, 2, "QyBuBai open", BossOpen);
+            d.On(46, 3, "QyBuBai attack", BossAttack);
             d.On(46, 4, "QyBuBai relive", BossRelive);
             d.On(46, 5, "QyBuBai cheer", BossCheer);
             d.On(46, 9, "QyBuBai ranking", BossRanking);
@@ -47,6 +50,41 @@ namespace StandIn.Replies
 
         private static Reply ProtectOpen(Session s, Request r) => Reply.Ok(ProtectInfo(s, new ByteWriter()));
 
+        /// <summary>A fight's reply as the QiYu fight readers read it (Fight: both sides, the
+        /// turns, the outcome with no exp or money), no awards, int extra money.</summary>
+        private static ByteWriter FightReply(Session s, string rightName, List<Fight.Fighter> right, bool won, int extra)
+        {
+            List<Fight.Fighter> left = Fight.LineUp(s.Account.Role.Record, s.Server.Tables);
+            ByteWriter w = new ByteWriter();
+            Fight.Side(w, s.Account.Role.Name, left);
+            Fight.Side(w, rightName, right);
+            Fight.Turns(w, left, right, won);
+            Fight.Outcome(w, won, won ? 3 : 0, 0, 0, 0, left);
+            return w.Byte(0).Int(extra);
+        }
+
+        /// <summary>Driving the robbers off: a fight with the tables' monsters after the boss
+        /// (QyProtectBattleResponse reads one byte more after the extra money); won, the reward
+        /// can be collected (the push 31/1).</summary>
+        private static Reply ProtectDrive(Session s, Request r)
+        {
+            PlayerRecord p = s.Account.Role.Record;
+            if (p.ProtectState != 1)
+            {
+                return Reply.Fault("tishi.cannotDrive");
+            }
+            bool won = Fight.PlayerWins(s.Server);
+            ByteWriter w = FightReply(s, "Robbers", Fight.Monsters(s.Server.Tables, s.Server.Tables.Monsters.Skip(1)), won, 0).Byte(0);
+            if (won)
+            {
+                p.ProtectDrives++;
+                p.ProtectState = 2;
+            }
+            s.Push(ProtectInfo(s, new ByteWriter().Byte(31).Byte(1)));
+            r.Note = won ? "won" : "lost";
+            return Reply.Ok(w);
+        }
+
         /// <summary>QyProtectGetAwardResponse reads nothing: the reward goes to the record, and the
         /// push 31/1 (QiYuProtectServer) brings the pane its next state: drive again, or done
         /// after three drives.</summary>
@@ -66,11 +104,11 @@ namespace StandIn.Replies
         /// <summary>QyDasheInfo: u8 fights left, u8 free refreshes, int refresh price, u8 n, n ×
         /// {int config/dasheqiantai id, bool open, [u8 n, n × int goods]}: each row of the table,
         /// open while fights are left, its reward the tables' first item.</summary>
-        private static Reply HuntInfo(Session s)
+        private static ByteWriter HuntInfo(Session s, ByteWriter w)
         {
             PlayerRecord p = s.Account.Role.Record;
             List<string[]> rows = s.Server.Tables.Table("dasheqiantai", 6).ToList();
-            ByteWriter w = new ByteWriter().Byte(p.HuntFights).Byte(p.HuntFreeRefreshes).Int(HuntRefreshCost).Byte(rows.Count);
+            w.Byte(p.HuntFights).Byte(p.HuntFreeRefreshes).Int(HuntRefreshCost).Byte(rows.Count);
             foreach (string[] c in rows)
             {
                 w.Int(int.Parse(c[0])).Bool(p.HuntFights > 0);
@@ -79,10 +117,32 @@ namespace StandIn.Replies
                     w.Byte(1).Int(s.Server.Tables.Goods[0]);
                 }
             }
-            return Reply.Ok(w);
+            return w;
         }
 
-        private static Reply HuntOpen(Session s, Request r) => HuntInfo(s);
+        private static Reply HuntOpen(Session s, Request r) => Reply.Ok(HuntInfo(s, new ByteWriter()));
+
+        /// <summary>QyDasheCommand JoinTheBattle: no fields. A fight with the first camp's monster
+        /// (its dasheqiantai id); a fight is used up, won or lost, and the push 45/4
+        /// (qiyuDasheServer) brings the pane the fights left. None left: a fault.</summary>
+        private static Reply HuntFight(Session s, Request r)
+        {
+            PlayerRecord p = s.Account.Role.Record;
+            string[] camp = s.Server.Tables.Table("dasheqiantai", 6).FirstOrDefault();
+            if (camp == null || p.HuntFights <= 0)
+            {
+                return Reply.Fault("tishi.noFightsLeft");
+            }
+            p.HuntFights--;
+            bool won = Fight.PlayerWins(s.Server);
+            if (won)
+            {
+                p.AddGoods(s.Server.Tables.Goods[0], 1);
+            }
+            s.Push(HuntInfo(s, new ByteWriter().Byte(45).Byte(4)));
+            r.Note = won ? "won" : "lost";
+            return Reply.Ok(FightReply(s, camp[1], Fight.Monsters(s.Server.Tables, new[] { int.Parse(camp[0]) }), won, 0));
+        }
 
         /// <summary>A free refresh, else its price in yuanbao; too little: a fault.</summary>
         private static Reply HuntRefresh(Session s, Request r)
@@ -100,7 +160,7 @@ namespace StandIn.Replies
             {
                 return Reply.Fault("tishi.notEnoughGold");
             }
-            return HuntInfo(s);
+            return Reply.Ok(HuntInfo(s, new ByteWriter()));
         }
 
         /// <summary>The boss: the first guaiWu row, its health column 7.</summary>
@@ -150,6 +210,36 @@ namespace StandIn.Replies
         }
 
         private static Reply BossRanking(Session s, Request r) => Reply.Ok(Ranking(s, new ByteWriter()));
+
+        /// <summary>An attack on the boss, in the event: a fight with the boss at the health it
+        /// has left; won, all of it is the player's damage (the extra money, which BattleManager
+        /// takes as the damage). Then the pushes the boss screen waits for: its buttons (46/7),
+        /// the ranking (46/8) and, the boss killed, the end (46/12: QyBuBaiEnd).</summary>
+        private static Reply BossAttack(Session s, Request r)
+        {
+            PlayerRecord p = s.Account.Role.Record;
+            if (!s.Server.BossOpen || !p.BossIn)
+            {
+                return Reply.Fault("tishi.bossClosed");
+            }
+            List<Fight.Fighter> boss = Fight.Monsters(s.Server.Tables, new[] { BossId(s) });
+            long hp = BossHp(s);
+            boss.ForEach(b => b.Hp = (int)hp);
+            bool won = hp > 0 && Fight.PlayerWins(s.Server);
+            long damage = won ? hp : 0;
+            p.BossDamage += damage;
+            p.BossAttacks++;
+            Reply reply = Reply.Ok(FightReply(s, boss.Select(b => b.Name).FirstOrDefault() ?? "", boss, won, (int)p.BossDamage));
+            s.Push(BossState(p, new ByteWriter().Byte(46).Byte(7)));
+            s.Push(Ranking(s, new ByteWriter().Byte(46).Byte(8)));
+            if (BossHp(s) == 0)
+            {
+                long share = p.BossDamage * 10000 / System.Math.Max(1, BossMaxHp(s));
+                s.Push(Ranking(s, new ByteWriter().Byte(46).Byte(12).Bool(true).Int(0).Int((int)p.BossDamage).Int(0).Int(0).Int((int)share)));
+            }
+            r.Note = "damage " + damage;
+            return reply;
+        }
 
         /// <summary>QyStateChanged: int seconds to the next attack (0), int cheer (1: can), int
         /// ten cheers (1), int relive price, int reputation gained (0), int attacks made.</summary>
