@@ -178,7 +178,7 @@ namespace Game.Tests
 
         /// <summary>
         /// Q9: closed, the boss pane counts down to the opening and shows the ranking; open, the
-        /// player enters the boss's screen, and the attack's fight kills the boss: the result
+        /// player enters the boss's screen, cheers, and the attack's fight kills the boss: the result
         /// screen shows the damage and the rank.
         /// </summary>
         [Fact]
@@ -202,6 +202,8 @@ namespace Game.Tests
                 run.RunUntil(() => run.Shown(fight + "BtnFuhuo") == false && run.Shown(fight + "xueliang"));
                 Assert.Equal("5000/5000", run.Label(fight + "xueliang"));
                 Assert.True(Hero(run).BossIn);
+                run.Click(fight + "BtnGuwu");
+                run.RunUntil(() => run.Label(Message) == Text(FountController.instance.guwuyici));
 
                 run.Click(fight + "BtnGongji");
                 run.RunUntil(() => run.Shown(Battle + "combatBubaiUI(Clone)"), 6000);
