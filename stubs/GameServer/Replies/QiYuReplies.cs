@@ -235,12 +235,12 @@ namespace StandIn.Replies
         }
 
         /// <summary>QiYuChouJiangResponse Open reads u8 free draws, u8 most, int price, u8 n, n ×
-        /// {int slot, int goods, int num} (the tables' first items), u8 n, n × {UTF name, int goods,
+        /// {int slot, int goods, int num} (the tables' first three items), u8 n, n × {UTF name, int goods,
         /// int num}: every player's wins.</summary>
         private static Reply DrawOpen(Session s, Request r)
         {
             PlayerRecord p = s.Account.Role.Record;
-            List<int> goods = s.Server.Tables.Goods;
+            List<int> goods = s.Server.Tables.Goods.Take(3).ToList();
             ByteWriter w = new ByteWriter().Byte(p.FreeDraws).Byte(1).Int(DrawCost).Byte(goods.Count);
             for (int i = 0; i < goods.Count; i++)
             {
