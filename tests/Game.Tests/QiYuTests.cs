@@ -177,18 +177,21 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Q9: closed, the boss pane counts down to the opening and shows the ranking; open, the
+        /// Q9: the main screen's boss opens the hall on the boss pane, which, closed, counts down to
+        /// the opening and shows the ranking; open, the
         /// player enters the boss's screen, cheers, and the attack's fight kills the boss: the result
         /// screen shows the damage and the rank.
         /// </summary>
         [Fact]
         public void BossPaneCountsDownThenEntersTheBoss()
         {
-            using (GameRun run = OpenHall(role => role.Record.AddGoods(11000004, 5)))
+            using (GameRun run = GameRun.InTheGame(role => role.Record.AddGoods(11000004, 5)))
             {
                 string pane = Hall + "/BuBaiShenHuaUI/";
-                Tab(run, "BuBaiShenHuaUI", "close/time");
-                Assert.Equal("01:00:00", run.Label(pane + "close/time"));
+                string icon = "UI Root (2D)/Camera/TopLeft/Panel(Clone)/bubaishenhua";
+                run.RunUntil(() => run.Shown(icon + "/time"));
+                run.Click(icon);
+                run.RunUntil(() => run.Shown(pane + "close/time") && run.Label(pane + "close/time") == "01:00:00");
                 run.Click(pane + "close/BtnView");
                 run.RunUntil(() => run.Shown(GameRun.UI + "/TanChuKuang/BubaiPaihangTips(Clone)"));
                 run.Click(GameRun.UI + "/TanChuKuang/BubaiPaihangTips(Clone)/ButtonClose");
