@@ -62,12 +62,12 @@ namespace UnityEngine
             MethodInfo m = EngineHost.FindMethod(GetType(), methodName, true);
             if (m == null) return false;
             ParameterInfo[] ps = m.GetParameters();
-            // As Unity does, an overload without parameters takes a value that the one-parameter overload can't.
+            // Of overloads, the one whose parameter takes the value, else the one without parameters.
             if (ps.Length == 1 && value != null && !ps[0].ParameterType.IsInstanceOfType(value)
-                && EngineHost.FindMethod(GetType(), methodName, false) is MethodInfo none)
+                && EngineHost.FindMethod(GetType(), methodName, false) is MethodInfo none && none.GetParameters().Length == 0)
             {
                 m = none;
-                ps = m.GetParameters();
+                ps = new ParameterInfo[0];
             }
             object[] args = null;
             if (ps.Length == 1)
