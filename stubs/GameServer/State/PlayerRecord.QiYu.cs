@@ -37,19 +37,5 @@ namespace StandIn.State
         public long BossDamage;
         public int BossAttacks;
         public bool BossIn;
-
-        /// <summary>One more of that item, in a new slot if the bag has none.</summary>
-        public void AddGoods(int id, int num)
-        {
-            GoodsItem g = Goods.Find(x => x.Id == id);
-            if (g == null)
-            {
-                Goods.Add(new GoodsItem { Loc = Goods.Count + 1, Id = id, Num = num });
-            }
-            else
-            {
-                g.Num += num;
-            }
-        }
     }
 }
