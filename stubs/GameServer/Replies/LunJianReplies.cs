@@ -95,7 +95,7 @@ namespace StandIn.Replies
             {
                 PlayerRecord rec = o.Record;
                 w.Int(o.Id).Utf(o.Name).Utf(o.HeadId.ToString()).Int(rec.Level).Int(0).Int(0).Int(100);
-                w.Int(rec.ArenaMatches).Int(rec.ArenaWins).Int(-1).Long(0).Short(0).Int(rec.LineUpWorth());
+                w.Int(rec.ArenaMatches).Int(rec.ArenaWins).Int(-1).Long(0).Short(0).Int(rec.LineUpShenJia());
                 List<PlayerRecord.DiscipleItem> lineUp = rec.LineUp().ToList();
                 w.Byte(lineUp.Count);
                 foreach (PlayerRecord.DiscipleItem d in lineUp)
@@ -343,7 +343,7 @@ namespace StandIn.Replies
         private static void LineUp(ByteWriter w, PlayerRecord rec)
         {
             List<PlayerRecord.DiscipleItem> lineUp = rec.LineUp().ToList();
-            w.Int(-1).Long(0).Short(0).Int(rec.LineUpWorth()).Byte(lineUp.Count);
+            w.Int(-1).Long(0).Short(0).Int(rec.LineUpShenJia()).Byte(lineUp.Count);
             foreach (PlayerRecord.DiscipleItem d in lineUp)
             {
                 w.Int(d.Config.Id).Byte(d.Loc);

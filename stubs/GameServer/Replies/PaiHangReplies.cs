@@ -16,7 +16,7 @@ namespace StandIn.Replies
         {
             d.On(52, 1, "PaiHang dengji", (s, r) => Board(s, r, rec => rec.Level));
             d.On(52, 2, "PaiHang vip", (s, r) => Board(s, r, rec => 0));
-            d.On(52, 3, "PaiHang shenjia", (s, r) => Board(s, r, rec => rec.LineUpWorth()));
+            d.On(52, 3, "PaiHang shenjia", (s, r) => Board(s, r, rec => rec.LineUpShenJia()));
             d.On(52, 4, "PaiHang chongwu", (s, r) => Board(s, r, rec => 0));
             d.On(52, 5, "PaiHang jingmai", (s, r) => Board(s, r, rec => 0));
             d.On(26, 5, "YongChuang ShowHero", ShowHero);

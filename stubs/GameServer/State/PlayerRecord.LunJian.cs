@@ -36,17 +36,6 @@ namespace StandIn.State
             }
         }
 
-        /// <summary>The line-up's worth (shenjia): the disciples' prices.</summary>
-        public int LineUpWorth()
-        {
-            int sum = 0;
-            foreach (DiscipleItem d in LineUp())
-            {
-                sum += d.Config.ShenJia;
-            }
-            return sum;
-        }
-
         /// <summary>A role's disciples as another player sees them: byte n, n ×
         /// HeroPlayerInfoVO.bytesReadForOtherHero; none for no role.</summary>
         public static void WriteDisciplesOf(Wire.ByteWriter w, Role o)

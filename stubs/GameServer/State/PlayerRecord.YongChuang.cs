@@ -2,8 +2,6 @@
 // player record and written in YongChuangInfo's layout: the tries of the day, the floor reached,
 // the stars won. No game rules: a floor won is the next floor and the stars its opponent names, a
 // fight lost is a try used and the climb begun again, a sweep goes back up to the best floor.
-using System.Collections.Generic;
-using System.Linq;
 using StandIn.Wire;
 
 namespace StandIn.State
@@ -22,18 +20,6 @@ namespace StandIn.State
         /// <summary>The stars of this climb, and those not yet spent.</summary>
         public int TowerStars;
         public int TowerSpareStars;
-
-        /// <summary>The line-up as SchoolInfoVO's locDic reads it: u8 n, n × {int disciple id, u8 slot};
-        /// the tower takes only a line-up of four or more.</summary>
-        public void WriteLineUp(ByteWriter w)
-        {
-            List<DiscipleItem> lineUp = LineUp().ToList();
-            w.Byte(lineUp.Count);
-            foreach (DiscipleItem d in lineUp)
-            {
-                w.Int(d.Config.Id).Byte(d.Loc);
-            }
-        }
 
         /// <summary>YongChuangInfo.bytesReadForBase then bytesReadForAttr (no bonus picked): as the
         /// join record carries it and as push [26][7] does.</summary>

@@ -51,6 +51,7 @@ namespace StandIn.State
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1)
         {
             PlayerRecord r = new PlayerRecord { Level = level };
+            r.VipBoxes.AddRange(tables.VipBoxes());
             r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
             {
@@ -127,9 +128,7 @@ namespace StandIn.State
                 WriteEquip(w, e);
             }
             WriteSkills(w);                                 // skills (HeroPlayerSkillVO)
-            w.Short(0);                                     // formations (ZhenFaInfoVO)
-            w.Long(0).Int(0);                               // nowZhenFaId, nowChuZhanShenJia
-            WriteLineUp(w);                                 // the line-up's slots (locDic)
+            WriteFormations(w);                             // formations, nowZhenFaId, nowChuZhanShenJia, line-up
             w.Byte(Disciples.Count);
             foreach (DiscipleItem d in Disciples)
             {
@@ -138,16 +137,15 @@ namespace StandIn.State
             WriteHunPo(w);                                  // hunPo
             w.Int(BigLevels.Count);                         // big levels (BigLevelInfoVO)
             BigLevels.ForEach(b => WriteBigLevel(w, b));
-            w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
+            WriteVip(w);
             w.Byte(ChickenNum).Byte(YuanQiDanNum);          // hasChickenNum, hasYuanQiDanNum
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
             WriteTower(w);
             w.Byte(GuideSteps.Count);                       // guide steps
             GuideSteps.ForEach(g => w.Byte(g));
             WriteTasks(w);                                  // chengJiu, meiRiRenWu
-            w.Int(0);                                       // YuanShen
-            w.Byte(0);                                      // weiShou line-up
-            w.Int(0);                                       // weiShou (weishouVO)
+            w.Int(YuanShen);
+            WriteBeasts(w);                                 // weiShou slots and weiShou (weishouVO)
             w.Bool(false);
             WriteHolesAndGems(w);                           // bagua holes, gems
             return w.ToArray();
