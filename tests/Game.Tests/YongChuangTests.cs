@@ -1,12 +1,10 @@
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The challenge tower (O) against the stand-in. Its panel is a pane of the adventure hall
-    /// (issue 19), so the tests send what that pane's buttons send: YongChuangPanel's YongChuang
-    /// (the climb) and PaiHangBang (the ranking).
+    /// The challenge tower (O) against the stand-in, from its pane in the adventure hall: the climb
+    /// (ButtonContuine) and the ranking (ButtonPaiHang).
     /// </summary>
     public class YongChuangTests
     {
@@ -24,9 +22,16 @@ namespace Game.Tests
             });
         }
 
-        private static void Pane(string button)
+        private const string Hall = GameRun.UI + "/QiyuUI(Clone)";
+
+        /// <summary>Opens the hall's tower pane as the player does and clicks one of its buttons.</summary>
+        private static void Pane(GameRun run, string button)
         {
-            new GameObject("MojiaoUI").AddComponent<YongChuangPanel>().SendMessage(button, SendMessageOptions.RequireReceiver);
+            run.Click("UI Root (2D)/Camera/TopRight/Panel(Clone)/Shiji/QiyuUI");
+            run.RunUntil(() => run.Shown(Hall + "/DraggablePanel/UIGrid/MojiaoUI"));
+            run.Click(Hall + "/DraggablePanel/UIGrid/MojiaoUI");
+            run.RunUntil(() => run.Shown(Hall + "/MojiaoUI/RightPanel/" + button));
+            run.Click(Hall + "/MojiaoUI/RightPanel/" + button);
         }
 
         /// <summary>
@@ -39,12 +44,13 @@ namespace Game.Tests
         {
             using (GameRun run = GameRun.InTheGame())
             {
-                Pane("YongChuang");
+                Pane(run, "ButtonContuine");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/systeminfo(Clone)/label"));
                 Assert.Equal(FountController.instance.getInfo(FountController.instance.zhishaoshangzhensiren), run.Label(GameRun.UI + "/systeminfo(Clone)/label"));
             }
             using (GameRun run = WithFourDisciples())
             {
-                Pane("YongChuang");
+                Pane(run, "ButtonContuine");
                 run.RunUntil(() => run.Shown(Tower + "/group/Label12") && KindUtil.GetHeroInfo().chuang.guanQia != null);
                 Assert.Equal("0", run.Label(Tower + "/group/Label12"));
                 run.Frames(60);
@@ -69,7 +75,7 @@ namespace Game.Tests
                 role.Record.TowerBestFloor = 3;
             }))
             {
-                Pane("YongChuang");
+                Pane(run, "ButtonContuine");
                 run.RunUntil(() => run.Shown(Tower + "/ButtonSaoDang"));
                 run.Click(Tower + "/ButtonSaoDang");
                 run.RunUntil(() => run.Shown(Tower + "/Tips"));
@@ -86,7 +92,7 @@ namespace Game.Tests
         {
             using (GameRun run = GameRun.InTheGame(role => role.Record.TowerBestFloor = 5))
             {
-                Pane("PaiHangBang");
+                Pane(run, "ButtonPaiHang");
                 run.RunUntil(() => run.Shown(Ranking + "/Panel/UIGrid/3/info/LabelName"));
                 Assert.Equal("Hero", run.Label(Ranking + "/Panel/UIGrid/0/info/LabelName"));
                 Assert.Equal("5", run.Label(Ranking + "/Panel/UIGrid/0/info/lvNum"));
