@@ -63,6 +63,30 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// O2: past floor 1 with spare stars the bonuses are offered; the one the stars pay for is
+        /// picked and shows on the tower screen.
+        /// </summary>
+        [Fact]
+        public void ABonusIsPickedWithTheStars()
+        {
+            using (GameRun run = WithFourDisciples(role =>
+            {
+                role.Record.TowerFloor = 2;
+                role.Record.TowerSpareStars = 5;
+            }))
+            {
+                Pane(run, "ButtonContuine");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/TanChuKuang/TipsMojiaoAttribute(Clone)/Group/ButtonWuli"));
+                run.Click(GameRun.UI + "/TanChuKuang/TipsMojiaoAttribute(Clone)/Group/ButtonShenfa");
+                run.Click(GameRun.UI + "/TanChuKuang/TipsMojiaoAttribute(Clone)/Group/ButtonWuli");
+                run.RunUntil(() => run.Shown(Tower + "/group/Label6") && run.Label(Tower + "/group/Label6") == "[238e23]+3%");
+                Assert.Equal("Attack+", run.Label(Tower + "/group/Label1"));
+                Assert.Equal("+0%", run.Label(Tower + "/group/Label7"));
+                Assert.Equal(2, run.Server.Accounts.ByName("alice").Role.Record.TowerSpareStars);
+            }
+        }
+
+        /// <summary>
         /// O4: after a try used, back on floor 1, the sweep takes the climb back up to the best
         /// floor and the screen shows its tips.
         /// </summary>

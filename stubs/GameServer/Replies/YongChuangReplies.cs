@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the challenge tower (yongchuang, module 26): its panel with the
-// floor's three opponents (the other roles' teams), the floor's fight, the bonus pick (none is
-// offered), the sweep and the ranking; each change is pushed as [26][7] (YongChuangServer: the
+// floor's three opponents (the other roles' teams), the floor's fight, the bonus pick, the sweep
+// and the ranking; each change is pushed as [26][7] (YongChuangServer: the
 // whole YongChuangInfo). A listed player's disciples (26/5) are PaiHangReplies'.
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +16,7 @@ namespace StandIn.Replies
         {
             d.On(26, 1, "YongChuang Panel", Panel);
             d.On(26, 2, "YongChuang Attack", Attack);
-            d.On(26, 3, "YongChuang SelectAttr", (s, r) => null);
+            d.On(26, 3, "YongChuang SelectAttr", SelectAttr);
             d.On(26, 4, "YongChuang PaiHang", PaiHang);
             d.On(26, 8, "YongChuang SaoDang", SaoDang);
         }
@@ -33,14 +33,14 @@ namespace StandIn.Replies
             s.Push(s.Account.Role.Record.WriteTower(new ByteWriter().Byte(26).Byte(7)));
         }
 
-        /// <summary>YongChuangPanelOpenCommand (26, 1). YongChuangInfo.bytesReadForChuang: byte n
-        /// offered bonuses (none), byte n, n × {byte index, short id (index + 1), int the disciple
+        /// <summary>YongChuangPanelOpenCommand (26, 1). YongChuangInfo.bytesReadForChuang: the
+        /// offered bonuses, byte n, n × {byte index, short id (index + 1), int the disciple
         /// shown}.</summary>
         private static Reply Panel(Session s, Request r)
         {
             PushTower(s);
             List<Role> opponents = Opponents(s);
-            ByteWriter w = new ByteWriter().Byte(0).Byte(opponents.Count);
+            ByteWriter w = s.Account.Role.Record.WriteTowerOffers(new ByteWriter()).Byte(opponents.Count);
             for (int i = 0; i < opponents.Count; i++)
             {
                 w.Byte(i).Short(i + 1).Int(opponents[i].Record.LineUp().First().Config.Id);
@@ -82,6 +82,25 @@ namespace StandIn.Replies
             PushTower(s);
             r.Note = "option " + id + ": " + (won ? "won" : "lost");
             return Reply.Ok(w);
+        }
+
+        /// <summary>YongChuangGetAttrCommand (26, 3, byte offer): with the stars it costs, the offer
+        /// is added to its bonus and no other is offered on this floor; pushed as [26][6] (the
+        /// offers) and [26][4] (the bonuses). YongChuangGetAttrResponse reads nothing.</summary>
+        private static Reply SelectAttr(Session s, Request r)
+        {
+            int i = r.Args.Byte();
+            PlayerRecord rec = s.Account.Role.Record;
+            if (rec.TowerOffers && i >= 0 && i < PlayerRecord.TowerOfferCosts.Length && rec.TowerSpareStars >= PlayerRecord.TowerOfferCosts[i])
+            {
+                rec.TowerSpareStars -= PlayerRecord.TowerOfferCosts[i];
+                rec.TowerBonus[i] += PlayerRecord.TowerOfferValues[i];
+                rec.TowerPickFloor = rec.TowerFloor;
+            }
+            s.Push(rec.WriteTowerOffers(new ByteWriter().Byte(26).Byte(6)));
+            s.Push(rec.WriteTowerBonus(new ByteWriter().Byte(26).Byte(4)));
+            PushTower(s);
+            return null;
         }
 
         /// <summary>YongChuangSaoDangCommand (26, 8): after a try used, on floor 1, the climb goes
