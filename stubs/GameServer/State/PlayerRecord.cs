@@ -51,6 +51,7 @@ namespace StandIn.State
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1)
         {
             PlayerRecord r = new PlayerRecord { Level = level };
+            r.VipBoxes.AddRange(tables.VipBoxes());
             r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
             {
@@ -112,7 +113,7 @@ namespace StandIn.State
             // bytesWriteForBaseInfo (with bytesWriteForUpLv)
             w.Int(role.Id).Utf(role.Name);
             w.Long(0).Int(Level).Int(1).Int(0);             // campWeiWang, campLv, maxDiZiLv, maxDiZiStrengthenLv
-            w.Long(Money).Long(YuanBao).Int(0);             // money, yuanBao, ShengWang
+            w.Long(Money).Long(YuanBao).Int(ShengWang);     // money, yuanBao, ShengWang
             w.Int(TiLi).Int(0).Int(AllTiLi);                // tiLi, nextTiLi, allTiLi
             w.Int(YuanQi).Int(0).Int(AllYuanQi);            // yuanQi, nextYuanQi, allYuanQi
             w.Utf(role.HeadId.ToString());                  // bytesWriteForHead
@@ -136,14 +137,14 @@ namespace StandIn.State
             WriteHunPo(w);                                  // hunPo
             w.Int(BigLevels.Count);                         // big levels (BigLevelInfoVO)
             BigLevels.ForEach(b => WriteBigLevel(w, b));
-            w.Byte(0).Int(0).Int(0).Byte(0);                // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
+            WriteVip(w);
             w.Byte(ChickenNum).Byte(YuanQiDanNum);          // hasChickenNum, hasYuanQiDanNum
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
             w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
             w.Byte(GuideSteps.Count);                       // guide steps
             GuideSteps.ForEach(g => w.Byte(g));
             WriteTasks(w);                                  // chengJiu, meiRiRenWu
-            w.Int(0);                                       // YuanShen
+            w.Int(YuanShen);
             WriteBeasts(w);                                 // weiShou slots and weiShou (weishouVO)
             w.Bool(false);
             WriteHolesAndGems(w);                           // bagua holes, gems
@@ -170,7 +171,7 @@ namespace StandIn.State
             w.Byte(7).Byte(0);                              // YuanFenType.ZHUANGBEI
             w.Byte(6).Byte(0);                              // YuanFenType.JINENG
             w.Byte(4).Byte(0);                              // YuanFenType.ZHENFA
-            w.Int(0).Int(0).Byte(0);                        // xinQing, chengGongLv, training attributes
+            WriteTraining(w, Training(d.Id));               // xinQing, chengGongLv, training attributes
         }
 
         /// <summary>What JoinGameBackDCResponse reads: a zip whose one entry is named by the
