@@ -3,6 +3,7 @@
 // and use it. The stamina noodle and the energy pill add their wuPin effect (column 16) to the
 // record and use up one of the day's top-ups; the pushes tell the client the item's new count
 // (GoodsBagServer 1), the stamina or energy (RoleServer 19, 20) and the yuanbao left (RoleServer 8).
+// GainGoods is where every reply that gives goods tells the client (GoodsBagServer 1 and 4).
 using System.Linq;
 using StandIn.State;
 using StandIn.Tcp;
@@ -85,6 +86,23 @@ namespace StandIn.Replies
             Use(s, id);
             r.Note = "goods " + id + " for " + price + " yuanbao";
             return Reply.Ok(new ByteWriter().Bool(true));
+        }
+
+        /// <summary>Goods a reply gives (id, count): each goes to the record, its slot's new count to
+        /// the client (GoodsBagServer's push 1, which the bag follows); then push 4, the goods gained,
+        /// which GetGoodsTips shows where the screen asked for it: u8 n, n × {u8 type (3, an item),
+        /// int id, int num, long only id}.</summary>
+        public static void GainGoods(Session s, params (int Id, int Num)[] goods)
+        {
+            PlayerRecord rec = s.Account.Role.Record;
+            ByteWriter gained = new ByteWriter().Byte(GoodsModule).Byte(4).Byte(goods.Length);
+            foreach ((int id, int num) in goods)
+            {
+                rec.AddGoods(id, num);
+                s.Push(PlayerRecord.WriteGoods(new ByteWriter().Byte(GoodsModule).Byte(1), rec.Goods.First(g => g.Id == id)));
+                gained.Byte(3).Int(id).Int(num).Long(0);
+            }
+            s.Push(gained);
         }
 
         /// <summary>The item's effect: the noodle's stamina (RoleServer's push 19) or the pill's

@@ -183,10 +183,8 @@ namespace StandIn.Replies
             }
             line.Reward = 2;
             string cell = s.Server.Tables.Table("daGuanQia", 14).First(c => c[0] == big.ToString())[10 + type];
-            foreach (string award in cell.StartsWith("-1") ? new string[0] : cell.Split(';'))
-            {
-                record.TakeLevelAward(int.Parse(award.Split('_')[0]), int.Parse(award.Split('_')[1]));
-            }
+            string[] awards = cell.StartsWith("-1") ? new string[0] : cell.Split(';');
+            BagReplies.GainGoods(s, awards.Select(a => (int.Parse(a.Split('_')[0]), int.Parse(a.Split('_')[1]))).ToArray());
             return Reply.Ok(new ByteWriter().Bool(true));
         }
     }

@@ -39,7 +39,7 @@ namespace StandIn.Replies
         }
 
         /// <summary>No fields (the day is the one that can be claimed). GetKaifulibaoAwardResponse
-        /// reads bool success, int day, u8 award.</summary>
+        /// reads bool success, int day, u8 award; the day's item goes to the bag.</summary>
         private static Reply Claim(Session s, Request r)
         {
             PlayerRecord record = s.Account.Role.Record;
@@ -48,6 +48,10 @@ namespace StandIn.Replies
                 if (State(record, day) == CanClaim)
                 {
                     record.GiftDaysClaimed.Add(day);
+                    if (s.Server.Tables.Goods.Count > 0)
+                    {
+                        BagReplies.GainGoods(s, (s.Server.Tables.Goods[(day - 1) % s.Server.Tables.Goods.Count], 1));
+                    }
                     r.Note = "day " + day + " claimed";
                     return Reply.Ok(new ByteWriter().Bool(true).Int(day).Byte(0));
                 }

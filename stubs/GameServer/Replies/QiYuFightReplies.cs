@@ -95,7 +95,7 @@ namespace StandIn.Replies
             {
                 return Reply.Fault("tishi.cannotTake");
             }
-            s.Server.Tables.Goods.Take(2).ToList().ForEach(g => p.AddGoods(g, 1));
+            BagReplies.GainGoods(s, s.Server.Tables.Goods.Take(2).Select(g => (g, 1)).ToArray());
             p.ProtectState = p.ProtectDrives < 3 ? 1 : 3;
             s.Push(ProtectInfo(s, new ByteWriter().Byte(31).Byte(1)));
             return null;
@@ -137,7 +137,7 @@ namespace StandIn.Replies
             bool won = Fight.PlayerWins(s.Server);
             if (won)
             {
-                p.AddGoods(s.Server.Tables.Goods[0], 1);
+                BagReplies.GainGoods(s, (s.Server.Tables.Goods[0], 1));
             }
             s.Push(HuntInfo(s, new ByteWriter().Byte(45).Byte(4)));
             r.Note = won ? "won" : "lost";

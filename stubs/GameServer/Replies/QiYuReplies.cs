@@ -166,7 +166,7 @@ namespace StandIn.Replies
             p.SignedIn = true;
             p.SignDays++;
             p.SignText = r.Args.Remaining > 0 ? r.Args.Byte() : 0;
-            s.Server.Tables.Goods.Take(1).ToList().ForEach(g => p.AddGoods(g, 1));
+            BagReplies.GainGoods(s, s.Server.Tables.Goods.Take(1).Select(g => (g, 1)).ToArray());
             return Reply.Ok(SignInInfo(s, false));
         }
 
@@ -206,7 +206,7 @@ namespace StandIn.Replies
                 return Reply.Ok(new ByteWriter().Bool(false));
             }
             p.GiftTiersTaken.Add(id + ":" + tier);
-            p.AddGoods(s.Server.Tables.Goods[tier - 1], 1);
+            BagReplies.GainGoods(s, (s.Server.Tables.Goods[tier - 1], 1));
             return Reply.Ok(new ByteWriter().Bool(true).Byte(tier).Byte(2));
         }
 
@@ -260,7 +260,7 @@ namespace StandIn.Replies
         private static void Win(Session s, PlayerRecord p)
         {
             int g = s.Server.Tables.Goods[0];
-            p.AddGoods(g, 1);
+            BagReplies.GainGoods(s, (g, 1));
             p.DrawWins.Add(new[] { g, 1 });
         }
 

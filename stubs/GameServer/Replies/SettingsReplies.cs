@@ -50,7 +50,7 @@ namespace StandIn.Replies
                 return Reply.Ok(new ByteWriter().Int(Used));
             }
             int item = s.Server.Tables.Goods[0];
-            record.AddGoods(item, 1);
+            BagReplies.GainGoods(s, (item, 1));
             r.Note = key + " redeemed: " + item;
             return Reply.Ok(new ByteWriter().Int(Redeemed).Utf(item + "_1"));
         }

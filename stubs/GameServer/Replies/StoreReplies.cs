@@ -77,7 +77,7 @@ namespace StandIn.Replies
                 return Reply.Fault(row.Shop == YuanShenShop ? NotEnoughYuanShen : row.Shop == GuildShop ? NotEnoughGongXun : BagReplies.NoYuanBao);
             }
             rec.Bought[id] = rec.TimesBought(id) + num;
-            rec.AddGoods(row.GoodsId, row.Num * num);
+            BagReplies.GainGoods(s, (row.GoodsId, row.Num * num));
             ByteWriter w = new ByteWriter().Int(id).Int(rec.GoodsCount(row.GoodsId));
             if (row.Shop == YuanShenShop)
             {

@@ -28,7 +28,7 @@ namespace StandIn.Replies
             }
             rec.YuanBao -= box.OfferPrice;
             rec.VipBoxesBought.Add(level);
-            rec.AddGoods(box.BoxId, 1);
+            BagReplies.GainGoods(s, (box.BoxId, 1));
             s.Push(rec.VipPush());
             r.Note = "box " + box.BoxId + " for " + box.OfferPrice;
             return null;

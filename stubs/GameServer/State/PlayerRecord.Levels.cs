@@ -66,18 +66,6 @@ namespace StandIn.State
             return c == null ? new Stage { Id = id } : new Stage { Id = id, WeiWang = int.Parse(c[16]), Exp = int.Parse(c[17]), Money = int.Parse(c[18]) };
         }
 
-        /// <summary>A full-star award into the bag: one more of an item held, else a new slot.</summary>
-        public void TakeLevelAward(int goodsId, int num)
-        {
-            GoodsItem held = Goods.FirstOrDefault(g => g.Id == goodsId);
-            if (held != null)
-            {
-                held.Num += num;
-                return;
-            }
-            Goods.Add(new GoodsItem { Loc = Goods.Count == 0 ? 1 : Goods.Max(g => g.Loc) + 1, Id = goodsId, Num = num });
-        }
-
         public LevelLine Line(int bigId, int type) => BigLevels.FirstOrDefault(b => b.Id == bigId)?.Lines.FirstOrDefault(l => l.Type == type);
 
         /// <summary>BigLevelInfoVO.bytesRead: int id, u8 lines, each {u8 type, bool noodles eaten,
