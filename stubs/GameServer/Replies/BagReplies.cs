@@ -99,7 +99,7 @@ namespace StandIn.Replies
             foreach ((int id, int num) in goods)
             {
                 rec.AddGoods(id, num);
-                s.Push(PlayerRecord.WriteGoods(new ByteWriter().Byte(GoodsModule).Byte(1), rec.Goods.First(g => g.Id == id)));
+                SchoolReplies.GoodsPush(s, rec.Goods.First(g => g.Id == id));
                 gained.Byte(3).Int(id).Int(num).Long(0);
             }
             s.Push(gained);
