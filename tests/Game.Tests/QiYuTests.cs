@@ -185,7 +185,7 @@ namespace Game.Tests
         [Fact]
         public void BossPaneCountsDownThenEntersTheBoss()
         {
-            using (GameRun run = GameRun.InTheGame(role => role.Record.AddGoods(11000004, 5)))
+            using (GameRun run = GameRun.InTheGame())
             {
                 string pane = Hall + "/BuBaiShenHuaUI/";
                 string icon = "UI Root (2D)/Camera/TopLeft/Panel(Clone)/bubaishenhua";

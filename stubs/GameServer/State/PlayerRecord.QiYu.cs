@@ -1,12 +1,24 @@
 // Stand-in for the game's servers: the adventure hall's state in the player record (the level-up
 // gifts taken, the meals, the sign-in, the recharge and spending totals and the gift tiers taken,
-// the lucky draw's free draws and wins, protect grandma, the hunt and the boss). No game rules.
+// the lucky draw's free draws and wins, protect grandma, the hunt and the boss). No game rules. A
+// new role has five of the boss's challenge token, the most its panel asks for.
 using System.Collections.Generic;
 
 namespace StandIn.State
 {
     public sealed partial class PlayerRecord
     {
+        /// <summary>The item BubaiShenhuaPanel's challenge takes five of.</summary>
+        public const int BossToken = 11000004;
+
+        public void NewQiYu(ConfigTables tables)
+        {
+            if (tables.Goods.Contains(BossToken))
+            {
+                AddGoods(BossToken, 5);
+            }
+        }
+
         /// <summary>The levels whose level-up gift was taken.</summary>
         public readonly HashSet<int> LevelGiftsTaken = new HashSet<int>();
         /// <summary>Meal 1 and 2: 0 not yet time, 1 served, 2 eaten, 3 missed.</summary>

@@ -66,6 +66,7 @@ namespace StandIn.State
             r.NewGoals(tables);
             r.NewTasks(tables);
             r.NewPets(tables);
+            r.NewQiYu(tables);
             r.TakeFirstSkillsAndSouls(tables);
             return r;
         }
