@@ -131,24 +131,15 @@ namespace StandIn.Replies
             return Reply.Ok(new ByteWriter().Bool(made));
         }
 
-        /// <summary>FanPaiZiCommand (35, 5, byte card): the card's item is one more in the bag;
-        /// FanPaiZiResponse reads nothing.</summary>
+        /// <summary>FanPaiZiCommand (35, 5, byte card): the card's item is one more in the bag (and
+        /// pushed, BagReplies.GainGoods); FanPaiZiResponse reads nothing.</summary>
         private static Reply FanPaiZi(Session s, Request r)
         {
             int card = r.Args.Byte();
             PlayerRecord rec = s.Account.Role.Record;
             if (card >= 0 && card < rec.PlunderCards.Count)
             {
-                int id = rec.PlunderCards[card];
-                PlayerRecord.GoodsItem g = rec.Goods.FirstOrDefault(x => x.Id == id);
-                if (g == null)
-                {
-                    rec.Goods.Add(new PlayerRecord.GoodsItem { Loc = rec.Goods.Count == 0 ? 1 : rec.Goods.Max(x => x.Loc) + 1, Id = id, Num = 1 });
-                }
-                else
-                {
-                    g.Num++;
-                }
+                BagReplies.GainGoods(s, (rec.PlunderCards[card], 1));
                 rec.PlunderCards.Clear();
             }
             return null;
