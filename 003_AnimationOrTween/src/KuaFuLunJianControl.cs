@@ -29,11 +29,6 @@ public class KuaFuLunJianControl:GUIControl
     public KuaFuLunJianControl()
     {
     }
-    protected override void Awake()
-    {
-        UIEventListener.Get(transform.Find("ButtonUpdate").gameObject).onClick = clickUpdate;
-        UIEventListener.Get(transform.Find("ButtonPaiMing").gameObject).onClick = clickPaiMing;
-    }
     public static KuaFuLunJianControl Instance
     {
         get

@@ -13,8 +13,6 @@ public class KuaFuLunJianPaiMingControl : GUIControl
 		// the scroll view back to its starting view on every page load.
 		this.pos = base.transform.Find("Panel").GetComponent<UIPanel>().transform.localPosition;
 		this.clip = base.transform.Find("Panel").GetComponent<UIPanel>().clipRange;
-		UIEventListener.Get(base.transform.Find("ButtonUp").gameObject).onClick = this.onClickPage;
-		UIEventListener.Get(base.transform.Find("ButtonDown").gameObject).onClick = this.onClickPage;
 	}
 
 	public static KuaFuLunJianPaiMingControl Instance

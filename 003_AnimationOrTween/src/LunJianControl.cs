@@ -64,19 +64,6 @@ public class LunJianControl : GUIControl{
 	public LunJianControl () : base () {
 
 	}
-
-	// The buttons call the handlers below; the cross-server entrance keeps its UIButtonMessage,
-	// which SetKuaFuJiaoBiao switches on and off.
-	protected override void Awake()
-	{
-		UIEventListener.Get(transform.Find("ButtonUpdate").gameObject).onClick = clickUpdate;
-		UIEventListener.Get(transform.Find("ButtonPaiMing").gameObject).onClick = clickPaiMing;
-		UIEventListener.Get(transform.Find("left/Buttonreaward").gameObject).onClick = clickAward;
-		UIEventListener.Get(transform.Find("zhujiao/ButtonHead").gameObject).onClick = clickHead;
-		UIButtonMessage kuaFu = transform.Find("zhujiao/ButtonKuaFu").GetComponent<UIButtonMessage>();
-		kuaFu.target = gameObject;
-		kuaFu.functionName = "EnterKuaFuLunJian";
-	}
 	
 	private void Update(){
 

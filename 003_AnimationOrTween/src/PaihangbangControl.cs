@@ -40,12 +40,6 @@ public class PaihangbangControl : GUIControl
 		UIPanel component = base.transform.Find("Panel").GetComponent<UIPanel>();
 		this.pos = component.transform.localPosition;
 		this.clip = component.clipRange;
-		foreach (string tab in new string[] { "level", "vip", "shenjia", "chongwu", "jingmai" })
-		{
-			UIEventListener.Get(base.transform.Find("Tab/" + tab).gameObject).onClick = this.ChangeUI;
-		}
-		UIEventListener.Get(base.transform.Find("ButtonUp").gameObject).onClick = this.onClickPage;
-		UIEventListener.Get(base.transform.Find("ButtonDown").gameObject).onClick = this.onClickPage;
 	}
 
 	protected override void InitData()

@@ -25,10 +25,6 @@ public class YongChuangPaiHangUI : MonoBehaviour {
 		UIPanel panel = transform.Find ("Panel").GetComponent<UIPanel> ();
 		pos = panel.transform.localPosition;
 		clip = panel.clipRange;
-		// The tabs are the team sizes 4 to 7; GetData reads the size from the tab's name.
-		for (int size = 4; size <= 7; size++) {
-			UIEventListener.Get(transform.Find("Tab/" + size).gameObject).onClick = GetData;
-		}
 	}
 
 	// Use this for initialization

@@ -15,10 +15,7 @@ public class YongChuangUI : MonoBehaviour {
 	private float CurrentTime;
 	// Use this for initialization
 	void Start () {
-		// The three opponents' buttons start the fight; StartAtk tells them by name.
-		foreach (string button in new string[] { "Button1", "Button2", "Button3" }) {
-			UIEventListener.Get(transform.Find(button).gameObject).onClick = StartAtk;
-		}
+      
 	}
 
 	public void InitData(){
