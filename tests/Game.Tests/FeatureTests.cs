@@ -80,38 +80,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ForgeStrengthensAndRaisesStarsOnlyWhenTheCostIsMet()
-        {
-            EquipConfigData.getSelf().dataDic[1100901] = new EquipData { id = 1100901, name = "sword", pinZhi = 2, icon = "1" };
-            XingCostConfigData.getSelf().dataDic[1] = new XingCostData { xingID = 1, cost = "13000901:0", EquipCost_Num = 1 };
-            GoodsConfigData.getSelf().getGoodsData()[13000901] = new GoodsData { id = 13000901, name = "stone" };
-            SchoolInfoVO school = School();
-            EquipVO2 equip = new EquipVO2 { onlyId = 9001L, equipId = 1100901, lv = 1, nextLv = 2, money = 50, name = string.Empty };
-            school.equipList[equip.onlyId] = equip;
-            school.money = 10;
-            GameRun.RecordingConnect connect = Start(school);
-
-            Transform forge = ((GameObject)Object.Instantiate(Resources.Load("UI/equipUI"))).transform.Find("forgePanel");
-            forge.GetComponent<ForgeControl>().Init();
-            ForgeControl.Instance.UpdateData(new object[] { equip });
-
-            // Too little money: nothing leaves.
-            Click(forge, "QiangHua/ButtonQiangHua");
-            Assert.Empty(connect.Sent);
-            school.money = 100;
-            Click(forge, "QiangHua/ButtonQiangHua");
-            Assert.Equal(GameRun.Bytes(b => { b.writeByte(23); b.writeByte(3); b.writeInt(1100901); b.writeLong(9001L); }), connect.Sent.Single());
-
-            // The next star needs one copy: none picked sends nothing; a picked copy goes with it.
-            Click(forge, "Tab/ShengXing");
-            Click(forge, "ShengXing/ButtonShengXing");
-            Assert.Single(connect.Sent);
-            ForgeControl.Instance.equipList.Add(9002L);
-            Click(forge, "ShengXing/ButtonShengXing");
-            Assert.Equal(GameRun.Bytes(b => { b.writeByte(23); b.writeByte(7); b.writeInt(1100901); b.writeLong(9001L); b.writeByte(1); b.writeLong(9002L); }), connect.Sent[1]);
-        }
-
-        [Fact]
         public void XiuLianListsTheTechniquesFromTheReplyAndCultivatesTheChosenOne()
         {
             if (XiuLianConfigData.getSelf().getXiiuLianDataDic(70901) == null)

@@ -187,7 +187,7 @@ namespace StandIn.Replies
             return Reply.Ok(new ByteWriter().Byte(ok ? 1 : 0));
         }
 
-        /// <summary>[int role]. u8 n, n × HeroPlayerInfoVO.bytesReadForOtherHero: the friend's line-up.
+        /// <summary>[int role]. u8 n, n × HeroPlayerInfoVO.bytesReadForOtherHero: the friend's disciples.
         /// Not a friend: the fault tishi.notFriend (FriendResponse shows no fault).</summary>
         private static Reply View(Session s, Request r)
         {
@@ -196,9 +196,8 @@ namespace StandIn.Replies
             {
                 return Reply.Fault(NotFriend);
             }
-            List<PlayerRecord.DiscipleItem> line = friend.Record.Disciples.Where(d => d.Loc > 0).OrderBy(d => d.Loc).ToList();
-            ByteWriter w = new ByteWriter().Byte(line.Count);
-            line.ForEach(d => w.Raw(friend.Record.Disciple(d, true)));
+            ByteWriter w = new ByteWriter();
+            PlayerRecord.WriteDisciplesOf(w, friend);
             return Reply.Ok(w);
         }
 

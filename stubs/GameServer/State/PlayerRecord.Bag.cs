@@ -62,17 +62,17 @@ namespace StandIn.State
         public List<EquipItem> Worn(DiscipleItem d) => Equips.Where(e => e.WornBy == d.Id).ToList();
 
         /// <summary>The equipment of HeroPlayerInfoVO.bytesRead: u8 n, n × (int equipId, long onlyId,
-        /// short beishu); bytesReadForOtherHero (another player's) reads short lv, short starLv there.</summary>
-        private void WriteWorn(ByteWriter w, DiscipleItem d, bool other)
+        /// short beishu); forOthers: then short star level 0 (bytesReadForOtherHero).</summary>
+        private void WriteWorn(ByteWriter w, DiscipleItem d, bool forOthers = false)
         {
             List<EquipItem> worn = Worn(d);
             w.Byte(worn.Count);
             foreach (EquipItem e in worn)
             {
-                w.Int(e.EquipId).Long(e.OnlyId).Short(other ? e.Lv : 1);
-                if (other)
+                w.Int(e.EquipId).Long(e.OnlyId).Short(1);
+                if (forOthers)
                 {
-                    w.Short(e.StarLv);
+                    w.Short(0);
                 }
             }
         }

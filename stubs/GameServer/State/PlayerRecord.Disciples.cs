@@ -120,12 +120,11 @@ namespace StandIn.State
             }
         }
 
-        /// <summary>HeroPlayerInfoVO.bytesRead for one disciple (TuPo's reply, the add push);
-        /// other: bytesReadForOtherHero (another player's disciple, as a friend's view reads it).</summary>
-        public byte[] Disciple(DiscipleItem d, bool other = false)
+        /// <summary>HeroPlayerInfoVO.bytesRead for one disciple (TuPo's reply, the add push).</summary>
+        public byte[] Disciple(DiscipleItem d)
         {
             ByteWriter w = new ByteWriter();
-            WriteDisciple(w, d, other);
+            WriteDisciple(w, d);
             return w.ToArray();
         }
     }
