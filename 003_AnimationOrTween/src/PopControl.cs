@@ -671,6 +671,7 @@ public class PopControl : Mediator
                                 ChengYuanListControl.Instance.InitAndData(data);
                             }
                             break;
+                        case JunTuanType.AppointPosition:
                         case JunTuanType.RemovePlayer:
                             if (ChengYuanListControl.Instance != null)
                             {

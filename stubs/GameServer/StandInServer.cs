@@ -56,6 +56,7 @@ namespace StandIn
                 {
                     rival.Record.TakeFirstDisciple(server.Tables, server.Tables.Disciples[(i - 1) % server.Tables.Disciples.Count].Id);
                     rival.FirstDiscipleChosen = true;
+                    Guild.Found(rival, rival.Name + " Guild");
                 }
             }
             server.data = server.Listen(s.DataPort, "data");
