@@ -1,5 +1,5 @@
 using System.Linq;
-using StandIn.State;
+using Guild = StandIn.State.Guild;
 using Xunit;
 
 namespace Game.Tests
@@ -43,6 +43,190 @@ namespace Game.Tests
                 Assert.Equal("Guild created", run.Label(Message));
                 Assert.Equal("Lv1", run.Label(Mine + "/LabelNum1"));
                 Assert.Equal("Heroes", run.Server.Accounts.ByName("alice").Role.Record.Guild.Name);
+            }
+        }
+
+        /// <summary>
+        /// AB1, AB3, AB4, AB5: joining lists the guilds a page at a time; a guild is applied to and
+        /// the application withdrawn.
+        /// </summary>
+        [Fact]
+        public void TheListPagesAndAnApplicationIsMadeAndWithdrawn()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                run.Click(Button);
+                run.RunUntil(() => run.Shown(Tips + "/SelectTips/ButtonJoin"));
+                run.Click(Tips + "/SelectTips/ButtonJoin");
+                run.RunUntil(() => run.Shown(List));
+                Assert.Equal("1/2", run.Label(List + "/LabelPage"));
+                Assert.Equal("Rival2 Guild", run.Label(List + "/DraggablePanel/UIGrid/juntuanListItem1/info/name"));
+                run.Click(List + "/ButtonDown");
+                run.RunUntil(() => run.Label(List + "/LabelPage") == "2/2");
+                Assert.Equal("Rival3 Guild", run.Label(List + "/DraggablePanel/UIGrid/juntuanListItem0/info/name"));
+                Assert.Equal("1/10", run.Label(List + "/DraggablePanel/UIGrid/juntuanListItem0/info/duiyuan"));
+
+                Guild rival3 = run.Server.Accounts.ByName("rival3").Role.Record.Guild;
+                run.Click(List + "/DraggablePanel/UIGrid/juntuanListItem0/ButtonGet");
+                run.RunUntil(() => run.Label(Message) == "Application sent");
+                Assert.Equal("Applied", run.Label(List + "/DraggablePanel/UIGrid/juntuanListItem0/ButtonGet/Label"));
+                Assert.Equal("Hero", rival3.Applicants.Single().Name);
+                run.Click(List + "/DraggablePanel/UIGrid/juntuanListItem0/ButtonGet");
+                run.RunUntil(() => run.Label(Message) == "Application withdrawn");
+                Assert.Equal("Apply", run.Label(List + "/DraggablePanel/UIGrid/juntuanListItem0/ButtonGet/Label"));
+                Assert.Empty(rival3.Applicants);
+            }
+        }
+
+        /// <summary>The player "Hero" leads a guild "Heroes", with Bob a member and Carol applying.</summary>
+        private static GameRun Leading(out Guild guild, long jianSheDu = 0)
+        {
+            GameRun run = GameRun.InTheGame(role => role.Record.YuanBao = 1000);
+            guild = Guild.Found(run.Server.Accounts.ByName("alice").Role, "Heroes");
+            guild.JianSheDu = jianSheDu;
+            guild.Join(GameRun.NewRole(run.Server, "bob", "Bob"), 3);
+            guild.Applicants.Add(GameRun.NewRole(run.Server, "carol", "Carol"));
+            run.Click(Button);
+            run.RunUntil(() => run.Shown(Mine));
+            return run;
+        }
+
+        /// <summary>
+        /// AB6, AB7, AB8, AB10: the leader lists the members and the applications, accepts one,
+        /// makes a member deputy and hands the guild over, after which the player is a member.
+        /// </summary>
+        [Fact]
+        public void TheLeaderAcceptsAppointsAndHandsOver()
+        {
+            Guild guild;
+            using (GameRun run = Leading(out guild))
+            {
+                run.Click(Mine + "/DraggablePanel/UIGrid/select4");
+                run.RunUntil(() => run.Shown(Members));
+                Assert.Equal("Hero", run.Label(Members + "/Panel1/UIGrid/chengyuanItem0/info/name"));
+                Assert.Equal("Leader:", run.Label(Members + "/Panel1/UIGrid/chengyuanItem0/info/zhiwei"));
+                Assert.Equal("Member:", run.Label(Members + "/Panel1/UIGrid/chengyuanItem1/info/zhiwei"));
+
+                run.Click(Members + "/Tab/check");
+                run.RunUntil(() => run.Shown(Members + "/Panel2/UIGrid/checkItem0"));
+                Assert.Equal("Carol", run.Label(Members + "/Panel2/UIGrid/checkItem0/Name"));
+                run.Click(Members + "/Panel2/UIGrid/checkItem0/ButtonAgree");
+                run.RunUntil(() => !run.Shown(Members + "/Panel2/UIGrid/checkItem0"));
+                Assert.Equal(3, guild.Members.Count);
+
+                run.Click(Members + "/Tab/list");
+                run.RunUntil(() => run.Label(Members + "/LabelPage") == "1/2");
+                run.Click(Members + "/Panel1/UIGrid/chengyuanItem1");
+                run.Click(Members + "/ButtonTips/ButtonAppoint");
+                run.Click(Members + "/PositionTips/Button1");
+                run.Click(Members + "/OperateTips/ButtonConfirm");
+                run.RunUntil(() => run.Label(Members + "/Panel1/UIGrid/chengyuanItem1/info/zhiwei") == "Deputy:");
+                Assert.Equal("Bob", run.Label(Members + "/Panel1/UIGrid/chengyuanItem1/info/name"));
+
+                run.Click(Members + "/Panel1/UIGrid/chengyuanItem1");
+                run.Click(Members + "/ButtonTips/ButtonAppoint");
+                run.Click(Members + "/PositionTips/Button3");
+                run.Click(Members + "/OperateTips/ButtonConfirm");
+                run.RunUntil(() => run.Label(Members + "/Panel1/UIGrid/chengyuanItem0/info/name") == "Bob");
+                Assert.Equal("Leader:", run.Label(Members + "/Panel1/UIGrid/chengyuanItem0/info/zhiwei"));
+                Assert.Equal("Bob", guild.Leader.Name);
+                Assert.Equal(3, guild.Members.Single(m => m.Name == "Hero").Record.GuildGrade);
+            }
+        }
+
+        /// <summary>
+        /// AB8, AB9: a refused applicant stays out; a kicked member leaves the list and the guild.
+        /// </summary>
+        [Fact]
+        public void TheLeaderRefusesAnApplicantAndKicksAMember()
+        {
+            Guild guild;
+            using (GameRun run = Leading(out guild))
+            {
+                run.Click(Mine + "/DraggablePanel/UIGrid/select4");
+                run.RunUntil(() => run.Shown(Members + "/Panel1/UIGrid/chengyuanItem1"));
+                run.Click(Members + "/Panel1/UIGrid/chengyuanItem1");
+                run.Click(Members + "/ButtonTips/ButtonRemove");
+                run.RunUntil(() => !run.Shown(Members + "/Panel1/UIGrid/chengyuanItem1"));
+                Assert.Null(run.Server.Accounts.ByName("bob").Role.Record.Guild);
+
+                run.Click(Members + "/Tab/check");
+                run.RunUntil(() => run.Shown(Members + "/Panel2/UIGrid/checkItem0"));
+                run.Click(Members + "/Panel2/UIGrid/checkItem0/ButtonRefuse");
+                run.RunUntil(() => !run.Shown(Members + "/Panel2/UIGrid/checkItem0"));
+                Assert.Single(guild.Members);
+                Assert.Empty(guild.Applicants);
+            }
+        }
+
+        /// <summary>
+        /// AB12, AB14, AB11: the leader changes the declaration (an empty one is refused), upgrades
+        /// the guild with its building points, then with yuanbao for the points missing, and
+        /// disbands it.
+        /// </summary>
+        [Fact]
+        public void TheLeaderManagesTheGuild()
+        {
+            Guild guild;
+            using (GameRun run = Leading(out guild, 100))
+            {
+                run.Click(Mine + "/DraggablePanel/UIGrid/select3");
+                run.RunUntil(() => run.Shown(Manage + "/xiugaixuanyanPanel"));
+                run.Frames(1);
+                run.Click(Manage + "/xiugaixuanyanPanel/ButtonConfirm");
+                Assert.Equal("Type something first", run.Label(Message));
+                run.Type(Manage + "/xiugaixuanyanPanel/Input", "We win");
+                run.Click(Manage + "/xiugaixuanyanPanel/ButtonConfirm");
+                run.RunUntil(() => run.Label(Message) == "Declaration changed");
+                Assert.Equal("We win", run.Label(Mine + "/xuanyan"));
+
+                run.Click(Manage + "/Tab/UIGrid/shengjijuntuan");
+                Assert.Equal("100", run.Label(Manage + "/shengjijuntuanPanel/num"));
+                run.Click(Manage + "/shengjijuntuanPanel/ButtonConfirm");
+                run.RunUntil(() => run.Label(Mine + "/LabelNum1") == "Lv2");
+                Assert.Equal("200", run.Label(Manage + "/shengjijuntuanPanel/num"));
+                run.Click(Manage + "/shengjijuntuanPanel/ButtonConfirm");
+                Assert.Equal("400", run.Label(Manage + "/Tips/money"));
+                run.Click(Manage + "/Tips/ButtonConfirm");
+                run.RunUntil(() => run.Label(Mine + "/LabelNum1") == "Lv3");
+                Assert.Equal(600, run.Server.Accounts.ByName("alice").Role.Record.YuanBao);
+                Assert.True(run.Shown(Manage + "/shengjijuntuanPanel/Label1"));
+
+                run.Click(Manage + "/Tab/UIGrid/jiesanjuntuan");
+                run.Click(Manage + "/jiesanjuntuanPanel/ButtonConfirm");
+                run.RunUntil(() => run.Label(Message) == "The guild is disbanded");
+                Assert.False(run.Shown(Mine));
+                Assert.Null(run.Server.Accounts.ByName("bob").Role.Record.Guild);
+            }
+        }
+
+        /// <summary>
+        /// AB13, AB15: a member worships (three times a day) and leaves the guild.
+        /// </summary>
+        [Fact]
+        public void AMemberWorshipsAndLeaves()
+        {
+            using (GameRun run = GameRun.InTheGame(role => role.Record.YuanBao = 1000))
+            {
+                StandIn.State.Role hero = run.Server.Accounts.ByName("alice").Role;
+                run.Server.Accounts.ByName("rival1").Role.Record.Guild.Join(hero, 3);
+                hero.Record.MobaiNum = 2;
+                run.Click(Button);
+                run.RunUntil(() => run.Shown(Mine));
+                Assert.False(run.Shown(Mine + "/DraggablePanel/UIGrid/select3"));
+                run.Click(Mine + "/DraggablePanel/UIGrid/select2");
+                run.Click(Mine + "/MoBaiTips/ButtonMoBai");
+                run.RunUntil(() => run.Label(Mine + "/DraggablePanel/UIGrid/select2/num") == "(3/3)");
+                Assert.Equal("Worshipped: +10 merit", run.Label(Message));
+                run.Click(Mine + "/DraggablePanel/UIGrid/select2");
+                run.Click(Mine + "/MoBaiTips/ButtonMoBai");
+                Assert.Equal("Worship at most 3 times", run.Label(Message));
+
+                run.Click(Mine + "/ButtonQuit");
+                run.Click(Mine + "/QuitTips/ButtonConfirm");
+                run.RunUntil(() => run.Label(Message) == "You left the guild");
+                Assert.False(run.Shown(Mine));
+                Assert.Null(hero.Record.Guild);
             }
         }
     }

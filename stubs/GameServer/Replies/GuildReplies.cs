@@ -152,7 +152,8 @@ namespace StandIn.Replies
         /// <summary>[int guild]: int 1, the application is withdrawn; 0 when there was none.</summary>
         private static Reply Cancel(Session s, Request r)
         {
-            Guild g = Guilds(s).FirstOrDefault(x => x.Id == r.Args.Int());
+            int id = r.Args.Int();
+            Guild g = Guilds(s).FirstOrDefault(x => x.Id == id);
             return Reply.Ok(new ByteWriter().Int(g != null && g.Applicants.Remove(s.Account.Role) ? 1 : 0));
         }
 
@@ -198,8 +199,8 @@ namespace StandIn.Replies
         /// deputy (grade 2), 2 a member (grade 3); the members' page again.</summary>
         private static Reply Appoint(Session s, Request r)
         {
-            Role m = s.Account.Role.Record.GuildGrade == 1 ? Below(s, r.Args.Int()) : null;
-            int page = r.Args.Int(), position = r.Args.Int();
+            int id = r.Args.Int(), page = r.Args.Int(), position = r.Args.Int();
+            Role m = s.Account.Role.Record.GuildGrade == 1 ? Below(s, id) : null;
             if (m != null && (position == 1 || position == 2))
             {
                 m.Record.GuildGrade = position + 1;
@@ -212,7 +213,8 @@ namespace StandIn.Replies
         private static Reply HandOver(Session s, Request r)
         {
             PlayerRecord rec = s.Account.Role.Record;
-            Role m = rec.GuildGrade == 1 ? Below(s, r.Args.Int()) : null;
+            int id = r.Args.Int();
+            Role m = rec.GuildGrade == 1 ? Below(s, id) : null;
             if (m != null)
             {
                 m.Record.GuildGrade = 1;
