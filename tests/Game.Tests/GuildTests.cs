@@ -229,5 +229,40 @@ namespace Game.Tests
                 Assert.Null(hero.Record.Guild);
             }
         }
+
+        /// <summary>
+        /// AB16: the leader's reset starts the guild instance anew, once; it opens on its first
+        /// stage, and a won fight clears the stage and shows the result.
+        /// </summary>
+        [Fact]
+        public void TheGuildInstanceIsResetAndFought()
+        {
+            Guild guild;
+            using (GameRun run = Leading(out guild))
+            {
+                guild.FuBenStage = 1;
+                guild.FuBenTimes = 3;
+                run.Click(Mine + "/DraggablePanel/UIGrid/select3");
+                run.RunUntil(() => run.Shown(Manage));
+                run.Click(Manage + "/Tab/UIGrid/fubenchongzhi");
+                run.Click(Manage + "/fubenchongzhiPanel/ButtonConfirm");
+                run.RunUntil(() => run.Label(Message) == "The guild instance is reset");
+                run.Click(Manage + "/fubenchongzhiPanel/ButtonConfirm");
+                run.RunUntil(() => run.Label(Message) == "No resets left");
+                run.Click(Manage + "/ButtonClose");
+
+                string cards = GameRun.UI + "/xiaoguankaUI(Clone)/DraggablePanel/UIGrid";
+                run.Click(Mine + "/DraggablePanel/UIGrid/select5");
+                run.RunUntil(() => run.Shown(cards + "/1/Button/Label"));
+                Assert.Equal("(0/3)", run.Label(cards + "/1/Button/Label"));
+                Assert.Equal("Raider Camp", run.Label(cards + "/1/Label2"));
+                run.Click(cards + "/1/Button");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/battleUI/combatUI(Clone)/Label2"));
+                Assert.Equal("Raider Camp", run.Label(GameRun.UI + "/battleUI/combatUI(Clone)/Label2"));
+                run.RunUntil(() => run.Shown(GameRun.UI + "/battleUI/combatResultUI(Clone)"), 6000);
+                Assert.Equal(1, guild.FuBenStage);
+                Assert.Equal(50, guild.Leader.Record.GongXun);
+            }
+        }
     }
 }

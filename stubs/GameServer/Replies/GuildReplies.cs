@@ -17,6 +17,8 @@ namespace StandIn.Replies
         public const int PageSize = 2;
         /// <summary>What a worship adds to the guild's building points and the worshipper's merit.</summary>
         public const int Worship = 10;
+        /// <summary>Fights a day in the guild instance.</summary>
+        public const int MaxFights = 3;
         public const string NoGuild = "tishi.noGuild";
         private static readonly object Gate = new object();
 
@@ -39,6 +41,10 @@ namespace StandIn.Replies
             On(d, 14, "Upgrate", Upgrade);
             On(d, 15, "Quit", Quit);
             On(d, 16, "UpgrateUseYB", UpgradeWithYuanBao);
+            On(d, 17, "OpenJunTuanFuBen", (s, r) => Instance(s));
+            On(d, 18, "GongDaJunTuanFuBenGuanKa", Fight);
+            On(d, 19, "RefreshNewJunTuanFuBen", Reset);
+            On(d, 20, "TuiSongJunTuanFuBenXinXi", (s, r) => Reply.Empty());
         }
 
         /// <summary>The guilds are shared by the players' connections: one request at a time.</summary>
@@ -309,6 +315,78 @@ namespace StandIn.Replies
                 role.Record.Guild.Leave(role);
             }
             return Reply.Ok(new ByteWriter().Int(ok ? 1 : 0));
+        }
+
+        /// <summary>The guild instance's stages (config/juntuanfuben, in order: the client takes a
+        /// stage by its index).</summary>
+        private static List<string[]> Stages(Session s) => s.Server.Tables.Table("juntuanfuben", 26).ToList();
+
+        /// <summary>JunTuanFuBenVo: short fights made, short fights a day, short stage (index), short
+        /// the stage's share left in hundredths of a percent (0 once every stage is cleared), u8
+        /// resets left.</summary>
+        private static Reply Instance(Session s)
+        {
+            Guild g = s.Account.Role.Record.Guild;
+            if (g == null)
+            {
+                return Reply.Fault(NoGuild);
+            }
+            return Reply.Ok(new ByteWriter().Short(g.FuBenTimes).Short(MaxFights).Short(g.FuBenStage)
+                .Short(g.FuBenStage < Stages(s).Count ? 10000 : 0).Byte(g.FuBenResets));
+        }
+
+        /// <summary>A fight against the current stage's monsters (columns 5-11, ids of
+        /// config/juntuanfubenguaiwu), a fight of the day used; a win clears the stage and gives its
+        /// merit (column 13). JunTuanManageResponse.battleData reads the two sides, the turns, bool
+        /// win, u8 stars, short the share left, and after a win int exp, bool levelled up, int
+        /// disciple exp, int extra money, u8 n {int id, long}, u8 awards.</summary>
+        private static Reply Fight(Session s, Request r)
+        {
+            PlayerRecord rec = s.Account.Role.Record;
+            Guild g = rec.Guild;
+            List<string[]> stages = Stages(s);
+            if (g == null || g.FuBenTimes >= MaxFights || g.FuBenStage >= stages.Count)
+            {
+                return Reply.Fault(NoGuild);
+            }
+            string[] stage = stages[g.FuBenStage];
+            List<State.Fight.Fighter> left = State.Fight.LineUp(rec, s.Server.Tables);
+            List<State.Fight.Fighter> right = State.Fight.Monsters(s.Server.Tables, stage.Skip(5).Take(7).Where(c => c.Length > 0 && c != "-1").Select(int.Parse), "juntuanfubenguaiwu");
+            bool won = State.Fight.PlayerWins(s.Server);
+            g.FuBenTimes++;
+            if (won)
+            {
+                g.FuBenStage++;
+                rec.GongXun += int.Parse(stage[13]);
+            }
+            ByteWriter w = new ByteWriter();
+            State.Fight.Side(w, s.Account.Role.Name, left);
+            State.Fight.Side(w, stage[1], right);
+            State.Fight.Turns(w, left, right, won);
+            w.Bool(won).Byte(won ? 3 : 0).Short(won ? 0 : 10000);
+            if (won)
+            {
+                w.Int(0).Bool(false).Int(0).Int(0).Byte(left.Count);
+                left.ForEach(f => w.Int(f.Id).Long(0));
+                w.Byte(0);
+            }
+            r.Note = stage[1] + (won ? " cleared" : " lost");
+            return Reply.Ok(w);
+        }
+
+        /// <summary>A reset of the instance (fights and stages anew), while the guild has one left:
+        /// bool.</summary>
+        private static Reply Reset(Session s, Request r)
+        {
+            Guild g = s.Account.Role.Record.Guild;
+            bool ok = g != null && g.FuBenResets > 0;
+            if (ok)
+            {
+                g.FuBenResets--;
+                g.FuBenTimes = 0;
+                g.FuBenStage = 0;
+            }
+            return Reply.Ok(new ByteWriter().Bool(ok));
         }
     }
 }

@@ -46,11 +46,11 @@ namespace StandIn.State
             return side;
         }
 
-        /// <summary>Monsters of config/guaiWu by id (name, show id, hp column 7, neiLi column 9);
-        /// ids the table lacks are left out.</summary>
-        public static List<Fighter> Monsters(ConfigTables tables, IEnumerable<int> ids)
+        /// <summary>Monsters of config/guaiWu (or a table of its layout) by id (name, show id, hp
+        /// column 7, neiLi column 9); ids the table lacks are left out.</summary>
+        public static List<Fighter> Monsters(ConfigTables tables, IEnumerable<int> ids, string table = "guaiWu")
         {
-            Dictionary<int, string[]> rows = Rows(tables, "guaiWu", 28);
+            Dictionary<int, string[]> rows = Rows(tables, table, 28);
             List<Fighter> side = new List<Fighter>();
             foreach (int id in ids)
             {
