@@ -48,9 +48,9 @@ namespace StandIn.State
 
         /// <summary>The record of a new role: the first three items (one each, slots 1..3) and the
         /// first three pieces of equipment of the tables, and three of the first gem.</summary>
-        public static PlayerRecord NewRole(ConfigTables tables, int level = 1)
+        public static PlayerRecord NewRole(ConfigTables tables, int level = 1, int vip = 0, long yuanBao = 100)
         {
-            PlayerRecord r = new PlayerRecord { Level = level };
+            PlayerRecord r = new PlayerRecord { Level = level, VipLvl = vip, YuanBao = yuanBao };
             r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
             {
