@@ -116,22 +116,25 @@ namespace Game.Tests
 
                 run.Click(Members + "/Tab/list");
                 run.RunUntil(() => run.Label(Members + "/LabelPage") == "1/2");
-                run.Click(Members + "/Panel1/UIGrid/chengyuanItem1");
-                run.Click(Members + "/ButtonTips/ButtonAppoint");
-                run.Click(Members + "/PositionTips/Button1");
-                run.Click(Members + "/OperateTips/ButtonConfirm");
+                Appoint(run, "Button1");
                 run.RunUntil(() => run.Label(Members + "/Panel1/UIGrid/chengyuanItem1/info/zhiwei") == "Deputy:");
                 Assert.Equal("Bob", run.Label(Members + "/Panel1/UIGrid/chengyuanItem1/info/name"));
 
-                run.Click(Members + "/Panel1/UIGrid/chengyuanItem1");
-                run.Click(Members + "/ButtonTips/ButtonAppoint");
-                run.Click(Members + "/PositionTips/Button3");
-                run.Click(Members + "/OperateTips/ButtonConfirm");
+                Appoint(run, "Button3");
                 run.RunUntil(() => run.Label(Members + "/Panel1/UIGrid/chengyuanItem0/info/name") == "Bob");
                 Assert.Equal("Leader:", run.Label(Members + "/Panel1/UIGrid/chengyuanItem0/info/zhiwei"));
                 Assert.Equal("Bob", guild.Leader.Name);
                 Assert.Equal(3, guild.Members.Single(m => m.Name == "Hero").Record.GuildGrade);
             }
+        }
+
+        /// <summary>The second member's menu, the position's button and the confirmation.</summary>
+        private static void Appoint(GameRun run, string position)
+        {
+            run.Click(Members + "/Panel1/UIGrid/chengyuanItem1");
+            run.Click(Members + "/ButtonTips/ButtonAppoint");
+            run.Click(Members + "/PositionTips/" + position);
+            run.Click(Members + "/OperateTips/ButtonConfirm");
         }
 
         /// <summary>
