@@ -20,7 +20,7 @@ namespace Game.Tests
 
         /// <summary>
         /// AB1, AB2: without a guild the button opens the join-or-create dialog; creating takes a
-        /// name (an empty one is refused), and the new guild's screen opens.
+        /// name (an empty one is refused, a taken one fails), and the new guild's screen opens.
         /// </summary>
         [Fact]
         public void WithoutAGuildTheDialogCreatesOne()
@@ -37,12 +37,35 @@ namespace Game.Tests
                 run.Frames(2);
                 run.Click(Tips + "/CreateJuntuanTips/ButtonCreate");
                 Assert.Equal("Type something first", run.Label(Message));
+                run.Type(Tips + "/CreateJuntuanTips/Input", "Rival1 Guild");
+                run.Click(Tips + "/CreateJuntuanTips/ButtonCreate");
+                run.RunUntil(() => run.Label(Message) == "The guild could not be created");
+                run.Click(Button);
+                run.RunUntil(() => run.Shown(Tips + "/SelectTips/ButtonCreate"));
+                run.Click(Tips + "/SelectTips/ButtonCreate");
+                run.Frames(2);
                 run.Type(Tips + "/CreateJuntuanTips/Input", "Heroes");
                 run.Click(Tips + "/CreateJuntuanTips/ButtonCreate");
                 run.RunUntil(() => run.Shown(Mine));
                 Assert.Equal("Guild created", run.Label(Message));
                 Assert.Equal("Lv1", run.Label(Mine + "/LabelNum1"));
                 Assert.Equal("Heroes", run.Server.Accounts.ByName("alice").Role.Record.Guild.Name);
+            }
+        }
+
+        /// <summary>
+        /// AB2: creating asks 1000 yuanbao, then VIP 4, before the name.
+        /// </summary>
+        [Fact]
+        public void CreatingAsksYuanBaoAndVip()
+        {
+            using (GameRun run = GameRun.InTheGame(role => role.Record.YuanBao = 1000))
+            {
+                run.Click(Button);
+                run.RunUntil(() => run.Shown(Tips + "/SelectTips/ButtonCreate"));
+                run.Click(Tips + "/SelectTips/ButtonCreate");
+                run.Click(Tips + "/CreateJuntuanTips/ButtonCreate");
+                Assert.Equal("Reach VIP 4 to create a guild", run.Label(Message));
             }
         }
 

@@ -23,10 +23,12 @@ namespace StandIn.State
 
         public Role Leader => Members.First(m => m.Record.GuildGrade == 1);
 
-        /// <summary>A new guild led by the role, under its id.</summary>
+        private static int lastId;
+
+        /// <summary>A new guild led by the role, under the next id.</summary>
         public static Guild Found(Role leader, string name)
         {
-            Guild g = new Guild { Id = leader.Id, Name = name };
+            Guild g = new Guild { Id = System.Threading.Interlocked.Increment(ref lastId), Name = name };
             g.Join(leader, 1);
             return g;
         }
