@@ -36,6 +36,8 @@ namespace StandIn
         public List<byte[]> WorldChat { get; } = new List<byte[]>();
         /// <summary>Set by the console line `lose`: the next fight (State.Fight) is a loss.</summary>
         public volatile bool NextFightLost;
+        /// <summary>Set by the console line `boss`: the adventure hall's boss event is open.</summary>
+        public volatile bool BossOpen;
 
         public static StandInServer Start(Settings s)
         {
@@ -136,7 +138,8 @@ namespace StandIn
 
         /// <summary>A console line: kick, takeover and dinghao push those messages to the game
         /// connections; drop makes them go silent, as a lost link does (the client's ping then
-        /// finds it and reconnects); lose makes the next fight a loss. False for any other line.</summary>
+        /// finds it and reconnects); lose makes the next fight a loss; levelup raises their roles' level
+        /// by one; boss opens or closes the boss event. False for any other line.</summary>
         public bool Command(string line)
         {
             switch (line)
@@ -154,6 +157,16 @@ namespace StandIn
                 case "lose":
                     NextFightLost = true;
                     Log("lose: the next fight is a loss");
+                    return true;
+                case "levelup":
+                    lock (sessions)
+                    {
+                        sessions.FindAll(x => x.Kind == "game" && x.Account?.Role != null).ForEach(Replies.SchoolReplies.LevelUp);
+                    }
+                    return true;
+                case "boss":
+                    BossOpen = !BossOpen;
+                    Log("boss: the boss event is " + (BossOpen ? "open" : "closed"));
                     return true;
             }
             return false;

@@ -53,7 +53,8 @@ namespace StandIn.Replies
             ConfigTables tables = s.Server.Tables;
             PlayerRecord record = s.Account.Role.Record;
             string[] row = tables.Table("xiaoGuanQia", 29).First(c => c[0] == small.ToString());
-            PlayerRecord.Stage stage = record.Line(big, type)?.Stages.FirstOrDefault(x => x.Id == small) ?? PlayerRecord.NewStage(small, tables);
+            PlayerRecord.Stage reached = record.Line(big, type)?.Stages.FirstOrDefault(x => x.Id == small);
+            PlayerRecord.Stage stage = reached ?? PlayerRecord.NewStage(small, tables);
             List<Fight.Fighter> left = Fight.LineUp(record, tables);
             List<int> ids = new List<int>();
             for (int i = 8; i <= 14; i++)
@@ -79,7 +80,10 @@ namespace StandIn.Replies
             {
                 record.Money += stage.Money;
                 stage.Stars = 3;
-                OpenNext(s, record, big, type, small);
+                if (reached != null)
+                {
+                    OpenNext(s, record, big, type, small);
+                }
             }
             r.Note = "stage " + big + "/" + small + " (" + type + "): " + (won ? "won" : "lost");
             return Reply.Ok(w);
@@ -179,10 +183,8 @@ namespace StandIn.Replies
             }
             line.Reward = 2;
             string cell = s.Server.Tables.Table("daGuanQia", 14).First(c => c[0] == big.ToString())[10 + type];
-            foreach (string award in cell.StartsWith("-1") ? new string[0] : cell.Split(';'))
-            {
-                record.TakeLevelAward(int.Parse(award.Split('_')[0]), int.Parse(award.Split('_')[1]));
-            }
+            string[] awards = cell.StartsWith("-1") ? new string[0] : cell.Split(';');
+            BagReplies.GainGoods(s, awards.Select(a => (int.Parse(a.Split('_')[0]), int.Parse(a.Split('_')[1]))).ToArray());
             return Reply.Ok(new ByteWriter().Bool(true));
         }
     }

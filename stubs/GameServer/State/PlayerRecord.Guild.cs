@@ -56,9 +56,6 @@ namespace StandIn.State
     {
         public Guild Guild;
         public int GuildGrade;
-        public long GongXun;
         public int MobaiNum;
-        /// <summary>vipLvl of join game's record.</summary>
-        public int VipLvl;
     }
 }

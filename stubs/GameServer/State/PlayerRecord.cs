@@ -50,7 +50,8 @@ namespace StandIn.State
         /// first three pieces of equipment of the tables, and three of the first gem.</summary>
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1, int vip = 0, long yuanBao = 100)
         {
-            PlayerRecord r = new PlayerRecord { Level = level, VipLvl = vip, YuanBao = yuanBao };
+            PlayerRecord r = new PlayerRecord { Level = level, VipLevel = vip, YuanBao = yuanBao };
+            r.VipBoxes.AddRange(tables.VipBoxes());
             r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
             {
@@ -65,6 +66,7 @@ namespace StandIn.State
             r.NewGoals(tables);
             r.NewTasks(tables);
             r.NewPets(tables);
+            r.NewQiYu(tables);
             r.TakeFirstSkillsAndSouls(tables);
             return r;
         }
@@ -112,7 +114,7 @@ namespace StandIn.State
             // bytesWriteForBaseInfo (with bytesWriteForUpLv)
             w.Int(role.Id).Utf(role.Name);
             w.Long(0).Int(Level).Int(1).Int(0);             // campWeiWang, campLv, maxDiZiLv, maxDiZiStrengthenLv
-            w.Long(Money).Long(YuanBao).Int(0);             // money, yuanBao, ShengWang
+            w.Long(Money).Long(YuanBao).Int(ShengWang);     // money, yuanBao, ShengWang
             w.Int(TiLi).Int(0).Int(AllTiLi);                // tiLi, nextTiLi, allTiLi
             w.Int(YuanQi).Int(0).Int(AllYuanQi);            // yuanQi, nextYuanQi, allYuanQi
             w.Utf(role.HeadId.ToString());                  // bytesWriteForHead
@@ -127,9 +129,7 @@ namespace StandIn.State
                 WriteEquip(w, e);
             }
             WriteSkills(w);                                 // skills (HeroPlayerSkillVO)
-            w.Short(0);                                     // formations (ZhenFaInfoVO)
-            w.Long(0).Int(0);                               // nowZhenFaId, nowChuZhanShenJia
-            w.Byte(0);                                      // equipment and skill slots
+            WriteFormations(w);                             // formations, nowZhenFaId, nowChuZhanShenJia, line-up
             w.Byte(Disciples.Count);
             foreach (DiscipleItem d in Disciples)
             {
@@ -138,16 +138,15 @@ namespace StandIn.State
             WriteHunPo(w);                                  // hunPo
             w.Int(BigLevels.Count);                         // big levels (BigLevelInfoVO)
             BigLevels.ForEach(b => WriteBigLevel(w, b));
-            w.Byte(VipLvl).Int(0).Int(0).Byte(0);          // vipLvl, chongZhiGold, getUpLevelGold, vip gifts
+            WriteVip(w);
             w.Byte(ChickenNum).Byte(YuanQiDanNum);          // hasChickenNum, hasYuanQiDanNum
             // YongChuangInfo: bytesReadForBase, then bytesReadForAttr
-            w.Byte(0).Byte(0).Short(0).Short(0).Short(0).Short(0).Short(0).Byte(0).Byte(0).Int(0).Byte(0);
+            WriteTower(w);
             w.Byte(GuideSteps.Count);                       // guide steps
             GuideSteps.ForEach(g => w.Byte(g));
             WriteTasks(w);                                  // chengJiu, meiRiRenWu
-            w.Int(0);                                       // YuanShen
-            w.Byte(0);                                      // weiShou line-up
-            w.Int(0);                                       // weiShou (weishouVO)
+            w.Int(YuanShen);
+            WriteBeasts(w);                                 // weiShou slots and weiShou (weishouVO)
             w.Bool(false);
             WriteHolesAndGems(w);                           // bagua holes, gems
             return w.ToArray();
@@ -155,8 +154,9 @@ namespace StandIn.State
 
         /// <summary>HeroPlayerInfoVO.bytesRead: id, showId, btyesReadBase, skills, equipment, meridians,
         /// the four activated-fate lists (each led by its type byte, which the client stores back into
-        /// YuanFenType, so the client's values are sent), then training.</summary>
-        private void WriteDisciple(ByteWriter w, DiscipleItem d)
+        /// YuanFenType, so the client's values are sent), then training; forOthers: as another player
+        /// reads it (bytesReadForOtherHero, whose equipment has a star level).</summary>
+        private void WriteDisciple(ByteWriter w, DiscipleItem d, bool forOthers = false)
         {
             ConfigTables.Disciple c = d.Config;
             w.Long(d.Id).Int(c.Id);
@@ -167,13 +167,13 @@ namespace StandIn.State
             w.Int(c.MingZhong).Utf("0").Int(c.ShanBi).Utf("0").Int(c.BaoJi).Utf("0").Int(c.KangBao).Utf("0").Int(c.HuiXin).Utf("0");
             w.Byte(d.Loc);
             WriteDiscipleSkills(w, d);                      // skills
-            WriteWorn(w, d);                                // equipment
+            WriteWorn(w, d, forOthers);                     // equipment
             WriteMeridians(w, d);                           // meridians
             w.Byte(5).Byte(0);                              // YuanFenType.DIZI
             w.Byte(7).Byte(0);                              // YuanFenType.ZHUANGBEI
             w.Byte(6).Byte(0);                              // YuanFenType.JINENG
             w.Byte(4).Byte(0);                              // YuanFenType.ZHENFA
-            w.Int(0).Int(0).Byte(0);                        // xinQing, chengGongLv, training attributes
+            WriteTraining(w, Training(d.Id));               // xinQing, chengGongLv, training attributes
         }
 
         /// <summary>What JoinGameBackDCResponse reads: a zip whose one entry is named by the
