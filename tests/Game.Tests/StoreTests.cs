@@ -119,7 +119,7 @@ namespace Game.Tests
         {
             using (GameRun run = GameRun.InTheGame(role =>
             {
-                role.Record.GuildName = "Stand-in";
+                StandIn.State.Guild.Found(role, "Stand-in");
                 role.Record.GongXun = 50;
             }))
             {
