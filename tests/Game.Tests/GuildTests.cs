@@ -246,7 +246,7 @@ namespace Game.Tests
                 Assert.Equal("Worshipped: +10 merit", run.Label(Message));
                 run.Click(Mine + "/DraggablePanel/UIGrid/select2");
                 run.Click(Mine + "/MoBaiTips/ButtonMoBai");
-                Assert.Equal("Worship at most 3times", run.Label(Message));
+                Assert.Equal("Worship at most 3 times", run.Label(Message));
 
                 run.Click(Mine + "/ButtonQuit");
                 run.Click(Mine + "/QuitTips/ButtonConfirm");

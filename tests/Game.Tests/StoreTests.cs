@@ -260,7 +260,7 @@ namespace Game.Tests
                 Assert.Equal("One scroll", run.Label(item + "/des"));
                 run.Click(item + "/BtnDuihuan");
                 run.RunUntil(() => Says(run, shop + "/Label", "10"));
-                Assert.Equal("Left 1/2times", run.Label(item + "/buylimit"));
+                Assert.Equal("Left 1/2 times", run.Label(item + "/buylimit"));
                 run.Click(item + "/BtnDuihuan");
                 Assert.Equal("Not enough yuanshen", run.Label(Message));
             }
