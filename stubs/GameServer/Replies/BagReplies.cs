@@ -57,12 +57,8 @@ namespace StandIn.Replies
             {
                 return Reply.Fault(NoGoods);
             }
-            g.Num--;
-            if (g.Num == 0)
-            {
-                rec.Goods.Remove(g);
-            }
-            s.Push(PlayerRecord.WriteGoods(new ByteWriter().Byte(GoodsModule).Byte(1), g));
+            rec.UseOne(g);
+            SchoolReplies.GoodsPush(s, g);
             Use(s, id);
             r.Note = "goods " + id + " in slot " + loc + ": " + g.Num + " left";
             return Reply.Empty();
@@ -82,7 +78,7 @@ namespace StandIn.Replies
                 return Reply.Fault(NoYuanBao);
             }
             rec.YuanBao -= price;
-            s.Push(new ByteWriter().Byte(Roles).Byte(8).Long(rec.YuanBao));
+            s.Push(PlayerRecord.YuanBaoPush(rec));
             Use(s, id);
             r.Note = "goods " + id + " for " + price + " yuanbao";
             return Reply.Ok(new ByteWriter().Bool(true));
@@ -110,8 +106,7 @@ namespace StandIn.Replies
         private static void Use(Session s, int id)
         {
             PlayerRecord rec = s.Account.Role.Record;
-            string[] row = s.Server.Tables.Table("wuPin", 21).FirstOrDefault(c => c[0] == id.ToString());
-            int effect = row != null && int.TryParse(row[16], out int v) ? v : 0;
+            int effect = SchoolReplies.Effect(SchoolReplies.GoodsRow(s, id));
             if (id == Noodle)
             {
                 rec.TiLi += effect;

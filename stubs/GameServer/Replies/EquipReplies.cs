@@ -134,7 +134,7 @@ namespace StandIn.Replies
                     {
                         rec.Goods.Remove(g);
                     }
-                    s.Push(PlayerRecord.WriteGoods(new ByteWriter().Byte(BagReplies.GoodsModule).Byte(1), g));
+                    SchoolReplies.GoodsPush(s, g);
                 }
             }
             foreach (long id in copies)
@@ -220,7 +220,7 @@ namespace StandIn.Replies
             rec.Money -= int.Parse(row[3]);
             e.Holes.Add(0);
             PushMoney(s);
-            s.Push(new ByteWriter().Byte(Roles).Byte(8).Long(rec.YuanBao));
+            s.Push(PlayerRecord.YuanBaoPush(rec));
             r.Note = e.OnlyId + " has " + e.Holes.Count + " holes";
             return Reply.Ok(PlayerRecord.WriteHoles(new ByteWriter().Bool(true), e));
         }

@@ -185,7 +185,7 @@ namespace StandIn.Replies
                 return Reply.Fault("weishouhunpobuzu");
             }
             soul.Num -= price;
-            s.Push(new ByteWriter().Byte(16).Byte(1).Short(soul.Loc).Int(soul.Id).Short(soul.Num));
+            SchoolReplies.GoodsPush(s, soul);
             b.Level++;
             r.Note = "beast " + onlyId + " to level " + b.Level;
             return Reply.Ok(PlayerRecord.WriteBeast(new ByteWriter().Bool(true), b));

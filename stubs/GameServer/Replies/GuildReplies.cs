@@ -299,7 +299,7 @@ namespace StandIn.Replies
                 return Reply.Fault(BagReplies.NoYuanBao);
             }
             rec.YuanBao -= price;
-            s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(8).Long(rec.YuanBao));
+            s.Push(PlayerRecord.YuanBaoPush(rec));
             rec.Guild.JianSheDu += price / 2;
             Reply reply = Upgrade(s, r);
             return Reply.Ok(new ByteWriter().Long(rec.GongXun).Raw(reply.Body));

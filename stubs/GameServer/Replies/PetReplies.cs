@@ -36,7 +36,7 @@ namespace StandIn.Replies
             PlayerRecord record = s.Account.Role.Record;
             PlayerRecord.Pet pet = record.Pets.FirstOrDefault(p => p.Id == petId);
             PlayerRecord.GoodsItem goods = record.Goods.FirstOrDefault(g => g.Id == item);
-            string[] food = s.Server.Tables.Table("wuPin", 21).FirstOrDefault(c => c[0] == item.ToString());
+            string[] food = SchoolReplies.GoodsRow(s, item);
             string[] row = s.Server.Tables.Table("pet", 4).FirstOrDefault(c => c[0] == petId.ToString());
             if (pet == null || row == null || food == null || count < 1 || goods == null || goods.Num < count)
             {

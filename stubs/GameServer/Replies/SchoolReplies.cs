@@ -39,8 +39,8 @@ namespace StandIn.Replies
             int loc = r.Args.Short();
             string name = r.Args.Utf();
             Role role = s.Account.Role;
-            PlayerRecord.GoodsItem g = role.Record.GoodsAt(loc, id);
-            if (g == null)
+            PlayerRecord.GoodsItem g = role.Record.FindGoods(id, loc);
+            if (g == null || g.Num <= 0)
             {
                 return Reply.Fault(GoodsMissing);
             }
@@ -68,10 +68,7 @@ namespace StandIn.Replies
 
         /// <summary>GoodsBagServer's GOODS_UPDATA (16/1): the slot's GoodsVO, short loc, int id, short
         /// count (none left empties the slot).</summary>
-        internal static void GoodsPush(Session s, PlayerRecord.GoodsItem g) => s.Push(new ByteWriter().Byte(16).Byte(1).Short(g.Loc).Int(g.Id).Short(g.Num));
-
-        /// <summary>RoleServer's UPDATA_YUANBAO (3/8): long yuanbao.</summary>
-        internal static void YuanBaoPush(Session s, PlayerRecord p) => s.Push(new ByteWriter().Byte(ROLES_M).Byte(8).Long(p.YuanBao));
+        internal static void GoodsPush(Session s, PlayerRecord.GoodsItem g) => s.Push(PlayerRecord.WriteGoods(new ByteWriter().Byte(16).Byte(1), g));
 
         /// <summary>The wuPin row of an item, or null.</summary>
         internal static string[] GoodsRow(Session s, int id) => s.Server.Tables.Table("wuPin", 21).FirstOrDefault(c => c[0] == id.ToString());

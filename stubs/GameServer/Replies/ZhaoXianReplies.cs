@@ -81,7 +81,7 @@ namespace StandIn.Replies
             }
             p.YuanBao -= RefreshPrice;
             p.SageStart += ListSize;
-            SchoolReplies.YuanBaoPush(s, p);
+            s.Push(PlayerRecord.YuanBaoPush(p));
             List<int> list = List(s);
             ByteWriter w = new ByteWriter().Bool(true).Int(list.Count);
             list.ForEach(id => w.Int(id));
@@ -111,7 +111,7 @@ namespace StandIn.Replies
                     return Reply.Fault(SchoolReplies.YuanBaoShort);
                 }
                 p.YuanBao -= YuanBaoPrice;
-                SchoolReplies.YuanBaoPush(s, p);
+                s.Push(PlayerRecord.YuanBaoPush(p));
             }
             else
             {

@@ -40,6 +40,16 @@ namespace StandIn.State
         /// <summary>The goods in that bag slot with that id, or null.</summary>
         public GoodsItem FindGoods(int id, int loc) => Goods.FirstOrDefault(g => g.Id == id && g.Loc == loc);
 
+        /// <summary>One of the slot's items used: one fewer, the slot emptied at none.</summary>
+        public void UseOne(GoodsItem g)
+        {
+            g.Num--;
+            if (g.Num <= 0)
+            {
+                Goods.Remove(g);
+            }
+        }
+
         public EquipItem FindEquip(long onlyId) => Equips.FirstOrDefault(e => e.OnlyId == onlyId);
 
         /// <summary>GoodsVO.bytesRead: loc, id, num.</summary>
