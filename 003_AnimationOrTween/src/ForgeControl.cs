@@ -8,8 +8,9 @@ using com.game.common.game.model.vo.equip;
 /// <summary>
 /// Forge panel of the equipment screen ("forgePanel"), for one piece of equipment: strengthen
 /// ("QiangHua"), raise its stars with copies of it ("ShengXing"), recast ("recast1Panel") and its
-/// gem holes ("BaoShi"), with the gem list ("DraggablePanel") to inlay from. The replies come back
-/// through EquipMediator.
+/// gem holes ("BaoShi"), with the gem list ("DraggablePanel") to inlay from or to pick the gem that
+/// the combine screen ("BaoShiHeCheng", beside this panel) works on. The replies come back through
+/// EquipMediator.
 /// </summary>
 public class ForgeControl : MonoBehaviour
 {
@@ -91,6 +92,7 @@ public class ForgeControl : MonoBehaviour
         UIEventListener.Get(transform.Find("recast1Panel/ButtonChongZhu").gameObject).onClick = ChongZhu;
         UIEventListener.Get(transform.Find("BaoShi/ButtonDaKong").gameObject).onClick = ShowDaKongTips;
         UIEventListener.Get(transform.Find("BaoShi/ButtonRangQian").gameObject).onClick = ShowBaoShiList;
+        UIEventListener.Get(transform.Find("BaoShi/ButtonHeCheng").gameObject).onClick = ShowHeChengList;
         UIEventListener.Get(transform.Find("DaKongTips/ButtonConfirm").gameObject).onClick = DaKong;
         UIEventListener.Get(transform.Find("DaKongTips/ButtonClose").gameObject).onClick = CloseDaKongTips;
         UIEventListener.Get(transform.Find("ButtonClose").gameObject).onClick = CloseBaoShiList;
@@ -531,6 +533,16 @@ public class ForgeControl : MonoBehaviour
     private void ShowBaoShiList(GameObject go)
     {
         RQ = true;
+        transform.Find("DraggablePanel").gameObject.SetActive(true);
+        ShowBaoShiItems();
+    }
+
+    /// <summary>
+    /// Opens the gem list to pick the gem to combine.
+    /// </summary>
+    private void ShowHeChengList(GameObject go)
+    {
+        RQ = false;
         transform.Find("DraggablePanel").gameObject.SetActive(true);
         ShowBaoShiItems();
     }

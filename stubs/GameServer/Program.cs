@@ -3,7 +3,7 @@
 // starts the server and runs until killed. Lines on standard input push to the game connections:
 // "kick" (ServerTirenServer 39/1), "takeover" (ServerTirenServer 39/0), "dinghao" (RawMsgServer 34/0),
 // "drop" (the game connections go silent, as a lost link does), "lose" (the next fight is a loss),
-// "levelup" (RoleServer 3/6), "boss" (opens or closes the boss event).
+// "levelup" (RoleServer 3/6, weishouServer 56/7), "beast" and "beastgone" (weishouServer 56/4, 56/6), "boss" (opens or closes the boss event).
 using System;
 using System.IO;
 using System.Threading;
@@ -26,7 +26,7 @@ namespace StandIn
                 {
                     if (line.Trim().Length > 0 && !server.Command(line.Trim()))
                     {
-                        Console.WriteLine("[stand-in] commands: kick, takeover, dinghao, drop, lose, levelup, boss");
+                        Console.WriteLine("[stand-in] commands: kick, takeover, dinghao, drop, lose, levelup, beast, beastgone, boss, notice");
                     }
                 }
                 // No standard input (started in the background): run until killed.

@@ -139,7 +139,8 @@ namespace StandIn
         /// <summary>A console line: kick, takeover and dinghao push those messages to the game
         /// connections; drop makes them go silent, as a lost link does (the client's ping then
         /// finds it and reconnects); lose makes the next fight a loss; levelup raises their roles' level
-        /// by one; boss opens or closes the boss event; notice sends them the server's announcement. False for any other line.</summary>
+        /// by one (opening the beast slots of that level); beast and beastgone give them a guardian beast
+        /// or take their last one; boss opens or closes the boss event; notice sends them the server's announcement. False for any other line.</summary>
         public bool Command(string line)
         {
             switch (line)
@@ -165,6 +166,14 @@ namespace StandIn
                     lock (sessions)
                     {
                         sessions.FindAll(x => x.Kind == "game" && x.Account?.Role != null).ForEach(Replies.SchoolReplies.LevelUp);
+                    }
+                    return true;
+                case "beast":
+                case "beastgone":
+                    lock (sessions)
+                    {
+                        sessions.FindAll(x => x.Kind == "game" && x.Account?.Role != null)
+                            .ForEach(line == "beast" ? Replies.FormationReplies.GainBeast : Replies.FormationReplies.LoseBeast);
                     }
                     return true;
                 case "boss":

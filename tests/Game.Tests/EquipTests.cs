@@ -155,21 +155,36 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Combining gems, as the combine screen sends it (nothing opens that screen): two gems make
-        /// one of the next grade, in the counts the server pushes; one is too few.
+        /// Combining gems, from the gem holes' combine list: two ticked gems make one of the next
+        /// grade, and the list shows the counts the server pushes; the combine screen still counts
+        /// the gems of the login record, so two more ticked meet the server's fault.
         /// </summary>
         [Fact]
         public void TwoGemsCombineIntoOneOfTheNextGrade()
         {
-            using (GameRun run = GameRun.InTheGame())
+            const string HeCheng = Equip + "/BaoShiHeCheng";
+            const string Cell = HeCheng + "/DraggablePanel/UIGrid/bsLevelItem_0/Item";
+            const string Gem = Forge + "/DraggablePanel/UIGrid/BaoShiPackageListitem_0/PackageAboutUI_";
+            using (GameRun run = OpenForge())
             {
-                ClearPushedGems();
-                int gem = KindUtil.GetHeroInfo().baoshimapinfoVOs.Keys.First();
-                NetFacade.GetInstance().SendNotification("BAOSHI_HECHENG", new List<object> { gem, 2 });
-                run.RunUntil(() => ForgeControl.current_baoshimapinfoVOs.ContainsKey(gem + 1));
-                Assert.Equal(1, ForgeControl.current_baoshimapinfoVOs[gem].baoshi_num);
-                Assert.Equal(1, ForgeControl.current_baoshimapinfoVOs[gem + 1].baoshi_num);
-                NetFacade.GetInstance().SendNotification("BAOSHI_HECHENG", new List<object> { gem, 2 });
+                run.Click(Forge + "/Tab/BaoShi");
+                run.Click(Forge + "/BaoShi/ButtonHeCheng");
+                run.Click(Gem + "0/info/ButtoUseing");
+                run.RunUntil(() => run.Shown(Cell + "2/Checkbox"));
+                run.Click(Cell + "0/Checkbox");
+                run.Click(Cell + "1/Checkbox");
+                Assert.Equal("100%", run.Label(HeCheng + "/1/Label3"));
+                run.Click(HeCheng + "/1/ButtonHeCheng");
+                run.RunUntil(() => run.Label(Message) == "hechengchenggong");
+                run.Click(HeCheng + "/ButtonReturn");
+                run.Click(Forge + "/BaoShi/ButtonHeCheng");
+                Assert.Equal("1", run.Label(Gem + "0/info/LabelNumber2"));
+                Assert.Equal("1", run.Label(Gem + "1/info/LabelNumber2"));
+
+                run.Click(Gem + "0/info/ButtoUseing");
+                run.Click(Cell + "0/Checkbox");
+                run.Click(Cell + "1/Checkbox");
+                run.Click(HeCheng + "/1/ButtonHeCheng");
                 run.RunUntil(() => run.Label(Message) == "That item is not in the bag");
             }
         }

@@ -1,10 +1,4 @@
 using System;
-using com.game.net;
-using game.facade.net;
-using game.model.net;
-using game.model.proxy;
-using game.model.proxy.app;
-using game.util;
 using StandIn.State;
 using Xunit;
 
@@ -183,33 +177,27 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>A beast push (weishouServer, 56) as the game connection hands it on. The
-        /// stand-in sends the update push (5) with every move; these two stand for the game's own
-        /// events.</summary>
-        private static void BeastPush(Action<IByteBuffer> write)
-        {
-            GameConnectServer net = (GameConnectServer)NetFacade.GetInstance().RetrieveProxy(ProxyName.GAMESERVER_PROXY);
-            IByteBuffer push = ByteBufferFactory.getNewByteBuffer();
-            write(push);
-            ((GameClientConnect)net.getTheSpecialConnectListener(2)).getServiceManager().getService(56).processMessage(push);
-        }
-
         [Fact]
-        public void TheSlotOpenedAndBeastGainedPushesReachTheScreen()
+        public void TheSlotOpenedBeastGainedAndBeastRemovedPushesReachTheScreen()
         {
             using (GameRun run = Screen())
             {
                 OpenTab(run, "Weishou");
                 run.RunUntil(() => run.Shown(M + "/Weishou/Left/4/suo"));
-                BeastPush(b => { b.writeByte(7); b.writeByte(4); });
+                run.Server.Command("levelup");
                 run.RunUntil(() => !run.Shown(M + "/Weishou/Left/4/suo"));
 
-                BeastPush(b => { b.writeByte(4); b.writeInt(101); b.writeLong(400003); b.writeByte(-1); b.writeInt(1); b.writeUTF("baseWuLi"); b.writeInt(10); b.writeInt(100); });
+                run.Server.Command("beast");
+                run.RunUntil(() => run.Shown(Message));
                 Assert.Equal("A guardian beast joins you", run.Label(Message));
+                run.Server.Command("beast");
+                run.Server.Command("beastgone");
+                run.Frames(10);
                 run.Click(M + "/Weishou/Left/1");
-                string card = GameRun.UI + "/weishouListUI(Clone)/Panel/WeiShouList/WeiShouListitem_0/diziAboutUI_2/info";
-                run.RunUntil(() => run.Shown(card + "/name"));
-                Assert.Equal("Fox", run.Label(card + "/name"));
+                string cards = GameRun.UI + "/weishouListUI(Clone)/Panel/WeiShouList/WeiShouListitem_0/diziAboutUI_";
+                run.RunUntil(() => run.Shown(cards + "2/info/name"));
+                Assert.Equal("Fox", run.Label(cards + "2/info/name"));
+                Assert.False(run.Shown(cards + "3/info/name"));
             }
         }
 

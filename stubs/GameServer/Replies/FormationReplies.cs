@@ -2,8 +2,10 @@
 // 9/3, then ZhenFaServer 3 and the combat power, ZhenFaBagServer 10), the formation in use
 // (ZHENFA_ZHUANGBEI 15/2, then ZhenFaBagServer 4), a formation's level-up (ZHENFA_LEVELUP 15/1, then
 // ZhenFaBagServer 2 and 3), the guardian beasts (WEISHOU_K 56/1, 2, 3, 8, with weishouServer 5 for
-// each beast that moves and GoodsBagServer 1 for the souls an upgrade takes) and the companion slots
+// each beast that moves and GoodsBagServer 1 for the souls an upgrade takes; 4, 6 and 7 from the
+// console lines beast, beastgone and levelup) and the companion slots
 // (9/30, 31, 32), each in the layout its reader reads.
+using System.Linq;
 using StandIn.State;
 using StandIn.Tcp;
 using StandIn.Wire;
@@ -212,6 +214,50 @@ namespace StandIn.Replies
             }
             r.Note = "beast " + onlyId + " to slot " + slot;
             return Slots(rec);
+        }
+
+        /// <summary>The console line "levelup": each locked beast slot whose weishoujiesuo level the
+        /// team has reached opens, pushed as weishouServer 7 (u8 slot).</summary>
+        internal static void OpenBeastSlots(Session s)
+        {
+            PlayerRecord rec = Record(s);
+            foreach (string[] row in s.Server.Tables.Table("weishoujiesuo", 3))
+            {
+                int slot = int.Parse(row[0]);
+                if (rec.BeastSlots[slot - 1] == -2 && int.Parse(row[2]) <= rec.Level)
+                {
+                    rec.BeastSlots[slot - 1] = -1;
+                    s.Push(new ByteWriter().Byte(56).Byte(7).Byte(slot));
+                }
+            }
+        }
+
+        /// <summary>The console line "beast": a beast of the first weishou row (its attribute, initial
+        /// value and first price) joins the record, pushed as weishouServer 4 (weishouVO).</summary>
+        internal static void GainBeast(Session s)
+        {
+            PlayerRecord rec = Record(s);
+            string[] row = s.Server.Tables.Table("weishou", 11).First();
+            PlayerRecord.BeastItem b = new PlayerRecord.BeastItem
+            {
+                Id = int.Parse(row[0]), OnlyId = 400001 + rec.Beasts.Max(x => x.OnlyId - 400000),
+                AttType = row[7], AttValue = int.Parse(row[8]), ShenJia = int.Parse(row[10].Split(';')[0]),
+            };
+            rec.Beasts.Add(b);
+            s.Push(PlayerRecord.WriteBeast(new ByteWriter().Byte(56).Byte(4), b));
+        }
+
+        /// <summary>The console line "beastgone": the last beast, where it guards no slot, leaves the
+        /// record, pushed as weishouServer 6 (long only id).</summary>
+        internal static void LoseBeast(Session s)
+        {
+            PlayerRecord rec = Record(s);
+            PlayerRecord.BeastItem b = rec.Beasts.LastOrDefault();
+            if (b != null && b.Slot < 1)
+            {
+                rec.Beasts.Remove(b);
+                s.Push(new ByteWriter().Byte(56).Byte(6).Long(b.OnlyId));
+            }
         }
 
         /// <summary>GetXiaohuobanDataCommand: no fields. Reply: xiaohuobanVO.</summary>

@@ -58,12 +58,13 @@ namespace StandIn.Replies
 
         /// <summary>The console line "levelup": the record's level one more, pushed as RoleServer's
         /// UPDATA_SCHOOLINFO (6): long prestige, int campLv, int maxDiZiLv, int maxDiZiStrengthenLv,
-        /// as join game sends them.</summary>
+        /// as join game sends them; then the beast slots that open at that level.</summary>
         public static void LevelUp(Session s)
         {
             PlayerRecord p = s.Account.Role.Record;
             p.Level++;
             s.Push(new ByteWriter().Byte(ROLES_M).Byte(6).Long(0).Int(p.Level).Int(1).Int(0));
+            FormationReplies.OpenBeastSlots(s);
         }
 
         /// <summary>GoodsBagServer's GOODS_UPDATA (16/1): the slot's GoodsVO, short loc, int id, short
