@@ -240,7 +240,7 @@ namespace StandIn.Replies
             string[] row = s.Server.Tables.Table("weishou", 11).First();
             PlayerRecord.BeastItem b = new PlayerRecord.BeastItem
             {
-                Id = int.Parse(row[0]), OnlyId = 400001 + rec.Beasts.Max(x => x.OnlyId - 400000),
+                Id = int.Parse(row[0]), OnlyId = 400001 + rec.Beasts.Count,
                 AttType = row[7], AttValue = int.Parse(row[8]), ShenJia = int.Parse(row[10].Split(';')[0]),
             };
             rec.Beasts.Add(b);
