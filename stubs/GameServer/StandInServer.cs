@@ -163,17 +163,13 @@ namespace StandIn
                     Log("lose: the next fight is a loss");
                     return true;
                 case "levelup":
-                    lock (sessions)
-                    {
-                        sessions.FindAll(x => x.Kind == "game" && x.Account?.Role != null).ForEach(Replies.SchoolReplies.LevelUp);
-                    }
-                    return true;
                 case "beast":
                 case "beastgone":
                     lock (sessions)
                     {
-                        sessions.FindAll(x => x.Kind == "game" && x.Account?.Role != null)
-                            .ForEach(line == "beast" ? Replies.FormationReplies.GainBeast : Replies.FormationReplies.LoseBeast);
+                        sessions.FindAll(x => x.Kind == "game" && x.Account?.Role != null).ForEach(
+                            line == "levelup" ? Replies.SchoolReplies.LevelUp
+                            : line == "beast" ? Replies.FormationReplies.GainBeast : Replies.FormationReplies.LoseBeast);
                     }
                     return true;
                 case "boss":
