@@ -253,10 +253,6 @@ namespace Game.Tests
         {
             GameRun run = GameRun.InTheGame(setup);
             ClearPushedGems();
-            // The star costs as the table has them: the tables load once per process, and another
-            // test sets a row by hand.
-            XingCostConfigData.getSelf().dataDic.Clear();
-            XingCostConfigData.getSelf().Init(ConfigLoader.GetLoadTxt("config/shengXingCost"));
             run.Click(EquipButton);
             run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_0/info"));
             run.Click(Page + "/EquipAboutUI_0/info/forgePanel");

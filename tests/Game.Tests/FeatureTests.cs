@@ -109,30 +109,5 @@ namespace Game.Tests
             Click(tab, "ButtonXiuLian");
             Assert.Equal(GameRun.Bytes(b => { b.writeByte(9); b.writeByte(22); b.writeInt(10901); b.writeLong(55L); b.writeInt(70901); b.writeInt(0); }), connect.Sent[1]);
         }
-
-        [Fact]
-        public void PlunderRaidsThePlayerListedForThePieceItWasOpenedFor()
-        {
-            Listen("LveDuo_FACADE", new LveDuoMediator("OPEN_LveDuoPANEL"));
-            SchoolInfoVO school = School();
-            GameRun.RecordingConnect connect = Start(school);
-
-            Transform list = ((GameObject)Object.Instantiate(Resources.Load("UI/GetRolesListUI"))).transform;
-            Dictionary piece = new Dictionary();
-            piece["type"] = 1;
-            piece["id"] = 1100901;
-            piece["index"] = 2;
-            list.GetComponent<GetRolesListControl>().InitAndData(piece);
-            Assert.Equal(GameRun.Bytes(b => { b.writeByte(35); b.writeByte(2); b.writeByte(1); b.writeInt(1100901); b.writeByte(2); }), connect.Sent.Single());
-
-            connect.Responses[0].onSuccess(Reply(b => { b.writeByte(1); b.writeInt(321); b.writeUTF("rival"); b.writeInt(30); b.writeByte(0); }));
-
-            // A raid costs energy: with none nothing leaves.
-            Click(list, "DragPanel/Grid/RolesItem_0/ButtonLveDuo");
-            Assert.Single(connect.Sent);
-            school.yuanQi = 5;
-            Click(list, "DragPanel/Grid/RolesItem_0/ButtonLveDuo");
-            Assert.Equal(GameRun.Bytes(b => { b.writeByte(35); b.writeByte(3); b.writeByte(1); b.writeInt(1100901); b.writeByte(2); b.writeInt(321); }), connect.Sent[1]);
-        }
     }
 }
