@@ -38,6 +38,8 @@ public class SystemInfoControl : MonoBehaviour
     public void ShowInfo(string info, Vector3 position)
     {
         Debug_our.Log("system info: " + info);
+        // A fight hides every layer under UI but its own, this one among them.
+        gameObject.SetActive(true);
         transform.localPosition = position;
         label.text = info;
         label.gameObject.SetActive(true);

@@ -171,9 +171,7 @@ namespace Game.Tests
                 OpenFriends(run);
                 run.RunUntil(() => run.Shown(Friends + "/FriendItem_0"));
                 run.Click(Friends + "/FriendItem_0/ButtonQiecuo");
-                // The fight hides the screens under UI, the message layer among them; the label
-                // still takes the message.
-                run.RunUntil(() => run.Label(Message) == "You won the spar", 3000);
+                run.RunUntil(() => run.Shown(Message) && run.Label(Message) == "You won the spar", 3000);
                 run.RunUntil(() => run.Shown(Friends + "/FriendItem_0"));
                 run.Server.Command("lose");
                 run.Click(Friends + "/FriendItem_0/ButtonQiecuo");
