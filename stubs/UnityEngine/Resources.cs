@@ -3,9 +3,9 @@
 // - a TextAsset where a data file exists (the path with .txt, .xml, .bytes or no extension);
 // - a prefab built from a plain description where "<path>.prefab" exists: one line per object, "PATH: ITEM ...",
 //   PATH "." for the root or a child path "a/b", each ITEM a component class name, "tag=NAME", "inactive",
-//   "Component.field=value" (a value set in the missing prefab's inspector, no spaces) or "whole" (the object is
-//   described whole: it keeps Unity's rules, so Find and GetComponent on it answer null for a child or component
-//   that no line names, as on the objects whose children the code makes);
+//   "Component.field=value" (a value set in the missing prefab's inspector, in double quotes where it holds spaces)
+//   or "whole" (the object is described whole: it keeps Unity's rules, so Find and GetComponent on it answer null
+//   for a child or component that no line names, as on the objects whose children the code makes);
 //   lines starting with '#' are comments;
 // - else a blank placeholder: a GameObject, or a blank texture, clip or sound where the caller casts to one (the
 //   type is read from the cast after the call in the caller's code), or null where the caller wants a TextAsset.
@@ -21,6 +21,7 @@ using System.Reflection;
 using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -75,8 +76,9 @@ namespace UnityEngine
                 if (line.Length == 0 || line.StartsWith("#") || colon < 0) continue;
                 string path = line.Substring(0, colon).Trim();
                 GameObject go = path == "." ? root : root.transform.Find(path).gameObject;
-                foreach (string item in line.Substring(colon + 1).Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
+                foreach (Match m in Regex.Matches(line.Substring(colon + 1), "(?:\"[^\"]*\"|\\S)+"))
                 {
+                    string item = m.Value;
                     if (item.StartsWith("tag=")) go.tag = item.Substring(4);
                     else if (item == "inactive") go.activeSelfField = false;
                     else if (item == "whole") whole.Add(go);
@@ -102,7 +104,7 @@ namespace UnityEngine
                 Debug.LogError(file + ": no field for " + item);
                 return;
             }
-            string v = item.Substring(eq + 1);
+            string v = item.Substring(eq + 1).Trim('"');
             GameObject at = f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType) ? (v == "." ? root : root.transform.Find(v).gameObject) : null;
             if (f.FieldType == typeof(GameObject)) f.SetValue(c, at);
             else if (at != null) f.SetValue(c, at.GetComponent(f.FieldType));

@@ -38,7 +38,7 @@ namespace Game.Tests
         /// <summary>
         /// Y3-Y6: the friends' tab is empty; the add-friend panel lists the other players, and a
         /// request to one goes into that player's record, once; the search finds a player by name
-        /// (one asked already shows as asked) and says when there is none.
+        /// (one asked already shows as asked), says when there is none and wants a name.
         /// </summary>
         [Fact]
         public void RequestGoesToTheOtherPlayer()
@@ -73,6 +73,9 @@ namespace Game.Tests
                 run.Type(Add + "/Input", "Nobody");
                 run.Click(Add + "/ButtonSearch");
                 run.RunUntil(() => run.Label(Message) == "No such player");
+                run.Type(Add + "/Input", "");
+                run.Click(Add + "/ButtonSearch");
+                Assert.Equal("Enter a player's name", run.Label(Message));
             }
         }
 
@@ -119,8 +122,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Y11-Y13: a friend's message waits unread in the list; the history shows it; a message
-        /// sent goes into the friend's record, and the friend's answer is pushed into the open talk.
+        /// Y11-Y13: a friend's message waits unread in the list; the history shows it; an empty
+        /// message is refused; a message sent goes into the friend's record, and the friend's
+        /// answer is pushed into the open talk.
         /// </summary>
         [Fact]
         public void MessagesPassBetweenFriends()
@@ -142,6 +146,9 @@ namespace Game.Tests
                 Assert.Equal("Good day", run.Label(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem0/info/Label1"));
                 Assert.Empty(hero.Record.Unread);
 
+                run.Click(Talk + "/ButtonFasong");
+                Assert.Equal("Type a message first", run.Label(Message));
+                Assert.Null(run.Find(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem1"));
                 run.Type(Talk + "/Input", "Hello");
                 run.Click(Talk + "/ButtonFasong");
                 run.RunUntil(() => rival.Record.Messages(hero.Id).Count == 2);

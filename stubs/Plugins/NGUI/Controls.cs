@@ -249,7 +249,8 @@ public class UICheckbox : MonoBehaviour
 }
 
 /// <summary>
-/// A text field. It keeps the typed text and shows it on its label, or defaultText while empty.
+/// A text field. It keeps the typed text and shows it on its label, or defaultText while empty:
+/// at first the label's text as the prefab left it.
 /// </summary>
 public class UIInput : MonoBehaviour
 {
@@ -260,6 +261,11 @@ public class UIInput : MonoBehaviour
 	string mDefaultText = "";
 
 	bool mSelected;
+
+	void Awake()
+	{
+		if (label != null) mDefaultText = label.text;
+	}
 
 	public string text
 	{
