@@ -17,7 +17,7 @@ namespace Game.Tests
 
         /// <summary>
         /// The screen opens on the event's list; the recruit list is refreshed for yuanbao there
-        /// and not on the event's.
+        /// and not on the event's. A tab clicked again stays on, so the other tab switches back.
         /// </summary>
         [Fact]
         public void ListsShowTheSagesAndTheRecruitListIsRefreshed()
@@ -35,6 +35,9 @@ namespace Game.Tests
                 run.Click(Screen + "/ButtonShuaXin");
                 run.RunUntil(() => SageAt(run, 0) == "[238e23]Monk[-]");
                 Assert.Equal(85, Record(run).YuanBao);
+                run.Click(Screen + "/Tab/ZhaoXian");
+                run.Click(Screen + "/Tab/HuoDan");
+                Assert.Equal("[238e23]Swordsman[-]", SageAt(run, 0));
             }
         }
 

@@ -173,15 +173,21 @@ public class UIButtonTween : MonoBehaviour
 }
 
 /// <summary>
-/// A checkbox. A click flips isChecked; every change calls onStateChange and sends functionName
-/// (OnActivate) with the new state to eventReceiver (its own object when none). At Start it
-/// takes startsChecked and reports it.
+/// A checkbox. A click flips isChecked, but one of a radio group (radioButtonRoot) stays checked when
+/// clicked again, and checking it unchecks the others of that root. Every change calls onStateChange
+/// and sends functionName (OnActivate) with the new state to eventReceiver (its own object when
+/// none). At Start it takes startsChecked and reports it.
 /// </summary>
 public class UICheckbox : MonoBehaviour
 {
 	public delegate void OnStateChange(bool state);
 
 	public bool startsChecked = true;
+
+	/// <summary>
+	/// Left out of a placeholder's filling: a checkbox is in no group unless its prefab names one.
+	/// </summary>
+	[HideInInspector] public Transform radioButtonRoot;
 
 	public GameObject eventReceiver;
 
@@ -209,7 +215,7 @@ public class UICheckbox : MonoBehaviour
 
 	void OnClick()
 	{
-		if (enabled) isChecked = !isChecked;
+		if (enabled && (radioButtonRoot == null || !mChecked)) isChecked = !isChecked;
 	}
 
 	/// <summary>
@@ -238,6 +244,13 @@ public class UICheckbox : MonoBehaviour
 		}
 		else if (mChecked != state)
 		{
+			if (state && radioButtonRoot != null)
+			{
+				foreach (UICheckbox cb in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
+				{
+					if (cb != this && cb.radioButtonRoot == radioButtonRoot) cb.Set(false);
+				}
+			}
 			mChecked = state;
 			if (onStateChange != null) onStateChange(mChecked);
 			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
