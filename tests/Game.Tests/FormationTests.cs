@@ -57,6 +57,22 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// A placed disciple's tips show him; their swap button's list puts another in his slot.
+        /// </summary>
+        [Fact]
+        public void TheTipsOfAPlacedDiscipleSwapAnotherIn()
+        {
+            using (GameRun run = Screen(ThirdOut))
+            {
+                run.Click(M + "/BuZhen/Left/1/Item");
+                Assert.Equal("[238e23]Swordsman[-]", run.Label(M + "/tipsGameObj/LabelName"));
+                run.Click(M + "/tipsGameObj/ButtonHuanRen");
+                run.Click(Cell + "/diziHuanRenUI");
+                run.RunUntil(() => run.Label(M + "/BuZhen/Left/1/Label").Contains("Archer"));
+            }
+        }
+
         [Fact]
         public void DraggingADiscipleOntoAnotherSlotSwapsThemAndAFullLineUpTakesNoMore()
         {
