@@ -65,6 +65,13 @@ namespace UnityEngine
             ParameterInfo[] ps = m.GetParameters();
             // Of overloads, the one whose parameter takes the value, else the one without parameters.
             if (ps.Length == 1 && value != null && !ps[0].ParameterType.IsInstanceOfType(value)
+                && m.DeclaringType.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
+                    null, new[] { value.GetType() }, null) is MethodInfo fits)
+            {
+                m = fits;
+                ps = m.GetParameters();
+            }
+            if (ps.Length == 1 && value != null && !ps[0].ParameterType.IsInstanceOfType(value)
                 && EngineHost.FindMethod(GetType(), methodName, false) is MethodInfo none && none.GetParameters().Length == 0)
             {
                 m = none;

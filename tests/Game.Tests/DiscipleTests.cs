@@ -13,7 +13,7 @@ namespace Game.Tests
         private const string About = UI + "/diziAboutUI(Clone)";
         private const string Info = About + "/Panel/diziInfoUI";
 
-        private static void OpenDisciple(GameRun run, int showId)
+        internal static void OpenDisciple(GameRun run, int showId)
         {
             run.Click("UI Root (2D)/Camera/TopRight/Panel(Clone)/Shiji/diziListUI");
             run.RunUntil(() => run.Shown(List + "/DiZiPanel/DraggablePanel/UIGrid/diziListItem_" + showId));

@@ -1,8 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using com.game.common.game.model.vo.equip;
-using game.facade.net;
-using game.model.vo.HeroPlayer;
 using Xunit;
 using ServerRole = StandIn.State.Role;
 
@@ -212,38 +208,43 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A piece put on a disciple, as the disciple screens send it, then taken off: the
-        /// disciple's equipment and the equipment screen's wearer follow the server; taking off
-        /// what the disciple no longer wears is the server's fault.
+        /// On the disciple screen an empty equipment slot opens the list of what fits it, whose
+        /// button puts the piece on; the slot's tips take it off. The slot and the piece's wearer
+        /// follow the server; taking off what the record no longer has on the disciple is the
+        /// server's fault.
         /// </summary>
         [Fact]
         public void PutOnAndTakeOffFollowTheServer()
         {
-            using (GameRun run = GameRun.InTheGame())
+            const string Slot = GameRun.UI + "/diziAboutUI(Clone)/Panel/diziInfoUI/slot_1";
+            const string Piece = GameRun.UI + "/returnEquipUI(Clone)/DraggablePanel/UIGrid/EquipGroup_0/ItemEquip_0/forgePanel";
+            const string TakeOff = GameRun.UI + "/Tips/threeObj/Button3";
+            ServerRole hero = null;
+            using (GameRun run = GameRun.InTheGame(role => hero = role))
             {
-                HeroPlayerInfoVO dizi = KindUtil.GetHeroInfo().diZiList.Values.First();
-                EquipVO2 boots = KindUtil.GetHeroInfo().equipList.Values.Last();
-                Wear(dizi, boots, "ZHUANGBEI_EQUIP");
-                run.RunUntil(() => dizi.equip.Count == 1 && dizi.equip[0].onlyId == boots.onlyId);
-                run.Click(EquipButton);
-                run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_0/info"));
-                Assert.Equal("ZhuangBeiYuSwordsman", run.Label(Page + "/EquipAboutUI_0/info/LabelEquip"));
-                Wear(dizi, boots, "ZHUANGBEI_UNLOAD");
-                run.RunUntil(() => dizi.equip.Count == 0);
-                Assert.Equal("", KindUtil.GetHeroInfo().equipList[boots.onlyId].name);
-                Wear(dizi, boots, "ZHUANGBEI_UNLOAD");
+                DiscipleTests.OpenDisciple(run, 10001);
+                run.Click(Slot);
+                run.RunUntil(() => run.Shown(Piece));
+                run.Click(Piece);
+                run.RunUntil(() => run.Shown(Slot) && run.Label(Slot + "/name") == "Sword");
+                StandIn.State.PlayerRecord.EquipItem sword = hero.Record.Equips.Single(e => e.WornBy != 0);
+                Assert.Equal("Swordsman", KindUtil.GetHeroInfo().equipList[sword.OnlyId].name);
+                run.Click(Slot);
+                run.RunUntil(() => run.Shown(TakeOff));
+                run.Click(TakeOff);
+                run.RunUntil(() => run.Label(Slot + "/name") == "");
+                Assert.Equal("", KindUtil.GetHeroInfo().equipList[sword.OnlyId].name);
+
+                run.Click(Slot);
+                run.RunUntil(() => run.Shown(Piece));
+                run.Click(Piece);
+                run.RunUntil(() => run.Shown(Slot) && run.Label(Slot + "/name") == "Sword");
+                sword.WornBy = 0;
+                run.Click(Slot);
+                run.RunUntil(() => run.Shown(TakeOff));
+                run.Click(TakeOff);
                 run.RunUntil(() => run.Label(Message) == "No such equipment");
             }
-        }
-
-        private static void Wear(HeroPlayerInfoVO dizi, EquipVO2 equip, string command)
-        {
-            Dictionary<string, object> data = new Dictionary<string, object>();
-            data.Add("diziOnlyId", dizi.id);
-            data.Add("diziId", dizi.showId);
-            data.Add("equipOnlyId", equip.onlyId);
-            data.Add("equipId", equip.equipId);
-            NetFacade.GetInstance().SendNotification(command, data);
         }
 
         /// <summary>
