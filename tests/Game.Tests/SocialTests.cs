@@ -67,7 +67,8 @@ namespace Game.Tests
 
         /// <summary>
         /// Z1, Z2: the pet screen shows the record's pet; feeding two of the food grows it by the
-        /// food's growth each and uses the food up on the server.
+        /// food's growth each and uses the food up on the server; the row dragged to the second
+        /// pet shows that one.
         /// </summary>
         [Fact]
         public void PetGrowsWhenFed()
@@ -84,6 +85,8 @@ namespace Game.Tests
                 run.RunUntil(() => run.Label(Pets + "/Panel/exp") == "20/100");
                 Assert.Equal("Fed Crane: it gained 20 growth", run.Label(Message));
                 Assert.Equal(3, run.Server.Accounts.ByName("alice").Role.Record.Goods.Find(g => g.Id == 11000027).Num);
+                run.Drag(Pets + "/Select/UIGrid/2", Pets + "/Select/UIGrid/1");
+                Assert.Equal("Opens at team level 20", run.Label(Pets + "/Panel/tips"));
             }
         }
     }
