@@ -18,9 +18,8 @@ namespace StandIn
         public string ResourcesPath { get; set; } = "Resources";
         /// <summary>A new role's level (campLv), so that a person can try both sides of a level gate.</summary>
         public int StartLevel { get; set; } = 1;
-        /// <summary>A new role's VIP level and yuanbao, so that a person can try both sides of a VIP or
-        /// yuanbao check (the guild's creation asks VIP 4 and 1000 yuanbao).</summary>
-        public int StartVip { get; set; } = 0;
+        /// <summary>A new role's yuanbao, so that a person can try both sides of a yuanbao check (the
+        /// guild's creation asks 1000 yuanbao, a worship 200).</summary>
         public long StartYuanBao { get; set; } = 100;
         /// <summary>How many other players the stand-in makes at its start (accounts "rival1" ...,
         /// password "pw", roles with the first disciples of the tables), so that a person alone sees

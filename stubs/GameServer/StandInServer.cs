@@ -53,7 +53,7 @@ namespace StandIn
             }
             for (int i = 1; i <= s.StandInRoles; i++)
             {
-                Role rival = server.Accounts.CreateRole(server.Accounts.Register("rival" + i, "pw"), "Rival" + i, 1, 0, 0, 1, PlayerRecord.NewRole(server.Tables, s.StartLevel, s.StartVip, s.StartYuanBao));
+                Role rival = server.Accounts.CreateRole(server.Accounts.Register("rival" + i, "pw"), "Rival" + i, 1, 0, 0, 1, PlayerRecord.NewRole(server.Tables, s.StartLevel, s.StartYuanBao));
                 if (rival != null && server.Tables.Disciples.Count > 0)
                 {
                     rival.Record.TakeFirstDisciple(server.Tables, server.Tables.Disciples[(i - 1) % server.Tables.Disciples.Count].Id);

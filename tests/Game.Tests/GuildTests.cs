@@ -20,7 +20,8 @@ namespace Game.Tests
 
         /// <summary>
         /// AB1, AB2: without a guild the button opens the join-or-create dialog; creating takes a
-        /// name (an empty one is refused, a taken one fails), and the new guild's screen opens.
+        /// name (an empty one is refused, a taken one fails), and the new guild's screen opens. The
+        /// VIP level that creating asks is the test's own change to the record.
         /// </summary>
         [Fact]
         public void WithoutAGuildTheDialogCreatesOne()

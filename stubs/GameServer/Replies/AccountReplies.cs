@@ -155,7 +155,7 @@ namespace StandIn.Replies
             {
                 return Reply.Fault(RoleExists);
             }
-            Role role = s.Server.Accounts.CreateRole(a, roleName, camp, mid, sex, headId, PlayerRecord.NewRole(s.Server.Tables, s.Server.Settings.StartLevel, s.Server.Settings.StartVip, s.Server.Settings.StartYuanBao));
+            Role role = s.Server.Accounts.CreateRole(a, roleName, camp, mid, sex, headId, PlayerRecord.NewRole(s.Server.Tables, s.Server.Settings.StartLevel, s.Server.Settings.StartYuanBao));
             if (role == null)
             {
                 return Reply.Fault(RoleNameTaken);

@@ -48,9 +48,9 @@ namespace StandIn.State
 
         /// <summary>The record of a new role: the first three items (one each, slots 1..3) and the
         /// first three pieces of equipment of the tables, and three of the first gem.</summary>
-        public static PlayerRecord NewRole(ConfigTables tables, int level = 1, int vip = 0, long yuanBao = 100)
+        public static PlayerRecord NewRole(ConfigTables tables, int level = 1, long yuanBao = 100)
         {
-            PlayerRecord r = new PlayerRecord { Level = level, VipLevel = vip, YuanBao = yuanBao };
+            PlayerRecord r = new PlayerRecord { Level = level, YuanBao = yuanBao };
             r.VipBoxes.AddRange(tables.VipBoxes());
             r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
