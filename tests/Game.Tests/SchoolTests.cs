@@ -61,15 +61,27 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The rename dialog refuses an empty name and a listed word, the server one that is
-        /// taken; a new name takes the card and shows on the panel.
+        /// A rename card bought in the shop opens the rename dialog, which refuses an empty name and
+        /// a listed word, the server one that is taken; a new name takes the card and shows on the
+        /// panel.
         /// </summary>
         [Fact]
         public void RenameChecksTheNameThenRenamesTheTeam()
         {
-            using (GameRun run = GameRun.InTheGame(role =>
-                role.Record.Goods.Add(new PlayerRecord.GoodsItem { Loc = 9, Id = 11000021, Num = 1 })))
+            using (GameRun run = GameRun.InTheGame())
             {
+                const string Store = GameRun.UI + "/StoreUI(Clone)";
+                const string Card = Store + "/StorePanel/DraggablePanel/UIGrid/1003";
+                run.Click("UI Root (2D)/Camera/TopRight/Panel(Clone)/StoreUI");
+                run.RunUntil(() => run.Shown(Store + "/Tab/StorePanel"));
+                run.Click(Store + "/Tab/StorePanel");
+                run.RunUntil(() => run.Shown(Card));
+                run.Click(Card + "/ButtonBuy");
+                run.Click(Store + "/StorePanel/NumberTips/ButtonQueDing");
+                run.RunUntil(() => run.Label(Card + "/Label2") == "1");
+                run.Click(Store + "/ButtonClose");
+                run.RunUntil(() => run.Shown(GameRun.Head));
+
                 run.Click(GameRun.Head);
                 run.Click(Panel + "/Info/ButtonRename");
                 run.Frames(1);

@@ -1,4 +1,3 @@
-using StandIn.State;
 using UnityEngine;
 using Xunit;
 
@@ -34,13 +33,13 @@ namespace Game.Tests
 
         /// <summary>
         /// Cultivating needs a chosen technique, the mood and the reputation it costs; a mood
-        /// item raises the disciple's mood, and cultivating takes it and grows the attribute.
+        /// item, bought from the item list where none is held, raises the disciple's mood, and
+        /// cultivating takes it and grows the attribute.
         /// </summary>
         [Fact]
         public void MoodItemThenCultivate()
         {
-            using (GameRun run = GameRun.InTheGame(role =>
-                role.Record.Goods.Add(new PlayerRecord.GoodsItem { Loc = 9, Id = 13000007, Num = 1 })))
+            using (GameRun run = GameRun.InTheGame())
             {
                 OpenTab(run);
                 run.RunUntil(() => run.Shown(Grid + "80001"));
@@ -50,8 +49,12 @@ namespace Game.Tests
                 run.Click(Tab + "/ButtonXiuLian");
                 Assert.Equal("Not enough mood", run.Label(Message));
 
+                string item = GameRun.UI + "/TipsDaoJuYong(Clone)/DraggablePanel/Grid/XiuLianDaoJuItem_1/Button";
                 run.Click(Tab + "/ButtonXinQing");
-                run.Click(GameRun.UI + "/TipsDaoJuYong(Clone)/DraggablePanel/Grid/XiuLianDaoJuItem_1/Button/UserButton");
+                run.Click(item + "/ShopButton");
+                run.RunUntil(() => KindUtil.GetBagGoodsNum(13000007) == 1);
+                run.Click(Tab + "/ButtonXinQing");
+                run.Click(item + "/UserButton");
                 run.RunUntil(() => run.Label(Tab + "/LabelXinQing") == "Mood: 5");
                 Assert.Equal("Used", run.Label(Message));
 
