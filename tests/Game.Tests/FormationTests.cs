@@ -1,5 +1,4 @@
 using System;
-using StandIn.State;
 using Xunit;
 
 namespace Game.Tests
@@ -156,11 +155,7 @@ namespace Game.Tests
         [Fact]
         public void UpgradingABeastTakesItsSouls()
         {
-            using (GameRun run = Screen(role =>
-            {
-                BeastInSlot1(role);
-                role.Record.Goods.Add(new PlayerRecord.GoodsItem { Loc = role.Record.Goods.Count + 1, Id = 11000030, Num = 2 });
-            }))
+            using (GameRun run = Screen(BeastInSlot1))
             {
                 OpenTab(run, "Weishou");
                 run.RunUntil(() => run.Shown(M + "/Weishou/Left/1/Item2"));

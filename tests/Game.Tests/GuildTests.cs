@@ -288,7 +288,7 @@ namespace Game.Tests
                 Assert.Equal("Raider Camp", run.Label(GameRun.UI + "/battleUI/combatUI(Clone)/Label2"));
                 run.RunUntil(() => run.Shown(GameRun.UI + "/battleUI/combatResultUI(Clone)"), 6000);
                 Assert.Equal(1, guild.FuBenStage);
-                Assert.Equal(50, guild.Leader.Record.GongXun);
+                Assert.Equal(100, guild.Leader.Record.GongXun);
             }
         }
     }

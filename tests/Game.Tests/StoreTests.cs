@@ -117,11 +117,7 @@ namespace Game.Tests
         [Fact]
         public void GuildShopSellsForGuildMerit()
         {
-            using (GameRun run = GameRun.InTheGame(role =>
-            {
-                StandIn.State.Guild.Found(role, "Stand-in");
-                role.Record.GongXun = 50;
-            }))
+            using (GameRun run = GameRun.InTheGame(role => StandIn.State.Guild.Found(role, "Stand-in")))
             {
                 string shop = GameRun.UI + "/JunTuanStoreUI(Clone)";
                 string item = shop + "/DraggablePanel/UIGrid/JunTuanStoreList_0/JunTuanStoreItem_0/info";
@@ -251,7 +247,7 @@ namespace Game.Tests
         [Fact]
         public void YuanShenShopSellsForYuanShen()
         {
-            using (GameRun run = GameRun.InTheGame(role => role.Record.YuanShen = 30))
+            using (GameRun run = GameRun.InTheGame())
             {
                 string shop = GameRun.UI + "/YuanShenStoreUI(Clone)";
                 string item = shop + "/DaoJuPanel/DraggablePanel/UIGrid/YuanShenList_0/YuanShenItem_0/info";

@@ -46,6 +46,9 @@ namespace StandIn.State
         };
         public long NowFormation = 300001;
 
+        /// <summary>The souls a beast's upgrade takes (config/weishoushengji; beast 110 takes 11000031).</summary>
+        public const int BeastSoul = 11000030;
+
         public readonly List<BeastItem> Beasts = new List<BeastItem>
         {
             new BeastItem { Id = 101, OnlyId = 400001, AttType = "baseWuLi", AttValue = 10, ShenJia = 100 },

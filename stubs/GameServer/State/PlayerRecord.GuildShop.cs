@@ -4,6 +4,7 @@ namespace StandIn.State
 {
     public sealed partial class PlayerRecord
     {
-        public long GongXun;
+        /// <summary>A new role has 50.</summary>
+        public long GongXun = 50;
     }
 }

@@ -8,8 +8,8 @@ namespace StandIn.State
 {
     public sealed partial class PlayerRecord
     {
-        /// <summary>The exchange shop's money.</summary>
-        public int YuanShen;
+        /// <summary>The exchange shop's money; a new role has 30.</summary>
+        public int YuanShen = 30;
 
         /// <summary>Times bought, by shop row id.</summary>
         public readonly Dictionary<int, int> Bought = new Dictionary<int, int>();

@@ -47,7 +47,7 @@ namespace StandIn.State
         public readonly List<DiscipleItem> Disciples = new List<DiscipleItem>();
 
         /// <summary>The record of a new role: the first three items (one each, slots 1..3) and the
-        /// first three pieces of equipment of the tables, and three of the first gem.</summary>
+        /// first three pieces of equipment of the tables, three of the first gem and two beast souls.</summary>
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1, long yuanBao = 100)
         {
             PlayerRecord r = new PlayerRecord { Level = level, YuanBao = yuanBao };
@@ -67,6 +67,10 @@ namespace StandIn.State
             r.NewTasks(tables);
             r.NewPets(tables);
             r.NewQiYu(tables);
+            if (tables.Goods.Contains(BeastSoul))
+            {
+                r.AddGoods(BeastSoul, 2);
+            }
             r.TakeFirstSkillsAndSouls(tables);
             return r;
         }
