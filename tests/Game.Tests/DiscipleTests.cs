@@ -24,7 +24,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// R1: the list shows the record's disciples; a row opens that disciple's screen.
+        /// R1: the list shows the record's disciples; a row opens that disciple's screen, whose tabs
+        /// show its recommended equipment and its bonds.
         /// </summary>
         [Fact]
         public void TheListOpensADisciplesScreen()
@@ -39,6 +40,10 @@ namespace Game.Tests
                 // The recommended equipment of the table's row for the shown disciple.
                 run.Click(Info + "/Tuijianzhuangbei");
                 Assert.Equal("[ffffff]Sword[-]", run.Label(Info + "/RecommendEquip/JiPin/UIGrid/RecommendEquipItem_1100001/LabelName"));
+
+                // The bonds tab lists the disciple's bonds (its diZi row's).
+                run.Click(About + "/Panel/DiZiTab/DizhiYuanfenUI");
+                Assert.Equal("Sworn bond", run.Label(About + "/Panel/DizhiYuanfenUI/DraggablePanel/UIGrid/yuanfenItem_1/LabelName"));
             }
         }
 
@@ -138,7 +143,7 @@ namespace Game.Tests
         [Fact]
         public void TransferGivesThePickedDisciplesLevel()
         {
-            using (GameRun run = InTheGame(role => role.Record.Disciples[1].Lv = 5))
+            using (GameRun run = InTheGame())
             {
                 const string ChuanGong = List + "/ChuanGong";
                 run.Click("UI Root (2D)/Camera/TopRight/Panel(Clone)/Shiji/diziListUI");
@@ -148,9 +153,10 @@ namespace Game.Tests
                 run.Click(ChuanGong + "/DraggablePanel/UIGrid/chuangongItem_10002");
                 run.Click(ChuanGong + "/ButtonChuanGong");
                 string ji = FountController.instance.getInfo(FountController.instance.Ji);
-                run.RunUntil(() => run.Label(ChuanGong + "/TuDi/info/level") == "5" + ji);
+                Assert.Equal("1" + ji, run.Label(ChuanGong + "/TuDi/info/level"));
+                run.RunUntil(() => run.Label(ChuanGong + "/TuDi/info/level") == "2" + ji);
                 Assert.Equal("1" + ji, run.Label(ChuanGong + "/ShiFu/info/level"));
-                Assert.Equal("5" + ji, run.Label(List + "/DiZiPanel/DraggablePanel/UIGrid/diziListItem_10001/level"));
+                Assert.Equal("2" + ji, run.Label(List + "/DiZiPanel/DraggablePanel/UIGrid/diziListItem_10001/level"));
             }
         }
 

@@ -87,7 +87,8 @@ namespace StandIn.State
         }
 
         /// <summary>CREATE_FIRST_DIZI: the chosen disciple, then two more of the table, all in
-        /// the line-up (loc 1..3). The client keys disciples by config id, so each id comes once.</summary>
+        /// the line-up (loc 1..3) at the level of their place (1..3). The client keys disciples by
+        /// config id, so each id comes once.</summary>
         public void TakeFirstDisciple(ConfigTables tables, int chosenId)
         {
             if (Disciples.Count > 0)
@@ -107,7 +108,7 @@ namespace StandIn.State
             }
             for (int i = 0; i < picked.Count; i++)
             {
-                Disciples.Add(new DiscipleItem { Id = 200001 + i, Config = picked[i], Loc = i + 1 });
+                Disciples.Add(new DiscipleItem { Id = 200001 + i, Config = picked[i], Loc = i + 1, Lv = i + 1 });
             }
         }
 
