@@ -47,10 +47,10 @@ namespace StandIn.State
         public readonly List<DiscipleItem> Disciples = new List<DiscipleItem>();
 
         /// <summary>The record of a new role: the first three items (one each, slots 1..3) and the
-        /// first three pieces of equipment of the tables, and three of the first gem.</summary>
-        public static PlayerRecord NewRole(ConfigTables tables, int level = 1, int vip = 0, long yuanBao = 100)
+        /// first three pieces of equipment of the tables, three of the first gem and two beast souls.</summary>
+        public static PlayerRecord NewRole(ConfigTables tables, int level = 1, long yuanBao = 100)
         {
-            PlayerRecord r = new PlayerRecord { Level = level, VipLevel = vip, YuanBao = yuanBao };
+            PlayerRecord r = new PlayerRecord { Level = level, YuanBao = yuanBao };
             r.VipBoxes.AddRange(tables.VipBoxes());
             r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
@@ -67,6 +67,10 @@ namespace StandIn.State
             r.NewTasks(tables);
             r.NewPets(tables);
             r.NewQiYu(tables);
+            if (tables.Goods.Contains(BeastSoul))
+            {
+                r.AddGoods(BeastSoul, 2);
+            }
             r.TakeFirstSkillsAndSouls(tables);
             return r;
         }
@@ -83,7 +87,8 @@ namespace StandIn.State
         }
 
         /// <summary>CREATE_FIRST_DIZI: the chosen disciple, then two more of the table, all in
-        /// the line-up (loc 1..3). The client keys disciples by config id, so each id comes once.</summary>
+        /// the line-up (loc 1..3) at the level of their place (1..3). The client keys disciples by
+        /// config id, so each id comes once.</summary>
         public void TakeFirstDisciple(ConfigTables tables, int chosenId)
         {
             if (Disciples.Count > 0)
@@ -103,7 +108,7 @@ namespace StandIn.State
             }
             for (int i = 0; i < picked.Count; i++)
             {
-                Disciples.Add(new DiscipleItem { Id = 200001 + i, Config = picked[i], Loc = i + 1 });
+                Disciples.Add(new DiscipleItem { Id = 200001 + i, Config = picked[i], Loc = i + 1, Lv = i + 1 });
             }
         }
 
