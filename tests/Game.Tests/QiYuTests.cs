@@ -56,7 +56,7 @@ namespace Game.Tests
 
                 run.Click(rows + "1/Button");
                 run.RunUntil(() => run.Shown(rows + "1/GameObjectGray") && !run.Shown(rows + "1/Button"));
-                Assert.Equal(110, Hero(run).YuanBao);
+                run.RunUntil(() => run.Label(Hall + "/LabelNum2") == "110");
                 Assert.Contains(1, Hero(run).LevelGiftsTaken);
             }
         }
@@ -142,7 +142,7 @@ namespace Game.Tests
                 run.Click(Hall + "/ChoujiangUI/ButtonOne");
                 run.Click(Hall + "/ChoujiangUI/ButtonTen");
                 run.RunUntil(() => run.Label(Message) == Text(FountController.instance.ChoujiangPanel_choujiangshibai));
-                Assert.Equal(90, Hero(run).YuanBao);
+                Assert.Equal("90", run.Label(Hall + "/LabelNum2"));
                 Assert.Equal(2, Hero(run).DrawWins.Count);
 
                 Tab(run, "XiaoFeiGiftUI", "uiGrid/slot1");
@@ -172,7 +172,7 @@ namespace Game.Tests
                 string confirm = GameRun.UI + "/TanChuKuang/TipsJingmaiRemove(Clone)/ButtonConfirm";
                 run.RunUntil(() => run.Shown(confirm));
                 run.Click(confirm);
-                run.RunUntil(() => Hero(run).YuanBao == 90);
+                run.RunUntil(() => run.Label(Hall + "/LabelNum2") == "90");
             }
         }
 

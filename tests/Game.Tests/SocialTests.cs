@@ -67,7 +67,7 @@ namespace Game.Tests
 
         /// <summary>
         /// Z1, Z2: the pet screen shows the record's pet; feeding two of the food grows it by the
-        /// food's growth each and uses the food up on the server.
+        /// food's growth each and uses the food up: the picker then counts two fewer.
         /// </summary>
         [Fact]
         public void PetGrowsWhenFed()
@@ -83,7 +83,8 @@ namespace Game.Tests
                 run.Click(Pets + "/NumberTips/confirm");
                 run.RunUntil(() => run.Label(Pets + "/Panel/exp") == "20/100");
                 Assert.Equal("Fed Crane: it gained 20 growth", run.Label(Message));
-                Assert.Equal(3, run.Server.Accounts.ByName("alice").Role.Record.Goods.Find(g => g.Id == 11000027).Num);
+                run.Click(Pets + "/Panel/feed");
+                Assert.Equal("You have Pet food3", run.Label(Pets + "/NumberTips/hasNum"));
             }
         }
     }

@@ -140,7 +140,8 @@ namespace Game.Tests
 
         /// <summary>
         /// AC1, AC2: the VIP panel lists the VIP table's gift boxes; the box of the player's level is
-        /// for sale and buying it marks it bought; the next level's box is not for sale.
+        /// for sale and buying it marks it bought and takes its price (the yuanbao push turns the panel
+        /// to its recharge list); the next level's box is not for sale.
         /// </summary>
         [Fact]
         public void VipPanelSellsTheBoxOfThePlayersLevel()
@@ -154,7 +155,11 @@ namespace Game.Tests
                 run.Click(Boxes + "/vip_0/Tab/ButtonBuy");
                 run.RunUntil(() => run.Shown(Boxes + "/vip_0/Tab/ButtonBuyed1"));
                 Assert.False(run.Shown(Boxes + "/vip_0/Tab/ButtonBuy"));
-                Assert.Equal(90, run.Server.Accounts.ByName("alice").Role.Record.YuanBao);
+                run.RunUntil(() => run.Shown(Vip + "/uiGrid/Item0"));
+                run.Click(Vip + "/ButtonClose");
+                string gold = "UI Root (2D)/Camera/Bottom/Panel(Clone)/Mount/yuanbao";
+                run.RunUntil(() => run.Shown(gold));
+                Assert.Equal("Gold：90", run.Label(gold));
             }
         }
 

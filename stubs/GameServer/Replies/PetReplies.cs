@@ -27,8 +27,8 @@ namespace StandIn.Replies
             return Reply.Ok(w);
         }
 
-        /// <summary>[int pet][int item][int count]: the items are used up and the pet grows by the
-        /// item's growth each, going up a level whenever it reaches its level's growth.
+        /// <summary>[int pet][int item][int count]: the items are used up (their count pushed, 16/1) and
+        /// the pet grows by the item's growth each, going up a level whenever it reaches its level's growth.
         /// FeedChongwuResponse reads int pet, ChongWuVO. Too few items: the fault tishi.itemMissing.</summary>
         private static Reply Feed(Session s, Request r)
         {
@@ -47,6 +47,7 @@ namespace StandIn.Replies
             {
                 record.Goods.Remove(goods);
             }
+            SchoolReplies.GoodsPush(s, goods);
             pet.Exp += (long)count * int.Parse(food[15]);
             // Level n's growth is column n + 2: "attributes|growth|icon", -1 at the top level.
             for (int need; pet.Lv + 2 < row.Length && (need = int.Parse(row[pet.Lv + 2].Split('|')[1])) != -1 && pet.Exp >= need; pet.Lv++)

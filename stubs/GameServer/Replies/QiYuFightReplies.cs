@@ -155,6 +155,7 @@ namespace StandIn.Replies
             else if (p.YuanBao >= HuntRefreshCost)
             {
                 p.YuanBao -= HuntRefreshCost;
+                s.Push(PlayerRecord.YuanBaoPush(p));
             }
             else
             {
@@ -275,6 +276,7 @@ namespace StandIn.Replies
                 return Reply.Ok(new ByteWriter().Bool(false));
             }
             p.YuanBao -= ReliveCost;
+            s.Push(PlayerRecord.YuanBaoPush(p));
             return Reply.Ok(new ByteWriter().Bool(true));
         }
     }

@@ -91,6 +91,7 @@ namespace StandIn.Replies
             }
             p.LevelGiftsTaken.Add(level);
             p.YuanBao += gift[1];
+            s.Push(PlayerRecord.YuanBaoPush(p));
             r.Note = "level " + level + ", +" + gift[1] + " yuanbao";
             return Reply.Ok(new ByteWriter().Short(gift[1]).Byte(2));
         }
@@ -278,8 +279,8 @@ namespace StandIn.Replies
             return Reply.Ok(new ByteWriter().Bool(true).Byte(p.FreeDraws).Int(1));
         }
 
-        /// <summary>Takes the price of that many draws, if the record holds it.</summary>
-        private static bool Pay(PlayerRecord p, int draws)
+        /// <summary>Takes the price of that many draws, if the record holds it, and pushes the yuanbao.</summary>
+        private static bool Pay(Session s, PlayerRecord p, int draws)
         {
             if (p.YuanBao < DrawCost * draws)
             {
@@ -287,6 +288,7 @@ namespace StandIn.Replies
             }
             p.YuanBao -= DrawCost * draws;
             p.Spent += DrawCost * draws;
+            s.Push(PlayerRecord.YuanBaoPush(p));
             return true;
         }
 
@@ -294,7 +296,7 @@ namespace StandIn.Replies
         private static Reply DrawOne(Session s, Request r)
         {
             PlayerRecord p = s.Account.Role.Record;
-            if (!Pay(p, 1))
+            if (!Pay(s, p, 1))
             {
                 return Reply.Ok(new ByteWriter().Bool(false));
             }
@@ -307,7 +309,7 @@ namespace StandIn.Replies
         private static Reply DrawTen(Session s, Request r)
         {
             PlayerRecord p = s.Account.Role.Record;
-            if (!Pay(p, 10))
+            if (!Pay(s, p, 10))
             {
                 return Reply.Ok(new ByteWriter().Bool(false));
             }

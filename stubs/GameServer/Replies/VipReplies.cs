@@ -1,8 +1,7 @@
 // Stand-in for the game's servers: buying a VIP gift box (BuyVipBoxCommand, 13/6, a plain send of
 // the box's VIP level): the record takes the box's offer price and the box, and the server pushes
-// the new VIP state (RoleServer 3/5), which the VIP panel waits for. (A yuanbao push would turn the
-// open VIP panel to its recharge list: StoreMediator's UPDATA_YANBAO reopens it.) A box not for
-// sale, or too little gold, changes nothing: the send has no reply to carry a fault.
+// the new VIP state (RoleServer 3/5), which the VIP panel waits for, and the yuanbao (3/8). A box
+// not for sale, or too little gold, changes nothing: the send has no reply to carry a fault.
 using System.Linq;
 using StandIn.State;
 using StandIn.Tcp;
@@ -30,6 +29,7 @@ namespace StandIn.Replies
             rec.VipBoxesBought.Add(level);
             BagReplies.GainGoods(s, (box.BoxId, 1));
             s.Push(rec.VipPush());
+            s.Push(PlayerRecord.YuanBaoPush(rec));
             r.Note = "box " + box.BoxId + " for " + box.OfferPrice;
             return null;
         }

@@ -90,8 +90,8 @@ namespace StandIn.Replies
 
         /// <summary>Sub-command 4: int mode (1 the recruit list, 2 the event's), int tag (the cost's
         /// slot). The cost is taken (yuanbao, 3/8; or ZhaoXianXiaoHao's count of the item, 16/1), the
-        /// first sage of the list the mode names comes, and the screen is pushed whole (41/6); the
-        /// reply reads bool done, int sage, int souls, int tag, int the slot's cost item.</summary>
+        /// first sage of the list the mode names gives its souls (3/18), and the screen is pushed whole
+        /// (41/6); the reply reads bool done, int sage, int souls, int tag, int the slot's cost item.</summary>
         private static Reply Recruit(Session s, Request r)
         {
             int mode = r.Args.Int();
@@ -127,6 +127,8 @@ namespace StandIn.Replies
                 }
                 SchoolReplies.GoodsPush(s, g);
             }
+            p.HunPo[list[0]] = (p.HunPo.TryGetValue(list[0], out int held) ? held : 0) + Souls;
+            s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(18).Byte(1).Int(list[0]).Int(p.HunPo[list[0]]));
             s.Push(Screen(s, new ByteWriter().Byte(ZHAOXIAN_M).Byte(6)));
             r.Note = "mode " + mode + ", cost " + item + ": sage " + list[0];
             return Reply.Ok(new ByteWriter().Bool(true).Int(list[0]).Int(Souls).Int(tag).Int(item));
