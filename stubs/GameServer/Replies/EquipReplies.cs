@@ -306,7 +306,7 @@ namespace StandIn.Replies
             s.Push(PlayerRecord.WriteEquip(new ByteWriter().Byte(EquipModule).Byte(3), e));
 
         /// <summary>RoleServer's push 9: long money.</summary>
-        private static void PushMoney(Session s) =>
+        internal static void PushMoney(Session s) =>
             s.Push(new ByteWriter().Byte(Roles).Byte(9).Long(s.Account.Role.Record.Money));
     }
 }

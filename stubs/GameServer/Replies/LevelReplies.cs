@@ -44,7 +44,7 @@ namespace StandIn.Replies
         /// against the stage's monsters (xiaoGuanQia columns 8-14, its weiZhi cells); an attempt
         /// and the stage's stamina (column 6) are used. StartBattleResponse reads both sides, the
         /// turns, the outcome (three stars, the stage's exp and money on a win), no awards, int
-        /// extra money; no pet block.</summary>
+        /// extra money; no pet block. A win's money and exp go to the record and are pushed.</summary>
         private static Reply StartBattle(Session s, Request r)
         {
             int big = r.Args.Int();
@@ -79,6 +79,10 @@ namespace StandIn.Replies
             if (won)
             {
                 record.Money += stage.Money;
+                record.WeiWang += stage.Exp;
+                EquipReplies.PushMoney(s);
+                // RoleServer WEIWANG_FRUSH (3/21): long campWeiWang.
+                s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(21).Long(record.WeiWang));
                 stage.Stars = 3;
                 if (reached != null)
                 {
@@ -141,7 +145,7 @@ namespace StandIn.Replies
             {
                 line.NoodlesEaten = true;
             }
-            record.TiLi = record.AllTiLi;
+            record.TiLi = record.MaxTiLi;
             return Reply.Ok(new ByteWriter().Int(record.TiLi));
         }
 

@@ -63,7 +63,7 @@ namespace StandIn.Replies
         {
             PlayerRecord p = s.Account.Role.Record;
             p.Level++;
-            s.Push(new ByteWriter().Byte(ROLES_M).Byte(6).Long(0).Int(p.Level).Int(1).Int(0));
+            s.Push(new ByteWriter().Byte(ROLES_M).Byte(6).Long(p.WeiWang).Int(p.Level).Int(1).Int(0));
             FormationReplies.OpenBeastSlots(s);
         }
 

@@ -36,10 +36,15 @@ namespace StandIn.State
 
         /// <summary>campLv.</summary>
         public int Level = 1;
+        /// <summary>campWeiWang: the team's experience, which the head bar shows against the level's need.</summary>
+        public long WeiWang;
         public long Money = 10000;
         public long YuanBao = 100;
         public int TiLi = 30;
-        public int AllTiLi = 30;
+        /// <summary>The stamina cap.</summary>
+        public int MaxTiLi = 30;
+        /// <summary>allTiLi: the seconds until stamina is full.</summary>
+        public int AllTiLi;
         public int YuanQi = 30;
         public int AllYuanQi = 30;
         public readonly List<GoodsItem> Goods = new List<GoodsItem>();
@@ -113,7 +118,7 @@ namespace StandIn.State
             ByteWriter w = new ByteWriter();
             // bytesWriteForBaseInfo (with bytesWriteForUpLv)
             w.Int(role.Id).Utf(role.Name);
-            w.Long(0).Int(Level).Int(1).Int(0);             // campWeiWang, campLv, maxDiZiLv, maxDiZiStrengthenLv
+            w.Long(WeiWang).Int(Level).Int(1).Int(0);       // campWeiWang, campLv, maxDiZiLv, maxDiZiStrengthenLv
             w.Long(Money).Long(YuanBao).Int(ShengWang);     // money, yuanBao, ShengWang
             w.Int(TiLi).Int(0).Int(AllTiLi);                // tiLi, nextTiLi, allTiLi
             w.Int(YuanQi).Int(0).Int(AllYuanQi);            // yuanQi, nextYuanQi, allYuanQi
