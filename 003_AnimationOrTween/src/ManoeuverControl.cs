@@ -1436,7 +1436,7 @@ public class ManoeuverControl : GUIControl
             tempe = this.transform.FindChild("Weishou/Left/" + (i + 1) + "/Item2");
             if (tempe != null)
             {
-                UnityEngine.Object.Destroy(tempe.gameObject);
+                UnityEngine.Object.DestroyImmediate(tempe.gameObject);
                 tempe = null;
             }
             UITools.SetUILabel(this.transform.Find("Weishou/Left/" + (i + 1) + "/Label"), FountController.instance.getInfo(FountController.instance.weibushu));

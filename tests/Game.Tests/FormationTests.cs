@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using StandIn.State;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -37,22 +39,35 @@ namespace Game.Tests
             role.Record.BeastSlots[0] = role.Record.Beasts[0].OnlyId;
         }
 
+        /// <summary>The beast icons in a beast slot.</summary>
+        private static int Icons(GameRun run, int slot)
+        {
+            Transform t = run.Find(M + "/Weishou/Left/" + slot).transform;
+            return Enumerable.Range(0, t.childCount).Count(i => t.GetChild(i).name == "Item2");
+        }
+
         private static void OpenTab(GameRun run, string tab)
         {
             run.Click(M + "/Tab/" + tab);
             run.Frames(10);
         }
 
+        /// <summary>The one placed in a taken slot sends its holder out: the next list offers the one
+        /// who left, not the one placed (the places pushed as RoleServer 3/22).</summary>
         [Fact]
         public void PlacingADiscipleFillsTheSlotAndRaisesThePower()
         {
             using (GameRun run = Screen(ThirdOut))
             {
                 Assert.Equal("200", run.Label(M + "/BuZhen/shenjia"));
+                run.Click(M + "/BuZhen/Left/1");
+                run.Click(Cell + "/diziShangZhenUI");
+                run.RunUntil(() => run.Label(M + "/BuZhen/Left/1/Label").Contains("Archer"));
                 run.Click(M + "/BuZhen/Left/3");
+                Assert.Contains("Swordsman", run.Label(Cell + "/name"));
                 run.Click(Cell + "/diziShangZhenUI");
                 run.RunUntil(() => run.Label(M + "/BuZhen/shenjia") == "300");
-                Assert.Contains("Archer", run.Label(M + "/BuZhen/Left/3/Label"));
+                Assert.Contains("Swordsman", run.Label(M + "/BuZhen/Left/3/Label"));
                 Assert.Equal("In the line-up: 3/3", run.Label(M + "/BuZhen/DiZiNumLabel"));
             }
         }
@@ -131,19 +146,28 @@ namespace Game.Tests
                 run.Click(card + "/dizichuangongUI");
                 run.RunUntil(() => run.Shown(M + "/Weishou/Left/2/Item2"));
                 Assert.Equal("Fox", run.Label(M + "/Weishou/Left/2/Label"));
+                Assert.Equal(1, Icons(run, 2));
             }
         }
 
+        /// <summary>The one dragged onto another's slot swaps with it: each slot shows one icon.</summary>
         [Fact]
         public void DraggingABeastMovesItAndTakingItOutEmptiesTheSlot()
         {
-            using (GameRun run = Screen(BeastInSlot1))
+            using (GameRun run = Screen(role =>
+            {
+                BeastInSlot1(role);
+                role.Record.Beasts[1].Slot = 3;
+                role.Record.BeastSlots[2] = role.Record.Beasts[1].OnlyId;
+            }))
             {
                 OpenTab(run, "Weishou");
                 run.RunUntil(() => run.Shown(M + "/Weishou/Left/1/Item2"));
                 run.Drag(M + "/Weishou/Left/1/Item2", M + "/Weishou/Left/3");
                 run.RunUntil(() => run.Label(M + "/Weishou/Left/3/Label") == "Fox");
-                Assert.Null(run.Find(M + "/Weishou/Left/1/Item2"));
+                Assert.Equal("Turtle", run.Label(M + "/Weishou/Left/1/Label"));
+                Assert.Equal(1, Icons(run, 1));
+                Assert.Equal(1, Icons(run, 3));
 
                 run.Click(M + "/Weishou/Left/3/Item2");
                 run.Click(M + "/Weishou/Right/shouhui");
@@ -220,6 +244,12 @@ namespace Game.Tests
                 run.Click(slots + "Slot_1/info/ButtonRefresh");
                 run.Click(GameRun.UI + "/TanChuKuang/NiZhuanTips(Clone)/ButtonConfirm");
                 run.RunUntil(() => run.Label(slots + "Slot_1/info/jiacheng").Contains("Defence+10"));
+
+                // One disciple stands in one slot: placed in another, it leaves the first.
+                run.Click(slots + "Slot_2");
+                run.Click(Cell + "/diziShangZhenUI");
+                run.RunUntil(() => run.Shown(slots + "Slot_2/info"));
+                Assert.True(run.Shown(slots + "Slot_1/add"));
             }
         }
     }

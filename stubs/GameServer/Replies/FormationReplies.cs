@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: the formation screen's replies and pushes: the line-up (ZHENFA
-// 9/3, then ZhenFaServer 3 and the combat power, ZhenFaBagServer 10), the formation in use
+// 9/3, then RoleServer 22 for each disciple that moves, ZhenFaServer 3 and the combat power,
+// ZhenFaBagServer 10), the formation in use
 // (ZHENFA_ZHUANGBEI 15/2, then ZhenFaBagServer 4), a formation's level-up (ZHENFA_LEVELUP 15/1, then
 // ZhenFaBagServer 2 and 3), the guardian beasts (WEISHOU_K 56/1, 2, 3, 8, with weishouServer 5 for
 // each beast that moves and GoodsBagServer 1 for the souls an upgrade takes; 4, 6 and 7 from the
@@ -31,8 +32,8 @@ namespace StandIn.Replies
         private static PlayerRecord Record(Session s) => s.Account.Role.Record;
 
         /// <summary>ZhenFaCommand: u8 slot, int disciple id. The disciple takes the slot; the one
-        /// there takes the mover's old place (out of the line-up if the mover was out). Pushes the
-        /// new line-up and its combat power; ZhenFaResponse reads nothing.</summary>
+        /// there takes the mover's old place (out of the line-up if the mover was out). Pushes each
+        /// one's place, the new line-up and its combat power; ZhenFaResponse reads nothing.</summary>
         private static Reply LineUp(Session s, Request r)
         {
             int slot = r.Args.Byte();
@@ -47,13 +48,20 @@ namespace StandIn.Replies
             if (there != null && there != mover)
             {
                 there.Loc = mover.Loc > 0 ? mover.Loc : 0;
+                PushLoc(s, there);
             }
             mover.Loc = slot;
+            PushLoc(s, mover);
             r.Note = "disciple " + id + " to slot " + slot;
             s.Push(rec.WriteLineUp(new ByteWriter().Byte(9).Byte(3)));
             s.Push(new ByteWriter().Byte(15).Byte(10).Int(rec.LineUpShenJia()));
             return Reply.Empty();
         }
+
+        /// <summary>RoleServer's SHANGZHEN_FRUSH (3/22): long only id, int disciple id, u8 place,
+        /// which the candidate lists read.</summary>
+        private static void PushLoc(Session s, PlayerRecord.DiscipleItem d) =>
+            s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(22).Long(d.Id).Int(d.Config.Id).Byte(d.Loc));
 
         /// <summary>ZhenFaZhuangBeiCommand: int row, long only id. Pushes ZhenFaBagServer 4 (long
         /// the formation in use); ZhenFaZhuangBeiResponse reads nothing.</summary>
@@ -115,7 +123,7 @@ namespace StandIn.Replies
         /// <summary>Puts the beast in the slot (1..7), pushing weishouServer 5 with its new slot.</summary>
         private static void Place(Session s, PlayerRecord rec, PlayerRecord.BeastItem b, int slot)
         {
-            if (b.Slot > 0)
+            if (b.Slot > 0 && rec.BeastSlots[b.Slot - 1] == b.OnlyId)
             {
                 rec.BeastSlots[b.Slot - 1] = -1;
             }
@@ -267,7 +275,7 @@ namespace StandIn.Replies
         }
 
         /// <summary>XiaohuobanShangzhenCommand: u8 slot, int disciple id, long only id. The disciple
-        /// takes the open slot. Reply: xiaohuobanVO.</summary>
+        /// takes the open slot, leaving any other it held. Reply: xiaohuobanVO.</summary>
         private static Reply CompanionIn(Session s, Request r)
         {
             int loc = r.Args.Byte();
@@ -278,6 +286,7 @@ namespace StandIn.Replies
             {
                 return Reply.Fault("weizhiweikaiqi");
             }
+            rec.Companions.ForEach(x => x.DiZiId = x.DiZiId == id ? 0 : x.DiZiId);
             c.DiZiId = id;
             r.Note = "disciple " + id + " to companion slot " + loc;
             return Reply.Ok(rec.WriteCompanions(new ByteWriter()));
