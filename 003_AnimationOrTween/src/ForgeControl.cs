@@ -131,7 +131,13 @@ public class ForgeControl : MonoBehaviour
         }
         else
         {
-            currentEquip = (EquipVO2)((GameObject)v[1]).transform.parent.GetComponent<GUIItem>().GameProperty;
+            // The panel's return to the list (forgePanel/equipPanel) comes here too, from no slot.
+            GUIItem slot = ((GameObject)v[1]).transform.parent.GetComponent<GUIItem>();
+            if (slot == null || slot.GameProperty == null)
+            {
+                return;
+            }
+            currentEquip = (EquipVO2)slot.GameProperty;
         }
         equipList.Clear();
         ShowPanel("QiangHua");

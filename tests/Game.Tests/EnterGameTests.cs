@@ -9,8 +9,8 @@ namespace Game.Tests
     /// <summary>
     /// The account jobs from the data server on, from the start against the stand-in server: the
     /// random name and the role's creation on the create screen, the first disciple, entering the
-    /// game to the main screen, the reconnect after a lost link, being put offline, and the raw
-    /// debug command in the chat input.
+    /// game to the main screen, the reconnect after a lost link, being put offline, the raw
+    /// debug command in the chat input, and the way back from each screen to the main screen.
     /// </summary>
     public class EnterGameTests
     {
@@ -168,6 +168,65 @@ namespace Game.Tests
                 run.Type(Chat, "/send utf takeover");
                 run.Click(Chat + "/ButtonSend");
                 run.RunUntil(() => Shown(run, Message) && run.Label(Message) == "Your account has logged in elsewhere");
+            }
+        }
+
+        /// <summary>
+        /// A way back: each screen that the main screen's buttons open, and those opened from them,
+        /// closes by its close or return button to the screen below and to the main screen, whose
+        /// buttons answer again and whose head bar reads the record anew (a level gained meanwhile).
+        /// </summary>
+        [Fact]
+        public void EachScreenClosesBackToTheMainScreen()
+        {
+            const string U = GameRun.UI + "/";
+            const string TR = "UI Root (2D)/Camera/TopRight/Panel(Clone)/";
+            const string BR = "UI Root (2D)/Camera/BottomRight/Panel(Clone)/Button_X/Panel/";
+            const string BL = "UI Root (2D)/Camera/BottomLeft/Panel(Clone)/";
+            string[][] ways =
+            {
+                new[] { BR + "packageUI", U + "packageUI(Clone)/ButtonClose" },
+                new[] { Head, U + "mengpaixinxiUI(Clone)/ButtonClose" },
+                new[] { Head + "/ButtonVip", U + "VipUI(Clone)/ButtonClose" },
+                new[] { TR + "ButtonChongzhi", U + "VipUI(Clone)/ButtonClose" },
+                new[] { TR + "Shiji/diziListUI", U + "diziListUI(Clone)/DiZiPanel/DraggablePanel/UIGrid/diziListItem_10001",
+                    U + "diziAboutUI(Clone)/ButtonReturn", U + "diziListUI(Clone)/ButtonClose" },
+                new[] { TR + "Shiji/equipUI", U + "equipUI(Clone)/equipPanel/DraggablePanel/UIGrid/EquipListitem_0/EquipAboutUI_0/info/forgePanel",
+                    U + "equipUI(Clone)/forgePanel/equipPanel", U + "equipUI(Clone)/equipPanel/ButtonClose" },
+                new[] { TR + "Shiji/Manoeuver", U + "Manoeuver(Clone)/Tab/Weishou", U + "Manoeuver(Clone)/Weishou/Left/1",
+                    U + "weishouListUI(Clone)/ButtonClose", U + "Manoeuver(Clone)/ButtonClose" },
+                new[] { TR + "Shiji/QiyuUI", U + "QiyuUI(Clone)/DraggablePanel/UIGrid/MojiaoUI", U + "QiyuUI(Clone)/MojiaoUI/RightPanel/ButtonPaiHang",
+                    U + "MojiaopaihangUI(Clone)/ButtonClose", U + "QiyuUI(Clone)/ButtonClose" },
+                new[] { TR + "Shiji/wuxueUI", U + "wuxueUI(Clone)/wuxuePanel/ButtonClose" },
+                new[] { TR + "StoreUI", U + "StoreUI(Clone)/ButtonClose" },
+                new[] { BR + "Buttonset", U + "SetUpUI(Clone)/SetUpMain/ButtonClose" },
+                new[] { BR + "lujianUI", U + "lujianUI(Clone)/zhujiao/ButtonKuaFu", U + "KuaFuLunJianUI(Clone)/ButtonPaiMing",
+                    U + "KuaFuPaiHangUI(Clone)/ButtonClose", U + "KuaFuLunJianUI(Clone)/ButtonClose", U + "lujianUI(Clone)/ButtonClose" },
+                new[] { BR + "lveduoUI", U + "lveduoUI(Clone)/Info/slot1", U + "GetRolesListUI(Clone)/ButtonClose", U + "lveduoUI(Clone)/ButtonClose" },
+                new[] { BR + "ZhushouUI", U + "ZhushouUI(Clone)/ButtonClose" },
+                new[] { BR + "enyuanUI", U + "enyuanUI(Clone)/ButtonClose" },
+                new[] { BR + "chongwuUI", U + "ChongWuUI(Clone)/ButtonClose" },
+                new[] { BR + "paihangbangUI", U + "PaiHangBangUI(Clone)/ButtonClose" },
+                new[] { BL + "Buttonchat", U + "ChatUI(Clone)/ButtonClose" },
+                new[] { BL + "Buttonluntan", U + "MuBiaoUI(Clone)/ButtonClose" },
+                new[] { BL + "Kaifulibao", U + "KaifulibaoUI(Clone)/ButtonClose" },
+            };
+            using (GameRun run = GameRun.InTheGame(role => role.Record.Level = 2))
+            {
+                run.Server.Command("levelup");
+                run.RunUntil(() => KindUtil.GetHeroInfo().campLv == 3);
+                Assert.Equal("2", run.Label(Head + "/Level"));
+                foreach (string[] way in ways)
+                {
+                    foreach (string click in way)
+                    {
+                        run.RunUntil(() => Shown(run, click));
+                        run.Click(click);
+                        run.Frames(1);
+                    }
+                    run.RunUntil(() => Shown(run, way[0]));
+                    Assert.Equal("3", run.Label(Head + "/Level"));
+                }
             }
         }
 
