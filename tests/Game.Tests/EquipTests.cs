@@ -175,7 +175,7 @@ namespace Game.Tests
                 run.Click(Cell + "1/Checkbox");
                 Assert.Equal("100%", run.Label(HeCheng + "/1/Label3"));
                 run.Click(HeCheng + "/1/ButtonHeCheng");
-                run.RunUntil(() => run.Label(Message) == "hechengchenggong");
+                run.RunUntil(() => run.Label(Message) == "Combined");
                 run.Click(HeCheng + "/ButtonReturn");
                 run.Click(Forge + "/BaoShi/ButtonHeCheng");
                 Assert.Equal("1", run.Label(Gem + "0/info/LabelNumber2"));
@@ -227,7 +227,7 @@ namespace Game.Tests
                 run.RunUntil(() => dizi.equip.Count == 1 && dizi.equip[0].onlyId == boots.onlyId);
                 run.Click(EquipButton);
                 run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_0/info"));
-                Assert.Equal("ZhuangBeiYuSwordsman", run.Label(Page + "/EquipAboutUI_0/info/LabelEquip"));
+                Assert.Equal("Worn by Swordsman", run.Label(Page + "/EquipAboutUI_0/info/LabelEquip"));
                 Wear(dizi, boots, "ZHUANGBEI_UNLOAD");
                 run.RunUntil(() => dizi.equip.Count == 0);
                 Assert.Equal("", KindUtil.GetHeroInfo().equipList[boots.onlyId].name);
