@@ -171,7 +171,7 @@ namespace Game.Tests
                 run.Click(Cell + "1/Checkbox");
                 Assert.Equal("100%", run.Label(HeCheng + "/1/Label3"));
                 run.Click(HeCheng + "/1/ButtonHeCheng");
-                run.RunUntil(() => run.Label(Message) == "hechengchenggong");
+                run.RunUntil(() => run.Label(Message) == "Combined");
                 run.Click(HeCheng + "/ButtonReturn");
                 run.Click(Forge + "/BaoShi/ButtonHeCheng");
                 Assert.Equal("1", run.Label(Gem + "0/info/LabelNumber2"));
