@@ -140,7 +140,7 @@ namespace StandIn
         /// connections; drop makes them go silent, as a lost link does (the client's ping then
         /// finds it and reconnects); lose makes the next fight a loss; levelup raises their roles' level
         /// by one (opening the beast slots of that level); beast and beastgone give them a guardian beast
-        /// or take their last one; boss opens or closes the boss event; notice sends them the server's announcement. False for any other line.</summary>
+        /// or take their last one; boss opens or closes the boss event (closed, nobody is in the boss's scene); notice sends them the server's announcement. False for any other line.</summary>
         public bool Command(string line)
         {
             switch (line)
@@ -174,6 +174,10 @@ namespace StandIn
                     return true;
                 case "boss":
                     BossOpen = !BossOpen;
+                    if (!BossOpen)
+                    {
+                        Accounts.Roles().ForEach(r => r.Record.BossIn = false);
+                    }
                     Log("boss: the boss event is " + (BossOpen ? "open" : "closed"));
                     return true;
             }

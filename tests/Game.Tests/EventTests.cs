@@ -19,7 +19,7 @@ namespace Game.Tests
         /// <summary>
         /// V3, V1, V2, AE2: the goals icon shows while the event runs; the panel lists the record's goals
         /// with their small goals (done ones in green); only a done goal can be claimed, and its
-        /// claim is kept on the server and marks it claimed.
+        /// claim is kept on the server, marks it claimed and gives its reward's yuanbao.
         /// </summary>
         [Fact]
         public void GoalsPanelClaimsOnlyADoneGoal()
@@ -42,6 +42,7 @@ namespace Game.Tests
                 Assert.Equal("Claimed", run.Label(Message));
                 Assert.False(run.Find(Goals + "/MuBiaoItem_1/GetButton").GetComponent<BoxCollider>().enabled);
                 Assert.Contains(1, run.Server.Accounts.ByName("alice").Role.Record.GoalsClaimed);
+                Assert.Equal(200, KindUtil.GetHeroInfo().yuanBao);
             }
         }
 

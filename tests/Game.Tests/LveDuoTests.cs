@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -50,12 +51,13 @@ namespace Game.Tests
         /// <summary>
         /// L1, L2, L3, L5: the fragment's pieces show with their counts; a piece lists the players
         /// holding it; a raid won fights to the result screen and brings the piece; a card flipped
-        /// shows the cards and the screen counts the piece.
+        /// shows the cards and the screen counts the piece; the raid used the last energy, so no
+        /// other raid is sent.
         /// </summary>
         [Fact]
         public void ARaidWonBringsThePieceAndACard()
         {
-            using (GameRun run = OpenPlunder())
+            using (GameRun run = OpenPlunder(yuanQi: 1))
             {
                 Assert.Equal("[ffffff]Sword[-]", run.Label(Plunder + "/Info/Name"));
                 Assert.Equal("1", run.Label(Plunder + "/Info/slot0/num"));
@@ -70,14 +72,18 @@ namespace Game.Tests
                 run.RunUntil(() => run.Shown(Cards + "/slot0"));
                 run.Click(Cards + "/slot0");
                 run.RunUntil(() => run.Shown(Cards + "/slot0/belvilix/Label") && run.Label(Plunder + "/Info/slot1/num") == "1");
-                Assert.Equal(2, run.Server.Accounts.ByName("alice").Role.Record.Goods.Find(g => g.Id == 13000001).Num);
+                Assert.Equal(11, KindUtil.GetBagGoodsNum(13000001));
+
+                run.Click(Plunder + "/Info/slot1");
+                run.RunUntil(() => run.Shown(Targets + "0"));
+                run.Click(Targets + "0/ButtonLveDuo");
+                Assert.Equal(FountController.instance.getInfo(FountController.instance.yuanqibuzu), run.Label(Message));
             }
         }
 
         /// <summary>
-        /// L4 and the checks around a raid: with a piece missing the combine button sends nothing;
-        /// with every piece there the fragment is made, one of each used; with no energy no raid
-        /// is sent.
+        /// L4: with a piece missing the combine button sends nothing; with every piece there the
+        /// fragment is made, one of each used, and the piece is the player's, worn by nobody.
         /// </summary>
         [Fact]
         public void AFragmentIsCombinedOnlyWhole()
@@ -94,14 +100,7 @@ namespace Game.Tests
                 run.RunUntil(() => run.Label(Plunder + "/Info/slot1/num") == "1");
                 Assert.Equal("0", run.Label(Plunder + "/Info/slot0/num"));
                 Assert.Equal(FountController.instance.getInfo(FountController.instance.hechengchenggong), run.Label(Message));
-                Assert.Equal(4, run.Server.Accounts.ByName("alice").Role.Record.Equips.Count);
-            }
-            using (GameRun run = OpenPlunder(yuanQi: 0))
-            {
-                run.Click(Plunder + "/Info/slot1");
-                run.RunUntil(() => run.Shown(Targets + "0"));
-                run.Click(Targets + "0/ButtonLveDuo");
-                Assert.Equal(FountController.instance.getInfo(FountController.instance.yuanqibuzu), run.Label(Message));
+                Assert.Equal(2, KindUtil.GetHeroInfo().equipList.Values.Count(e => e.equipId == 1100001 && e.name == ""));
             }
         }
     }

@@ -179,8 +179,9 @@ namespace Game.Tests
         /// <summary>
         /// Q9: the main screen's boss opens the hall on the boss pane, which, closed, counts down to
         /// the opening and shows the ranking; open, the
-        /// player enters the boss's screen, cheers, and the attack's fight kills the boss: the result
-        /// screen shows the damage and the rank.
+        /// player enters the boss's screen for five tokens, cheers, and the attack's fight kills the
+        /// boss: the fight's result and the result screen show the damage and the rank. In the next
+        /// event the challenge asks for the tokens again.
         /// </summary>
         [Fact]
         public void BossPaneCountsDownThenEntersTheBoss()
@@ -210,7 +211,8 @@ namespace Game.Tests
 
                 run.Click(fight + "BtnGongji");
                 run.RunUntil(() => run.Shown(Battle + "combatBubaiUI(Clone)"), 6000);
-                Assert.Equal(5000, Hero(run).BossDamage);
+                Assert.Equal("+5000", run.Label(Battle + "combatBubaiUI(Clone)/shanghai"));
+                Assert.Equal("1", run.Label(Battle + "combatBubaiUI(Clone)/paiming"));
                 run.Click(Battle + "combatBubaiUI(Clone)/ButtonContinue");
                 string result = GameRun.UI + "/BubaiResultUI(Clone)/";
                 run.RunUntil(() => run.Shown(result + "shanghai"));
@@ -218,6 +220,14 @@ namespace Game.Tests
                 Assert.Equal("1", run.Label(result + "paiming"));
                 run.Click(result + "ButtonClose");
                 run.RunUntil(() => run.Label(pane + "open/xueliang") == "0/5000");
+                Assert.Equal("0", run.Label(pane + "xueshur/Num"));
+
+                run.Server.Command("boss");
+                run.Server.Command("boss");
+                Tab(run, "MeishiUI", "Label1");
+                Tab(run, "BuBaiShenHuaUI", "open/BtnTiaozhan");
+                run.Click(pane + "open/BtnTiaozhan");
+                Assert.Equal(Text(FountController.instance.BubaiShenhuaPanel_shaoyuwu), run.Label(Message));
             }
         }
 

@@ -44,8 +44,10 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// S5, S6: the helper lists the daily tasks and achievements; a done one is claimed, and a
-        /// claimed achievement gives way to the next of its chain, which the server pushes.
+        /// S5, S6: the helper lists the daily tasks and achievements with the record's progress; a
+        /// task's go button opens its screen, and the chat message sent there is pushed as the task
+        /// done; a done one is claimed, and a claimed achievement gives way to the next of its
+        /// chain, which the server pushes.
         /// </summary>
         [Fact]
         public void HelperClaimsADoneEntryAndTheNextAchievementComes()
@@ -53,7 +55,15 @@ namespace Game.Tests
             using (GameRun run = GameRun.InTheGame())
             {
                 run.Click(BottomRight + "/ZhushouUI");
-                Assert.Equal("1/1", run.Label(Helper + "/DragPanel/UIGrid/item_20001/LabelRate"));
+                Assert.Equal("0/1", run.Label(Helper + "/DragPanel/UIGrid/item_20001/LabelRate"));
+                run.Click(Helper + "/DragPanel/UIGrid/item_20001/Button");
+                run.RunUntil(() => run.Shown(Chat + "/input"));
+                run.Frames(2);
+                run.Type(Chat + "/input", "Hello");
+                run.Click(Chat + "/ButtonSend");
+                run.Click(Chat + "/ButtonClose");
+                run.Click(BottomRight + "/ZhushouUI");
+                run.RunUntil(() => run.Shown(Helper + "/DragPanel/UIGrid/item_20001") && run.Label(Helper + "/DragPanel/UIGrid/item_20001/LabelRate") == "1/1");
                 run.Click(Helper + "/DragPanel/UIGrid/item_20001/Button");
                 run.RunUntil(() => run.Shown(Helper + "/DragPanel/UIGrid/item_20001") && run.Label(Helper + "/DragPanel/UIGrid/item_20001/LabelRate") == "Claimed");
                 Assert.Equal("Claimed: keep it up", run.Label(Message));
@@ -61,7 +71,7 @@ namespace Game.Tests
                 run.Click(Helper + "/Tab/ChengJiu");
                 run.Click(Helper + "/DragPanel/UIGrid/item_10001/Button");
                 run.RunUntil(() => run.Shown(Helper + "/DragPanel/UIGrid/item_10002") && !run.Shown(Helper + "/DragPanel/UIGrid/item_10001"));
-                Assert.Equal("0/3", run.Label(Helper + "/DragPanel/UIGrid/item_10002/LabelRate"));
+                Assert.Equal("3/3", run.Label(Helper + "/DragPanel/UIGrid/item_10002/LabelRate"));
             }
         }
 

@@ -177,7 +177,8 @@ namespace Game.Tests
         /// <summary>
         /// C8, C9: buying a package creates an order on the server and hands it to the platform,
         /// which doesn't answer it paid: nothing is given. When the platform's SDK reports it paid (the
-        /// test's own call), the game keeps the order and reports it, and the month card shows.
+        /// test's own call), the game keeps the order and reports it, the month card shows and the
+        /// VIP progress counts its gold (toward VIP 1's 10).
         /// </summary>
         [Fact]
         public void AnOrderIsGivenOnlyWhenThePlatformReportsItPaid()
@@ -190,12 +191,14 @@ namespace Game.Tests
                 Assert.False(order.Paid);
                 Assert.Equal(100, record.YuanBao);
                 Assert.False(run.Shown(Vip + "/uiGrid/Item0/Sprite (vip18)"));
+                Assert.Equal("0/10", run.Label(Vip + "/Progress Bar/Label"));
 
                 YiJieSDKOffLineHelper sdk = new GameObject("sdk").AddComponent<YiJieSDKOffLineHelper>();
                 sdk.YiJieSDKPay(new game.model.vo.goods.SC_ChongZhiVO { dingdanNum = order.Number });
                 sdk.SendMessage("PayResult", "{\"result\":\"0\",\"customParams\":\"{\\\"originalJson\\\":\\\"{}\\\",\\\"signature\\\":\\\"s\\\"}\"}", SendMessageOptions.RequireReceiver);
                 run.RunUntil(() => run.Shown(Vip + "/uiGrid/Item0/Sprite (vip18)"));
                 Assert.Equal(400, record.YuanBao);
+                Assert.Equal("300/300", run.Label(Vip + "/Progress Bar/Label"));
                 Assert.StartsWith(order.Number + "###", PlayerPrefs.GetString(OrdersKey));
             }
         }

@@ -117,8 +117,15 @@ namespace StandIn.Replies
             {
                 rec.YuanQi += effect;
                 rec.YuanQiDanNum--;
-                s.Push(new ByteWriter().Byte(Roles).Byte(20).Byte(rec.YuanQiDanNum).Int(rec.YuanQi).Int(0).Int(rec.AllYuanQi));
+                EnergyPush(s);
             }
+        }
+
+        /// <summary>RoleServer's push 20: u8 top-ups left, int energy, int next, int all.</summary>
+        public static void EnergyPush(Session s)
+        {
+            PlayerRecord rec = s.Account.Role.Record;
+            s.Push(new ByteWriter().Byte(Roles).Byte(20).Byte(rec.YuanQiDanNum).Int(rec.YuanQi).Int(0).Int(rec.AllYuanQi));
         }
     }
 }

@@ -35,11 +35,11 @@ namespace StandIn.Replies
         }
 
         /// <summary>[UTF text]. Every player in the game gets the push [28][1] and the message:
-        /// int role id, UTF name, u8 vip (0: no VIP), UTF text.</summary>
+        /// int role id, UTF name, u8 the role's VIP level, UTF text.</summary>
         private static Reply Send(Session s, Request r)
         {
             Role role = s.Account.Role;
-            byte[] message = new ByteWriter().Int(role.Id).Utf(role.Name).Byte(0).Utf(r.Args.Utf()).ToArray();
+            byte[] message = new ByteWriter().Int(role.Id).Utf(role.Name).Byte(role.Record.VipLevel).Utf(r.Args.Utf()).ToArray();
             List<byte[]> messages = s.Server.WorldChat;
             lock (messages)
             {
@@ -53,6 +53,7 @@ namespace StandIn.Replies
             {
                 other.Push(new ByteWriter().Byte(28).Byte(1).Raw(message));
             }
+            AssistantReplies.Count(s, "chat");
             return null;
         }
 

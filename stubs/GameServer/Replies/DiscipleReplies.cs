@@ -99,6 +99,7 @@ namespace StandIn.Replies
                 PlayerRecord.DiscipleItem dizi = new PlayerRecord.DiscipleItem { Id = 200001 + record.Disciples.Count, Config = config };
                 record.Disciples.Add(dizi);
                 s.Push(new ByteWriter().Byte(ROLES_M).Byte(17).Byte(1).Raw(record.Disciple(dizi)));
+                AssistantReplies.CountDisciples(s);
             }
             r.Note = "disciple " + id + " for " + need + " souls";
             return Reply.Ok(new ByteWriter().Int(id));
@@ -244,6 +245,7 @@ namespace StandIn.Replies
                     gone.Long(f.Id).Int(f.Config.Id);
                 }
                 s.Push(gone);
+                AssistantReplies.CountDisciples(s);
             }
             if (souls.Count > 0)
             {

@@ -273,10 +273,10 @@ namespace StandIn.Replies
             return true;
         }
 
-        /// <summary>FriendsInfoItem.bytesRead: int role id, UTF name, int level, int vip (0), int unread.</summary>
+        /// <summary>FriendsInfoItem.bytesRead: int role id, UTF name, int level, int vip, int unread.</summary>
         private static ByteWriter Item(ByteWriter w, Role role, int unread)
         {
-            return w.Int(role.Id).Utf(role.Name).Int(role.Record.Level).Int(0).Int(unread);
+            return w.Int(role.Id).Utf(role.Name).Int(role.Record.Level).Int(role.Record.VipLevel).Int(unread);
         }
 
         /// <summary>from's pending request in to's record, or null.</summary>

@@ -31,17 +31,23 @@ namespace StandIn.Replies
                     w.Int(small).Bool(record.SmallGoalsDone.Contains(small));
                 }
             }
+            AssistantReplies.Count(s, "ShowMuBiao");
             return Reply.Ok(w);
         }
 
         /// <summary>[int goal id]. GetMubiaoAwardResponse reads int id, bool success: a goal that
-        /// is done and not yet claimed is claimed.</summary>
+        /// is done and not yet claimed is claimed, its reward's yuanbao given (pushed, RoleServer 8).</summary>
         private static Reply Claim(Session s, Request r)
         {
             int id = r.Args.Int();
             PlayerRecord record = s.Account.Role.Record;
             PlayerRecord.Goal g = s.Server.Tables.Goals().FirstOrDefault(x => x.Id == id);
             bool ok = g != null && record.GoalDone(g) && record.GoalsClaimed.Add(id);
+            if (ok)
+            {
+                record.YuanBao += g.YuanBao;
+                s.Push(PlayerRecord.YuanBaoPush(record));
+            }
             r.Note = "goal " + id + (ok ? " claimed" : " refused");
             return Reply.Ok(new ByteWriter().Int(id).Bool(ok));
         }

@@ -339,15 +339,24 @@ namespace StandIn.Replies
         /// config/juntuanfubenguaiwu), a fight of the day used; a win clears the stage and gives its
         /// merit (column 13). JunTuanManageResponse.battleData reads the two sides, the turns, bool
         /// win, u8 stars, short the share left, and after a win int exp, bool levelled up, int
-        /// disciple exp, int extra money, u8 n {int id, long}, u8 awards.</summary>
+        /// disciple exp, int extra money, u8 n {int id, long}, u8 awards. Faults: no guild, the day's
+        /// fights used up, every stage cleared.</summary>
         private static Reply Fight(Session s, Request r)
         {
             PlayerRecord rec = s.Account.Role.Record;
             Guild g = rec.Guild;
             List<string[]> stages = Stages(s);
-            if (g == null || g.FuBenTimes >= MaxFights || g.FuBenStage >= stages.Count)
+            if (g == null)
             {
                 return Reply.Fault(NoGuild);
+            }
+            if (g.FuBenTimes >= MaxFights)
+            {
+                return Reply.Fault("tishi.noFightsLeft");
+            }
+            if (g.FuBenStage >= stages.Count)
+            {
+                return Reply.Fault("tishi.allStagesCleared");
             }
             string[] stage = stages[g.FuBenStage];
             List<State.Fight.Fighter> left = State.Fight.LineUp(rec, s.Server.Tables);

@@ -125,7 +125,7 @@ namespace StandIn.Replies
             w.Byte(rows.Count);
             foreach (Role o in rows)
             {
-                w.Int(o.Id).Utf(o.Name).Byte(0).Int(ranking.IndexOf(o)).Int(0).Int(o.Record.Level).Int(0).Int(0).Int(100).Int(o.Id);
+                w.Int(o.Id).Utf(o.Name).Byte(o.Record.VipLevel).Int(ranking.IndexOf(o)).Int(0).Int(o.Record.Level).Int(0).Int(0).Int(100).Int(o.Id);
             }
             s.Push(w);
             return null;
@@ -373,7 +373,7 @@ namespace StandIn.Replies
             ByteWriter w = new ByteWriter().Int(ranking.IndexOf(s.Account.Role)).Int(pages).Int(page).Int(rows.Count);
             foreach (Role o in rows)
             {
-                w.Int(o.Id).Int(ServerId).Int(o.Id).Utf(o.Name).Int(ranking.IndexOf(o)).Int(0).Int(0);
+                w.Int(o.Id).Int(ServerId).Int(o.Id).Utf(o.Name).Int(ranking.IndexOf(o)).Int(o.Record.VipLevel).Int(0);
             }
             return Reply.Ok(w);
         }

@@ -76,7 +76,8 @@ namespace StandIn.Replies
         }
 
         /// <summary>LveDuoAttackCommand (35, 3, byte type, int id, byte piece, int role id): the
-        /// player's line-up against the role's; won, the piece is one more. LveDuoAttackResponse
+        /// player's line-up against the role's, for one energy (the client sends none without;
+        /// pushed, RoleServer 20); won, the piece is one more. LveDuoAttackResponse
         /// reads the award {byte type, int id, byte piece}, the role id, the fight, the shared result
         /// fields, a byte, and when won byte n, n × int item id (the cards to flip).</summary>
         private static Reply Attack(Session s, Request r)
@@ -86,6 +87,8 @@ namespace StandIn.Replies
             int piece = r.Args.Byte();
             Role o = s.Server.Accounts.RoleById(r.Args.Int());
             PlayerRecord rec = s.Account.Role.Record;
+            rec.YuanQi--;
+            BagReplies.EnergyPush(s);
             bool won = Fight.PlayerWins(s.Server);
             if (won && Fragments(s).TryGetValue(id, out int[] pieces) && piece >= 0 && piece < pieces.Length)
             {
@@ -110,7 +113,8 @@ namespace StandIn.Replies
         }
 
         /// <summary>HeChengSuiPianCommand (35, 4, byte type, int id): with every piece there, one of
-        /// each is used and the equipment is the player's. HeChengSuiPianResponse reads bool made.</summary>
+        /// each is used and the equipment is the player's, worn by nobody (EquipBagServer's push 1,
+        /// ADD_EQUIP). HeChengSuiPianResponse reads bool made.</summary>
         private static Reply HeCheng(Session s, Request r)
         {
             r.Args.Byte();
@@ -125,13 +129,16 @@ namespace StandIn.Replies
                     pieces[i]--;
                 }
                 long onlyId = rec.Equips.Count == 0 ? 100001 : rec.Equips.Max(e => e.OnlyId) + 1;
-                rec.Equips.Add(new PlayerRecord.EquipItem { OnlyId = onlyId, EquipId = equip.Id, Name = equip.Name, ChengZhang = equip.ChengZhang });
+                PlayerRecord.EquipItem piece = new PlayerRecord.EquipItem { OnlyId = onlyId, EquipId = equip.Id, ChengZhang = equip.ChengZhang, Config = equip };
+                rec.Equips.Add(piece);
+                s.Push(PlayerRecord.WriteEquip(new ByteWriter().Byte(EquipReplies.EquipModule).Byte(1), piece));
             }
             r.Note = made ? "made " + id : "pieces missing";
             return Reply.Ok(new ByteWriter().Bool(made));
         }
 
-        /// <summary>FanPaiZiCommand (35, 5, byte card): the card's item is one more in the bag (and
+        /// <summary>FanPaiZiCommand (35, 5, byte card): the card's item in the bag, as many as the card
+        /// shows (TanChuKuangControl: 10 of 13000001, a hundred a team level of 13000002, else one;
         /// pushed, BagReplies.GainGoods); FanPaiZiResponse reads nothing.</summary>
         private static Reply FanPaiZi(Session s, Request r)
         {
@@ -139,7 +146,8 @@ namespace StandIn.Replies
             PlayerRecord rec = s.Account.Role.Record;
             if (card >= 0 && card < rec.PlunderCards.Count)
             {
-                BagReplies.GainGoods(s, (rec.PlunderCards[card], 1));
+                int id = rec.PlunderCards[card];
+                BagReplies.GainGoods(s, (id, id == 13000001 ? 10 : id == 13000002 ? rec.Level * 100 : 1));
                 rec.PlunderCards.Clear();
             }
             return null;

@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: the leaderboards (paihang, module 52) and a listed player's
 // disciples (26/5, which the leaderboards and the tower's ranking share). The boards rank the
-// stand-in's roles by what each names: level, VIP, the line-up's worth; pets and meridians, which
-// the record doesn't hold, are 0 for all.
+// stand-in's roles by what each names: level, VIP, the line-up's worth, the best pet's level and the
+// disciples' meridian levels together.
 using System.Collections.Generic;
 using System.Linq;
 using StandIn.State;
@@ -15,10 +15,10 @@ namespace StandIn.Replies
         public static void Register(Dispatch d)
         {
             d.On(52, 1, "PaiHang dengji", (s, r) => Board(s, r, rec => rec.Level));
-            d.On(52, 2, "PaiHang vip", (s, r) => Board(s, r, rec => 0));
+            d.On(52, 2, "PaiHang vip", (s, r) => Board(s, r, rec => rec.VipLevel));
             d.On(52, 3, "PaiHang shenjia", (s, r) => Board(s, r, rec => rec.LineUpShenJia()));
-            d.On(52, 4, "PaiHang chongwu", (s, r) => Board(s, r, rec => 0));
-            d.On(52, 5, "PaiHang jingmai", (s, r) => Board(s, r, rec => 0));
+            d.On(52, 4, "PaiHang chongwu", (s, r) => Board(s, r, rec => rec.Pets.Select(p => p.Lv).DefaultIfEmpty().Max()));
+            d.On(52, 5, "PaiHang jingmai", (s, r) => Board(s, r, rec => rec.Disciples.Sum(x => x.Meridians.Values.Sum(m => m.Lv))));
             d.On(26, 5, "YongChuang ShowHero", ShowHero);
         }
 

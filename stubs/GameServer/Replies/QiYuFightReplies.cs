@@ -51,15 +51,15 @@ namespace StandIn.Replies
         private static Reply ProtectOpen(Session s, Request r) => Reply.Ok(ProtectInfo(s, new ByteWriter()));
 
         /// <summary>A fight's reply as the QiYu fight readers read it (Fight: both sides, the
-        /// turns, the outcome with no exp or money), no awards, int extra money.</summary>
-        private static ByteWriter FightReply(Session s, string rightName, List<Fight.Fighter> right, bool won, int extra)
+        /// turns, the outcome with its exp and money: none but the boss's), no awards, int extra money.</summary>
+        private static ByteWriter FightReply(Session s, string rightName, List<Fight.Fighter> right, bool won, int extra, int exp = 0, int money = 0)
         {
             List<Fight.Fighter> left = Fight.LineUp(s.Account.Role.Record, s.Server.Tables);
             ByteWriter w = new ByteWriter();
             Fight.Side(w, s.Account.Role.Name, left);
             Fight.Side(w, rightName, right);
             Fight.Turns(w, left, right, won);
-            Fight.Outcome(w, won, won ? 3 : 0, 0, 0, 0, left);
+            Fight.Outcome(w, won, won ? 3 : 0, exp, 0, money, left);
             return w.Byte(0).Int(extra);
         }
 
@@ -213,7 +213,8 @@ namespace StandIn.Replies
 
         /// <summary>An attack on the boss, in the event: a fight with the boss at the health it
         /// has left; won, all of it is the player's damage (the extra money, which BattleManager
-        /// takes as the damage). Then the pushes the boss screen waits for: its buttons (46/7),
+        /// takes as the damage so far; the result's exp and money, which BattleResultControl shows
+        /// as this attack's damage and the player's rank, -1 for none). Then the pushes the boss screen waits for: its buttons (46/7),
         /// the ranking (46/8) and, the boss killed, the end (46/12: QyBuBaiEnd).</summary>
         private static Reply BossAttack(Session s, Request r)
         {
@@ -229,7 +230,8 @@ namespace StandIn.Replies
             long damage = won ? hp : 0;
             p.BossDamage += damage;
             p.BossAttacks++;
-            Reply reply = Reply.Ok(FightReply(s, boss.Select(b => b.Name).FirstOrDefault() ?? "", boss, won, (int)p.BossDamage));
+            int rank = Hitters(s).IndexOf(s.Account.Role);
+            Reply reply = Reply.Ok(FightReply(s, boss.Select(b => b.Name).FirstOrDefault() ?? "", boss, won, (int)p.BossDamage, (int)damage, rank < 0 ? -1 : rank + 1));
             s.Push(BossState(p, new ByteWriter().Byte(46).Byte(7)));
             s.Push(Ranking(s, new ByteWriter().Byte(46).Byte(8)));
             if (BossHp(s) == 0)
@@ -247,13 +249,27 @@ namespace StandIn.Replies
             w.Int(0).Int(1).Int(1).Int(ReliveCost).Int(0).Int(p.BossAttacks);
 
         /// <summary>Entering the boss's scene, while the event is open: bool, int damage so far,
-        /// QyStateChanged; closed: a fault.</summary>
+        /// QyStateChanged; the challenge (not yet in) takes its tokens, their count pushed; closed,
+        /// or too few tokens: a fault.</summary>
         private static Reply BossEnter(Session s, Request r)
         {
             PlayerRecord p = s.Account.Role.Record;
             if (!s.Server.BossOpen)
             {
                 return Reply.Fault("tishi.bossClosed");
+            }
+            if (!p.BossIn)
+            {
+                PlayerRecord.GoodsItem tokens = p.Goods.FirstOrDefault(g => g.Id == PlayerRecord.BossToken);
+                if (tokens == null || tokens.Num < PlayerRecord.BossTokens)
+                {
+                    return Reply.Fault(BagReplies.NoGoods);
+                }
+                for (int i = 0; i < PlayerRecord.BossTokens; i++)
+                {
+                    p.UseOne(tokens);
+                }
+                SchoolReplies.GoodsPush(s, tokens);
             }
             p.BossIn = true;
             return Reply.Ok(BossState(p, new ByteWriter().Bool(true).Int((int)p.BossDamage)));

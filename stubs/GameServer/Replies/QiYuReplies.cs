@@ -140,7 +140,7 @@ namespace StandIn.Replies
                 w.Byte(signed.Count);
                 foreach (Role x in signed)
                 {
-                    w.Utf(x.Name).Byte(0).Byte(x.Record.SignText);
+                    w.Utf(x.Name).Byte(x.Record.VipLevel).Byte(x.Record.SignText);
                 }
             }
             List<int> goods = s.Server.Tables.Goods.Take(1).ToList();
@@ -223,7 +223,7 @@ namespace StandIn.Replies
             ByteWriter w = new ByteWriter().Byte(ranked.Count);
             for (int i = 0; i < ranked.Count; i++)
             {
-                w.Byte(i + 1).Int(ranked[i].Id).Utf(ranked[i].Name).Byte(0).Long(GiftTotal(ranked[i].Record, id));
+                w.Byte(i + 1).Int(ranked[i].Id).Utf(ranked[i].Name).Byte(ranked[i].Record.VipLevel).Long(GiftTotal(ranked[i].Record, id));
             }
             string[] bag = s.Server.Tables.Table("wuPin", 16).FirstOrDefault(c => c[15].Contains("_"));
             w.Byte(bag == null ? 0 : 3);

@@ -76,7 +76,8 @@ namespace StandIn.Replies
         }
 
         /// <summary>UTF order, UTF the platform's proof. int 1 for a known order; its first report
-        /// gives the package and pushes the new gold (RoleServer 3/8).</summary>
+        /// gives the package and pushes the new gold (RoleServer 3/8), and adds the gold to the
+        /// recharged total (the VIP progress, pushed as RoleServer 3/5, and the recharge gift).</summary>
         private static Reply Report(Session s, Request r)
         {
             string number = r.Args.Utf();
@@ -94,7 +95,9 @@ namespace StandIn.Replies
                     rec.MonthCard = true;
                 }
                 rec.YuanBao += p.Gold;
+                rec.Recharged += p.Gold;
                 s.Push(PlayerRecord.YuanBaoPush(rec));
+                s.Push(rec.VipPush());
             }
             r.Note = "order " + number + " paid";
             return Reply.Ok(new ByteWriter().Int(1));

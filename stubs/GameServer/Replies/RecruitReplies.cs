@@ -72,6 +72,7 @@ namespace StandIn.Replies
                 PlayerRecord.DiscipleItem dizi = new PlayerRecord.DiscipleItem { Id = 200001 + rec.Disciples.Count, Config = got };
                 rec.Disciples.Add(dizi);
                 s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(17).Byte(1).Raw(rec.Disciple(dizi)));
+                AssistantReplies.CountDisciples(s);
                 w.Int(got.Id).Bool(true);
             }
             else

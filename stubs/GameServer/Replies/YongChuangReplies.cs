@@ -128,7 +128,7 @@ namespace StandIn.Replies
             for (int i = 0; i < ranking.Count; i++)
             {
                 PlayerRecord rec = ranking[i].Record;
-                w.Byte(i + 1).Int(ranking[i].Id).Utf(ranking[i].Name).Short(rec.Level).Byte(0).Short(rec.TowerBestFloor).Short(rec.TowerBestStars);
+                w.Byte(i + 1).Int(ranking[i].Id).Utf(ranking[i].Name).Short(rec.Level).Byte(rec.VipLevel).Short(rec.TowerBestFloor).Short(rec.TowerBestStars);
             }
             return Reply.Ok(w);
         }

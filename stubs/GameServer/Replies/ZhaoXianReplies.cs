@@ -128,6 +128,7 @@ namespace StandIn.Replies
                 SchoolReplies.GoodsPush(s, g);
             }
             s.Push(Screen(s, new ByteWriter().Byte(ZHAOXIAN_M).Byte(6)));
+            AssistantReplies.Count(s, "ShowZhaoXian");
             r.Note = "mode " + mode + ", cost " + item + ": sage " + list[0];
             return Reply.Ok(new ByteWriter().Bool(true).Int(list[0]).Int(Souls).Int(tag).Int(item));
         }

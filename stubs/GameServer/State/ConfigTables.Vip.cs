@@ -16,6 +16,9 @@ namespace StandIn.State
             public int OfferPrice;
         }
 
+        /// <summary>Each level's gold (column 1), which the VIP panel counts the gold recharged toward.</summary>
+        public Dictionary<int, int> VipGold() => Table("vip", 16).ToDictionary(c => Num(c[0]), c => Num(c[1]));
+
         /// <summary>The rows that have a box (a box id above 0), in the table's order.</summary>
         public IEnumerable<VipBox> VipBoxes()
         {

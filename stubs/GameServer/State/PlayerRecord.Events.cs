@@ -13,6 +13,8 @@ namespace StandIn.State
         {
             public int Id;
             public List<int> SmallGoals = new List<int>();
+            /// <summary>The reward's yuanbao ("gold").</summary>
+            public int YuanBao;
         }
 
         /// <summary>Small goal ids that are done.</summary>
@@ -54,13 +56,15 @@ namespace StandIn.State
 
     public sealed partial class ConfigTables
     {
-        /// <summary>damubiao rows: id (column 0) and the small goal ids (column 2, ';' between).</summary>
+        /// <summary>damubiao rows: id (column 0), the small goal ids (column 2, ';' between) and the
+        /// reward's yuanbao (column 19's first "kind:count").</summary>
         public List<PlayerRecord.Goal> Goals()
         {
             return Table("damubiao", 20).Select(c => new PlayerRecord.Goal
             {
                 Id = int.Parse(c[0]),
                 SmallGoals = c[2].Split(';').Select(int.Parse).ToList(),
+                YuanBao = int.Parse(c[19].Split(';')[0].Split(':').Last()),
             }).ToList();
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: a role's plunder (lveduo) state, kept beside the player record:
 // the fragments it collects (each the pieces of one piece of equipment, a count per piece) and the
 // cards of its last won raid. No game rules: a raid won is one piece more, a combine one of each
-// fewer, a card flipped its item.
+// fewer, a card flipped as many of its item as it shows.
 using System.Collections.Generic;
 
 namespace StandIn.State

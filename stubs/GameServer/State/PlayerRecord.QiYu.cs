@@ -10,12 +10,13 @@ namespace StandIn.State
     {
         /// <summary>The item BubaiShenhuaPanel's challenge takes five of.</summary>
         public const int BossToken = 11000004;
+        public const int BossTokens = 5;
 
         public void NewQiYu(ConfigTables tables)
         {
             if (tables.Goods.Contains(BossToken))
             {
-                AddGoods(BossToken, 5);
+                AddGoods(BossToken, BossTokens);
             }
         }
 
@@ -27,8 +28,8 @@ namespace StandIn.State
         public int SignDays;
         /// <summary>The sign-in text the player picked (a config/qiandao id).</summary>
         public int SignText;
-        /// <summary>Yuanbao recharged (the billing stand-in pays nothing, so only a test sets it)
-        /// and spent (the lucky draw's price) in the gift events.</summary>
+        /// <summary>Yuanbao recharged (a paid order's gold: only a test's own call pays one) and
+        /// spent (the lucky draw's price) in the gift events.</summary>
         public long Recharged;
         public long Spent;
         /// <summary>The gift tiers taken, as "event id:tier".</summary>

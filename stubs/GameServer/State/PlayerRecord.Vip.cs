@@ -12,15 +12,19 @@ namespace StandIn.State
         public readonly List<ConfigTables.VipBox> VipBoxes = new List<ConfigTables.VipBox>();
         /// <summary>Levels whose box was bought.</summary>
         public readonly HashSet<int> VipBoxesBought = new HashSet<int>();
+        /// <summary>config/vip's gold of each level (ConfigTables.VipGold).</summary>
+        public Dictionary<int, int> VipGold = new Dictionary<int, int>();
 
         /// <summary>A box's giftStatus as VipControl shows it: 0 bought, 1 for sale, 2 above the
         /// player's VIP level.</summary>
         public int VipBoxStatus(ConfigTables.VipBox b) => VipBoxesBought.Contains(b.Level) ? 0 : b.Level <= VipLevel ? 1 : 2;
 
-        /// <summary>u8 vipLvl, int chongZhiGold, int getUpLevelGold, u8 n, n × VipInfoVO.</summary>
+        /// <summary>u8 vipLvl, int chongZhiGold (the gold recharged), int getUpLevelGold (what the
+        /// next level's gold asks more, none past it), u8 n, n × VipInfoVO.</summary>
         private void WriteVip(ByteWriter w)
         {
-            w.Byte(VipLevel).Int(0).Int(0).Byte(VipBoxes.Count);
+            int next = VipGold.TryGetValue(VipLevel + 1, out int gold) ? gold : 0;
+            w.Byte(VipLevel).Int((int)Recharged).Int(System.Math.Max(0, next - (int)Recharged)).Byte(VipBoxes.Count);
             foreach (ConfigTables.VipBox b in VipBoxes)
             {
                 w.Byte(b.Level).Int(b.GoldAdd).Int(b.BoxId).Int(b.Price).Int(b.OfferPrice).Byte(VipBoxStatus(b));

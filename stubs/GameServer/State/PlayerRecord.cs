@@ -50,7 +50,7 @@ namespace StandIn.State
         /// first three pieces of equipment of the tables, and three of the first gem.</summary>
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1, int vip = 0, long yuanBao = 100)
         {
-            PlayerRecord r = new PlayerRecord { Level = level, VipLevel = vip, YuanBao = yuanBao };
+            PlayerRecord r = new PlayerRecord { Level = level, VipLevel = vip, YuanBao = yuanBao, VipGold = tables.VipGold() };
             r.VipBoxes.AddRange(tables.VipBoxes());
             r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
@@ -83,7 +83,8 @@ namespace StandIn.State
         }
 
         /// <summary>CREATE_FIRST_DIZI: the chosen disciple, then two more of the table, all in
-        /// the line-up (loc 1..3). The client keys disciples by config id, so each id comes once.</summary>
+        /// the line-up (loc 1..3), which the achievements count. The client keys disciples by config
+        /// id, so each id comes once.</summary>
         public void TakeFirstDisciple(ConfigTables tables, int chosenId)
         {
             if (Disciples.Count > 0)
@@ -105,6 +106,7 @@ namespace StandIn.State
             {
                 Disciples.Add(new DiscipleItem { Id = 200001 + i, Config = picked[i], Loc = i + 1 });
             }
+            CountDisciples(tables);
         }
 
         /// <summary>SchoolInfoVO.bytesRead, field by field.</summary>
