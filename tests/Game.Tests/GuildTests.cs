@@ -258,7 +258,8 @@ namespace Game.Tests
 
         /// <summary>
         /// AB16: the leader's reset starts the guild instance anew, once; it opens on its first
-        /// stage, and a won fight clears the stage and shows the result.
+        /// stage, and a won fight clears the stage and shows the result. Every stage cleared, it
+        /// opens on the last, with no attack button.
         /// </summary>
         [Fact]
         public void TheGuildInstanceIsResetAndFought()
@@ -277,18 +278,26 @@ namespace Game.Tests
                 run.RunUntil(() => run.Label(Message) == "No resets left");
                 run.Click(Manage + "/ButtonClose");
 
-                string cards = GameRun.UI + "/xiaoguankaUI(Clone)/DraggablePanel/UIGrid";
                 run.Click(Mine + "/DraggablePanel/UIGrid/select5");
-                run.RunUntil(() => run.Shown(cards + "/1/Button/Label"));
-                Assert.Equal("(0/3)", run.Label(cards + "/1/Button/Label"));
-                Assert.Equal("Raider Camp", run.Label(cards + "/1/Label2"));
-                run.Click(cards + "/1/Button");
+                run.RunUntil(() => run.Shown(Cards + "/1/Button/Label"));
+                Assert.Equal("(0/3)", run.Label(Cards + "/1/Button/Label"));
+                Assert.Equal("Raider Camp", run.Label(Cards + "/1/Label2"));
+                run.Click(Cards + "/1/Button");
                 run.RunUntil(() => run.Shown(GameRun.UI + "/battleUI/combatUI(Clone)/Label2"));
                 Assert.Equal("Raider Camp", run.Label(GameRun.UI + "/battleUI/combatUI(Clone)/Label2"));
                 run.RunUntil(() => run.Shown(GameRun.UI + "/battleUI/combatResultUI(Clone)"), 6000);
                 Assert.Equal(1, guild.FuBenStage);
                 Assert.Equal(50, guild.Leader.Record.GongXun);
             }
+            using (GameRun run = Leading(out guild))
+            {
+                guild.FuBenStage = 2;
+                run.Click(Mine + "/DraggablePanel/UIGrid/select5");
+                run.RunUntil(() => run.Shown(Cards + "/2/Label2"));
+                Assert.False(run.Shown(Cards + "/2/Button"));
+            }
         }
+
+        private const string Cards = GameRun.UI + "/xiaoguankaUI(Clone)/DraggablePanel/UIGrid";
     }
 }

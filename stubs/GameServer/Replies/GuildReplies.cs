@@ -321,9 +321,9 @@ namespace StandIn.Replies
         /// stage by its index).</summary>
         private static List<string[]> Stages(Session s) => s.Server.Tables.Table("juntuanfuben", 26).ToList();
 
-        /// <summary>JunTuanFuBenVo: short fights made, short fights a day, short stage (index), short
-        /// the stage's share left in hundredths of a percent (0 once every stage is cleared), u8
-        /// resets left.</summary>
+        /// <summary>JunTuanFuBenVo: short fights made, short fights a day, short stage (index; the
+        /// last once every stage is cleared, as the screen looks its scene up), short the stage's
+        /// share left in hundredths of a percent (0 once every stage is cleared), u8 resets left.</summary>
         private static Reply Instance(Session s)
         {
             Guild g = s.Account.Role.Record.Guild;
@@ -331,8 +331,9 @@ namespace StandIn.Replies
             {
                 return Reply.Fault(NoGuild);
             }
-            return Reply.Ok(new ByteWriter().Short(g.FuBenTimes).Short(MaxFights).Short(g.FuBenStage)
-                .Short(g.FuBenStage < Stages(s).Count ? 10000 : 0).Byte(g.FuBenResets));
+            int stages = Stages(s).Count;
+            return Reply.Ok(new ByteWriter().Short(g.FuBenTimes).Short(MaxFights).Short(System.Math.Min(g.FuBenStage, stages - 1))
+                .Short(g.FuBenStage < stages ? 10000 : 0).Byte(g.FuBenResets));
         }
 
         /// <summary>A fight against the current stage's monsters (columns 5-11, ids of
