@@ -321,9 +321,9 @@ namespace StandIn.Replies
         /// stage by its index).</summary>
         private static List<string[]> Stages(Session s) => s.Server.Tables.Table("juntuanfuben", 26).ToList();
 
-        /// <summary>JunTuanFuBenVo: short fights made, short fights a day, short stage (index), short
-        /// the stage's share left in hundredths of a percent (0 once every stage is cleared), u8
-        /// resets left.</summary>
+        /// <summary>JunTuanFuBenVo: short fights made, short fights a day, short stage (index; the
+        /// last once every stage is cleared, as the screen looks its scene up), short the stage's
+        /// share left in hundredths of a percent (0 once every stage is cleared), u8 resets left.</summary>
         private static Reply Instance(Session s)
         {
             Guild g = s.Account.Role.Record.Guild;
@@ -331,23 +331,33 @@ namespace StandIn.Replies
             {
                 return Reply.Fault(NoGuild);
             }
-            return Reply.Ok(new ByteWriter().Short(g.FuBenTimes).Short(MaxFights).Short(g.FuBenStage)
-                .Short(g.FuBenStage < Stages(s).Count ? 10000 : 0).Byte(g.FuBenResets));
+            int stages = Stages(s).Count;
+            return Reply.Ok(new ByteWriter().Short(g.FuBenTimes).Short(MaxFights).Short(System.Math.Min(g.FuBenStage, stages - 1))
+                .Short(g.FuBenStage < stages ? 10000 : 0).Byte(g.FuBenResets));
         }
 
         /// <summary>A fight against the current stage's monsters (columns 5-11, ids of
         /// config/juntuanfubenguaiwu), a fight of the day used; a win clears the stage and gives its
         /// merit (column 13). JunTuanManageResponse.battleData reads the two sides, the turns, bool
         /// win, u8 stars, short the share left, and after a win int exp, bool levelled up, int
-        /// disciple exp, int extra money, u8 n {int id, long}, u8 awards.</summary>
+        /// disciple exp, int extra money, u8 n {int id, long}, u8 awards. Faults: no guild, the day's
+        /// fights used up, every stage cleared.</summary>
         private static Reply Fight(Session s, Request r)
         {
             PlayerRecord rec = s.Account.Role.Record;
             Guild g = rec.Guild;
             List<string[]> stages = Stages(s);
-            if (g == null || g.FuBenTimes >= MaxFights || g.FuBenStage >= stages.Count)
+            if (g == null)
             {
                 return Reply.Fault(NoGuild);
+            }
+            if (g.FuBenTimes >= MaxFights)
+            {
+                return Reply.Fault("tishi.noFightsLeft");
+            }
+            if (g.FuBenStage >= stages.Count)
+            {
+                return Reply.Fault("tishi.allStagesCleared");
             }
             string[] stage = stages[g.FuBenStage];
             List<State.Fight.Fighter> left = State.Fight.LineUp(rec, s.Server.Tables);

@@ -130,6 +130,7 @@ namespace StandIn.Replies
             p.HunPo[list[0]] = (p.HunPo.TryGetValue(list[0], out int held) ? held : 0) + Souls;
             s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(18).Byte(1).Int(list[0]).Int(p.HunPo[list[0]]));
             s.Push(Screen(s, new ByteWriter().Byte(ZHAOXIAN_M).Byte(6)));
+            AssistantReplies.Count(s, "ShowZhaoXian");
             r.Note = "mode " + mode + ", cost " + item + ": sage " + list[0];
             return Reply.Ok(new ByteWriter().Bool(true).Int(list[0]).Int(Souls).Int(tag).Int(item));
         }

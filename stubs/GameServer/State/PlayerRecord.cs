@@ -55,7 +55,7 @@ namespace StandIn.State
         /// first three pieces of equipment of the tables, three of the first gem and two beast souls.</summary>
         public static PlayerRecord NewRole(ConfigTables tables, int level = 1, long yuanBao = 100)
         {
-            PlayerRecord r = new PlayerRecord { Level = level, YuanBao = yuanBao };
+            PlayerRecord r = new PlayerRecord { Level = level, YuanBao = yuanBao, VipGold = tables.VipGold() };
             r.VipBoxes.AddRange(tables.VipBoxes());
             r.OpenFirstLevel(tables);
             for (int i = 0; i < tables.Goods.Count && i < 3; i++)
@@ -92,8 +92,8 @@ namespace StandIn.State
         }
 
         /// <summary>CREATE_FIRST_DIZI: the chosen disciple, then two more of the table, all in
-        /// the line-up (loc 1..3) at the level of their place (1..3). The client keys disciples by
-        /// config id, so each id comes once.</summary>
+        /// the line-up (loc 1..3) at the level of their place (1..3), which the achievements count. The
+        /// client keys disciples by config id, so each id comes once.</summary>
         public void TakeFirstDisciple(ConfigTables tables, int chosenId)
         {
             if (Disciples.Count > 0)
@@ -115,6 +115,7 @@ namespace StandIn.State
             {
                 Disciples.Add(new DiscipleItem { Id = 200001 + i, Config = picked[i], Loc = i + 1, Lv = i + 1 });
             }
+            CountDisciples(tables);
         }
 
         /// <summary>SchoolInfoVO.bytesRead, field by field.</summary>
