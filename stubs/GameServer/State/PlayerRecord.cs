@@ -46,7 +46,8 @@ namespace StandIn.State
         /// <summary>allTiLi: the seconds until stamina is full.</summary>
         public int AllTiLi;
         public int YuanQi = 30;
-        public int AllYuanQi = 30;
+        /// <summary>allYuanQi: the seconds until energy is full.</summary>
+        public int AllYuanQi;
         public readonly List<GoodsItem> Goods = new List<GoodsItem>();
         public readonly List<EquipItem> Equips = new List<EquipItem>();
         public readonly List<DiscipleItem> Disciples = new List<DiscipleItem>();
