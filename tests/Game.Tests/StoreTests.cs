@@ -248,9 +248,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// C5: the yuanshen exchange shop (opened as the boss panel's exchange button opens it: that
-        /// panel comes with the adventures) sells for yuanshen and counts down its limit; with too
-        /// little yuanshen the shop refuses.
+        /// C5: the yuanshen exchange shop, opened by the adventures' boss panel's exchange button,
+        /// sells for yuanshen and counts down its limit; with too little yuanshen the shop refuses.
         /// </summary>
         [Fact]
         public void YuanShenShopSellsForYuanShen()
@@ -259,7 +258,12 @@ namespace Game.Tests
             {
                 string shop = GameRun.UI + "/YuanShenStoreUI(Clone)";
                 string item = shop + "/DaoJuPanel/DraggablePanel/UIGrid/YuanShenList_0/YuanShenItem_0/info";
-                game.facade.net.NetFacade.GetInstance().SendNotification(game.facade.net.NetFacadeCMD.SC_GET_GOODS, 6);
+                string boss = GameRun.UI + "/QiyuUI(Clone)/BuBaiShenHuaUI";
+                run.Click("UI Root (2D)/Camera/TopRight/Panel(Clone)/Shiji/QiyuUI");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/QiyuUI(Clone)/DraggablePanel/UIGrid/BuBaiShenHuaUI"));
+                run.Click(GameRun.UI + "/QiyuUI(Clone)/DraggablePanel/UIGrid/BuBaiShenHuaUI");
+                run.RunUntil(() => run.Shown(boss + "/Btnduihuan"));
+                run.Click(boss + "/Btnduihuan");
                 run.RunUntil(() => Says(run, shop + "/Label", "30"));
                 Assert.Equal("One scroll", run.Label(item + "/des"));
                 run.Click(item + "/BtnDuihuan");
