@@ -78,9 +78,7 @@ namespace StandIn.Replies
             else
             {
                 int id = tables.Disciples[0].Id;
-                rec.HunPo[id] = (rec.HunPo.TryGetValue(id, out int held) ? held : 0) + SoulPieces;
-                s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(18).Byte(1).Int(id).Int(rec.HunPo[id]));
-                w.Int(id).Bool(false).Int(SoulPieces).Int(rec.HunPo[id]);
+                w.Int(id).Bool(false).Int(SoulPieces).Int(GainSouls(s, id, SoulPieces));
             }
             w.Int(kind == 1 ? 0 : rec.RecruitWait[kind]);
             if (kind == 1)
@@ -89,6 +87,16 @@ namespace StandIn.Replies
             }
             r.Note = "kind " + kind + (paid ? " paid" : " free");
             return Reply.Ok(w.Int(0));
+        }
+
+        /// <summary>Souls of a disciple to the record, the new count pushed (RoleServer 3/18: u8 1,
+        /// int disciple id, int count); returns the count.</summary>
+        public static int GainSouls(Session s, int id, int souls)
+        {
+            PlayerRecord rec = s.Account.Role.Record;
+            rec.HunPo[id] = (rec.HunPo.TryGetValue(id, out int held) ? held : 0) + souls;
+            s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(18).Byte(1).Int(id).Int(rec.HunPo[id]));
+            return rec.HunPo[id];
         }
     }
 }

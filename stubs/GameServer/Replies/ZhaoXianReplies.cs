@@ -127,8 +127,7 @@ namespace StandIn.Replies
                 }
                 SchoolReplies.GoodsPush(s, g);
             }
-            p.HunPo[list[0]] = (p.HunPo.TryGetValue(list[0], out int held) ? held : 0) + Souls;
-            s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(18).Byte(1).Int(list[0]).Int(p.HunPo[list[0]]));
+            RecruitReplies.GainSouls(s, list[0], Souls);
             s.Push(Screen(s, new ByteWriter().Byte(ZHAOXIAN_M).Byte(6)));
             AssistantReplies.Count(s, "ShowZhaoXian");
             r.Note = "mode " + mode + ", cost " + item + ": sage " + list[0];
