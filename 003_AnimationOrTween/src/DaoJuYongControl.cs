@@ -85,13 +85,14 @@ public class DaoJuYongControl : MonoBehaviour
                 UIButtonMessage UIButtonMessage = goodsTrans.FindChild("Button/ShopButton").GetComponent<UIButtonMessage>();
                 UIButtonMessage.target = target;
 				// The comparison uses the discounted zkPrice, while the label shows price. An item
-				// with no shop entry always routes to the short-of-funds handler on the target.
+				// with no shop entry always routes to this list's short-of-funds prompt.
 				if (shopConfigDic.ContainsKey(gp.id) && schoolInfoVO.yuanBao >= shopConfigDic[gp.id].zkPrice)
                 {
                     UIButtonMessage.functionName = ShopFunction;
                 }
                 else
                 {
+                    UIButtonMessage.target = gameObject;
                     UIButtonMessage.functionName = "YuanBaoBuZu";
                 }
             }
@@ -177,6 +178,7 @@ public class DaoJuYongControl : MonoBehaviour
                 }
                 else
                 {
+                    UIButtonMessage.target = gameObject;
                     UIButtonMessage.functionName = "YuanBaoBuZu";
                 }
             }
@@ -365,9 +367,14 @@ public class DaoJuYongControl : MonoBehaviour
             {
                 // When yuanBao is short, a prompt opens whose button calls qianwangVipCZ on this
                 // object.
-                YuanBaoBuZu(FountController.GetSelf().getInfo(FountController.GetSelf().DaoJuYongControl_yuanbaobuzu), FountController.GetSelf().getInfo(FountController.GetSelf().DaoJuYongControl_qinyuanbao), gameObject, "qianwangVipCZ", null, FountController.GetSelf().getInfo(FountController.GetSelf().DaoJuYongControl_qianwangshangcheng));
+                YuanBaoBuZu(buttonGo);
             }
         }
+    }
+
+    void YuanBaoBuZu(GameObject go)
+    {
+        YuanBaoBuZu(FountController.GetSelf().getInfo(FountController.GetSelf().DaoJuYongControl_yuanbaobuzu), FountController.GetSelf().getInfo(FountController.GetSelf().DaoJuYongControl_qinyuanbao), gameObject, "qianwangVipCZ", null, FountController.GetSelf().getInfo(FountController.GetSelf().DaoJuYongControl_qianwangshangcheng));
     }
 
     /// <summary>

@@ -77,11 +77,12 @@ public class LunJianBelvilixBaControl : GUIControl
     }
 
     /// <summary>
-    /// The panel is kept, hidden, for the next list.
+    /// The panel is kept, hidden and off GUIManage's stack, for the next list.
     /// </summary>
     private void CloseAll(GameObject go)
     {
         gameObject.SetActive(false);
+        GUIManage.Instance.removeUIFromList(gameObject);
         LunJianControl.Instance.isShow(true);
     }
 }

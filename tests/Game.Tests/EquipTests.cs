@@ -17,7 +17,7 @@ namespace Game.Tests
         private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
 
         /// <summary>
-        /// The screen lists the record's equipment, best first, nobody wearing it.
+        /// The screen lists the record's equipment, best first, nobody wearing it; a piece's tips close.
         /// </summary>
         [Fact]
         public void EquipmentScreenListsTheRecord()
@@ -30,6 +30,10 @@ namespace Game.Tests
                 Assert.Equal(names, Enumerable.Range(0, 3).Select(i => run.Label(Page + "/EquipAboutUI_" + i + "/info/LabelName")).ToArray());
                 Assert.Equal("1lv", run.Label(Page + "/EquipAboutUI_0/info/LabelLevel"));
                 Assert.Equal("", run.Label(Page + "/EquipAboutUI_0/info/LabelEquip"));
+                run.Click(Page + "/EquipAboutUI_0/info/Box");
+                Assert.True(run.Shown(GameRun.UI + "/Tips"));
+                run.Click(GameRun.UI + "/Tips/ButtonClose");
+                Assert.False(run.Shown(GameRun.UI + "/Tips"));
             }
         }
     

@@ -101,7 +101,7 @@ namespace Game.Tests
 
         /// <summary>
         /// J8, J9: the champion rewards show what is left; one the player has reached is taken, one
-        /// he hasn't can't be.
+        /// he hasn't can't be. Closed, they leave the arena, whose close reaches the main screen.
         /// </summary>
         [Fact]
         public void ChampionRewardsAreTakenWhenReached()
@@ -116,6 +116,10 @@ namespace Game.Tests
                 run.Click(list + "/Level/DragPanel/Grid/BelvilixBaItem_1/GetButton");
                 run.RunUntil(() => run.Label(list + "/Level/DragPanel/Grid/BelvilixBaItem_1/LabelLeft") == "9/10");
                 Assert.Equal("1/1", run.Label(list + "/PaiMing/DragPanel/Grid/BelvilixBaItem_1/LabelLeft"));
+                run.Click(list + "/ButtonClose");
+                run.Click(Arena + "/ButtonClose");
+                run.RunUntil(() => run.Shown(Button));
+                Assert.False(run.Shown(list));
             }
         }
 

@@ -282,7 +282,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Q12: the tower and sage tabs open their panes in the hall.
+        /// Q12: the tower and sage tabs open their panes in the hall; the sage pane recruits.
         /// </summary>
         [Fact]
         public void TowerAndSagePanesOpen()
@@ -293,6 +293,9 @@ namespace Game.Tests
                 run.RunUntil(() => run.Shown(Hall + "/MojiaoUI") && !run.Shown(Hall + "/UpgradeAwardUI"));
                 run.Click(Tabs + "ZhaoXianUI");
                 run.RunUntil(() => run.Shown(Hall + "/ZhaoXianUI") && !run.Shown(Hall + "/MojiaoUI"));
+                run.RunUntil(() => run.Shown(Hall + "/ZhaoXianUI/DragPanel/UIGrid/ZhaoXianWuPin_1"));
+                run.Click(Hall + "/ZhaoXianUI/DragPanel/UIGrid/ZhaoXianWuPin_1/Button");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/TipsAwakeHunPo(Clone)"));
             }
         }
     }

@@ -70,6 +70,21 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// With too little gold, the item list's buy button shows the list's shortfall prompt.
+        /// </summary>
+        [Fact]
+        public void BuyWithTooLittleGoldShowsThePrompt()
+        {
+            using (GameRun run = GameRun.InTheGame(role => role.Record.YuanBao = 0))
+            {
+                OpenTab(run);
+                run.Click(Tab + "/ButtonXinQing");
+                run.Click(GameRun.UI + "/TipsDaoJuYong(Clone)/DraggablePanel/Grid/XiuLianDaoJuItem_1/Button/ShopButton");
+                Assert.Equal(FountController.instance.getInfo(FountController.instance.DaoJuYongControl_yuanbaobuzu), run.Label(GameRun.UI + "/WuPinBuZu(Clone)/Label0"));
+            }
+        }
+
+        /// <summary>
         /// The disciple list, the first disciple's screen, its training tab.
         /// </summary>
         private static void OpenTab(GameRun run)
