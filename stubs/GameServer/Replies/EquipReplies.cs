@@ -5,8 +5,9 @@
 // as the request names: a level or star more at the zhuangBei or shengXingCost price, a hole at
 // the zhuangbeidakong price, a gem moved between the bag and a hole, n gems made one of the next
 // grade; the pushes give the client the new equipment (EquipBagServer 3), the holes (BaoShiServer
-// 6), a gem's count (BaoShiServer 5), the equipment gone (EquipBagServer 2), the money (RoleServer
-// 9) and yuanbao (RoleServer 8). No odds: every drill and combine succeeds.
+// 6), a gem's count (BaoShiServer 5), the equipment gone (EquipBagServer 2), what a disciple
+// wears (ZhenFaServer 9), the money (RoleServer 9) and yuanbao (RoleServer 8). No odds: every
+// drill and combine succeeds.
 using System.Linq;
 using StandIn.State;
 using StandIn.Tcp;
@@ -73,7 +74,8 @@ namespace StandIn.Replies
 
         /// <summary>EquipSellCommand: int equipId, long onlyId. The equipment goes for the price
         /// the sell dialog shows (zhuangBei's shenJia at its level, times 10); EquipBagServer's push
-        /// 2 (int equipId, long onlyId) takes it off the client's list.</summary>
+        /// 2 (int equipId, long onlyId) takes it off the client's list; a worn piece leaves its
+        /// disciple too (ZhenFaServer 9).</summary>
         private static Reply Sell(Session s, Request r)
         {
             int equipId = r.Args.Int();
@@ -86,10 +88,15 @@ namespace StandIn.Replies
             string[] row = EquipRow(s, e);
             string[] shenJia = row == null ? new[] { "0" } : row[15].Split(';');
             int price = (int.Parse(shenJia[0]) + (shenJia.Length > 1 ? int.Parse(shenJia[1]) * (e.Lv - 1) : 0)) * 10;
+            PlayerRecord.DiscipleItem wearer = rec.Disciples.FirstOrDefault(x => x.Id == e.WornBy);
             rec.Equips.Remove(e);
             rec.Money += price;
             PushMoney(s);
             s.Push(new ByteWriter().Byte(EquipModule).Byte(2).Int(equipId).Long(e.OnlyId));
+            if (wearer != null)
+            {
+                s.Push(WriteWorn(new ByteWriter().Byte(DiZiModule).Byte(9), rec, wearer));
+            }
             r.Note = e.OnlyId + " for " + price;
             return Reply.Empty();
         }
@@ -154,11 +161,12 @@ namespace StandIn.Replies
         /// disciple, in place of the one of its zhuangBei type (column 6) that the disciple wore,
         /// with the disciple's diZi name as its wearer's; taken off, on nobody. Both responses read
         /// long diziOnlyId, int diziId, u8 n, n × (int equipId, long onlyId): what the disciple
-        /// wears now; EquipBagServer's push 3 gives the client each changed piece's wearer.</summary>
+        /// wears now; EquipBagServer's push 3 gives the client each changed piece's wearer, and
+        /// ZhenFaServer's push 9, in the reply's layout, what its former wearer wears now.</summary>
         private static Reply Wear(Session s, Request r, bool on)
         {
             long diziOnlyId = r.Args.Long();
-            int diziId = r.Args.Int();
+            r.Args.Int();
             PlayerRecord rec = s.Account.Role.Record;
             PlayerRecord.DiscipleItem dizi = rec.Disciples.FirstOrDefault(x => x.Id == diziOnlyId);
             PlayerRecord.EquipItem e = rec.FindEquip(r.Args.Long());
@@ -174,19 +182,30 @@ namespace StandIn.Replies
                     Wear(s, old, 0, null);
                 }
                 string[] row = s.Server.Tables.Table("diZi", 2).FirstOrDefault(c => c[0] == dizi.Config.Id.ToString());
+                PlayerRecord.DiscipleItem former = rec.Disciples.FirstOrDefault(x => x.Id == e.WornBy && x != dizi);
                 Wear(s, e, diziOnlyId, row?[1]);
+                if (former != null)
+                {
+                    s.Push(WriteWorn(new ByteWriter().Byte(DiZiModule).Byte(9), rec, former));
+                }
             }
             else
             {
                 Wear(s, e, 0, null);
             }
-            ByteWriter w = new ByteWriter().Long(diziOnlyId).Int(diziId).Byte(rec.Worn(dizi).Count);
+            r.Note = e.OnlyId + (on ? " on " : " off ") + diziOnlyId;
+            return Reply.Ok(WriteWorn(new ByteWriter(), rec, dizi));
+        }
+
+        /// <summary>What the disciple wears, as Wear's reply and ZhenFaServer's push 9 read it.</summary>
+        private static ByteWriter WriteWorn(ByteWriter w, PlayerRecord rec, PlayerRecord.DiscipleItem dizi)
+        {
+            w.Long(dizi.Id).Int(dizi.Config.Id).Byte(rec.Worn(dizi).Count);
             foreach (PlayerRecord.EquipItem x in rec.Worn(dizi))
             {
                 w.Int(x.EquipId).Long(x.OnlyId);
             }
-            r.Note = e.OnlyId + (on ? " on " : " off ") + diziOnlyId;
-            return Reply.Ok(w);
+            return w;
         }
 
         private static void Wear(Session s, PlayerRecord.EquipItem e, long diziOnlyId, string name)

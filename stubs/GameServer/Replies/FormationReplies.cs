@@ -167,10 +167,10 @@ namespace StandIn.Replies
             return Slots(rec);
         }
 
-        /// <summary>WeiShouCommand weishoushengji: long only id, int id. One level more for the cost
-        /// of the weishoushengji row of that level ("item_count": beast 110 pays the second column),
-        /// the souls' new count pushed (GoodsBagServer 1, GoodsVO); too few souls is a fault. Reply:
-        /// bool true, weishouVO.</summary>
+        /// <summary>WeiShouCommand weishoushengji: long only id, int id. One level more, its value up by
+        /// its weishou row's growth (column 9), for the cost of the weishoushengji row of that level
+        /// ("item_count": beast 110 pays the second column), the souls' new count pushed
+        /// (GoodsBagServer 1, GoodsVO); too few souls is a fault. Reply: bool true, weishouVO.</summary>
         private static Reply BeastUp(Session s, Request r)
         {
             long onlyId = r.Args.Long();
@@ -197,6 +197,7 @@ namespace StandIn.Replies
             soul.Num -= price;
             SchoolReplies.GoodsPush(s, soul);
             b.Level++;
+            b.AttValue += int.Parse(s.Server.Tables.Table("weishou", 11).First(row => int.Parse(row[0]) == b.Id)[9]);
             r.Note = "beast " + onlyId + " to level " + b.Level;
             return Reply.Ok(PlayerRecord.WriteBeast(new ByteWriter().Bool(true), b));
         }
