@@ -15,6 +15,8 @@ namespace Game.Tests
         private const string Page = Equip + "/equipPanel/DraggablePanel/UIGrid/EquipListitem_0";
         private const string Forge = Equip + "/forgePanel";
         private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
+        private const string Slot = GameRun.UI + "/diziAboutUI(Clone)/Panel/diziInfoUI/slot_1";
+        private const string Piece = GameRun.UI + "/returnEquipUI(Clone)/DraggablePanel/UIGrid/EquipGroup_0/ItemEquip_0/forgePanel";
 
         /// <summary>
         /// The screen lists the record's equipment, best first, nobody wearing it.
@@ -186,13 +188,13 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Selling the first piece from its tips: the server's push takes it off the list, at the
-        /// price the dialog shows.
+        /// Selling the first piece (the Sword the Swordsman wears) from its tips: the server's push
+        /// takes it off the list, at the price the dialog shows, and off the Swordsman.
         /// </summary>
         [Fact]
         public void SellingTakesThePieceOffTheList()
         {
-            using (GameRun run = GameRun.InTheGame())
+            using (GameRun run = GameRun.InTheGame(SwordOnSwordsman))
             {
                 run.Click(EquipButton);
                 run.RunUntil(() => run.Shown(Page + "/EquipAboutUI_2/info"));
@@ -204,6 +206,9 @@ namespace Game.Tests
                 run.RunUntil(() => !run.Shown(Page + "/EquipAboutUI_2/info"));
                 Assert.Equal(2, KindUtil.GetHeroInfo().equipList.Count);
                 Assert.Equal(10100, KindUtil.GetHeroInfo().money);
+                run.Click(Equip + "/equipPanel/ButtonClose");
+                DiscipleTests.OpenDisciple(run, 10001);
+                Assert.Equal("", run.Label(Slot + "/name"));
             }
         }
 
@@ -216,8 +221,6 @@ namespace Game.Tests
         [Fact]
         public void PutOnAndTakeOffFollowTheServer()
         {
-            const string Slot = GameRun.UI + "/diziAboutUI(Clone)/Panel/diziInfoUI/slot_1";
-            const string Piece = GameRun.UI + "/returnEquipUI(Clone)/DraggablePanel/UIGrid/EquipGroup_0/ItemEquip_0/forgePanel";
             const string TakeOff = GameRun.UI + "/Tips/threeObj/Button3";
             ServerRole hero = null;
             using (GameRun run = GameRun.InTheGame(role => hero = role))
@@ -245,6 +248,38 @@ namespace Game.Tests
                 run.Click(TakeOff);
                 run.RunUntil(() => run.Label(Message) == "No such equipment");
             }
+        }
+
+        /// <summary>
+        /// The Monk puts on the Sword that the Swordsman wears (listed first, beside a free copy):
+        /// the Swordsman's slot is empty.
+        /// </summary>
+        [Fact]
+        public void PuttingOnAnotherDisciplesPieceEmptiesTheirSlot()
+        {
+            using (GameRun run = GameRun.InTheGame(role =>
+            {
+                SwordOnSwordsman(role);
+                StandIn.State.PlayerRecord.EquipItem sword = role.Record.Equips[0];
+                role.Record.Equips.Add(new StandIn.State.PlayerRecord.EquipItem { OnlyId = 100009, EquipId = sword.EquipId, ChengZhang = sword.ChengZhang, Config = sword.Config });
+            }))
+            {
+                DiscipleTests.OpenDisciple(run, 10002);
+                run.Click(Slot);
+                run.RunUntil(() => run.Shown(Piece));
+                run.Click(Piece);
+                run.RunUntil(() => run.Shown(Slot) && run.Label(Slot + "/name") == "Sword");
+                run.Click(GameRun.UI + "/diziAboutUI(Clone)/ButtonClose");
+                DiscipleTests.OpenDisciple(run, 10001);
+                Assert.Equal("", run.Label(Slot + "/name"));
+            }
+        }
+
+        /// <summary>The record's first piece, the Sword, worn by the Swordsman.</summary>
+        private static void SwordOnSwordsman(ServerRole role)
+        {
+            role.Record.Equips[0].WornBy = role.Record.FindDisciple(10001).Id;
+            role.Record.Equips[0].Name = "Swordsman";
         }
 
         /// <summary>

@@ -207,9 +207,10 @@ namespace Game.Tests
                 run.RunUntil(() => run.Label(Message) == "Upgraded");
                 Assert.Equal("2", run.Label(M + "/Weishou/Right/LV2"));
 
-                // One soul is left, fewer than the next level's two.
+                // One soul is left, fewer than the next level's two; the preview shows the value grown.
                 run.Click(M + "/Weishou/Right/tisheng");
                 Assert.Equal("Too few beast souls", run.Label(Message));
+                Assert.Equal("Attack+15", run.Label(M + "/Weishou/jinjieTips/dangqianjie/Label1"));
             }
         }
 
