@@ -47,7 +47,7 @@ namespace Game.Tests
         /// S5, S6: the helper lists the daily tasks and achievements with the record's progress; a
         /// task's go button opens its screen, and the chat message sent there is pushed as the task
         /// done; a done one is claimed, and a claimed achievement gives way to the next of its
-        /// chain, which the server pushes.
+        /// chain, which the server pushes; each claim gives its row's yuanbao (5 and 10).
         /// </summary>
         [Fact]
         public void HelperClaimsADoneEntryAndTheNextAchievementComes()
@@ -72,6 +72,7 @@ namespace Game.Tests
                 run.Click(Helper + "/DragPanel/UIGrid/item_10001/Button");
                 run.RunUntil(() => run.Shown(Helper + "/DragPanel/UIGrid/item_10002") && !run.Shown(Helper + "/DragPanel/UIGrid/item_10001"));
                 Assert.Equal("3/3", run.Label(Helper + "/DragPanel/UIGrid/item_10002/LabelRate"));
+                run.RunUntil(() => run.Label("UI Root (2D)/Camera/Bottom/Panel(Clone)/Mount/yuanbao") == "Gold：115");
             }
         }
 

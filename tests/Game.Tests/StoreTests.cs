@@ -179,7 +179,7 @@ namespace Game.Tests
         /// C8, C9: buying a package creates an order on the server and hands it to the platform,
         /// which doesn't answer it paid: nothing is given. When the platform's SDK reports it paid (the
         /// test's own call), the game keeps the order and reports it, the month card shows and the
-        /// VIP progress counts its gold (toward VIP 1's 10).
+        /// VIP progress counts its gold: VIP 1's 10 reached, the level is 1.
         /// </summary>
         [Fact]
         public void AnOrderIsGivenOnlyWhenThePlatformReportsItPaid()
@@ -200,6 +200,7 @@ namespace Game.Tests
                 run.RunUntil(() => run.Shown(Vip + "/uiGrid/Item0/Sprite (vip18)"));
                 Assert.Equal(400, record.YuanBao);
                 Assert.Equal("300/300", run.Label(Vip + "/Progress Bar/Label"));
+                Assert.Equal("32", run.Find(Vip + "/CurrentLevel").GetComponent<UISprite>().spriteName);
                 Assert.StartsWith(order.Number + "###", PlayerPrefs.GetString(OrdersKey));
             }
         }
@@ -249,12 +250,12 @@ namespace Game.Tests
 
         /// <summary>
         /// C5: the yuanshen exchange shop, opened by the adventures' boss panel's exchange button,
-        /// sells for yuanshen and counts down its limit; with too little yuanshen the shop refuses.
+        /// sells for yuanshen and counts down its limit; used up, the row stays closed.
         /// </summary>
         [Fact]
         public void YuanShenShopSellsForYuanShen()
         {
-            using (GameRun run = GameRun.InTheGame())
+            using (GameRun run = GameRun.InTheGame(role => role.Record.YuanShen = 50))
             {
                 string shop = GameRun.UI + "/YuanShenStoreUI(Clone)";
                 string item = shop + "/DaoJuPanel/DraggablePanel/UIGrid/YuanShenList_0/YuanShenItem_0/info";
@@ -264,13 +265,16 @@ namespace Game.Tests
                 run.Click(GameRun.UI + "/QiyuUI(Clone)/DraggablePanel/UIGrid/BuBaiShenHuaUI");
                 run.RunUntil(() => run.Shown(boss + "/Btnduihuan"));
                 run.Click(boss + "/Btnduihuan");
-                run.RunUntil(() => Says(run, shop + "/Label", "30"));
+                run.RunUntil(() => Says(run, shop + "/Label", "50"));
                 Assert.Equal("One scroll", run.Label(item + "/des"));
                 run.Click(item + "/BtnDuihuan");
-                run.RunUntil(() => Says(run, shop + "/Label", "10"));
+                run.RunUntil(() => Says(run, shop + "/Label", "30"));
                 Assert.Equal("Left 1/2 times", run.Label(item + "/buylimit"));
                 run.Click(item + "/BtnDuihuan");
-                Assert.Equal("Not enough yuanshen", run.Label(Message));
+                run.RunUntil(() => Says(run, shop + "/Label", "10"));
+                run.Frames(90);
+                Assert.Equal(FountController.instance.getInfo(FountController.instance.bukeduihuan), run.Label(item + "/buylimit"));
+                Assert.False(run.Shown(item + "/BtnDuihuan"));
             }
         }
 

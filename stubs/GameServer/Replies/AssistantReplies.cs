@@ -18,7 +18,8 @@ namespace StandIn.Replies
             d.On(36, 1, "ZhuShou claim", Claim);
         }
 
-        /// <summary>[int id]. ZhuShouRespone reads int id, bool success: a done entry is claimed.</summary>
+        /// <summary>[int id]. ZhuShouRespone reads int id, bool success: a done entry is claimed, its
+        /// row's yuanbao given (chengjiu column 9, the number that meirirenwu's column 9 names; pushed, RoleServer 8).</summary>
         private static Reply Claim(Session s, Request r)
         {
             int id = r.Args.Int();
@@ -29,6 +30,9 @@ namespace StandIn.Replies
             {
                 task.State = PlayerRecord.TaskClaimed;
                 string[] row = s.Server.Tables.Table("chengjiu", 14).FirstOrDefault(c => c[0] == id.ToString());
+                string[] daily = s.Server.Tables.Table("meirirenwu", 10).FirstOrDefault(c => c[0] == id.ToString());
+                record.YuanBao += int.Parse((row ?? daily)[9].Split(' ')[0]);
+                s.Push(PlayerRecord.YuanBaoPush(record));
                 if (row != null && int.TryParse(row[5], out int next) && next > 0 && !record.Tasks.ContainsKey(next))
                 {
                     record.Tasks.Remove(id);

@@ -77,7 +77,8 @@ namespace StandIn.Replies
 
         /// <summary>UTF order, UTF the platform's proof. int 1 for a known order; its first report
         /// gives the package and pushes the new gold (RoleServer 3/8), and adds the gold to the
-        /// recharged total (the VIP progress, pushed as RoleServer 3/5, and the recharge gift).</summary>
+        /// recharged total (the VIP progress, the level up to the last config/vip total reached, pushed
+        /// as RoleServer 3/5, and the recharge gift).</summary>
         private static Reply Report(Session s, Request r)
         {
             string number = r.Args.Utf();
@@ -96,6 +97,10 @@ namespace StandIn.Replies
                 }
                 rec.YuanBao += p.Gold;
                 rec.Recharged += p.Gold;
+                while (rec.VipGold.TryGetValue(rec.VipLevel + 1, out int gold) && gold > 0 && rec.Recharged >= gold)
+                {
+                    rec.VipLevel++;
+                }
                 s.Push(PlayerRecord.YuanBaoPush(rec));
                 s.Push(rec.VipPush());
             }

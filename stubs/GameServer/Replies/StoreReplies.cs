@@ -46,8 +46,8 @@ namespace StandIn.Replies
                 }
                 else
                 {
-                    // price, no discount, limit, left, limit type (3: for good), buy type 0
-                    w.Int(row.Price).Bool(false).Byte(row.Limit).Byte(left).Byte(row.Limit < 0 ? 0 : 3).Byte(0);
+                    // price, no discount, limit, left, limit type (1: the role's, used up for good), buy type 0
+                    w.Int(row.Price).Bool(false).Byte(row.Limit).Byte(left).Byte(row.Limit < 0 ? 0 : 1).Byte(0);
                 }
             }
             r.Note = rows.Count + " goods";
