@@ -38,6 +38,8 @@ namespace StandIn
         public volatile bool NextFightLost;
         /// <summary>Set by the console line `boss`: the adventure hall's boss event is open.</summary>
         public volatile bool BossOpen;
+        /// <summary>The name of the player who last killed the boss ("-1": none).</summary>
+        public volatile string BossKiller = "-1";
 
         public static StandInServer Start(Settings s)
         {
@@ -177,6 +179,10 @@ namespace StandIn
                     if (!BossOpen)
                     {
                         Accounts.Roles().ForEach(r => r.Record.BossIn = false);
+                    }
+                    else
+                    {
+                        Accounts.Roles().ForEach(r => r.Record.BossDamage = 0);
                     }
                     Log("boss: the boss event is " + (BossOpen ? "open" : "closed"));
                     return true;

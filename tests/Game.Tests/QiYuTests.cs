@@ -179,9 +179,10 @@ namespace Game.Tests
         /// <summary>
         /// Q9: the main screen's boss opens the hall on the boss pane, which, closed, counts down to
         /// the opening and shows the ranking; open, the
-        /// player enters the boss's screen for five tokens, cheers, and the attack's fight kills the
-        /// boss: the fight's result and the result screen show the damage and the rank. In the next
-        /// event the challenge asks for the tokens again.
+        /// player enters the boss's screen for five tokens, cheers, and a lost attack's wait offers the
+        /// relive (10 yuanbao); the next attack's fight kills the boss: the fight's result and the
+        /// result screen show the damage and the rank. Closed, the pane names the killer; the next
+        /// event's boss is whole, and its challenge asks for the tokens again.
         /// </summary>
         [Fact]
         public void BossPaneCountsDownThenEntersTheBoss()
@@ -208,6 +209,13 @@ namespace Game.Tests
                 Assert.True(Hero(run).BossIn);
                 run.Click(fight + "BtnGuwu");
                 run.RunUntil(() => run.Label(Message) == Text(FountController.instance.guwuyici));
+                run.Server.Command("lose");
+                run.Click(fight + "BtnGongji");
+                run.RunUntil(() => run.Shown(Battle + "combatBubaiUI(Clone)"), 6000);
+                run.Click(Battle + "combatBubaiUI(Clone)/ButtonContinue");
+                run.RunUntil(() => run.Shown(fight + "BtnFuhuo"));
+                run.Click(fight + "BtnFuhuo");
+                run.RunUntil(() => !run.Shown(fight + "BtnFuhuo") && Hero(run).YuanBao == 90);
 
                 run.Click(fight + "BtnGongji");
                 run.RunUntil(() => run.Shown(Battle + "combatBubaiUI(Clone)"), 6000);
@@ -223,9 +231,13 @@ namespace Game.Tests
                 Assert.Equal("0", run.Label(pane + "xueshur/Num"));
 
                 run.Server.Command("boss");
+                Tab(run, "MeishiUI", "Label1");
+                Tab(run, "BuBaiShenHuaUI", "close/jisha/name");
+                Assert.Equal("Hero", run.Label(pane + "close/jisha/name"));
                 run.Server.Command("boss");
                 Tab(run, "MeishiUI", "Label1");
                 Tab(run, "BuBaiShenHuaUI", "open/BtnTiaozhan");
+                Assert.Equal("5000/5000", run.Label(pane + "open/xueliang"));
                 run.Click(pane + "open/BtnTiaozhan");
                 Assert.Equal(Text(FountController.instance.BubaiShenhuaPanel_shaoyuwu), run.Label(Message));
             }

@@ -17,6 +17,9 @@ namespace StandIn.Replies
         /// <summary>The boss's price of reliving at once.</summary>
         public const int ReliveCost = 10;
 
+        /// <summary>The seconds after an attack before the next (no table gives it).</summary>
+        public const int AttackWait = 60;
+
         public static void Register(Dispatch d)
         {
             d.On(31, 1, "QyProtect open", ProtectOpen);
@@ -190,7 +193,7 @@ namespace StandIn.Replies
             }
             else
             {
-                w.Utf("-1").Int(0).Int(MainScreenReplies.BossOpensIn);
+                w.Utf(s.Server.BossKiller).Int(0).Int(MainScreenReplies.BossOpensIn);
             }
             return Reply.Ok(w);
         }
@@ -231,6 +234,11 @@ namespace StandIn.Replies
             long damage = won ? hp : 0;
             p.BossDamage += damage;
             p.BossAttacks++;
+            p.BossNextAttack = System.DateTime.Now.AddSeconds(AttackWait);
+            if (won)
+            {
+                s.Server.BossKiller = s.Account.Role.Name;
+            }
             int rank = Hitters(s).IndexOf(s.Account.Role);
             Reply reply = Reply.Ok(FightReply(s, boss.Select(b => b.Name).FirstOrDefault() ?? "", boss, won, (int)p.BossDamage, (int)damage, rank < 0 ? -1 : rank + 1));
             s.Push(BossState(p, new ByteWriter().Byte(46).Byte(7)));
@@ -244,10 +252,10 @@ namespace StandIn.Replies
             return reply;
         }
 
-        /// <summary>QyStateChanged: int seconds to the next attack (0), int cheer (1: can), int
+        /// <summary>QyStateChanged: int seconds to the next attack, int cheer (1: can), int
         /// ten cheers (1), int relive price, int reputation gained (0), int attacks made.</summary>
         private static ByteWriter BossState(PlayerRecord p, ByteWriter w) =>
-            w.Int(0).Int(1).Int(1).Int(ReliveCost).Int(0).Int(p.BossAttacks);
+            w.Int((int)System.Math.Max(0, (p.BossNextAttack - System.DateTime.Now).TotalSeconds)).Int(1).Int(1).Int(ReliveCost).Int(0).Int(p.BossAttacks);
 
         /// <summary>Entering the boss's scene, while the event is open: bool, int damage so far,
         /// QyStateChanged; the challenge (not yet in) takes its tokens, their count pushed; closed,
@@ -283,7 +291,7 @@ namespace StandIn.Replies
             return Reply.Ok(new ByteWriter().Bool(true));
         }
 
-        /// <summary>Reliving at once takes its price: bool done; too little yuanbao: false.</summary>
+        /// <summary>Reliving at once takes its price and the wait (pushed 46/7): bool done; too little yuanbao: false.</summary>
         private static Reply BossRelive(Session s, Request r)
         {
             PlayerRecord p = s.Account.Role.Record;
@@ -292,7 +300,9 @@ namespace StandIn.Replies
                 return Reply.Ok(new ByteWriter().Bool(false));
             }
             p.YuanBao -= ReliveCost;
+            p.BossNextAttack = System.DateTime.Now;
             s.Push(PlayerRecord.YuanBaoPush(p));
+            s.Push(BossState(p, new ByteWriter().Byte(46).Byte(7)));
             return Reply.Ok(new ByteWriter().Bool(true));
         }
     }

@@ -45,10 +45,11 @@ namespace StandIn.State
         /// <summary>The hunt: fights left today and free refreshes.</summary>
         public int HuntFights = 3;
         public int HuntFreeRefreshes = 1;
-        /// <summary>The boss: the damage dealt, the attacks made and whether the player is in
-        /// the boss's scene.</summary>
+        /// <summary>The boss: the damage dealt, the attacks made, when the next attack may be made
+        /// and whether the player is in the boss's scene.</summary>
         public long BossDamage;
         public int BossAttacks;
+        public System.DateTime BossNextAttack;
         public bool BossIn;
     }
 }
