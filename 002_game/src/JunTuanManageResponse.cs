@@ -220,6 +220,7 @@ public class JunTuanManageResponse : BaseResponse
                 }
 
             case JunTuanType.OpenJunTuanFuBen:
+            case JunTuanType.TuiSongJunTuanFuBenXinXi:
                 {
                     JunTuanFuBenVo junTuanFuBenVo = new JunTuanFuBenVo();
                     junTuanFuBenVo.bytesRead(data);
@@ -248,13 +249,6 @@ public class JunTuanManageResponse : BaseResponse
                     Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("JUNTUAN_FRUSH", dictionary);
                     break;
                 }
-
-            // This push carries no body. The notification has only the type, and listeners must
-            // not expect a "data" key.
-            case JunTuanType.TuiSongJunTuanFuBenXinXi:
-                dictionary["type"] = this._type;
-                Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("JUNTUAN_FRUSH", dictionary);
-                break;
         }
         // The loading indicator is hidden after every reply, including types that no case handles.
         // Those send no refresh but still hide the indicator.
@@ -601,14 +595,15 @@ public class JunTuanManageResponse : BaseResponse
         // This short after the star level exists only in this layout. QyBuBai and LveDuo replies
         // go straight from starLv to exp.
         startBattleInfo.GuanKaPercentage = (short)data.readShort();
-        // Any dungeon battle gets an empty disciple map here, so a lost battle still has a
-        // non-null map even though its reward block is absent.
+        // Any dungeon battle gets an empty disciple map and award list here, so a lost battle still
+        // has non-null ones even though its reward block is absent.
         if (bLv == BattleType.JunTuanFuBen_GongDaJunTuanFuBenGuanKa)
         {
             startBattleInfo.diZiLv = new Dictionary<long, string>();
+            startBattleInfo.award = new AwardItem[0];
         }
         // The reward block is only on the wire for a won dungeon battle. On a loss, or for any
-        // other bLv, nothing more is read and award stays unset.
+        // other bLv, nothing more is read.
         if (flag4 && bLv == BattleType.JunTuanFuBen_GongDaJunTuanFuBenGuanKa)
         {
             startBattleInfo.exp = data.readInt();

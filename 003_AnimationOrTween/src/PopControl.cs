@@ -730,6 +730,7 @@ public class PopControl : Mediator
                             }
                             break;
                         case JunTuanType.OpenJunTuanFuBen:
+                        case JunTuanType.TuiSongJunTuanFuBenXinXi:
                             Debug.Log("收到数据++++打开军团副本++++++++");
                           JunTuanFuBenVo junTuanFubenInfo =  (JunTuanFuBenVo)data["data"];
                           Debug.Log("x.CurrentGuanKaIndex="+junTuanFubenInfo.CurrentGuanKaIndex);
@@ -745,9 +746,6 @@ public class PopControl : Mediator
                               GUIManage.Instance.SendMessage("CloseRequestUI",MyJunTuanControl.Instance.gameObject,SendMessageOptions.DontRequireReceiver);
                           }
                             GuanQiaManager.getSelf().JunTuanFuBen_showGuaQiaUI((JunTuanFuBenVo)data["data"]);//打开军团副本
-                            break;
-                        case JunTuanType.TuiSongJunTuanFuBenXinXi:
-                            //领取通关奖励不处理
                             break;
                         case JunTuanType.RefreshNewJunTuanFuBen:
                             Debug.Log("收到数据="+ data["data"]);

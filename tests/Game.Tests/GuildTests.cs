@@ -259,8 +259,8 @@ namespace Game.Tests
 
         /// <summary>
         /// AB16: the leader's reset starts the guild instance anew, once; it opens on its first
-        /// stage, and a won fight clears the stage and shows the result. Every stage cleared, it
-        /// opens on the last, with no attack button.
+        /// stage, and a won fight clears the stage and shows the result; after a fight, won or lost,
+        /// the instance is back with its count. Every stage cleared, it opens on the last, with no attack button.
         /// </summary>
         [Fact]
         public void TheGuildInstanceIsResetAndFought()
@@ -289,6 +289,13 @@ namespace Game.Tests
                 run.RunUntil(() => run.Shown(GameRun.UI + "/battleUI/combatResultUI(Clone)"), 6000);
                 Assert.Equal(1, guild.FuBenStage);
                 Assert.Equal(100, guild.Leader.Record.GongXun);
+                run.Click(GameRun.UI + "/battleUI/combatResultUI(Clone)/ButtonContinue");
+                run.RunUntil(() => run.Shown(Cards + "/2/Button/Label") && run.Label(Cards + "/2/Button/Label") == "(1/3)");
+                run.Server.Command("lose");
+                run.Click(Cards + "/2/Button");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/battleUI/combatFailureUI(Clone)"), 6000);
+                run.Click(GameRun.UI + "/battleUI/combatFailureUI(Clone)/ButtonColse");
+                run.RunUntil(() => run.Shown(Cards + "/2/Button/Label") && run.Label(Cards + "/2/Button/Label") == "(2/3)");
             }
             using (GameRun run = Leading(out guild))
             {

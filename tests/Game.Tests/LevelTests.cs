@@ -22,7 +22,8 @@ namespace Game.Tests
         /// <summary>
         /// B1-B4, P1: the map's node opens the big level; stage 101 plays its scripted battle
         /// (virtrualBattal), 102 the server's with its in-fight story (zhandouneijuqing), two taps; each won stage shows its money and opens the next; with the line at full stars the noodle card shows, the tutorial step it points
-        /// at is saved on the server, and the next big level is on the map; the head bar shows the wins' money and exp.
+        /// at is saved on the server, and the next big level is on the map, the main screen's controller shown and the
+        /// spinner off; the head bar shows the wins' money and exp.
         /// </summary>
         [Fact]
         public void WinningTheStagesOpensTheNextStageAndBigLevel()
@@ -55,6 +56,7 @@ namespace Game.Tests
 
                 run.Click(Stages + "/ButtonClose");
                 run.RunUntil(() => run.Shown(Map + "/xiaoguankaUI_2"));
+                run.RunUntil(() => run.Shown("UI Root (2D)/Camera/Anchor/Main") && !run.Shown(GameRun.UI + "/Loading(Clone)"));
                 Assert.Equal("Silver：10200", run.Label("UI Root (2D)/Camera/Bottom/Panel(Clone)/Mount/money"));
                 Assert.Equal("100/100", run.Label(GameRun.Head + "/Label1"));
             }

@@ -44,7 +44,7 @@ namespace StandIn.Replies
             On(d, 17, "OpenJunTuanFuBen", (s, r) => Instance(s));
             On(d, 18, "GongDaJunTuanFuBenGuanKa", Fight);
             On(d, 19, "RefreshNewJunTuanFuBen", Reset);
-            On(d, 20, "TuiSongJunTuanFuBenXinXi", (s, r) => Reply.Empty());
+            On(d, 20, "TuiSongJunTuanFuBenXinXi", (s, r) => Instance(s));
         }
 
         /// <summary>The guilds are shared by the players' connections: one request at a time.</summary>
