@@ -22,6 +22,7 @@ namespace StandIn
         private TcpListener data;
         private TcpListener game;
         private HttpHost http;
+        private Timer regen;
         private int nextSession;
         private volatile bool stopped;
 
@@ -64,6 +65,7 @@ namespace StandIn
             server.data = server.Listen(s.DataPort, "data");
             server.game = server.Listen(s.GamePort, "game");
             server.http = HttpHost.Start(server, s.HttpPort);
+            server.regen = new Timer(_ => server.Regen(), null, 1000, 1000);
             server.Log("listening on " + Host + ": http " + server.HttpPort + ", data " + server.DataPort + ", game " + server.GamePort
                 + "; tables: " + server.Tables.Disciples.Count + " disciples, " + server.Tables.Goods.Count + " items, " + server.Tables.Equips.Count + " equipment");
             return server;
@@ -184,6 +186,21 @@ namespace StandIn
             return false;
         }
 
+        /// <summary>Each second: the roles' stamina and energy come back (PlayerRecord.Regen), each
+        /// change pushed to the role's open game connections (RoleServer 3/19, 3/20).</summary>
+        private void Regen()
+        {
+            foreach (Role role in Accounts.Roles())
+            {
+                (bool tiLi, bool yuanQi) = role.Record.Regen();
+                foreach (Session s in GameSessions().FindAll(x => x.Account.Role == role))
+                {
+                    if (tiLi) Replies.BagReplies.StaminaPush(s);
+                    if (yuanQi) Replies.BagReplies.EnergyPush(s);
+                }
+            }
+        }
+
         internal void Log(string line)
         {
             Console.WriteLine("[stand-in] " + line);
@@ -192,6 +209,7 @@ namespace StandIn
         public void Dispose()
         {
             stopped = true;
+            regen?.Dispose();
             data?.Stop();
             game?.Stop();
             http?.Stop();

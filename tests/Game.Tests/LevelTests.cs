@@ -22,7 +22,8 @@ namespace Game.Tests
         /// <summary>
         /// B1-B4, P1: the map's node opens the big level; stage 101 plays its scripted battle
         /// (virtrualBattal), 102 the server's with its in-fight story (zhandouneijuqing), two taps; each won stage shows its money and opens the next; with the line at full stars the noodle card shows, the tutorial step it points
-        /// at is saved on the server, and the next big level is on the map; the head bar shows the wins' money and exp.
+        /// at is saved on the server, and the next big level is on the map; the head bar shows the wins' money, and their exp
+        /// as a team level more; a disciple shows the exp of both wins.
         /// </summary>
         [Fact]
         public void WinningTheStagesOpensTheNextStageAndBigLevel()
@@ -56,7 +57,10 @@ namespace Game.Tests
                 run.Click(Stages + "/ButtonClose");
                 run.RunUntil(() => run.Shown(Map + "/xiaoguankaUI_2"));
                 Assert.Equal("Silver：10200", run.Label("UI Root (2D)/Camera/Bottom/Panel(Clone)/Mount/money"));
-                Assert.Equal("100/100", run.Label(GameRun.Head + "/Label1"));
+                Assert.Equal("2", run.Label(GameRun.Head + "/Level"));
+                Assert.Equal("0/200", run.Label(GameRun.Head + "/Label1"));
+                DiscipleTests.OpenDisciple(run, 10003);
+                Assert.Equal("Exp 100/100", run.Label(GameRun.UI + "/diziAboutUI(Clone)/exp"));
             }
         }
 

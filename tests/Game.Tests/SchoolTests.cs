@@ -15,18 +15,18 @@ namespace Game.Tests
 
         /// <summary>
         /// The panel shows the record and asks the server for its times, which replace those of
-        /// joining.
+        /// joining: below the cap, a point of stamina comes back every five minutes.
         /// </summary>
         [Fact]
         public void OpenShowsTheSchoolAndTheServersTimes()
         {
-            using (GameRun run = GameRun.InTheGame())
+            using (GameRun run = GameRun.InTheGame(role => role.Record.TiLi = 25))
             {
-                Record(run).AllTiLi = 7230;
                 run.Click(GameRun.Head);
                 Assert.Equal("Hero", run.Label(Panel + "/Info/LabelName"));
-                Assert.Equal("30/30", run.Label(Panel + "/Info/tili"));
-                run.RunUntil(() => run.Label(Panel + "/Info/LabelNB2").StartsWith("02:00"));
+                Assert.Equal("25/30", run.Label(Panel + "/Info/tili"));
+                run.RunUntil(() => run.Label(Panel + "/Info/LabelNB2").StartsWith("00:24:"));
+                Assert.StartsWith("00:04:", run.Label(Panel + "/Info/LabelNB1"));
             }
         }
 

@@ -111,7 +111,7 @@ namespace StandIn.Replies
             {
                 rec.TiLi += effect;
                 rec.ChickenNum--;
-                s.Push(new ByteWriter().Byte(Roles).Byte(19).Byte(rec.ChickenNum).Int(rec.TiLi).Int(0).Int(rec.AllTiLi));
+                StaminaPush(s);
             }
             else if (id == QiPill)
             {
@@ -121,11 +121,18 @@ namespace StandIn.Replies
             }
         }
 
+        /// <summary>RoleServer's push 19: u8 top-ups left, int stamina, int next, int all.</summary>
+        public static void StaminaPush(Session s)
+        {
+            PlayerRecord rec = s.Account.Role.Record;
+            s.Push(new ByteWriter().Byte(Roles).Byte(19).Byte(rec.ChickenNum).Int(rec.TiLi).Int(rec.NextTiLi).Int(rec.AllTiLi));
+        }
+
         /// <summary>RoleServer's push 20: u8 top-ups left, int energy, int next, int all.</summary>
         public static void EnergyPush(Session s)
         {
             PlayerRecord rec = s.Account.Role.Record;
-            s.Push(new ByteWriter().Byte(Roles).Byte(20).Byte(rec.YuanQiDanNum).Int(rec.YuanQi).Int(0).Int(rec.AllYuanQi));
+            s.Push(new ByteWriter().Byte(Roles).Byte(20).Byte(rec.YuanQiDanNum).Int(rec.YuanQi).Int(rec.NextYuanQi).Int(rec.AllYuanQi));
         }
     }
 }

@@ -55,7 +55,6 @@ namespace StandIn.Replies
             string[] row = tables.Table("xiaoGuanQia", 29).First(c => c[0] == small.ToString());
             PlayerRecord.Stage reached = record.Line(big, type)?.Stages.FirstOrDefault(x => x.Id == small);
             PlayerRecord.Stage stage = reached ?? PlayerRecord.NewStage(small, tables);
-            List<Fight.Fighter> left = Fight.LineUp(record, tables);
             List<int> ids = new List<int>();
             for (int i = 8; i <= 14; i++)
             {
@@ -68,18 +67,19 @@ namespace StandIn.Replies
             bool won = Fight.PlayerWins(s.Server);
             stage.Count = System.Math.Max(0, stage.Count - 1);
             record.TiLi = System.Math.Max(0, record.TiLi - int.Parse(row[6]));
-            // RoleServer TILI_FRUSH (3/19): u8 chickens, int tiLi, int nextTiLi, int allTiLi.
-            s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(19).Byte(0).Int(record.TiLi).Int(0).Int(record.AllTiLi));
+            BagReplies.StaminaPush(s);
+            int level = record.Level;
+            List<int> levelled = won ? GainExp(s, stage.Exp) : new List<int>();
+            List<Fight.Fighter> left = Fight.LineUp(record, tables);
             ByteWriter w = new ByteWriter();
             Fight.Side(w, s.Account.Role.Name, left);
             Fight.Side(w, row[1], right);
             Fight.Turns(w, left, right, won);
-            Fight.Outcome(w, won, won ? 3 : 0, won ? stage.Exp : 0, won ? stage.Exp : 0, won ? stage.Money : 0, left);
+            Fight.Outcome(w, won, won ? 3 : 0, won ? stage.Exp : 0, won ? stage.Exp : 0, won ? stage.Money : 0, left.FindAll(f => levelled.Contains(f.Id)), record.Level > level);
             w.Byte(0).Int(0);                               // awards, extra money
             if (won)
             {
                 record.Money += stage.Money;
-                record.WeiWang += stage.Exp;
                 EquipReplies.PushMoney(s);
                 // RoleServer WEIWANG_FRUSH (3/21): long campWeiWang.
                 s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(21).Long(record.WeiWang));
@@ -91,6 +91,36 @@ namespace StandIn.Replies
             }
             r.Note = "stage " + big + "/" + small + " (" + type + "): " + (won ? "won" : "lost");
             return Reply.Ok(w);
+        }
+
+        /// <summary>A won stage's exp: the team's, whose level rises (pushed as the console line
+        /// "levelup" does) while it reaches config/zhangMen's need, as far as the table has rows, the
+        /// rest carried over; and each line-up disciple's (RoleServer 3/7), whose level rises at the
+        /// need the record writes (100) while config/diZiShengji has the next row. The ids of the
+        /// disciples who rose.</summary>
+        private static List<int> GainExp(Session s, int exp)
+        {
+            PlayerRecord record = s.Account.Role.Record;
+            Dictionary<int, long> need = s.Server.Tables.Table("zhangMen", 2).ToDictionary(c => int.Parse(c[0]), c => long.Parse(c[1]));
+            record.WeiWang += exp;
+            while (need.ContainsKey(record.Level + 1) && record.WeiWang >= need[record.Level])
+            {
+                record.WeiWang -= need[record.Level];
+                SchoolReplies.LevelUp(s);
+            }
+            List<int> levelled = new List<int>();
+            foreach (PlayerRecord.DiscipleItem d in record.Disciples.Where(d => d.Loc > 0))
+            {
+                d.Exp += exp;
+                if (d.Exp >= 100 && s.Server.Tables.Table("diZiShengji", 5).Any(c => c[0] == (d.Lv + 1).ToString()))
+                {
+                    d.Exp -= 100;
+                    d.Lv++;
+                    levelled.Add(d.Config.Id);
+                }
+                s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(7).Long(d.Id).Int(d.Config.Id).Int(d.Lv).Long(d.Exp).Long(100));
+            }
+            return levelled;
         }
 
         /// <summary>After a won stage: the next stage of its line; after a line's last stage, the

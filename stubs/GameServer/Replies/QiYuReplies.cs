@@ -122,6 +122,7 @@ namespace StandIn.Replies
             int tiLi = int.Parse(row[2]);
             p.Meals[meal] = 2;
             p.TiLi += tiLi;
+            BagReplies.StaminaPush(s);
             r.Note = "meal " + meal + ", +" + tiLi + " stamina";
             return Reply.Ok(new ByteWriter().Byte(2).Int(tiLi));
         }

@@ -27,7 +27,7 @@ namespace StandIn.Replies
         private static Reply OpenSchoolInfo(Session s, Request r)
         {
             PlayerRecord p = s.Account.Role.Record;
-            return Reply.Ok(new ByteWriter().Int(0).Int(p.AllTiLi).Int(0).Int(p.AllYuanQi));
+            return Reply.Ok(new ByteWriter().Int(p.NextTiLi).Int(p.AllTiLi).Int(p.NextYuanQi).Int(p.AllYuanQi));
         }
 
         /// <summary>ChangeNameCommand: int item id, short loc (the rename card), UTF name.

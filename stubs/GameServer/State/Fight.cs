@@ -22,6 +22,8 @@ namespace StandIn.State
             public string ShowId;
             public int Hp;
             public int NeiLi;
+            /// <summary>A disciple's level.</summary>
+            public int Lv;
         }
 
         /// <summary>Board slots (groupX, groupY) in the order the sides fill them: the middle row
@@ -41,7 +43,7 @@ namespace StandIn.State
             foreach (PlayerRecord.DiscipleItem d in record.Disciples.Where(d => d.Loc > 0).OrderBy(d => d.Loc))
             {
                 rows.TryGetValue(d.Config.Id, out string[] c);
-                side.Add(new Fighter { Id = d.Config.Id, Name = c?[1] ?? "", ShowId = c?[2] ?? "", Hp = d.Config.QiXue, NeiLi = d.Config.NeiLi });
+                side.Add(new Fighter { Id = d.Config.Id, Name = c?[1] ?? "", ShowId = c?[2] ?? "", Hp = d.Config.QiXue, NeiLi = d.Config.NeiLi, Lv = d.Lv });
             }
             return side;
         }
@@ -106,15 +108,16 @@ namespace StandIn.State
         }
 
         /// <summary>The result fields that StartBattleResponse and most fight readers read next:
-        /// bool isWin, u8 stars, int exp, bool levelled up (false), int disciple exp, int money,
-        /// then u8 count and {int id, long 0} for each role of the player's side.</summary>
-        public static void Outcome(ByteWriter w, bool won, int stars, int exp, int diZiExp, int money, List<Fighter> playerSide)
+        /// bool isWin, u8 stars, int exp, bool the team levelled up, int disciple exp, int money,
+        /// then u8 count and {int id, long level} for each role of the player's side given (the
+        /// result marks them as levelled up).</summary>
+        public static void Outcome(ByteWriter w, bool won, int stars, int exp, int diZiExp, int money, List<Fighter> playerSide, bool teamLevelUp = false)
         {
-            w.Bool(won).Byte(stars).Int(exp).Bool(false).Int(diZiExp).Int(money);
+            w.Bool(won).Byte(stars).Int(exp).Bool(teamLevelUp).Int(diZiExp).Int(money);
             w.Byte(playerSide.Count);
             foreach (Fighter f in playerSide)
             {
-                w.Int(f.Id).Long(0);
+                w.Int(f.Id).Long(f.Lv);
             }
         }
 

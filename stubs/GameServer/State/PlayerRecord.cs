@@ -2,6 +2,7 @@
 // of the client's SchoolInfoVO.bytesRead and the VOs it calls (GoodsVO, EquipVO2, HeroPlayerInfoVO,
 // YongChuangInfo). It holds what a new role starts with: a few items and equipment from the config
 // tables, and the disciples taken at the first-disciple choice. No game rules.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
@@ -43,11 +44,19 @@ namespace StandIn.State
         public int TiLi = 30;
         /// <summary>The stamina cap.</summary>
         public int MaxTiLi = 30;
-        /// <summary>allTiLi: the seconds until stamina is full.</summary>
-        public int AllTiLi;
         public int YuanQi = 30;
-        /// <summary>allYuanQi: the seconds until energy is full.</summary>
-        public int AllYuanQi;
+        /// <summary>The energy cap.</summary>
+        public int MaxYuanQi = 30;
+        /// <summary>Below its cap, stamina or energy comes back a point every PointSeconds (the tables
+        /// and the client name no interval), counted from TiLiAt or YuanQiAt (at the cap: now).</summary>
+        public const int PointSeconds = 300;
+        public DateTime TiLiAt = DateTime.UtcNow, YuanQiAt = DateTime.UtcNow;
+        /// <summary>nextTiLi, allTiLi, nextYuanQi, allYuanQi: the seconds until the next point and until
+        /// full (0 at the cap).</summary>
+        public int NextTiLi => Next(TiLi, MaxTiLi, TiLiAt);
+        public int AllTiLi => TiLi < MaxTiLi ? NextTiLi + (MaxTiLi - TiLi - 1) * PointSeconds : 0;
+        public int NextYuanQi => Next(YuanQi, MaxYuanQi, YuanQiAt);
+        public int AllYuanQi => YuanQi < MaxYuanQi ? NextYuanQi + (MaxYuanQi - YuanQi - 1) * PointSeconds : 0;
         public readonly List<GoodsItem> Goods = new List<GoodsItem>();
         public readonly List<EquipItem> Equips = new List<EquipItem>();
         public readonly List<DiscipleItem> Disciples = new List<DiscipleItem>();
@@ -127,8 +136,8 @@ namespace StandIn.State
             w.Int(role.Id).Utf(role.Name);
             w.Long(WeiWang).Int(Level).Int(1).Int(0);       // campWeiWang, campLv, maxDiZiLv, maxDiZiStrengthenLv
             w.Long(Money).Long(YuanBao).Int(ShengWang);     // money, yuanBao, ShengWang
-            w.Int(TiLi).Int(0).Int(AllTiLi);                // tiLi, nextTiLi, allTiLi
-            w.Int(YuanQi).Int(0).Int(AllYuanQi);            // yuanQi, nextYuanQi, allYuanQi
+            w.Int(TiLi).Int(NextTiLi).Int(AllTiLi);         // tiLi, nextTiLi, allTiLi
+            w.Int(YuanQi).Int(NextYuanQi).Int(AllYuanQi);   // yuanQi, nextYuanQi, allYuanQi
             w.Utf(role.HeadId.ToString());                  // bytesWriteForHead
             w.Short(Goods.Count);
             foreach (GoodsItem g in Goods)
@@ -203,5 +212,27 @@ namespace StandIn.State
                 return ms.ToArray();
             }
         }
+
+        /// <summary>Each second (StandInServer): a point of stamina or energy comes back once its
+        /// time is up. Whether stamina, and whether energy, changed.</summary>
+        public (bool, bool) Regen() => (Regen(ref TiLi, MaxTiLi, ref TiLiAt), Regen(ref YuanQi, MaxYuanQi, ref YuanQiAt));
+
+        private static bool Regen(ref int value, int max, ref DateTime at)
+        {
+            if (value >= max)
+            {
+                at = DateTime.UtcNow;
+                return false;
+            }
+            if ((DateTime.UtcNow - at).TotalSeconds < PointSeconds)
+            {
+                return false;
+            }
+            value++;
+            at = at.AddSeconds(PointSeconds);
+            return true;
+        }
+
+        private static int Next(int value, int max, DateTime at) => value < max ? PointSeconds - (int)(DateTime.UtcNow - at).TotalSeconds : 0;
     }
 }
