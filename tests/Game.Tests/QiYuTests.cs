@@ -62,7 +62,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Q3: the served meal is eaten for stamina; with none served the button sends nothing.
+        /// Q3: the served meal is eaten for stamina (pushed); with none served the button sends nothing.
         /// </summary>
         [Fact]
         public void ServedMealIsEatenOnce()
@@ -78,6 +78,7 @@ namespace Game.Tests
                 run.Click(Hall + "/MeishiUI/Button");
                 run.Frames(20);
                 Assert.Equal(50, Hero(run).TiLi);
+                Assert.Equal(50, KindUtil.GetHeroInfo().tiLi);
             }
         }
 
