@@ -23,7 +23,7 @@ namespace Game.Tests
         /// B1-B4, P1: the map's node opens the big level; stage 101 plays its scripted battle
         /// (virtrualBattal), 102 the server's with its in-fight story (zhandouneijuqing), two taps; each won stage shows its money and opens the next; with the line at full stars the noodle card shows, the tutorial step it points
         /// at is saved on the server, and the next big level is on the map, the main screen's controller shown and the
-        /// spinner off; the head bar shows the wins' money and exp.
+        /// spinner off; the head bar shows the wins' money, and their exp as a team level more; a disciple shows the exp of both wins.
         /// </summary>
         [Fact]
         public void WinningTheStagesOpensTheNextStageAndBigLevel()
@@ -58,7 +58,10 @@ namespace Game.Tests
                 run.RunUntil(() => run.Shown(Map + "/xiaoguankaUI_2"));
                 run.RunUntil(() => run.Shown("UI Root (2D)/Camera/Anchor/Main") && !run.Shown(GameRun.UI + "/Loading(Clone)"));
                 Assert.Equal("Silver：10200", run.Label("UI Root (2D)/Camera/Bottom/Panel(Clone)/Mount/money"));
-                Assert.Equal("100/100", run.Label(GameRun.Head + "/Label1"));
+                Assert.Equal("2", run.Label(GameRun.Head + "/Level"));
+                Assert.Equal("0/200", run.Label(GameRun.Head + "/Label1"));
+                DiscipleTests.OpenDisciple(run, 10003);
+                Assert.Equal("Exp 100/100", run.Label(GameRun.UI + "/diziAboutUI(Clone)/exp"));
             }
         }
 
