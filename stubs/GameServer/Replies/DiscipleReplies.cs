@@ -64,10 +64,16 @@ namespace StandIn.Replies
             from.Exp = 0;
             foreach (PlayerRecord.DiscipleItem dizi in new[] { to, from })
             {
-                s.Push(new ByteWriter().Byte(ROLES_M).Byte(7).Long(dizi.Id).Int(dizi.Config.Id).Int(dizi.Lv).Long(dizi.Exp).Long(100));
+                ExpPush(s, dizi);
             }
             r.Note = from.Config.Id + " to " + to.Config.Id + ", level " + to.Lv;
             return Reply.Ok(new ByteWriter().Int(0));
+        }
+
+        /// <summary>RoleServer's push 7: long only id, int id, int level, long exp, long needExp.</summary>
+        public static void ExpPush(Session s, PlayerRecord.DiscipleItem dizi)
+        {
+            s.Push(new ByteWriter().Byte(ROLES_M).Byte(7).Long(dizi.Id).Int(dizi.Config.Id).Int(dizi.Lv).Long(dizi.Exp).Long(PlayerRecord.DiscipleNeedExp));
         }
 
         /// <summary>HunPoZhaoMuCommand: int soul id (its disciple's id). The souls the diZi row needs

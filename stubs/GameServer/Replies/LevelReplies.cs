@@ -96,7 +96,7 @@ namespace StandIn.Replies
         /// <summary>A won stage's exp: the team's, whose level rises (pushed as the console line
         /// "levelup" does) while it reaches config/zhangMen's need, as far as the table has rows, the
         /// rest carried over; and each line-up disciple's (RoleServer 3/7), whose level rises at the
-        /// need the record writes (100) while config/diZiShengji has the next row. The ids of the
+        /// need the record writes (DiscipleNeedExp) while config/diZiShengji has the next row. The ids of the
         /// disciples who rose.</summary>
         private static List<int> GainExp(Session s, int exp)
         {
@@ -112,13 +112,13 @@ namespace StandIn.Replies
             foreach (PlayerRecord.DiscipleItem d in record.Disciples.Where(d => d.Loc > 0))
             {
                 d.Exp += exp;
-                if (d.Exp >= 100 && s.Server.Tables.Table("diZiShengji", 5).Any(c => c[0] == (d.Lv + 1).ToString()))
+                if (d.Exp >= PlayerRecord.DiscipleNeedExp && s.Server.Tables.Table("diZiShengji", 5).Any(c => c[0] == (d.Lv + 1).ToString()))
                 {
-                    d.Exp -= 100;
+                    d.Exp -= PlayerRecord.DiscipleNeedExp;
                     d.Lv++;
                     levelled.Add(d.Config.Id);
                 }
-                s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(7).Long(d.Id).Int(d.Config.Id).Int(d.Lv).Long(d.Exp).Long(100));
+                DiscipleReplies.ExpPush(s, d);
             }
             return levelled;
         }

@@ -33,6 +33,9 @@ namespace StandIn.State
             public int Exp;
         }
 
+        /// <summary>The exp a disciple needs for a level (needExp, as the record and pushes write it).</summary>
+        public const int DiscipleNeedExp = 100;
+
         public sealed partial class DiscipleItem
         {
             public int Lv = 1;

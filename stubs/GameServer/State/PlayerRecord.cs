@@ -181,7 +181,7 @@ namespace StandIn.State
         {
             ConfigTables.Disciple c = d.Config;
             w.Long(d.Id).Int(c.Id);
-            w.Int(d.Lv).Int(d.BreakLv).Long(d.Exp).Long(100); // lv, breakLv, exp, needExp
+            w.Int(d.Lv).Int(d.BreakLv).Long(d.Exp).Long(DiscipleNeedExp); // lv, breakLv, exp, needExp
             w.Int(c.ShenJia);                               // price
             w.Int(c.ZhenQi).Int(c.ZhenQi);                  // nowZhenQi, maxZhenQi
             w.Int(c.QiXue).Int(c.WuLi).Int(c.NeiLi).Int(c.ShenFa).Int(c.FangYu);
