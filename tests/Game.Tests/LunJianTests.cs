@@ -170,7 +170,8 @@ namespace Game.Tests
                 run.Click(Arena + "/RivalPlayer/back0/1_model(Clone)");
                 run.Frames(1);
                 run.Click(Arena + "/luanjianPopup(Clone)/tiaozhan/Checkbox");
-                run.RunUntil(() => run.Shown(Result), 6000);
+                run.RunUntil(() => run.Shown(Result + "/slot/Slot1(Clone)/name"), 6000);
+                Assert.False(run.Shown(Result + "/slot/Slot1(Clone)/hasLvUp"));
                 run.Click(Result + "/ButtonContinue");
                 run.RunUntil(() => run.Shown(Rival));
                 Assert.Equal("4", run.Label(Arena + "/BottomRight/LabelLeft"));
@@ -183,6 +184,36 @@ namespace Game.Tests
                 Assert.False(run.Shown(Rival));
                 run.Click(ranking + "LunJianitem3/ButtonDetailed");
                 run.RunUntil(() => run.Shown(Rival), 6000);
+            }
+        }
+
+        /// <summary>
+        /// J10: with no challenges left a challenge offers the arena's restore item; bought and used
+        /// at once, it gives the day's challenges back and the next challenge fights.
+        /// </summary>
+        [Fact]
+        public void TheRestoreItemGivesChallengesBack()
+        {
+            using (GameRun run = GameRun.InTheGame(role =>
+            {
+                role.Record.Level = ArenaLevel;
+                role.Record.ArenaChallengesLeft = 0;
+            }))
+            {
+                string tips = GameRun.UI + "/TanChuKuang/NumTips(Clone)";
+                run.Click(Button);
+                run.RunUntil(() => run.Shown(Rival));
+                run.Click(Arena + "/RivalPlayer/back0/1_model(Clone)");
+                run.Frames(1);
+                run.Click(Arena + "/luanjianPopup(Clone)/tiaozhan/Checkbox");
+                run.RunUntil(() => run.Shown(tips + "/ButtonUseing"));
+                run.Click(tips + "/ButtonUseing");
+                run.RunUntil(() => run.Label(Arena + "/BottomRight/LabelLeft") == "5");
+                Assert.Equal(90, run.Server.Accounts.ByName("alice").Role.Record.YuanBao);
+                run.Click(Arena + "/RivalPlayer/back0/1_model(Clone)");
+                run.Frames(1);
+                run.Click(Arena + "/luanjianPopup(Clone)/tiaozhan/Checkbox");
+                run.RunUntil(() => run.Shown(Result), 6000);
             }
         }
 

@@ -46,6 +46,24 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A locked disciple slot shows the level that opens it; a filled one opens the formation
+        /// screen in the panel's place.
+        /// </summary>
+        [Fact]
+        public void DiscipleSlotsHintOrOpenTheFormation()
+        {
+            using (GameRun run = GameRun.InTheGame())
+            {
+                run.Click(GameRun.Head);
+                Assert.Equal("LV:2", run.Label(Panel + "/DiZiList/item3/lock/Label"));
+                run.Click(Panel + "/DiZiList/item3");
+                Assert.Equal("2" + FountController.instance.getInfo(FountController.instance.JiKaiQi), run.Label(Message));
+                run.Click(Panel + "/DiZiList/item0");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/Manoeuver(Clone)/BuZhen/Left/1/Item") && !run.Shown(Panel));
+            }
+        }
+
+        /// <summary>
         /// Without a rename card only a message shows.
         /// </summary>
         [Fact]

@@ -1,8 +1,9 @@
 // Stand-in for the game's servers: the bag (ROLEBAG_C on the roles module, answered by RoleServer's
 // push 1) and the goods module 16: use an item from the bag, or buy one at the shop table's price
 // and use it. The stamina noodle and the energy pill add their wuPin effect (column 16) to the
-// record and use up one of the day's top-ups; the pushes tell the client the item's new count
-// (GoodsBagServer 1), the stamina or energy (RoleServer 19, 20) and the yuanbao left (RoleServer 8).
+// record and use up one of the day's top-ups, the mood pill to the arena's challenges left; the
+// pushes tell the client the item's new count (GoodsBagServer 1), the stamina or energy (RoleServer
+// 19, 20), the challenges (LunJianServer 11) and the yuanbao left (RoleServer 8).
 // GainGoods is where every reply that gives goods tells the client (GoodsBagServer 1 and 4).
 using System.Linq;
 using StandIn.State;
@@ -17,6 +18,8 @@ namespace StandIn.Replies
         /// <summary>The client's GoodsConfigData.LAMIAN_ID (stamina) and its energy pill.</summary>
         public const int Noodle = 13000005;
         public const int QiPill = 13000006;
+        /// <summary>The item the arena's no-challenges-left dialog offers (LJPlayerInfoControl).</summary>
+        public const int MoodPill = 13000007;
         public const string NoGoods = "tishi.noGoods";
         public const string NoYuanBao = "tishi.noYuanBao";
 
@@ -101,8 +104,9 @@ namespace StandIn.Replies
             s.Push(gained);
         }
 
-        /// <summary>The item's effect: the noodle's stamina (RoleServer's push 19) or the pill's
-        /// energy (push 20), each u8 top-ups left, int value, int next, int all.</summary>
+        /// <summary>The item's effect: the noodle's stamina (RoleServer's push 19), the pill's
+        /// energy (push 20), each u8 top-ups left, int value, int next, int all, or the mood pill's
+        /// arena challenges (LunJianServer's push 11).</summary>
         private static void Use(Session s, int id)
         {
             PlayerRecord rec = s.Account.Role.Record;
@@ -118,6 +122,11 @@ namespace StandIn.Replies
                 rec.YuanQi += effect;
                 rec.YuanQiDanNum--;
                 EnergyPush(s);
+            }
+            else if (id == MoodPill)
+            {
+                rec.ArenaChallengesLeft += effect;
+                LunJianReplies.CountPush(s);
             }
         }
 

@@ -376,9 +376,7 @@ namespace StandIn.Replies
             w.Bool(won).Byte(won ? 3 : 0).Short(won ? 0 : 10000);
             if (won)
             {
-                w.Int(0).Bool(false).Int(0).Int(0).Byte(left.Count);
-                left.ForEach(f => w.Int(f.Id).Long(0));
-                w.Byte(0);
+                w.Int(0).Bool(false).Int(0).Int(0).Byte(0).Byte(0);
             }
             r.Note = stage[1] + (won ? " cleared" : " lost");
             return Reply.Ok(w);

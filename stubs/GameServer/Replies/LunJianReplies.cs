@@ -171,7 +171,8 @@ namespace StandIn.Replies
 
         /// <summary>TiaoZhanCommand (12, 3, int level, int role id): a challenge is one fewer.
         /// Sub 3 (battleData, LUN_JIAN_TIAO_ZHAN) reads the fight, then int exp, bool levelled,
-        /// int disciple exp, int money, the player's disciples {int id, long}, u8 awards; sub 11
+        /// int disciple exp, int money, the disciples who went up a level {int id, long} (none: the
+        /// arena gives no disciple exp), u8 awards; sub 11
         /// (REFRESH_LUNJIAN_COUNT) the challenges left and a day's.</summary>
         private static Reply TiaoZhan(Session s, Request r)
         {
@@ -180,18 +181,18 @@ namespace StandIn.Replies
             PlayerRecord rec = s.Account.Role.Record;
             bool won = Fight.PlayerWins(s.Server);
             ByteWriter w = new ByteWriter().Byte(12).Byte(3).Raw(Challenge(s, o, won));
-            List<Fight.Fighter> left = Fight.LineUp(rec, s.Server.Tables);
-            w.Int(0).Bool(false).Int(0).Int(0).Byte(left.Count);
-            foreach (Fight.Fighter f in left)
-            {
-                w.Int(f.Id).Long(0);
-            }
-            w.Byte(0);
+            w.Int(0).Bool(false).Int(0).Int(0).Byte(0).Byte(0);
             rec.ArenaChallengesLeft = System.Math.Max(0, rec.ArenaChallengesLeft - 1);
             r.Note = (o == null ? "nobody" : o.Name) + ": " + (won ? "won" : "lost");
             s.Push(w);
-            s.Push(new ByteWriter().Byte(12).Byte(11).Int(rec.ArenaChallengesLeft).Int(PlayerRecord.ArenaChallenges));
+            CountPush(s);
             return null;
+        }
+
+        /// <summary>Sub 11 (REFRESH_LUNJIAN_COUNT): the challenges left and a day's.</summary>
+        public static void CountPush(Session s)
+        {
+            s.Push(new ByteWriter().Byte(12).Byte(11).Int(s.Account.Role.Record.ArenaChallengesLeft).Int(PlayerRecord.ArenaChallenges));
         }
 
         /// <summary>KuaFuLunJianInfoCommand Battle (54, 3, int id, int server, int role id): the

@@ -95,8 +95,8 @@ namespace StandIn.Replies
                 pieces[piece]++;
             }
             ByteWriter w = new ByteWriter().Byte(type).Int(id).Byte(piece).Int(o == null ? 0 : o.Id);
-            List<Fight.Fighter> left = LunJianReplies.Fights(s, o, won, w);
-            Fight.Outcome(w, won, won ? 3 : 0, 0, 0, 0, left);
+            LunJianReplies.Fights(s, o, won, w);
+            Fight.Outcome(w, won, won ? 3 : 0, 0, 0, 0, new List<Fight.Fighter>());
             w.Byte(0);
             rec.PlunderCards.Clear();
             if (won)

@@ -62,7 +62,7 @@ namespace StandIn.Replies
             Fight.Side(w, s.Account.Role.Name, left);
             Fight.Side(w, rightName, right);
             Fight.Turns(w, left, right, won);
-            Fight.Outcome(w, won, won ? 3 : 0, exp, 0, money, left);
+            Fight.Outcome(w, won, won ? 3 : 0, exp, 0, money, new List<Fight.Fighter>());
             return w.Byte(0).Int(extra);
         }
 

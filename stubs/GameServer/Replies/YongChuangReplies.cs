@@ -60,9 +60,9 @@ namespace StandIn.Replies
             PlayerRecord rec = s.Account.Role.Record;
             bool won = Fight.PlayerWins(s.Server);
             ByteWriter w = new ByteWriter();
-            List<Fight.Fighter> left = LunJianReplies.Fights(s, o, won, w);
+            LunJianReplies.Fights(s, o, won, w);
             int stars = won ? id : 0;
-            Fight.Outcome(w, won, stars, 0, 0, 0, left);
+            Fight.Outcome(w, won, stars, 0, 0, 0, new List<Fight.Fighter>());
             w.Byte(0).Int(0).Byte(stars).Int(0);
             if (won)
             {

@@ -109,13 +109,13 @@ namespace StandIn.State
 
         /// <summary>The result fields that StartBattleResponse and most fight readers read next:
         /// bool isWin, u8 stars, int exp, bool the team levelled up, int disciple exp, int money,
-        /// then u8 count and {int id, long level} for each role of the player's side given (the
-        /// result marks them as levelled up).</summary>
-        public static void Outcome(ByteWriter w, bool won, int stars, int exp, int diZiExp, int money, List<Fighter> playerSide, bool teamLevelUp = false)
+        /// then u8 count and {int id, long level} for each role of the player's side that went up a
+        /// level (the result marks them as levelled up): none where the fight gives no disciple exp.</summary>
+        public static void Outcome(ByteWriter w, bool won, int stars, int exp, int diZiExp, int money, List<Fighter> levelled, bool teamLevelUp = false)
         {
             w.Bool(won).Byte(stars).Int(exp).Bool(teamLevelUp).Int(diZiExp).Int(money);
-            w.Byte(playerSide.Count);
-            foreach (Fighter f in playerSide)
+            w.Byte(levelled.Count);
+            foreach (Fighter f in levelled)
             {
                 w.Int(f.Id).Long(f.Lv);
             }
