@@ -143,15 +143,14 @@ namespace StandIn.Replies
         }
 
         /// <summary>The player's line-up against the role's (none for no role): the two sides and
-        /// the turns. Returns the player's side.</summary>
-        public static List<Fight.Fighter> Fights(Session s, Role o, bool won, ByteWriter w)
+        /// the turns.</summary>
+        public static void Fights(Session s, Role o, bool won, ByteWriter w)
         {
             List<Fight.Fighter> left = Fight.LineUp(s.Account.Role.Record, s.Server.Tables);
             List<Fight.Fighter> right = o == null ? new List<Fight.Fighter>() : Fight.LineUp(o.Record, s.Server.Tables);
             Fight.Side(w, s.Account.Role.Name, left);
             Fight.Side(w, o == null ? "" : o.Name, right);
             Fight.Turns(w, left, right, won);
-            return left;
         }
 
         /// <summary>The player's line-up against the role's: the two sides, the turns, bool won,
