@@ -76,6 +76,17 @@ namespace StandIn.Replies
             s.Push(new ByteWriter().Byte(ROLES_M).Byte(7).Long(dizi.Id).Int(dizi.Config.Id).Int(dizi.Lv).Long(dizi.Exp).Long(PlayerRecord.DiscipleNeedExp));
         }
 
+        /// <summary>A disciple joins the record: RoleServer's push 17 (u8 1, the disciple), and the
+        /// achievements' progress at the disciples held.</summary>
+        public static void Join(Session s, ConfigTables.Disciple config)
+        {
+            PlayerRecord record = s.Account.Role.Record;
+            PlayerRecord.DiscipleItem dizi = new PlayerRecord.DiscipleItem { Id = 200001 + record.Disciples.Count, Config = config };
+            record.Disciples.Add(dizi);
+            s.Push(new ByteWriter().Byte(ROLES_M).Byte(17).Byte(1).Raw(record.Disciple(dizi)));
+            AssistantReplies.CountDisciples(s);
+        }
+
         /// <summary>HunPoZhaoMuCommand: int soul id (its disciple's id). The souls the diZi row needs
         /// are taken and the disciple joins (RoleServer 18 souls, 17 the new disciple).
         /// HunPoZhaoMuResponse reads int: the disciple's id.</summary>
@@ -102,10 +113,7 @@ namespace StandIn.Replies
             s.Push(new ByteWriter().Byte(ROLES_M).Byte(18).Byte(1).Int(id).Int(held - need));
             if (record.FindDisciple(id) == null)
             {
-                PlayerRecord.DiscipleItem dizi = new PlayerRecord.DiscipleItem { Id = 200001 + record.Disciples.Count, Config = config };
-                record.Disciples.Add(dizi);
-                s.Push(new ByteWriter().Byte(ROLES_M).Byte(17).Byte(1).Raw(record.Disciple(dizi)));
-                AssistantReplies.CountDisciples(s);
+                Join(s, config);
             }
             r.Note = "disciple " + id + " for " + need + " souls";
             return Reply.Ok(new ByteWriter().Int(id));

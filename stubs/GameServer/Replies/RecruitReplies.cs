@@ -69,10 +69,7 @@ namespace StandIn.Replies
             ByteWriter w = new ByteWriter();
             if (got != null)
             {
-                PlayerRecord.DiscipleItem dizi = new PlayerRecord.DiscipleItem { Id = 200001 + rec.Disciples.Count, Config = got };
-                rec.Disciples.Add(dizi);
-                s.Push(new ByteWriter().Byte(MonDataInfo.GAME_ROLES_GAMESERVER_M).Byte(17).Byte(1).Raw(rec.Disciple(dizi)));
-                AssistantReplies.CountDisciples(s);
+                DiscipleReplies.Join(s, got);
                 w.Int(got.Id).Bool(true);
             }
             else
