@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: the school panel's requests (SchoolInfoControl): its times
 // (OPENSCHOOLINFOPANEL, 6/5) and the team's new name (CHANGE_NAME 16/2), with the pushes that refresh
 // the panel (RoleServer 3/25; GoodsBagServer 16/1), and the level push of the console line "levelup"
-// (RoleServer 3/6). Its top-ups (16/1, 16/3) are the bag's (BagReplies).
+// (RoleServer 3/6), up to config/zhangMen's last level. Its top-ups (16/1, 16/3) are the bag's (BagReplies).
 using System.Linq;
 using StandIn.State;
 using StandIn.Tcp;
@@ -56,12 +56,18 @@ namespace StandIn.Replies
             return null;
         }
 
-        /// <summary>The console line "levelup": the record's level one more, pushed as RoleServer's
-        /// UPDATA_SCHOOLINFO (6): long prestige, int campLv, int maxDiZiLv, int maxDiZiStrengthenLv,
-        /// as join game sends them; then the beast slots that open at that level.</summary>
+        /// <summary>The console line "levelup": the record's level one more, while config/zhangMen has
+        /// its row, pushed as RoleServer's UPDATA_SCHOOLINFO (6): long prestige, int campLv, int
+        /// maxDiZiLv, int maxDiZiStrengthenLv, as join game sends them; then the beast slots that open at
+        /// that level. At the table's last level nothing is pushed.</summary>
         public static void LevelUp(Session s)
         {
             PlayerRecord p = s.Account.Role.Record;
+            if (!s.Server.Tables.Table("zhangMen", 2).Any(c => c[0] == (p.Level + 1).ToString()))
+            {
+                s.Server.Log("levelup: " + s.Account.Role.Name + " is at config/zhangMen's last level (" + p.Level + ")");
+                return;
+            }
             p.Level++;
             s.Push(new ByteWriter().Byte(ROLES_M).Byte(6).Long(p.WeiWang).Int(p.Level).Int(1).Int(0));
             FormationReplies.OpenBeastSlots(s);
