@@ -33,11 +33,13 @@ public class DaoJuXiaoHaoConfigData {
 
 	public void Init(string[] txts)
 	{
-		// Two header rows are skipped. Every later row is parsed, with no empty-line check here,
+		// Two header rows are skipped. Blank rows are skipped; every other later row is parsed,
 		// and a repeated id throws from Add.
 		for(int i=2;i<txts.Length; i++)
 		{
 			string txt= txts[i];
+			if (string.IsNullOrEmpty(txt) || txt.Trim().Length == 0)
+				continue;
 			string[] split= txt.Split('\t');
 			DaoJuXiaoHaoConfig m=new DaoJuXiaoHaoConfig();
 
