@@ -45,9 +45,10 @@ public class JiaoliuFenXiangConfigData
 
         int startIndex = 2;
         int allCount=allTextsLines.Length;
-        // Empty lines are not skipped here; a blank line fails the int conversion of its first
-        // field.
+        // Empty lines are skipped here.
         for (int i = startIndex; i < allCount; i++) {
+            if (allTextsLines[i].Trim().Length == 0)
+                continue;
             string[] ss = allTextsLines[i].Split('\t');
 
            
