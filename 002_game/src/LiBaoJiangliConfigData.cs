@@ -45,9 +45,13 @@ public class LiBaoJiangliConfigData
             allDatas=new List<LiBaoJiangliConfig>();
         }
 
-        // Blank lines are not skipped; an empty line fails the id conversion.
+        // Blank lines are skipped.
         for (int i = 2; i < allLines.Length; i++)
         {
+            if (string.IsNullOrEmpty(allLines[i]) || allLines[i].Trim().Length == 0)
+            {
+                continue;
+            }
             string[] ss = allLines[i].Split('\t');
             LiBaoJiangliConfig k=new LiBaoJiangliConfig();
             // ToInt16 throws for ids outside the short range.
