@@ -50,8 +50,11 @@ public class ServerStatusConfigData
 		for (int i = 2; i < allTextsLines.Length; i++)
 		{
 			ServerStatusConfig oneStatus = new ServerStatusConfig();
-			// Blank lines are not skipped here, so a trailing empty line makes Convert.ToInt32
-			// throw.
+			// Blank lines, such as a trailing empty line, are skipped.
+			if (string.IsNullOrEmpty(allTextsLines[i]) || allTextsLines[i].Trim().Length == 0)
+			{
+				continue;
+			}
 			string[] values = allTextsLines[i].Split('\t');
 			oneStatus.statusID = Convert.ToInt32(values[0]);
 			oneStatus.StatusName = values[1];
