@@ -34,8 +34,11 @@ public class TeXiaoConfigData{
 		if (null == allDatas) {
 			allDatas = new Dictionary<int, TeXiaoConfig>();
 		}
-		// Blank lines are not skipped, so an empty trailing line makes ToInt32 throw.
+		// Blank lines are skipped.
 		for (int i = 2; i < allLines.Length; i++) {
+			if (allLines[i].Trim().Length == 0) {
+				continue;
+			}
 			string[] values = allLines[i].Split('\t');
 			TeXiaoConfig texiao = new TeXiaoConfig();
 			texiao.TeXiaoID = System.Convert.ToInt32(values[0]);
