@@ -69,8 +69,8 @@ public class weishouVO :IEntity {
 	
 	
 	/// <summary>
-	/// The seven slot ids follow only when the flag is true. Calling this twice without clearing
-	/// weizhiUpdate throws on Add, because keys 0 to 6 already exist.
+	/// The seven slot ids follow only when the flag is true. Calling this again overwrites the
+	/// existing values under keys 0 to 6.
 	/// </summary>
 	public void bytesReadUpdate(IByteBuffer data){
 		//上阵尾兽阵法位置唯一id
@@ -82,7 +82,7 @@ public class weishouVO :IEntity {
 			for(int i =0 ;i <7;i++){
 				long ID=data.readLong();
 				Log.log("shangzhen返回的阵位唯一ID："+i+"   "+ID.ToString());
-				weizhiUpdate.Add(i,ID);
+				weizhiUpdate[i]=ID;
 			}
 		}
 	}
@@ -96,11 +96,8 @@ public class weishouVO :IEntity {
 		for (int i = 0; i < size; i++) {
 			weishouVO vo = new weishouVO();
 			vo.bytesRead (data);
-			// The check uses vo.Id but the entry is stored under the loop index i. Add throws if
-			// index i is already present from an earlier call.
-			if(!updateVo.ContainsKey(vo.Id)){
-				updateVo.Add(i,vo);
-			}
+			// The entry is stored under the loop index i; a later update overwrites it.
+			updateVo[i]=vo;
 		}
 	}
 
