@@ -985,10 +985,14 @@ public class dongHuaJuQingConfigData
 
     public void init(string[] txts)
     {
-        // Empty lines are not skipped here, so a trailing blank row throws on Convert.ToInt32.
+        // Empty lines are skipped, as in the other tables.
         for (int i = 2; i < txts.Length; i++)
         {
             string text = txts[i];
+            if (text.Length == 0)
+            {
+                continue;
+            }
             string[] dataTexts = text.Split('\t');
 
             dongHuaJuQingConfig data = new dongHuaJuQingConfig();
