@@ -78,8 +78,10 @@ namespace com.config
             // Unlike the file list, every line here is a name, the first included; each gets both
             // data bytes and an index.
             string[] npcDialogFiles = loadText("Config/init/npcDialog").Split('\n');
-            foreach (string f in npcDialogFiles)
+            foreach (string line in npcDialogFiles)
             {
+                string f = line.Trim();
+                if (f.Length == 0) continue;
                 byte[] b = loadTextBytes("Config/txt/npcDialog/" + f);
                 Type1And2("Config/index/npcDialog/", f, ref indexMap);
                 hashMap.put(f, b);
