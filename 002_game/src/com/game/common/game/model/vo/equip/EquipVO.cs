@@ -56,8 +56,7 @@ namespace com.game.common.game.model.vo.equip
 
 		
 		/// <summary>
-		/// Reads only the attribute count byte. No attribute contents are read, so each list gets
-		/// that many empty Attribute objects.
+		/// Reads the attribute count byte, then the type and value strings of each attribute.
 		/// </summary>
 		private void SetAttr(List<Attribute> list,IByteBuffer data)
 		{
@@ -65,6 +64,8 @@ namespace com.game.common.game.model.vo.equip
 			for(int i = 0;i<length;++i)
 			{
 				Attribute attribute = new Attribute();
+				attribute.typeAttr = data.readUTF();
+				attribute.valueAttr = data.readUTF();
 				list.Add(attribute);
 			}
 		}
