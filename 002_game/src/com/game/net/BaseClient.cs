@@ -157,6 +157,7 @@ namespace com.game.net
                         Log.RuntimeLog("is conned = " + conned);
                     if (conned)
                     {
+                        sendAsyncResult = false;
                         onConnected();
                     }
                 }
@@ -219,9 +220,20 @@ namespace com.game.net
 
             BaseClient client = (BaseClient)result.AsyncState;
 
-            if (client == this && client.socket.Connected)
+            if (client == this)
             {
-                receiveSize = socket.EndReceive(result);
+                try
+                {
+                    receiveSize = socket.EndReceive(result);
+                }
+                catch (Exception)
+                {
+                    // Our own Close, or a broken link: reading stops, and the ping finds the lost
+                    // link and reconnects, as no close or error event stops it.
+                    conned = false;
+                    socket.Close();
+                    return;
+                }
                 if (DefaultCodeKit.DEBUG)
                 {
                     Log.log("socket.Available: " + socket.Available);
@@ -405,6 +417,7 @@ namespace com.game.net
                         }
                         else
                         {
+                            sendAsyncResult = false;
                             Log.log("发送失败！！！！" + address + ":" + port);
                         }
                     }
@@ -412,6 +425,7 @@ namespace com.game.net
                 catch (Exception e)
                 {
                     Log.log(e);
+                    sendAsyncResult = false;
                 }
             }
             else
