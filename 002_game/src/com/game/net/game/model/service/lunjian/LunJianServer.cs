@@ -84,7 +84,7 @@ namespace com.game.net.game.model.service.lunjian
                         info.exp = data.readInt();
                         info.nowLvlExp = data.readInt();
                         info.nextLvlExp = data.readInt();
-                        info.expScale = (info.exp - info.nowLvlExp) / (info.nextLvlExp - info.nowLvlExp);
+                        info.expScale = info.nextLvlExp == info.nowLvlExp ? 1f : (float)(info.exp - info.nowLvlExp) / (info.nextLvlExp - info.nowLvlExp);
                         info.totalMatch = data.readInt();
                         info.winMatch = data.readInt();
                        
@@ -232,7 +232,7 @@ namespace com.game.net.game.model.service.lunjian
             info.exp = data.readInt();
             info.nowLvlExp = data.readInt();
             info.nextLvlExp = data.readInt();
-            info.expScale = (info.exp - info.nowLvlExp) / (info.nextLvlExp - info.nowLvlExp);
+            info.expScale = info.nextLvlExp == info.nowLvlExp ? 1f : (float)(info.exp - info.nowLvlExp) / (info.nextLvlExp - info.nowLvlExp);
             info.totalMatch = data.readInt();
             info.winMatch = data.readInt();
             info.zhenFaId = data.readInt();
