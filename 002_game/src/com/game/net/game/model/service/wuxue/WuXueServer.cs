@@ -96,6 +96,7 @@ namespace com.game.net.game.model.service.wuxue
 				skillVo2.bytesRead(data);
 				int diziid=data.readInt();
 				Log.log(skillVo2.orderId+" 技能等级<<<<<<<<<   "+skillVo2.skillId+"    "+skillVo2.lv+"   "+diziid);
+				if(school==null) break;
 				
 				for(int j=0;j<school.skillList.Count;j++)
 				{
