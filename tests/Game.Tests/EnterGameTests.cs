@@ -157,15 +157,18 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A raw command typed in the chat input reaches the game server with its typed fields: the
-        /// stand-in runs "takeover", which puts the player offline.
+        /// A raw command typed in the chat input reaches the game server with its typed fields, as a
+        /// plain send or a block with one field: the stand-in runs "takeover", which puts the
+        /// player offline.
         /// </summary>
-        [Fact]
-        public void DebugCommandFromTheChatInputReachesTheServer()
+        [Theory]
+        [InlineData("/send")]
+        [InlineData("/sendDC")]
+        public void DebugCommandFromTheChatInputReachesTheServer(string command)
         {
             using (GameRun run = InTheGame())
             {
-                run.Type(Chat, "/send utf takeover");
+                run.Type(Chat, command + " utf takeover");
                 run.Click(Chat + "/ButtonSend");
                 run.RunUntil(() => Shown(run, Message) && run.Label(Message) == "Your account has logged in elsewhere");
             }

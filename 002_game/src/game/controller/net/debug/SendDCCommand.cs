@@ -79,9 +79,6 @@ namespace game.controller.net.debug
 
                 }
 
-                // This reads index 1, so it needs at least two values; with a single pair it
-                // throws, the catch logs the error, and nothing is sent.
-                int itemCount = Convert.ToInt32(values[1]);
                 getConnect().sendBlock(bf, new SendDebugDCResponse(), 2u);
             }
             catch (Exception e)
