@@ -79,7 +79,7 @@ namespace game.model.config
             this.effect1 = effect1;
             // The stone list is ';'-separated, so "7;8;9" gives the entries 7, 8 and 9.
             // Convert.ToInt32 throws FormatException on any piece that is not numeric.
-            string[] sTrArr = stoneType.Split(';');
+            string[] sTrArr = stoneType.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0,n=sTrArr.Length;i<n;i++ )
             {
                 this.stoneType.Add(Convert.ToInt32(sTrArr[i]));
