@@ -158,7 +158,7 @@ namespace game.model.config
 
                            "monster_mengjishou\t2\t6\t6\t6\t14\t1\t1\t-250\t-300\t50007\t250\t250\t0\t0\t1\r\n" +
 
-                           "monster_panjunqianshao\t2\t6\t6\t6\t14\t1\t1\t-250\t-300\t50006\t250\t250\t0\t0\t1\r\n" +
+                           "monster_panjunqianshao\t2\t6\t6\t6\t14\t1\t1\t-250\t-300\t50008\t250\t250\t0\t0\t1\r\n" +
 
                            "monster_wushe\t4\t4\t4\t6\t14\t1\t1\t-250\t-300\t50009\t250\t250\t0\t0\t1\r\n" +
 
