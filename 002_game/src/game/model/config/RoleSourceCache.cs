@@ -51,12 +51,12 @@ namespace game.model.config
                 {
                     continue;
                 }
-                // Ids below 10000 (player characters) take the trail path from column 16 and pass
-                // false for the flag after the trail centre; all other ids pass true and use fixed
-                // action names in place of the path.
+                // Ids below 10000 (player characters) take the trail path from column 16 (empty where
+                // the row has none) and pass false for the flag after the trail centre; all other ids
+                // pass true and use fixed action names in place of the path.
                 if (int.Parse(arr[i][10]) < 10000)
                 {
-                    style[arr[i][10]] = new SpriteConfig(arr[i][0], Convert.ToInt32(arr[i][1]), Convert.ToInt32(arr[i][2]), Convert.ToInt32(arr[i][3]), Convert.ToInt32(arr[i][4]), Convert.ToInt32(arr[i][5]), Convert.ToInt32(arr[i][6]), true, Convert.ToInt32(arr[i][8]), Convert.ToInt32(arr[i][9]), Convert.ToInt32(arr[i][10]), Convert.ToInt32(arr[i][11]), Convert.ToInt32(arr[i][12]), false, Convert.ToInt32(arr[i][13]), Convert.ToInt32(arr[i][14]), arr[i][16], "attack", "jump");
+                    style[arr[i][10]] = new SpriteConfig(arr[i][0], Convert.ToInt32(arr[i][1]), Convert.ToInt32(arr[i][2]), Convert.ToInt32(arr[i][3]), Convert.ToInt32(arr[i][4]), Convert.ToInt32(arr[i][5]), Convert.ToInt32(arr[i][6]), true, Convert.ToInt32(arr[i][8]), Convert.ToInt32(arr[i][9]), Convert.ToInt32(arr[i][10]), Convert.ToInt32(arr[i][11]), Convert.ToInt32(arr[i][12]), false, Convert.ToInt32(arr[i][13]), Convert.ToInt32(arr[i][14]), arr[i].Length > 16 ? arr[i][16] : string.Empty, "attack", "jump");
                 }
                 else
                 {
