@@ -254,7 +254,7 @@ namespace game.model.gamestatus
 		{
 			if(state == ActionState.INTONATE || state == ActionState.ZHIYIN)
 			{
-					if(this.actionState == ActionState.INTONATE || actionState == ActionState.DIE || this.trade == TradeState.BAITAN || trade == TradeState.TRADE)
+					if(this.actionState == ActionState.INTONATE || this.actionState == ActionState.ZHIYIN || actionState == ActionState.DIE || this.trade == TradeState.BAITAN || trade == TradeState.TRADE)
 					{
 						return false;
 					}
