@@ -35,12 +35,13 @@ namespace game.model.net.clientconnect
         }
 
         /// <summary>
-        /// Only logs. The base handler, which stops the ping timer, is not called.
+        /// Logs, then calls the base handler, which stops the ping timer.
         /// </summary>
         public override void connectionClosed(IConnect netconnection)
         {
             string msg = "后台closed " + host + ":" + port;
             log(msg);
+            base.connectionClosed(netconnection);
         }
 
         /// <summary>
