@@ -22,12 +22,13 @@ namespace game.model.popupassets {
 	    }
 
 	    /// <summary>
-	    /// Casts the stored value to bool, so an index that was never set fails the cast.
+	    /// Casts the stored value to bool; an index that was never set reads as false.
 	    /// </summary>
 	    public bool hasLoaded(string index)
 	    {
 		    // Reads through getInstance(), not this, so the flag always comes from the singleton.
-		    return (bool)getInstance().assetsDic[index];
+		    object value = getInstance().assetsDic[index];
+		    return value is bool && (bool)value;
 	    }
 
         public void setLoaded(string index, bool flag)
