@@ -239,8 +239,8 @@ namespace game.model.service.roles
 						if(school.diZiList != null)
 						{
 							// The count is read only when diZiList is non-null. If any showId is
-							// unknown, its yuanfen bytes stay unread and later iterations
-							// misalign.
+							// unknown, its yuanfen bytes (type byte, count byte, that many ints)
+							// are read and dropped so later iterations stay aligned.
 							int cishu = data.readByte();
 							for(int i =0;i<cishu;i++)
 							{
@@ -249,6 +249,15 @@ namespace game.model.service.roles
 								if(school.diZiList.ContainsKey(showId19) && school.diZiList[showId19] != null)
 								{
 									school.diZiList[showId19].bytesReadForYuanFen(data);
+								}
+								else
+								{
+									data.readByte();
+									int yuanFenIdLen = data.readByte();
+									for(int j = 0; j < yuanFenIdLen; j++)
+									{
+										data.readInt();
+									}
 								}
 							}
 						}
