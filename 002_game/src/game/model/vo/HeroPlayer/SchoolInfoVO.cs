@@ -221,10 +221,16 @@ namespace game.model.vo.HeroPlayer
 			for (i = 0; i < weiShouShuLen; i++) {
 				weishouVO vo = new weishouVO ();
 				vo.bytesRead (data);
-				// The check uses vo.Id but the key is the index i, so the check does not stop two
-				// entries with the same Id.
-				if (!weiShouinfoVO.ContainsKey (vo.Id)) {
-					weiShouinfoVO.Add (i, vo);
+				// Entries are keyed by position 0..n-1; an entry whose onlyId is already stored is dropped.
+				bool hasSameId = false;
+				foreach (weishouVO old in weiShouinfoVO.Values) {
+					if (old.onlyId == vo.onlyId) {
+						hasSameId = true;
+						break;
+					}
+				}
+				if (!hasSameId) {
+					weiShouinfoVO.Add (weiShouinfoVO.Count, vo);
 				}
 			}
 			// This flag is read only to keep the stream aligned.
