@@ -9,7 +9,7 @@ namespace game.net
 	public class GameConnect : Socket, IConnect
 	{
 		public GameConnect()
-			: base(default(SocketInformation))
+			: base(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp)
 		{
 		}
 
