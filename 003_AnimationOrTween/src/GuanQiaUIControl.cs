@@ -1931,8 +1931,9 @@ public class GuanQiaUIControl : MonoBehaviour
             {
                 Debug_our.LogError("购买失败，原因" + data.NoticeString);
                 // A failure notice is used as a key into the language table to find the text
-                // shown.
-                string contentInfo = LanguageConfigData.getSelf().dataDic[data.NoticeString].contLast;
+                // shown; a notice that is no key there is shown as it is.
+                LanguageData notice;
+                string contentInfo = LanguageConfigData.getSelf().dataDic.TryGetValue(data.NoticeString, out notice) ? notice.contLast : data.NoticeString;
                 SystemInfoControl.Instance.ShowInfo(contentInfo);
             }
         }

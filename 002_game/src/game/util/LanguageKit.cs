@@ -13,8 +13,13 @@ namespace game.util
 			string text = data.readUTF();
 			Log.log("hashCoad值为：" + text + "   " + text.Length);
 			Log.log("hashCoad值为：" + LanguageConfigData.getSelf().dataDic.ContainsKey(text));
-			// The indexer throws KeyNotFoundException if the key is missing from the config.
-			LanguageData languageData = LanguageConfigData.getSelf().dataDic[text];
+			// A key missing from the config shows as an unknown error naming the key.
+			LanguageData languageData;
+			if (!LanguageConfigData.getSelf().dataDic.TryGetValue(text, out languageData))
+			{
+				languageData = new LanguageData();
+				languageData.cont = "未知错误";
+			}
 			string text2 = null;
 			text2 = string.Empty + languageData.cont;
 			int num = data.readByte();
