@@ -31,8 +31,8 @@ namespace game.util
 		{
 			if (value != 0)
 			{
-				// Integer division by 2^32 truncates toward zero, so high is 0 for any int input.
-				_high = (int)(value / 4294967296L);
+				// An arithmetic shift sign-extends, so high is -1 for a negative input and 0 otherwise.
+				_high = value >> 31;
 				_low = (uint)((ulong)value & 0xFFFFFFFFuL);
 			}
 		}
@@ -78,9 +78,8 @@ namespace game.util
 			{
 				return low.ToString();
 			}
-			// Concatenates the decimal digits of the two words rather than giving the decimal
-			// value of the 64-bit number.
-			return high.ToString() + low;
+			// Gives the decimal value of the 64-bit number.
+			return valueOf().ToString();
 		}
 
 		public bool euqals(Long l)
@@ -119,8 +118,8 @@ namespace game.util
 		public int moreOrLessInt(int l)
 		{
 			Long l2 = new Long();
-			// A negative l is cast to uint with high 0, so -1 compares as 4294967295.
-			l2.setValue(0, (uint)l);
+			// A negative l gets high -1, so it compares as a negative value.
+			l2.setValue(l >> 31, (uint)l);
 			return moreOrLessLong(l2);
 		}
 	}
