@@ -32,7 +32,16 @@ namespace game.util
 				{
 					IPEndPoint ipe = new IPEndPoint(address, port);
 					Socket tempSocket = new Socket(ipe.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
-					tempSocket.Connect(ipe);
+					try
+					{
+						tempSocket.Connect(ipe);
+					}
+					catch(SocketException ex)
+					{
+						Log.log(ex);
+						tempSocket.Close();
+						continue;
+					}
 					if(tempSocket.Connected)
 					{
 						s = tempSocket;
