@@ -70,10 +70,10 @@ public class JuQingConfigData
             {
                 char[] c=lefts[l].ToCharArray();
 
-                // A piece shorter than two characters aborts the whole load, not just this row.
+                // A piece shorter than two characters is skipped.
                 if (c.Length<2)
                 {
-                    return;
+                    continue;
                 }
 
                 string one = string.Empty;//#前数字，剧情ID
@@ -113,7 +113,7 @@ public class JuQingConfigData
 
                 if (c.Length < 2)
                 {
-                    return;
+                    continue;
                 }
 
                 string one = string.Empty;//#前数字，剧情ID
