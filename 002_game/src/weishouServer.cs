@@ -39,7 +39,15 @@ internal class weishouServer : com.game.net.IService
                     pVO.weiShouinfoVO.Add(pVO.weiShouinfoVO.Count, infoVO3);
                 }
                 else {
-                    if (!pVO.weiShouinfoVO.ContainsKey(infoVO3.Id))
+                    bool exists = false;
+                    for (int i = 0; i < pVO.weiShouinfoVO.Count; i++)
+                    {
+                        if (pVO.weiShouinfoVO[i].onlyId == infoVO3.onlyId)
+                        {
+                            exists = true;
+                        }
+                    }
+                    if (!exists)
                     {
                         pVO.weiShouinfoVO.Add(pVO.weiShouinfoVO.Count, infoVO3);
                     }
@@ -81,7 +89,13 @@ internal class weishouServer : com.game.net.IService
                     if (weizhiid == pVO.weiShouinfoVO[i].onlyId)
                     {
                         Log.log("推送》》》》》》》》》》删除尾兽：："+pVO.weiShouinfoVO[i].Id+"      "+weizhiid);
-                        pVO.weiShouinfoVO.Remove(i);
+                        int last = pVO.weiShouinfoVO.Count - 1;
+                        for (int j = i; j < last; j++)
+                        {
+                            pVO.weiShouinfoVO[j] = pVO.weiShouinfoVO[j + 1];
+                        }
+                        pVO.weiShouinfoVO.Remove(last);
+                        i--;
                     }
                 }
 
