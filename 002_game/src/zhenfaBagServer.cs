@@ -80,8 +80,11 @@ using com.game.common.game.model.vo.goods;
 
                 break;
             case RefrushChuZhanShenJia:
-                pVO.nowChuZhanShenJia = data.readInt();
-                Facade.GetInstance("ZHENFA_FACADE").SendNotification("REFRESH_ChuZhanShenJia");
+                if (pVO != null)
+                {
+                    pVO.nowChuZhanShenJia = data.readInt();
+                    Facade.GetInstance("ZHENFA_FACADE").SendNotification("REFRESH_ChuZhanShenJia");
+                }
                 break;
             
         }
