@@ -11,7 +11,7 @@ public class AndroidSDKNorvoVan : MonoBehaviour
         {
             if (mInstance == null)
             {
-                mInstance = new AndroidSDKNorvoVan();
+                mInstance = new GameObject("AndroidSDKNorvoVan").AddComponent<AndroidSDKNorvoVan>();
             }
             return mInstance;
         }
