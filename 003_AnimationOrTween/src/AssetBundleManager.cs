@@ -126,10 +126,16 @@ public class AssetBundleManager : MonoBehaviour
             ap.referenceNumber = 0;
             ap.status = AssetBundleStatusEnum.CreatedNotLoad;
 
-            // A build that finishes after another has stored the same name only logs, and its
-            // callback does not run.
+            // A build that finishes after another has stored the same name unloads its own bundle
+            // and hands the stored one to its callback.
             if (allAssetBundles.ContainsKey(rawName))
+            {
                 Debug_our.LogError("内部错误");
+                if (ap.ab != null)
+                    ap.ab.Unload(true);
+                ap.ab = null;
+                RequestAssetBundle(rawName, callback);
+            }
             else
             {
                 allAssetBundles.Add(rawName, ap);
