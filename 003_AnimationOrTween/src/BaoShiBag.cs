@@ -107,6 +107,14 @@ public class BaoShiBag : MonoBehaviour
             Debug.Log("@@@@@ child 是否存在：" + child.name);
                 SetItem(Baoshibag[i],child);
         }
+        //清空超出当前个数的旧格子
+        for (int i = count; uiGrid.Find("BaoShiPackageListitem_" + (i / 4)) != null; i++)
+        {
+            Transform rest = uiGrid.Find("BaoShiPackageListitem_" + (i / 4)).Find("PackageAboutUI_" + i % 4);
+            rest.GetComponent<GUIItem>().GameProperty = null;
+            rest.Find("BgTexture").gameObject.SetActive(true);
+            rest.Find("info").gameObject.SetActive(false);
+        }
         uiGrid.GetComponent<UIGrid>().repositionNow = true;
         // The label always shows page 1, whatever the scroll position.
         page.text = "1/" + CurrentMaxCountPages.ToString();
