@@ -200,6 +200,10 @@ public class BaoShiHeCheng : MonoBehaviour {
     private void InitLevelUI(bool FromTheClient)
     {
         dynamicFlag = false;
+        for (int i = levelUIGrid.childCount - 1; i >= 0; i--)
+        {
+            DestroyImmediate(levelUIGrid.GetChild(i).gameObject);
+        }
         pages.Clear();
         levelbaoshi.Clear();
         listbaoshimapVO.Clear();
