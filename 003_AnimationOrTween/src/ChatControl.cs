@@ -259,12 +259,21 @@ public class ChatControl : GUIControl  {
             }
             else if (scrollbar.scrollValue != 1)//当前没有滚动到最下面 
             {
-                // When scrolled up, only the last row is rewritten and the scroll value is put
-                // back, so the reader's position does not jump.
+                // When scrolled up, the rows shift up one slot, the last row is rewritten and the
+                // scroll value is put back, so the reader's position does not jump.
                 float cachedScrollValue = scrollbar.scrollValue;
                 Debug_our.LogError("我要增加的chat不在最下面");
 
                 #region 布局
+                for (int i = 0; i < listView.Count - 1; i++)
+                {
+                    Transform temp = listView[i].transform;
+                    Transform temp2 = listView[i + 1].transform;
+                    temp.gameObject.SetActive(temp2.gameObject.activeSelf);
+                    temp.Find("LabelName").GetComponent<UILabel>().text = temp2.Find("LabelName").GetComponent<UILabel>().text;
+                    temp.Find("LabelText").GetComponent<UILabel>().text = string.Empty;
+                    temp.Find("vipLv").GetComponent<UILabel>().text = temp2.Find("vipLv").GetComponent<UILabel>().text;
+                }
                 Transform lastTempTransform = listView[listView.Count - 1].transform;
 
                 lastTempTransform.Find("LabelName").GetComponent<UILabel>().text = _chater.roleName + " : " + (_chater.roleId == KindUtil.GetHeroInfo().id ? "[02d705]" + NGUITools.StripSymbols(_chater.count) + "[-]" : NGUITools.StripSymbols(_chater.count));
@@ -274,6 +283,7 @@ public class ChatControl : GUIControl  {
                 #endregion
 
                 Transform uiGrid = transform.Find("DraggablePanel/UIGrid");
+                uiGrid.GetComponent<UIGrid>().Reposition();
                 UIDraggablePanel _UIDraggablePanel = transform.Find("DraggablePanel").GetComponent<UIDraggablePanel>();
                 _UIDraggablePanel.verticalScrollBar.scrollValue = cachedScrollValue;
                 DelayManager.instance.delayToFunction(0.1f, () =>

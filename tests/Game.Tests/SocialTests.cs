@@ -19,13 +19,18 @@ namespace Game.Tests
 
         /// <summary>
         /// S1, S2: the chat window shows the world's history; an empty message is refused; a
-        /// message goes out with its sensitive words masked and comes back in the player's colour.
+        /// message goes out with its sensitive words masked and comes back in the player's colour,
+        /// below the ones before it, also while the reader has scrolled up.
         /// </summary>
         [Fact]
         public void ChatShowsTheHistoryAndSendsAMaskedMessage()
         {
             using (GameRun run = GameRun.InTheGame())
             {
+                for (int i = 1; i <= 7; i++)
+                {
+                    run.Server.WorldChat.Add(new ByteWriter().Int(10001).Utf("Rival1").Byte(0).Utf("Line " + i).ToArray());
+                }
                 run.Server.WorldChat.Add(new ByteWriter().Int(10001).Utf("Rival1").Byte(0).Utf("Good day").ToArray());
                 // A new program: the window asks for the history on its first opening.
                 typeof(ChatControl).GetField("HadInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
@@ -40,6 +45,12 @@ namespace Game.Tests
                 run.RunUntil(() => run.Label(Chat + "/DraggablePanel/UIGrid/ChatItem_29/LabelName") != "Rival1 : Good day");
                 Assert.Equal("Hero : [02d705]Hello *****[-]", run.Label(Chat + "/DraggablePanel/UIGrid/ChatItem_29/LabelName"));
                 Assert.Equal("Rival1 : Good day", run.Label(Chat + "/DraggablePanel/UIGrid/ChatItem_28/LabelName"));
+
+                ChatControl.instance.scrollbar.scrollValue = 0.5f;
+                run.Type(Chat + "/input", "Hello");
+                run.Click(Chat + "/ButtonSend");
+                run.RunUntil(() => run.Label(Chat + "/DraggablePanel/UIGrid/ChatItem_29/LabelName") == "Hero : [02d705]Hello[-]");
+                Assert.Equal("Hero : [02d705]Hello *****[-]", run.Label(Chat + "/DraggablePanel/UIGrid/ChatItem_28/LabelName"));
             }
         }
 
