@@ -253,8 +253,12 @@ public class DaoJuYongControl : MonoBehaviour
             {
                 UITools.SetUILabel(goodsTrans.FindChild("LabelValue2"), getShopData(item_g.id).price + "");
                 // The button stores the shop entry id as an int, which is what ShopEquipNetwork
-                // checks for. Rows without a shop entry keep their previous GameProperty.
+                // checks for. Rows without a shop entry have their GameProperty cleared.
                 goodsTrans.FindChild("Button/ShopButton").GetComponent<GUIItem>().GameProperty = getShopData(item_g.id).id;
+            }
+            else
+            {
+                goodsTrans.FindChild("Button/ShopButton").GetComponent<GUIItem>().GameProperty = null;
             }
             
             UITools.SetUILabel3(goodsTrans.FindChild("Label0"), item_g.name, item_g.quality);
@@ -315,6 +319,10 @@ public class DaoJuYongControl : MonoBehaviour
             {
                 UITools.SetUILabel(goodsTrans.FindChild("LabelValue2"), getShopData(item_g.id).price + "");
                 goodsTrans.FindChild("Button/ShopButton").GetComponent<GUIItem>().GameProperty = getShopData(item_g.id).id;
+            }
+            else
+            {
+                goodsTrans.FindChild("Button/ShopButton").GetComponent<GUIItem>().GameProperty = null;
             }
 
             UITools.SetUILabel3(goodsTrans.FindChild("Label0"), item_g.name, item_g.pinZhi);
