@@ -22,6 +22,8 @@ public class DelayManager : MonoBehaviour {
 
     float second;
 
+    Coroutine delayRoutine;
+
     void Awake() 
     {
         instance = this;
@@ -41,15 +43,19 @@ public class DelayManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only one pending action is held, so a second call replaces the first; both coroutines still
-    /// run, and each fires whatever action is stored when its own wait ends.
+    /// Only one pending action is held, so a second call replaces the first and restarts the wait;
+    /// the earlier coroutine is stopped so it cannot fire the new action.
     /// </summary>
     public void delayToFunction(float second,Action action)
     {
         this.action = action;
         this.second = second;
         status = EnumFuntionTatus.waiting;
-        StartCoroutine(delay());
+        if (delayRoutine != null)
+        {
+            StopCoroutine(delayRoutine);
+        }
+        delayRoutine = StartCoroutine(delay());
     }
 
     /// <summary>

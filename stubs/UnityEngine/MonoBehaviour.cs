@@ -125,6 +125,11 @@ namespace UnityEngine
             return StartCoroutine(routine);
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null && routine.owner == (object)this) routine.done = true;
+        }
+
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in EngineHost.coroutines)
