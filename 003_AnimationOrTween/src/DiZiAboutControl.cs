@@ -567,14 +567,14 @@ public class DiZiAboutControl : GUIControl
     }
 
     /// <summary>
-    /// The yuanfen object is asked for a DiZiInfoPanel here, while elsewhere it uses DiZiYuanFen.
+    /// The yuanfen object is asked for its DiZiYuanFen here, the same as elsewhere.
     /// </summary>
     public void FrushYuanFen()
     {
         if (infoPanel.activeSelf)
             infoPanel.GetComponent<DiZiInfoPanel>().ChangeRole(currentHero);
         else if (yuanfen.activeSelf)
-            yuanfen.GetComponent<DiZiInfoPanel>().ChangeRole(currentHero);
+            yuanfen.GetComponent<DiZiYuanFen>().ChangeRole(currentHero);
     }
 
     public void FrushJingMai()
