@@ -172,9 +172,10 @@ public class DiZiEquipControl : GUIControl
             // Only gear whose config slot type matches the selected slot is kept.
             if (DiZiAboutControl.Instance.CurrentLoc == data.ztype)
             {
-                // Gear with the same name as the currently worn piece is left out, so the worn
-                // piece is not offered again; with nothing worn, every matching piece is listed.
-                if (equip == null || (equip != null && !equip.name.Equals(list[i].name)))
+                // Gear with the same name as the currently worn piece is left out (an unnamed worn
+                // piece is matched by its own id), so the worn piece is not offered again; with
+                // nothing worn, every matching piece is listed.
+                if (equip == null || (string.IsNullOrEmpty(equip.name) ? !object.Equals(equip.onlyId, list[i].onlyId) : !equip.name.Equals(list[i].name)))
                 {
                     datas.Add(list[i]);
                 }
