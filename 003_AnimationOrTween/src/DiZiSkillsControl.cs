@@ -457,6 +457,10 @@ public class DiZiSkillsControl : GUIControl {
 
             //设置伤害来源
             if (data.shenFa == 10 || data.waiGong == 10 || data.neiGong == 10) {
+                JiNengInfo.transform.Find("XinfaGuan/Label5").gameObject.SetActive(true);
+                JiNengInfo.transform.Find("XinfaGuan/att1").gameObject.SetActive(true);
+                JiNengInfo.transform.Find("XinfaGuan/att2").gameObject.SetActive(true);
+                JiNengInfo.transform.Find("XinfaGuan/Progress Bar").gameObject.SetActive(true);
                 JiNengInfo.transform.Find("XinfaGuan/att2").GetComponent<UILabel>().text = GetSkillType(data.leiXing1);
                 JiNengInfo.transform.Find("XinfaGuan/att1").GetComponent<UILabel>().text = string.Empty;
                 JiNengInfo.transform.Find("XinfaGuan/Progress Bar/Foreground").GetComponent<UISprite>().spriteName = "skill_" + data.leiXing1; ;
