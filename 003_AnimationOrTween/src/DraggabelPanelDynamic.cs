@@ -224,7 +224,7 @@ public class DraggabelPanelDynamic : MonoBehaviour
             }
             else
             {
-                vector3.y = -indexLine * positionIndex;
+                vector3.y = indexLine * positionIndex;
             }
             // MoveRelative takes an offset, so the target position is turned into a delta from the
             // current one.
