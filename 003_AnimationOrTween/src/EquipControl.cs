@@ -303,6 +303,11 @@ public class EquipControl : GUIControl {
             CurrentEquip.AddRange(UnWearList);
         }
         int count = 0;
+        for (int i = uiGrid.childCount - 1; i >= 0; i--)
+            DestroyImmediate(uiGrid.GetChild(i).gameObject);
+        pages.Clear();
+        dynamicFlag = false;
+        CurrentHead = 0;
         // At most maxItem items, four pages of 4 plus one more page, are built at first. The rest
         // load as the player scrolls.
         if (CurrentEquip.Count > maxItem)
@@ -348,8 +353,8 @@ public class EquipControl : GUIControl {
         // The label reads 1/N because a fresh build always starts at the first page.
         page.text = "1" + "/" + CurrentMaxCountPages.ToString();
 
-        // This test uses fullEquip and ignores the filter, while InitItem tests CurrentEquip.
-        if (fullEquip.Count > maxItem)
+        // This test uses the filtered list, the same as InitItem.
+        if (CurrentEquip.Count > maxItem)
         {
             dynamicFlag = true;
         }
