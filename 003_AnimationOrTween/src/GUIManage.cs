@@ -502,7 +502,7 @@ public class GUIManage : MonoBehaviour
             {
                 // Null entries left by screens destroyed elsewhere are removed from the stack
                 // here.
-                nowShowUI.RemoveAt(i);
+                nowShowUI.RemoveAt(i--);
             }
             else
             {
@@ -533,7 +533,7 @@ public class GUIManage : MonoBehaviour
             GameObject go = nowShowUI[i];
             if (go == null)
             {
-                nowShowUI.RemoveAt(i);
+                nowShowUI.RemoveAt(i--);
             }
             else
             {
@@ -637,7 +637,7 @@ public class GUIManage : MonoBehaviour
         {
             if (nowShowUI[i] == null)
             {
-                nowShowUI.RemoveAt(i);
+                nowShowUI.RemoveAt(i--);
             }
         }
         // The stack is updated before the destroy, so the count checks below already exclude the
@@ -687,7 +687,7 @@ public class GUIManage : MonoBehaviour
         {
             if (nowShowUI[i] == null)
             {
-                nowShowUI.RemoveAt(i);
+                nowShowUI.RemoveAt(i--);
             }
         }
         NGUITools.Destroy(gameObj);
@@ -746,7 +746,7 @@ public class GUIManage : MonoBehaviour
         {
             foreach (GameObject go in nowShowUI)
             {
-                if (go.name == goName)
+                if (go != null && go.name == goName)
                 {
                     gameObj = go;
                     break;
@@ -822,7 +822,7 @@ public class GUIManage : MonoBehaviour
         {
             foreach (GameObject go in nowShowUI)
             {
-                if (go.name == goName)
+                if (go != null && go.name == goName)
                 {
                     gameObj = go;
                     break;
@@ -867,7 +867,7 @@ public class GUIManage : MonoBehaviour
         {
             foreach (GameObject go in nowShowUI)
             {
-                if (go.name == goName)
+                if (go != null && go.name == goName)
                 {
                     gameObj = go;
                     break;
