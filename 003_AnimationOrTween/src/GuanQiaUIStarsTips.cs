@@ -333,9 +333,11 @@ public class GuanQiaUIStarsTips : MonoBehaviour {
 
 		foreach (BigLevelInfoVO GLVO in SchInfo.bigLvList) {
 			if (GLVO.id == bigID) {
-				// Marks the claim done locally even when flag is false, so after a failed claim
-				// the button shows claimed until the data is reloaded.
-				GLVO.DifficultyToAwards[cacheLevel].LingQuFlag=2;
+				// Marks the claim done locally only when the server confirmed it, so after a
+				// failed claim the button stays claimable.
+				if(flag){
+					GLVO.DifficultyToAwards[cacheLevel].LingQuFlag=2;
+				}
 				break;
 			}
 		}
