@@ -27,9 +27,9 @@ public class GuidHandControler : MonoBehaviour {
     }
     void beganRotationSecondCircle(UITweener tweener)
     {
-        // Turns back toward 1 degree rather than 0, so the tween goes forward to 360 instead of
+        // Turns on toward 359 degrees rather than 0, so the tween keeps going forward instead of
         // reversing; finishing restarts the first half.
-        TweenRotation t = TweenRotation.Begin(caiquan, 1f, Quaternion.Euler(new Vector3(0, 0f, 1)));
+        TweenRotation t = TweenRotation.Begin(caiquan, 1f, Quaternion.Euler(new Vector3(0, 0f, 359)));
         t.onFinished = beganRotationFirstCircle;
     }
     void beganScaleAndAlphaBaiquan1(UITweener tweener)
