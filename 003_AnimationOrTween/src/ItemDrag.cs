@@ -82,7 +82,8 @@ public class ItemDrag : MonoBehaviour {
                     // Adding Vector3.one grows each axis by 1, e.g. scale (1,1,1) becomes (2,2,2)
                     // while dragging.
                     transform.localScale = transform.localScale + Vector3.one;
-                    transform.localPosition = new Vector3(UICamera.lastHit.point.x, UICamera.lastHit.point.y, -1);//对准鼠标
+                    Vector3 hitLocal = transform.parent != null ? transform.parent.InverseTransformPoint(UICamera.lastHit.point) : UICamera.lastHit.point;
+                    transform.localPosition = new Vector3(hitLocal.x, hitLocal.y, -1);//对准鼠标
                 }
             }
             else

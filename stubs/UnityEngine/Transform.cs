@@ -45,7 +45,7 @@ namespace UnityEngine
 
         internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
-        internal Vector3 InverseTransformPoint(Vector3 p)
+        public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 v = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
             return new Vector3(Divide(v.x, s.x), Divide(v.y, s.y), Divide(v.z, s.z));
