@@ -181,11 +181,11 @@ public class KaifulibaoControl : GUIControl
                     if (id < 100000 && id >= 10000)
                     {
                         count++;
-                        // On the fifth hero the method returns at once, so later rows, their
-                        // buttons, the picture labels and the grid Reposition are all skipped.
+                        // From the fifth hero on, the preview is skipped and the slot loop goes
+                        // on, so later rows, buttons, picture labels and Reposition still run.
                         if (count > 4)
                         {
-                            return;
+                            continue;
                         }
                         DiZiData data = DiZiCofigData.getSelf().GetDiziData(id);
                         if (data != null)
