@@ -191,11 +191,12 @@ public class KuaFuLunJianControl:GUIControl
         }
         else
         {
-            // With a single rival, slots 2 and 3 show the "no challenger" text and slot 2 loses
-            // its data.
+            // With a single rival, slots 2 and 3 show the "no challenger" text and lose their
+            // data.
             UITools.SetUILabel(transform.FindChild("RivalPlayer/back0/labelPlayer2/Labelname"), FountController.instance.getInfo(FountController.instance.zanwutiaozhanzhe));
             UITools.SetUILabel(transform.FindChild("RivalPlayer/back0/labelPlayer3/Labelname"), FountController.instance.getInfo(FountController.instance.zanwutiaozhanzhe));
             transform.FindChild("RivalPlayer/back0/labelPlayer2").GetComponent<UIButtonEvents>().data = null;
+            transform.FindChild("RivalPlayer/back0/labelPlayer3").GetComponent<UIButtonEvents>().data = null;
         }
 
     }
