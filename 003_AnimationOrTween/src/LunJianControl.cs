@@ -542,7 +542,7 @@ public class LunJianControl : GUIControl{
 		// setAward.
 		lunJianInfoVO.LjAwardRank = paiMing;
 		lunJianInfoVO.isHasGetLJAward = isLin;
-		if(awardUI!=null){
+		if(awardUI!=null && uiGrid!=null && uiGrid.IsChildOf(awardUI)){
 			setAward();
 		}
 	}

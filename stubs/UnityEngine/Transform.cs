@@ -23,6 +23,13 @@ namespace UnityEngine
         }
 
         public int childCount { get { return children.Count; } }
+
+        public bool IsChildOf(Transform parent)
+        {
+            for (Transform t = this; t != null; t = t.m_parent)
+                if (t == parent) return true;
+            return false;
+        }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
