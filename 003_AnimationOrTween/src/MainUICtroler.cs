@@ -64,6 +64,7 @@ public partial class MainUICtroler : MonoBehaviour {
         if (show) {
             Loading.Instance.isLoading(true);
             if (firstShow) {
+                Loading.Instance.isLoading(false);
                 return;
             }
             firstShow = true;
