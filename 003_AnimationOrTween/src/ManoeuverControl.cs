@@ -879,6 +879,7 @@ public class ManoeuverControl : GUIControl
         // Only the bookkeeping is cleared here. Page objects from an earlier list are destroyed
         // together with shangzhenTrans.
         pages.Clear();
+        dynamicFlag = false;
         Buttonflag = "shangzhen";
         if (!xiaohuoban.IsShow)
         {
@@ -1036,6 +1037,7 @@ public class ManoeuverControl : GUIControl
     {
 
         pages.Clear();
+        dynamicFlag = false;
         Buttonflag = "huanren";
         tipsGameObj.SetActive(false);
         SchoolInfoVO schoolVo = (SchoolInfoVO)DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO).Data;
@@ -1468,13 +1470,12 @@ public class ManoeuverControl : GUIControl
                 Debug_our.LogError("  ID=-1表示位置未占用" + i + "  " + isShangzhen);
                 this.transform.FindChild("Weishou/Left/" + (i + 1).ToString() + "/suo").gameObject.SetActive(false);
                 UITools.SetUILabel(this.transform.FindChild("Weishou/Left/" + (i + 1).ToString() + "/Label"), FountController.instance.getInfo(FountController.instance.weibushu));
-                // After a recall, the first empty slot found clears the board again and drops the
-                // flag, so it runs only once.
+                // After a recall, the first empty slot found drops the flag, so it runs only once.
+                // The board was already cleared before the loop.
                 if (isShangzhen)
                 {
 
                     isShangzhen = false;
-                    xiazhenLeft();
                 }
 
             }
