@@ -68,25 +68,25 @@ public class MyJunTuanControl : GUIControl
 
         UITools.SetUILabel(transform.Find("DraggablePanel/UIGrid/select2/num"), "(" + JunTuanInfo.MobaiNum.ToString() + "/3)");
 
-        // AddComponent runs on every call, so calling this again stacks extra UIButtonMessage
-        // components on the same grid entries.
-        UIButtonMessage btnStore = transform.Find("DraggablePanel/UIGrid/select1").gameObject.AddComponent<UIButtonMessage>();
+        // The grid entries reuse an existing UIButtonMessage and only add one when none is there,
+        // so calling this again only retargets them.
+        UIButtonMessage btnStore = GetOrAddButtonMessage("DraggablePanel/UIGrid/select1");
         btnStore.target = gameObject;
         btnStore.functionName = "ShowJunTuanStore";
 
-        UIButtonMessage btnMoBai = transform.Find("DraggablePanel/UIGrid/select2").gameObject.AddComponent<UIButtonMessage>();
+        UIButtonMessage btnMoBai = GetOrAddButtonMessage("DraggablePanel/UIGrid/select2");
         btnMoBai.target = gameObject;
         btnMoBai.functionName = "ShowMoBaiTips";
 
-        UIButtonMessage btnManage = transform.Find("DraggablePanel/UIGrid/select3").gameObject.AddComponent<UIButtonMessage>();
+        UIButtonMessage btnManage = GetOrAddButtonMessage("DraggablePanel/UIGrid/select3");
         btnManage.target = gameObject;
         btnManage.functionName = "ShowJunTuanManage";
 
-        UIButtonMessage btnMemList = transform.Find("DraggablePanel/UIGrid/select4").gameObject.AddComponent<UIButtonMessage>();
+        UIButtonMessage btnMemList = GetOrAddButtonMessage("DraggablePanel/UIGrid/select4");
         btnMemList.target = gameObject;
         btnMemList.functionName = "ShowMemberList";
 
-        UIButtonMessage btnFuBen = transform.Find("DraggablePanel/UIGrid/select5").gameObject.AddComponent<UIButtonMessage>();
+        UIButtonMessage btnFuBen = GetOrAddButtonMessage("DraggablePanel/UIGrid/select5");
         btnFuBen.target = gameObject;
         btnFuBen.functionName = "EnterJunTuanFuBen";
 
@@ -124,6 +124,13 @@ public class MyJunTuanControl : GUIControl
         
         // The grid must re-lay out because select3 may have just been shown or hidden.
         transform.Find("DraggablePanel/UIGrid").GetComponent<UIGrid>().repositionNow = true;
+    }
+
+    private UIButtonMessage GetOrAddButtonMessage(string path)
+    {
+        GameObject go = transform.Find(path).gameObject;
+        UIButtonMessage btn = go.GetComponent<UIButtonMessage>();
+        return btn != null ? btn : go.AddComponent<UIButtonMessage>();
     }
 
     private void ShowQuitTips()

@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Guild = StandIn.State.Guild;
 using Xunit;
 
@@ -117,7 +118,8 @@ namespace Game.Tests
 
         /// <summary>
         /// AB6, AB7, AB8, AB10: the leader lists the members and the applications, accepts one,
-        /// makes a member deputy and hands the guild over, after which the player is a member.
+        /// makes a member deputy and hands the guild over, after which the player is a member whose
+        /// guild screen opens the guild shop once a click.
         /// </summary>
         [Fact]
         public void TheLeaderAcceptsAppointsAndHandsOver()
@@ -149,6 +151,12 @@ namespace Game.Tests
                 Assert.Equal("Leader:", run.Label(Members + "/Panel1/UIGrid/chengyuanItem0/info/zhiwei"));
                 Assert.Equal("Bob", guild.Leader.Name);
                 Assert.Equal(3, guild.Members.Single(m => m.Name == "Hero").Record.GuildGrade);
+
+                run.Click(Members + "/ButtonClose");
+                run.Click(Mine + "/DraggablePanel/UIGrid/select1");
+                run.RunUntil(() => run.Shown(GameRun.UI + "/JunTuanStoreUI(Clone)"));
+                run.Frames(30);
+                Assert.Single(run.Find(GameRun.UI).transform.Cast<Transform>(), t => t.name == "JunTuanStoreUI(Clone)");
             }
         }
 
