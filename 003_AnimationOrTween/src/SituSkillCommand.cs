@@ -228,6 +228,8 @@ public class SituSkillCommand:BaseCommand
 					}
 					TweenPosition twPos=TweenPosition.Begin(flyEffectAnimation.effect,time,firstTarget.battleRole.transform.localPosition);
 					twPos.onFinished=new UITweener.OnFinished(onFlyOverStyleA);	
+				}else{
+					toStepThreeStyleA();
 				}
 			}
 		}else if(touchEffect.Equals("2")){//是否要飞出屏幕
@@ -584,8 +586,8 @@ public class SituSkillCommand:BaseCommand
 			if(target_br.isDead)
 			{
 				destroy(target_br);
-				// After the first dead target, later targets get no counter check.
-				break;
+				// A dead target is skipped; later targets still get their counter check.
+				continue;
 			}
 			
 
