@@ -787,7 +787,7 @@ public class StoreControl : GUIControl
 				UITools.SetUILabel(item.FindChild("Label2"), dic["num"].ToString());
 			}
 			GUIItem guiItem = item.GetComponent<GUIItem>();
-			if(guiItem != null && guiItem.GameProperty != null)
+			if(goodsId >= 500 && guiItem != null && guiItem.GameProperty != null)
 			{
 				UITools.SetUILabel(item.FindChild("Label2"), dic["num"].ToString());
 			}
