@@ -9,9 +9,9 @@ public class StringTools
         //原始：    《font color='#ddf6fa'》武器：无《/font》@@
         string Result = string.Empty;
         string[] strs = { "《/font》" };
-        // Splitting on the closing tag removes it; empty pieces are dropped, so an input made only
-        // of closing tags returns an empty string.
-        string[] strs2 = as3String.Split(strs, StringSplitOptions.RemoveEmptyEntries);
+        // Each closing tag becomes the color-end marker "[-]" before splitting on the tag;
+        // empty pieces are dropped.
+        string[] strs2 = as3String.Replace(strs[0], "[-]" + strs[0]).Split(strs, StringSplitOptions.RemoveEmptyEntries);
 
         foreach (string item in strs2)
         {
