@@ -52,8 +52,8 @@ public class SystemPanel : MonoBehaviour
         if (uiGrid.childCount > 0)
         {
             childCount = uiGrid.childCount;
-            // Only one name prefix is cleared per rebuild: "item" entries when system entries were
-            // ever built, otherwise "Frienditem" entries.
+            // "item" entries are cleared when system entries were ever built, and "Frienditem"
+            // entries when friend entries were ever built.
             if (system != 0)
             {
                 for (int i = 0; i < childCount; i++)
@@ -66,7 +66,7 @@ public class SystemPanel : MonoBehaviour
                     }
                 }
             }
-            else if (friend != 0)
+            if (friend != 0)
             {
                 for (int q = 0; q < childCount; q++)
                 {

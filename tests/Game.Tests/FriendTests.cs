@@ -82,7 +82,7 @@ namespace Game.Tests
         /// <summary>
         /// S3 (the badge), Y7, Y3, Y8: other players' requests raise the relations badge and show
         /// in the letters; accepting one makes the two friends, rejecting one doesn't; the friend is
-        /// listed, then deleted.
+        /// listed, then deleted; the letters' tab, chosen again, lists its letters anew.
         /// </summary>
         [Fact]
         public void AcceptedRequestMakesAFriend()
@@ -118,6 +118,9 @@ namespace Game.Tests
                 Assert.Null(run.Find(Friends + "/FriendItem_0"));
                 Assert.Empty(rival.Record.Friends);
                 Assert.Empty(hero.Record.Friends);
+
+                run.Click(Screen + "/Tab/SystemPanel");
+                run.RunUntil(() => run.Shown(Letters + "/item0"));
             }
         }
 
