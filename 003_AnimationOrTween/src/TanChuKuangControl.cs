@@ -150,6 +150,8 @@ public class TanChuKuangControl : MonoBehaviour {
 			
 			gameObject.SetActive(true);
 			DebugForGame.Log("显示 tan chu kuang ======>>>"+gameObject.name);
+		} else {
+			gameObject.SetActive(false);
 		}
 
 		Loading.Instance.isLoading (false);
@@ -1043,7 +1045,7 @@ public class TanChuKuangControl : MonoBehaviour {
 		} else {
 			item.Find ("GameObject1").gameObject.SetActive(false);
 			// The price here is read from a fixed shop id, while the text and bag count use
-			// LAMIAN_ID. GetYuanQiBuZu reads the same fixed id.
+			// LAMIAN_ID. GetYuanQiBuZu reads the fixed id of its own item.
 			item.Find ("GameObject2/Label4").GetComponent<UILabel> ().text = ""+ShopConfigData.getSelf ().dicForGoodsId [13000005].price / ShopConfigData.getSelf ().dicForGoodsId [13000005].num;
 			item.Find("ButtonUseing/Sprite (MPXX0004)").GetComponent<UISprite> ().spriteName = "MPXX0003";
 			item.Find ("ButtonUseing/Sprite (MPXX0004)").localScale = new Vector3 (143, 33, 1);
@@ -1152,7 +1154,7 @@ public class TanChuKuangControl : MonoBehaviour {
 			item.Find("ButtonUseing/Sprite (MPXX0004)").localScale = new Vector3 (56, 33, 1);
 		} else {
 			item.Find ("GameObject1").gameObject.SetActive(false);
-			item.Find ("GameObject2/Label4").GetComponent<UILabel> ().text = ""+ShopConfigData.getSelf ().dicForGoodsId [13000005].price / ShopConfigData.getSelf ().dicForGoodsId [13000005].num;
+			item.Find ("GameObject2/Label4").GetComponent<UILabel> ().text = ""+ShopConfigData.getSelf ().dicForGoodsId [13000006].price / ShopConfigData.getSelf ().dicForGoodsId [13000006].num;
 			item.Find("ButtonUseing/Sprite (MPXX0004)").GetComponent<UISprite> ().spriteName = "MPXX0003";
 			item.Find ("ButtonUseing/Sprite (MPXX0004)").localScale = new Vector3 (143, 33, 1);
 		}
