@@ -86,9 +86,9 @@ public class TipsDiZi : MonoBehaviour
         UITools.SetUILabel(transform.FindChild("Label3"), diziData.des);
         UITools.SetUILabel(transform.FindChild("Label4"), diziData.attrStr);
 
-        // Level-1 value for this stat is base plus one growth step; the other stats below show
-        // only their base value.
-        int result = Mathf.RoundToInt(diziData.qiXueDef + diziData.qiXueAdd);
+        // Level-1 value for this stat is its base value, as for the other stats below, which
+        // show only their base value.
+        int result = Mathf.RoundToInt(diziData.qiXueDef);
         // Preview stats use a grey colour tag because there is no actual value to compare.
         UITools.SetUILabel(transform.FindChild("Label5"), "[696969]" + result);
 

@@ -16,8 +16,8 @@ namespace Game.Tests
         private const string Helper = "UI Root (2D)/Camera/BottomRight/Panel(Clone)/Button_X/Panel/ZhushouUI";
 
         /// <summary>
-        /// The screen opens on the event's list; the recruit list is refreshed for yuanbao there
-        /// and not on the event's. A tab clicked again stays on, so the other tab switches back.
+        /// The screen opens on the event's list, whose sage's tips show his level-1 health (the
+        /// table's base); the recruit list is refreshed for yuanbao there and not on the event's. A tab clicked again stays on, so the other tab switches back.
         /// </summary>
         [Fact]
         public void ListsShowTheSagesAndTheRecruitListIsRefreshed()
@@ -28,6 +28,9 @@ namespace Game.Tests
                 Assert.Equal("01:00:00", run.Label(Screen + "/Fond/LabelTimeValue"));
                 Assert.False(run.Shown(Screen + "/ZhaoXianUI/TipsDiziHuoInfo_3"));
                 Assert.Equal("[238e23]Swordsman[-]", SageAt(run, 0));
+                run.Click(Screen + "/ZhaoXianUI/TipsDiziHuoInfo_0");
+                Assert.Equal("[696969]100", run.Label(Sage + "/Label5"));
+                run.Click(Sage + "/ButtonClose");
 
                 run.Click(Screen + "/ButtonShuaXin");
                 Assert.Equal("The event list can't be refreshed", run.Label(Message));
