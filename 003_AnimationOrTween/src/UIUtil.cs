@@ -42,6 +42,10 @@ public class UIUtil
             componensize -= tongsize;
             count++;
         }
+        else
+        {
+            RemoveMoneyComponent(componen, "tong");
+        }
         if (yinLength > 0 || isStyle)
         {
             Transform yingameobj = GetMoneyComponent(isBinding, "yin", "yin", yinStrColor + yinLength + "[-]", componen, new Vector3(componensize, 0, -1), Vector3.one);
@@ -51,9 +55,17 @@ public class UIUtil
             componensize -= yinsize;
             count++;
         }
+        else
+        {
+            RemoveMoneyComponent(componen, "yin");
+        }
         if (jinLength > 0 || isStyle)
         {
             Transform jingameobj = GetMoneyComponent(isBinding, "jin", "jin", jinStrColor + jinLength + "[-]", componen, new Vector3(componensize, 0, -1), Vector3.one);
+        }
+        else
+        {
+            RemoveMoneyComponent(componen, "jin");
         }
 
         // Left alignment re-reads the children and lays them out again from gold to copper, using
@@ -88,6 +100,16 @@ public class UIUtil
         componen.parent = targetTrans;
         componen.localPosition = position;
         componen.localScale = Vector3.one;
+    }
+
+    private static void RemoveMoneyComponent(Transform parent, string gameObjName)
+    {
+        Transform trans = parent.FindChild(gameObjName);
+        if (trans != null)
+        {
+            trans.parent = null;
+            MonoBehaviour.Destroy(trans.gameObject);
+        }
     }
 
     private static float MoneyComponentRealSize(Transform trans)
