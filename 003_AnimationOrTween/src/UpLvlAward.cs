@@ -101,6 +101,7 @@ public class UpLvlAward : MonoBehaviour
         }
         Dictionary<int, LevelAwardData> list1 = LevelAwardConfigData.getSelf().data;
         bool isGuide32 = true;
+        gameObjectForGuide32 = null;
         // Every row is filled the same way, and the button is hidden only for taken rewards.
         foreach (KeyValuePair<int, LevelAwardData> pair in list1)
         {
@@ -167,8 +168,7 @@ public class UpLvlAward : MonoBehaviour
         grid.GetComponent<UIGrid>().repositionNow = true;
         Loading.Instance.isLoading(false);
         
-        // The field is never reset, so a target found on an earlier call still opens the guide,
-        // even if that row has since been destroyed.
+        // The field is reset on each call, so only a target found in this build opens the guide.
         if (gameObjectForGuide32 != null)
         {
             GuideManager.Instance.showGuide(32, gameObjectForGuide32, new Vector2(150, -150), Vector3.zero, false);
