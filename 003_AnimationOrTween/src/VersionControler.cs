@@ -463,21 +463,27 @@ public class VersionControler : MonoBehaviour
 					}
 					string txt=Encoding.UTF8.GetString(mMultichannelFile.bytes);
 					string[] sz=txt.Split('\n');
+					// UC and YiJieBaidu write to the YIJIE entry, where their row was stored.
+					PlatformSelector.platformTypes type = PlatformSelector.Instance.type;
+					if(type == PlatformSelector.platformTypes.YiJieBaidu || type == PlatformSelector.platformTypes.UC)
+					{
+						type = PlatformSelector.platformTypes.YIJIE;
+					}
+					// With no row for this channel there is no download page ("-1"): the update
+					// dialog still opens, and its button does nothing.
+					aLLVersions[type].URL = "-1";
 					for(int i = 0; i < sz.Length; i ++)
 					{
 						string[] rl=sz[i].Split('\t');
 						// Columns are channel ID, unused, download URL. The first match replaces
-						// the update URL and opens the update dialog. With no match, no dialog is
-						// shown.
+						// the update URL.
 						if(rl.Length > 2 && channelID.Equals(rl[0]))
 						{
-							// This writes under the unaliased platform type. For UC or YiJieBaidu
-							// the entry was stored under YIJIE, so that key may be absent.
-							aLLVersions[PlatformSelector.Instance.type].URL = rl[2];
-							showtip();
+							aLLVersions[type].URL = rl[2];
 							break;
 						}
 					}
+					showtip();
 				}
 			}
 		}
