@@ -202,6 +202,8 @@ public class GuideManager : MonoBehaviour
         Debug_our.LogError("showGuid2里面   " + target.name + "  id" + id + NGUITools.GetHierarchy(target));
 
         TweenPosition tp = null;
+        if (targett != null)
+            UIEventListener.Get(targett).onClick -= this.GuildClick;
         targett = target;
         hand.transform.localPosition = Vector3.zero;
 
@@ -209,8 +211,7 @@ public class GuideManager : MonoBehaviour
         isShow = true;
         string str = GuideManager.cont[id - 1];
         _id = id;
-        // Adds the handler every time a step is shown and never removes it, so reusing a target
-        // for another step adds another listener.
+        // Adds the handler to the current target; the previous target's handler was removed above.
         UIEventListener.Get(target).onClick += this.GuildClick;
 
         // Resets the previous target's collider to z 0 before a new target takes over.
@@ -360,6 +361,8 @@ public class GuideManager : MonoBehaviour
         else
         {
             Log.log(new object[] { "target no BoxCollider!!!!!!!!!!!!!!!!!!" });
+            UICamera.CurrentGuidGameObject = null;
+            Loading.Instance.isLoading(false);
         }
     }
     /// <summary>
@@ -395,9 +398,8 @@ public class GuideManager : MonoBehaviour
 		if(target == null ||!target.activeSelf)
 		{
             Debug_our.LogError(" current  guided GameObject is null , so return");
-			// This path turns the loading block off and straight back on, so it is left on.
+			// This path turns the loading block off.
 			Loading.Instance.isLoading(false);
-				Loading.Instance.isLoading(true);
 			UICamera.CurrentGuidGameObject = null;
 			return null;
 		}
@@ -411,6 +413,8 @@ public class GuideManager : MonoBehaviour
             return null;
         }
 
+        if (targett != null)
+            UIEventListener.Get(targett).onClick -= this.GuildClick;
         targett = target;
         Debug_our.LogError("showGuide 里面   " + target.name + "  id" + id + NGUITools.GetHierarchy(target));
 
@@ -558,6 +562,8 @@ public class GuideManager : MonoBehaviour
         else
         {
             Log.log(new object[] { "target no BoxCollider!!!!!!!!!!!!!!!!!!" });
+            UICamera.CurrentGuidGameObject = null;
+            Loading.Instance.isLoading(false);
         }
         return null;
     }
