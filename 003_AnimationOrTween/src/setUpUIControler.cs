@@ -417,7 +417,7 @@ public class SetUpUIControler : GUIControl
         if (temp != -1)
         {
             bool isFirst = false;
-            for (int i = 0, max = xinshouBangZhuConfigs.Count; i < max; i++)
+            for (int i = 0, max = xinshouBangZhuConfigs.Count + 1; i < max; i++)
             {
                 if (!isFirst)
                 {
