@@ -53,6 +53,7 @@ internal class EquipBagServer : com.game.net.IService
              case LEVEL:
                 EquipVO2 ev2 = new EquipVO2();
                 ev2.bytesRead(data);
+                if (pVO == null) break;
                 pVO.equipList[ev2.onlyId] = ev2;
 
                 if (pVO.diZiList != null)

@@ -193,8 +193,7 @@ namespace game.model.service.roles
 				}
 				break;
 			case UPDATA_YUANBAO:
-				// There is no null check here, unlike the sibling branches. A missing school
-				// throws NullReferenceException.
+				if(school == null) break;
 				school.yuanBao = data.readLong();
 				Facade.GetInstance("STORE_FACADE").SendNotification("UPDATA_YANBAO");
 				break;
@@ -214,6 +213,7 @@ namespace game.model.service.roles
 				}
 				break;
 			case SCHOOLINFO_FRUSH:
+				if(school == null) break;
 				school.bytesWriteForBaseInfo(data);
 				break;
 			case SINGLE_YUANFEN:

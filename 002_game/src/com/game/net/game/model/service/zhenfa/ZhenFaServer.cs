@@ -57,12 +57,14 @@ namespace com.game.net.game.model.service.zhenfa
 				}
 				
 				// The map is replaced outright, so positions not sent are cleared.
+				if(school==null) break;
 				school.locDic=loc;
 				
 				Facade.GetInstance("ZHENFA_FACADE").SendNotification("REFURBISH");
 				break;
 				
 			case DIZI_SKILL_UPDATE:
+				if(school==null) break;
 				int diziSkillLen=data.readShort();
 				for(int i=0;i<diziSkillLen;i++)
 				{
@@ -85,6 +87,7 @@ namespace com.game.net.game.model.service.zhenfa
 			case REFURBISH_SINGLE_DIZI_SKILLS:
 				long only=data.readLong();
 				int showId2=data.readInt();
+				if(school==null) break;
 				if(school.diZiList.ContainsKey(showId2))
 				{
 					// Skills are cleared and then refilled only for a known dizi. For an unknown
@@ -100,6 +103,7 @@ namespace com.game.net.game.model.service.zhenfa
 				}
 				break;
 			case DIZI_EQUIP_UPDATE:
+				if(school==null) break;
 				int eqLen=data.readShort();
 				for(int i=0;i<eqLen;i++)
 				{
@@ -119,6 +123,7 @@ namespace com.game.net.game.model.service.zhenfa
 				int showdizi=data.readInt();
 				// For an unknown dizi the count is read but its place and equipId pairs are not.
 				int tempLen=data.readByte();
+				if(school==null) break;
 				if(school.diZiList.ContainsKey(showdizi))
 				{
 					school.diZiList[showdizi].equip.Clear();
