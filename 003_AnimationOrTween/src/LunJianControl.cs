@@ -430,6 +430,7 @@ public class LunJianControl : GUIControl{
 		
 			UITools.SetUILabel(transform.FindChild("RivalPlayer/back0/labelPlayer3/Labellevel"),"0"+FountController.instance.getInfo(FountController.instance.Ji));
 			UITools.SetUILabel(transform.FindChild("RivalPlayer/back0/labelPlayer3/Labelname"),FountController.instance.getInfo(FountController.instance.zanwutiaozhanzhe));
+			transform.FindChild("RivalPlayer/back0/labelPlayer3").GetComponent<UIButtonEvents>().data = null;
 		}
 	}
 
