@@ -59,9 +59,13 @@ public class xinShouBangZhuConfigData
         {
             return;
         }
-        // Blank lines are not skipped, so an empty trailing line throws on the ID parse.
+        // Blank lines, such as an empty trailing line, are skipped.
         for (int i = 2, len = allLines.Length; i < len; i++)
         {
+            if (allLines[i].Length == 0)
+            {
+                continue;
+            }
             String[] cloumns = allLines[i].Split('\t');
             datas.Add(new xinshouBangZhuConfig(Convert.ToInt32(cloumns[0]), cloumns[1], cloumns[2]));
         }

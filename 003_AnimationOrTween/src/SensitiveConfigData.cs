@@ -33,6 +33,10 @@ public class SensitiveConfigData {
         }
         for(int i = 0,_i = txtStrs.Length;i <_i;i++)
         {
+            if (txtStrs[i].Length == 0)
+            {
+                continue;
+            }
             if (!sensitiveDic.ContainsKey(txtStrs[i]))
             {
                 sensitiveDic.Add(i.ToString(), txtStrs[i]);

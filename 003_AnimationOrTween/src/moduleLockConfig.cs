@@ -56,6 +56,9 @@ public class moduleLockConfig {
 		datas.Clear ();
 
 		for (int i=1; i<txts.Length; i++) {
+			if (txts[i].Length == 0) {
+				continue;
+			}
 			Debug_our.LogError(txts[i]+"<<<<<<<<<<<<<<<<<");
 			moduleLockConfigData data=new moduleLockConfigData();
 			string[] txtRow=txts[i].Split(new char[]{'\t'});

@@ -27,15 +27,15 @@ namespace com.config
         private static String path = "Config/init/files";
         public static HashMap load(ref HashMap indexMap)
         {
-            // Line 0 of the file list is skipped. Every later line needs a name and a type
-            // separated by a tab; Trim drops a trailing \r, and a blank line, including one after
-            // a final newline, throws on info[1].
+            // Line 0 of the file list is skipped, and so are blank lines. Every other line needs a
+            // name and a type separated by a tab; Trim drops a trailing \r.
             string initFiles = loadText(path);
             string[] fileNames = initFiles.Split('\n');
             HashMap hashMap = new HashMap();
             string fileName;
             for (int i = 1; i < fileNames.Length; i++)
             {
+                if (fileNames[i].Trim().Length == 0) continue;
                 string[] info = fileNames[i].Trim().Split('\t');
                 fileName = info[0];
                 string type = info[1];
@@ -116,10 +116,12 @@ namespace com.config
             string indexFile = loadText(path + fileName);
             string[] indexFileStrings = indexFile.Split('\n');
             Dictionary<string, Index> hashMap = new Dictionary<string, Index>();
-            // No header line is skipped here; every line needs three tab-separated fields.
+            // No header line is skipped here; blank lines are, and every other line needs three
+            // tab-separated fields.
             // Convert.ToInt32 accepts the trailing \r left on the last field.
             for (int i = 0; i < indexFileStrings.Length; i++)
             {
+                if (indexFileStrings[i].Trim().Length == 0) continue;
                 string[] info = indexFileStrings[i].Split('\t');
                 Index index = new Index();
                 index.begin = Convert.ToInt32(info[1]);
@@ -196,10 +198,12 @@ public class ActivityConfigData
         datas = new List<ActivityConfig>();
         if (allTextsLines == null || allTextsLines.Length == 0)
             return;
-        // The first two lines are a header. Each row needs four tab fields; isNew is true only for
-        // the value 1.
+        // The first two lines are a header, and blank lines are skipped. Each row needs four tab
+        // fields; isNew is true only for the value 1.
         for (int i = 2, j = allTextsLines.Length; i < j; i++)
         {
+            if (allTextsLines[i].Length == 0)
+                continue;
             string[] strLines = allTextsLines[i].Split('\t');
             ActivityConfig data = new ActivityConfig();
 

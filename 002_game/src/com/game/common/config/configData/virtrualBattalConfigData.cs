@@ -108,11 +108,11 @@ namespace com.game.common.config.configData
                     for (int i = 2; i < allLines.Length; i++)
                     {
                         String line = allLines[i];
+                        if (line.Length == 0) continue;
 
                         String[] lieswithLine = line.Split('\t');
 
-                        // An empty trailing line makes Convert.ToInt32 throw here, because no
-                        // blank lines are skipped.
+                        // Blank lines, such as an empty trailing line, are skipped above.
                         int smallID = Convert.ToInt32(lieswithLine[0]);
 
                         if (!firstApperaIndexs.ContainsValue(smallID))
@@ -141,6 +141,7 @@ namespace com.game.common.config.configData
                         for (int j = indexs[i], len = indexs[i + 1]; j < len; j++)
                         {
                             String line = allLines[j];
+                            if (line.Length == 0) continue;
                             String[] lieswithLine = line.Split('\t');
 
 
@@ -332,6 +333,7 @@ namespace com.game.common.config.configData
                         for (int j = indexs[i], len = allLines.Length; j < len; j++)
                         {
                             String line = allLines[j];
+                            if (line.Length == 0) continue;
 
                             String[] lieswithLine = line.Split('\t');
 
