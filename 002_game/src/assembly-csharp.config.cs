@@ -1210,10 +1210,10 @@ public class virtrualBattleJuqingConfigData
 			for (int m = 1; m < dialog.Length; m++){
 				// Each '#'-separated chunk is a leading run of digits (the line id) followed by
 				// the text; e.g. "3Hello" gives id 3 and text "Hello". A chunk shorter than 2
-				// chars ends the whole load, leaving this entry and every later row out of DataDC.
+				// chars is skipped.
 				char[] tempDialog = dialog[m].ToCharArray ();	
 				if (tempDialog.Length < 2) {
-					return;
+					continue;
 				}
 				string dialogIdTemp = string.Empty;
 				bool idTempOk = false;
@@ -1241,7 +1241,7 @@ public class virtrualBattleJuqingConfigData
 			for (int m = 1; m < dialogR.Length; m++){
 				char[] tempDialog = dialogR[m].ToCharArray ();	
 				if (tempDialog.Length < 2) {
-					return;
+					continue;
 				}
 				string dialogIdTemp = string.Empty;
 				bool idTempOk = false;

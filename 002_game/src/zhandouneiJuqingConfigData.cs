@@ -64,10 +64,10 @@ public class zhandouneiJuqingConfigData
             for (int k = 1; k < LeftStepData.Length; k++)
             {
                 char[] c = LeftStepData[k].ToCharArray();
-                // A part shorter than 2 characters aborts the whole load, not just this row.
+                // A part shorter than 2 characters is skipped.
                 if (c.Length < 2)
                 {
-                    return;
+                    continue;
                 }
                 String stepString = String.Empty, cString = String.Empty;
                 Boolean ispanduanYijing = false;
@@ -98,7 +98,7 @@ public class zhandouneiJuqingConfigData
                 char[] c = RightStepData[k].ToCharArray();
                 if (c.Length < 2)
                 {
-                    return;
+                    continue;
                 }
                 String stepString = String.Empty, cString = String.Empty;
                 Boolean ispanduanYijing = false;
