@@ -1,4 +1,4 @@
-// Stands in for the PureMVC framework's missing parts (the first commit holds the rest in 002_game/src/PureMVC).
+// Stands in for the PureMVC framework's missing parts (the first commit holds the rest in src/PureMVC).
 namespace PureMVC.Interfaces
 {
     /// <summary>
