@@ -4,7 +4,7 @@ using static Game.Tests.GameRun;
 namespace Game.Tests
 {
     /// <summary>
-    /// The disciple jobs (issue 13): the disciple list and a disciple's screens, advancing, skills,
+    /// The disciple jobs: the disciple list and a disciple's screens, advancing, skills,
     /// meridians, transfer and recruiting, driven from the main screen.
     /// </summary>
     public class DiscipleTests

@@ -6,7 +6,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// Goals, opening-week gifts and the settings screen, from the main screen against the stand-in
-    /// server (issue 22).
+    /// server.
     /// </summary>
     public class EventTests
     {

@@ -6,7 +6,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// Relations and friends, the announcements and the relations badge, from the main screen
-    /// against the stand-in server (issue 20). The other player is the stand-in's Rival1; what it
+    /// against the stand-in server. The other player is the stand-in's Rival1; what it
     /// does goes through the stand-in's own paths (FriendReplies.AskFriend, SendMessage).
     /// </summary>
     public class FriendTests

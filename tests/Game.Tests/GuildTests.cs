@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The guild (issue 21), from the main screen's guild button against the stand-in server, whose
+    /// The guild, from the main screen's guild button against the stand-in server, whose
     /// other players Rival1..3 lead a guild each.
     /// </summary>
     public class GuildTests

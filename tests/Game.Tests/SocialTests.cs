@@ -7,7 +7,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// Chat, the helper, pets, relations and friends, from the main screen against the stand-in
-    /// server (issue 20).
+    /// server.
     /// </summary>
     public class SocialTests
     {

@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The reward and result tips and the goods pushes (issues 12 and 22), from the main screen
+    /// The reward and result tips and the goods pushes, from the main screen
     /// against the stand-in server.
     /// </summary>
     public class TipsTests

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the replies to the disciple jobs (issue 13): advancing a
+// Stand-in for the game's servers: the replies to the disciple jobs: advancing a
 // disciple (TuPo), transfer (ChuanGong), recruiting with souls (HunPoZhaoMu), skills (level up,
 // equip, remove) and meridians (level up, reset), each in the layout its response's onSuccess
 // reads, with the pushes (RoleServer, WuXueServer, ZhenFaServer) that bring the player data the

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: what the disciple jobs keep in the player record (issue 13):
+// Stand-in for the game's servers: what the disciple jobs keep in the player record:
 // the school's skills and which disciple wears each, the disciples' level, rank and meridians,
 // and the souls held, written in the layouts SchoolInfoVO.bytesRead and HeroPlayerInfoVO.bytesRead
 // read. A new role starts with the first three skills of config/jiNeng, ten souls of the first
