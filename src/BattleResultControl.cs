@@ -877,10 +877,10 @@ public class BattleResultControl : MonoBehaviour
     {
         // Training opens only at the level from limit 311. Below it, a message shows that level
         // and the screen stays.
-        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(311))
+        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.DiziXiLianLevelID))
         {
             SystemInfoControl.Instance.ShowInfo(System.String.Concat(
-                FountController.GetSelf().getInfo(FountController.GetSelf().yourLevel), ClientSpecialLimintCenter.getSelf().getLevelLimit(311),
+                FountController.GetSelf().getInfo(FountController.GetSelf().yourLevel), ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.DiziXiLianLevelID),
                 FountController.GetSelf().getInfo(FountController.GetSelf().EnterXiuLian)));
             return;
         }
@@ -897,10 +897,10 @@ public class BattleResultControl : MonoBehaviour
     private void jingmaiqianghua(GameObject obj)
     {
         // Meridians open only at the level from limit 305. Below it, a message is shown instead.
-        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(305))
+        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JingMaiQiangHuaLevelID))
         {
             SystemInfoControl.Instance.ShowInfo(System.String.Concat(
-                FountController.GetSelf().getInfo(FountController.GetSelf().yourLevel), ClientSpecialLimintCenter.getSelf().getLevelLimit(305)
+                FountController.GetSelf().getInfo(FountController.GetSelf().yourLevel), ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JingMaiQiangHuaLevelID)
                 , FountController.GetSelf().getInfo(FountController.GetSelf().EnterQiangHua)))
             ;
             return;

@@ -262,9 +262,9 @@ public class DiZiAboutControl : GUIControl
         Debug_our.LogError("123123");
         // Meridian upgrades need a school level of at least the limit with id 305. Below it, only
         // a message is shown, and the tab name and panel stay as they were.
-        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(305))
+        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JingMaiQiangHuaLevelID))
         {
-            SystemInfoControl.Instance.ShowInfo(FountController.GetSelf().getInfo(FountController.GetSelf().DiZiAboutControl_qinnidedengji) + ClientSpecialLimintCenter.getSelf().getLevelLimit(305) + FountController.GetSelf().getInfo(FountController.GetSelf().Ji) + FountController.GetSelf().getInfo(FountController.GetSelf().DiZiAboutControl_cainengjinruqianghua));
+            SystemInfoControl.Instance.ShowInfo(FountController.GetSelf().getInfo(FountController.GetSelf().DiZiAboutControl_qinnidedengji) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JingMaiQiangHuaLevelID) + FountController.GetSelf().getInfo(FountController.GetSelf().Ji) + FountController.GetSelf().getInfo(FountController.GetSelf().DiZiAboutControl_cainengjinruqianghua));
             return;
         }
         base.transform.FindChild("Panel/DiZiTab").GetComponent<TabComponent>().currentUIName = "DizhiJingmeiqianghuaUI";

@@ -642,9 +642,9 @@ public class KuaFuLunJianControl:GUIControl
     void OnClickXiuLian()
     {
         // Entry is level-gated by limit 311; below it a message is shown and the popup stays open.
-        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(311))
+        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.DiziXiLianLevelID))
         {
-            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.qindengjidayu)+ ClientSpecialLimintCenter.getSelf().getLevelLimit(311) + FountController.instance.getInfo(FountController.instance.jicainengjinru));
+            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.qindengjidayu)+ ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.DiziXiLianLevelID) + FountController.instance.getInfo(FountController.instance.jicainengjinru));
             return;
         }
         GameObject gameObject;

@@ -333,9 +333,9 @@ public class LJPlayerInfoControl : GUIControl
 	{
 		// Entry is gated by the camp level against the limit stored under id 311. The same limit
 		// is shown in the refusal message.
-		if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(311))
+		if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.DiziXiLianLevelID))
 		{
-			SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.qindengjidayu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(311) + FountController.instance.getInfo(FountController.instance.jicainengjinru));
+			SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.qindengjidayu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.DiziXiLianLevelID) + FountController.instance.getInfo(FountController.instance.jicainengjinru));
 			return;
 		}
 		UnityEngine.Object.Destroy(base.gameObject);

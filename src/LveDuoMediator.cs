@@ -58,9 +58,9 @@ public class LveDuoMediator : Mediator
                         aa["data"] = infoVO;
                         // Players below level limit 303 get a notice naming the required level
                         // instead of the screen.
-                        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(303))
+                        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.LveDuoLevelID))
                         {
-                            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(303) + FountController.instance.getInfo(FountController.instance.bunengjinru));
+                            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.LveDuoLevelID) + FountController.instance.getInfo(FountController.instance.bunengjinru));
                         }
                         else if (ZhuShouController.instance != null && ZhuShouController.instance.isEnable)
                         {

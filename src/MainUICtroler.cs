@@ -367,9 +367,9 @@ public partial class MainUICtroler : MonoBehaviour {
     }
 
     public void ShowLveDuo() {
-        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(303))
+        if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.LveDuoLevelID))
         {
-            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(303) + FountController.instance.getInfo(FountController.instance.bunengjinru));
+            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.LveDuoLevelID) + FountController.instance.getInfo(FountController.instance.bunengjinru));
             return;
         }
         DataFacade.GetInstance(GameFacade.NET_FACADE).SendNotification("LVEDUO_GET_SUIPIAN");
@@ -378,9 +378,9 @@ public partial class MainUICtroler : MonoBehaviour {
 
     public void Showjingji() {
         SchoolInfoVO heroInfo = (SchoolInfoVO)DataFacade.GetInstance().RetrieveProxy(game.model.proxy.ProxyName.HERO_PLAYER_INFO).Data;
-        if (heroInfo.campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(302))
+        if (heroInfo.campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JingjiLeveLID))
         {
-            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.duiwudengjixu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(302) + FountController.instance.getInfo(FountController.instance.jikaiqi));
+            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.duiwudengjixu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JingjiLeveLID) + FountController.instance.getInfo(FountController.instance.jikaiqi));
             return;
         }
         Loading.Instance.isLoading(true);
@@ -391,9 +391,9 @@ public partial class MainUICtroler : MonoBehaviour {
     public bool CanJingJi()
     {
         SchoolInfoVO heroInfo = (SchoolInfoVO)DataFacade.GetInstance().RetrieveProxy(game.model.proxy.ProxyName.HERO_PLAYER_INFO).Data;
-        if (heroInfo.campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(302))
+        if (heroInfo.campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JingjiLeveLID))
         {
-            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.duiwudengjixu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(302) + FountController.instance.getInfo(FountController.instance.jikaiqi));
+            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.duiwudengjixu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JingjiLeveLID) + FountController.instance.getInfo(FountController.instance.jikaiqi));
             return false;
         }
         return true;
@@ -452,9 +452,9 @@ public partial class MainUICtroler : MonoBehaviour {
     public void ShowKaiFuLiBao() {
         
         SchoolInfoVO heroInfo = (SchoolInfoVO)DataFacade.GetInstance().RetrieveProxy(game.model.proxy.ProxyName.HERO_PLAYER_INFO).Data;
-        if (heroInfo.campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(308))
+        if (heroInfo.campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.KaiFuLibaoLevelID))
         {
-            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.duiwudengjixu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(308) + FountController.instance.getInfo(FountController.instance.jikaiqi));
+            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.duiwudengjixu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.KaiFuLibaoLevelID) + FountController.instance.getInfo(FountController.instance.jikaiqi));
             return;
         }
         Loading.Instance.isLoading(true);
@@ -483,9 +483,9 @@ public partial class MainUICtroler : MonoBehaviour {
         if (moduleLockConfig.GetSelf().getConfigFromID(2).isOpen)
         {
             SchoolInfoVO heroInfo = (SchoolInfoVO)DataFacade.GetInstance().RetrieveProxy(game.model.proxy.ProxyName.HERO_PLAYER_INFO).Data;
-            if (heroInfo.campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(313))
+            if (heroInfo.campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.PaiHangBangID))
             {
-                SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.duiwudengjixu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(313) + FountController.instance.getInfo(FountController.instance.jikaiqi));
+                SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.duiwudengjixu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.PaiHangBangID) + FountController.instance.getInfo(FountController.instance.jikaiqi));
                 return;
             }
 
@@ -499,9 +499,9 @@ public partial class MainUICtroler : MonoBehaviour {
 
     public void ShowJunTuanUI() {
         SchoolInfoVO heroInfo = (SchoolInfoVO)DataFacade.GetInstance().RetrieveProxy(game.model.proxy.ProxyName.HERO_PLAYER_INFO).Data;
-        if (heroInfo.campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(315))
+        if (heroInfo.campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JunTuanID))
         {
-            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.duiwudengjixu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(315) + FountController.instance.getInfo(FountController.instance.jikaiqi));
+            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.duiwudengjixu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JunTuanID) + FountController.instance.getInfo(FountController.instance.jikaiqi));
             return;
         }
         Dictionary sData = new Dictionary();

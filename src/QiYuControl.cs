@@ -315,24 +315,24 @@ public class QiYuControl : GUIControl
 
             // A level-locked tab shows a message and returns before the selection changes. The
             // panel that was open stays visible and selectKey still holds the locked key.
-            if (selectKey == "qy_dashe" && KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(307))
+            if (selectKey == "qy_dashe" && KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.DasheLevelID))
             {
-                SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(307) + FountController.instance.getInfo(FountController.instance.bunengjinru));
+                SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.DasheLevelID) + FountController.instance.getInfo(FountController.instance.bunengjinru));
                 return;
             }
-            if (selectKey == "qy_signUp" && KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(301))
+            if (selectKey == "qy_signUp" && KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.QianDaoLevelID))
             {
-                SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(301) + FountController.instance.getInfo(FountController.instance.bunengqiandao));
+                SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.QianDaoLevelID) + FountController.instance.getInfo(FountController.instance.bunengqiandao));
                 return;
             }
-            if (selectKey == "qy_protect" && KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(304))
+            if (selectKey == "qy_protect" && KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.BaohuGangShouLevelID))
             {
-                SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(304) + FountController.instance.getInfo(FountController.instance.bunengjinru));
+                SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.BaohuGangShouLevelID) + FountController.instance.getInfo(FountController.instance.bunengjinru));
                 return;
             }
-            if (selectKey == "qy_bubai" && KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(312))
+            if (selectKey == "qy_bubai" && KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.BuBaiLevelID))
             {
-                SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(312) + FountController.instance.getInfo(FountController.instance.bunengjinru));
+                SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.xiaoyu) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.BuBaiLevelID) + FountController.instance.getInfo(FountController.instance.bunengjinru));
                 return;
             }
 

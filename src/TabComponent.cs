@@ -58,9 +58,9 @@ public class TabComponent : MonoBehaviour {
                 // The tab opens only when camp level reaches limit 305; otherwise a message built
                 // from the required level is shown and the current panel stays. The check is
                 // skipped while isOther is true, and the branch falls to the generic one.
-                if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(305))
+                if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JingMaiQiangHuaLevelID))
                 {
-                    SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.yourLevel) + ClientSpecialLimintCenter.getSelf().getLevelLimit(305) + FountController.instance.getInfo(FountController.instance.EnterQiangHua));
+                    SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.yourLevel) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JingMaiQiangHuaLevelID) + FountController.instance.getInfo(FountController.instance.EnterQiangHua));
                     return;
                 }
                 else
@@ -74,9 +74,9 @@ public class TabComponent : MonoBehaviour {
             else if (gameObj.name == "DiZiXiuLianUI" && !DiZiAboutControl.Instance.isOther)
             {
                 // Same level rule as above, using limit 311.
-                if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(311))
+                if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.DiziXiLianLevelID))
                 {
-                    SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.yourLevel) + ClientSpecialLimintCenter.getSelf().getLevelLimit(311) + FountController.instance.getInfo(FountController.instance.EnterXiuLian));
+                    SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.yourLevel) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.DiziXiLianLevelID) + FountController.instance.getInfo(FountController.instance.EnterXiuLian));
                     return;
                 }
                 else
@@ -90,9 +90,9 @@ public class TabComponent : MonoBehaviour {
             else if (gameObj.name == "DiZiJinJie" && !DiZiAboutControl.Instance.isOther)
             {
                 // Same level rule as above, using limit 314.
-                if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(314))
+                if (KindUtil.GetHeroInfo().campLv < ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JinJieID))
                 {
-                    SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.yourLevel) + ClientSpecialLimintCenter.getSelf().getLevelLimit(314) + FountController.instance.getInfo(FountController.instance.EnterJinJie));
+                    SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.yourLevel) + ClientSpecialLimintCenter.getSelf().getLevelLimit(ClientSpecialLimintCenter.JinJieID) + FountController.instance.getInfo(FountController.instance.EnterJinJie));
                     return;
                 }
                 else

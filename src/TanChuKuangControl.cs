@@ -1176,9 +1176,9 @@ public class TanChuKuangControl : MonoBehaviour {
 		item.gameObject.GetComponent<BoxCollider> ().enabled = false;
 		item.Find("Sprite").gameObject.SetActive(false);
 		// The item and the count in the message both come from the limit table under key 101.
-		int daojuId = ClientSpecialLimintCenter.getSelf().getDaoJuXiaoIDLimit(101);
+		int daojuId = ClientSpecialLimintCenter.getSelf().getDaoJuXiaoIDLimit(ClientSpecialLimintCenter.GouMaiGuanQiaXiaoHaoID);
 		GoodsData gd = GoodsConfigData.getSelf().getGoodsData(daojuId);
-		string tip = FountController.instance.getInfo(FountController.instance.goumaiguanka)+ClientSpecialLimintCenter.getSelf().getDaoJuXiaoNumberLimit(101)+gd.name+FountController.instance.getInfo(FountController.instance.qingkongcishu)+"？";
+		string tip = FountController.instance.getInfo(FountController.instance.goumaiguanka)+ClientSpecialLimintCenter.getSelf().getDaoJuXiaoNumberLimit(ClientSpecialLimintCenter.GouMaiGuanQiaXiaoHaoID)+gd.name+FountController.instance.getInfo(FountController.instance.qingkongcishu)+"？";
 		item.Find ("Label1").GetComponent<UILabel>().text = tip;
 		
 		UIButtonMessage btn = item.Find("ButtonClose").gameObject.AddComponent<UIButtonMessage>();
