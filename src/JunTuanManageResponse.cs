@@ -55,9 +55,9 @@ public class JunTuanManageResponse : BaseResponse
         {
             case JunTuanType.OpenJuntuan:
                 {
-                    JunTuanInfoVo data2 = new JunTuanInfoVo();
-                    data2.bytesRead(data);
-                    dictionary["data"] = data2;
+                    JunTuanInfoVo junTuanInfoVo = new JunTuanInfoVo();
+                    junTuanInfoVo.bytesRead(data);
+                    dictionary["data"] = junTuanInfoVo;
                     dictionary["type"] = this._type;
                     Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("JUNTUAN_FRUSH", dictionary);
                     break;
@@ -75,9 +75,9 @@ public class JunTuanManageResponse : BaseResponse
 
             case JunTuanType.JuntuanList:
                 {
-                    JunTuanInfoListVO junTuanInfoListVO2 = new JunTuanInfoListVO();
-                    junTuanInfoListVO2.bytesReadJunTuanList(data);
-                    dictionary["data"] = junTuanInfoListVO2;
+                    JunTuanInfoListVO junTuanList = new JunTuanInfoListVO();
+                    junTuanList.bytesReadJunTuanList(data);
+                    dictionary["data"] = junTuanList;
                     dictionary["type"] = this._type;
                     Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("JUNTUAN_FRUSH", dictionary);
                     break;
@@ -85,9 +85,9 @@ public class JunTuanManageResponse : BaseResponse
 
             case JunTuanType.ChengYuanList:
                 {
-                    JunTuanInfoListVO junTuanInfoListVO3 = new JunTuanInfoListVO();
-                    junTuanInfoListVO3.bytesReadMemberList(data);
-                    dictionary["data"] = junTuanInfoListVO3;
+                    JunTuanInfoListVO memberList = new JunTuanInfoListVO();
+                    memberList.bytesReadMemberList(data);
+                    dictionary["data"] = memberList;
                     dictionary["type"] = this._type;
                     Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("JUNTUAN_FRUSH", dictionary);
                     break;
@@ -101,9 +101,9 @@ public class JunTuanManageResponse : BaseResponse
 
             case JunTuanType.ShowRequstList:
                 {
-                    JunTuanInfoListVO junTuanInfoListVO5 = new JunTuanInfoListVO();
-                    junTuanInfoListVO5.bytesReadRequstList(data);
-                    dictionary["data"] = junTuanInfoListVO5;
+                    JunTuanInfoListVO requestList = new JunTuanInfoListVO();
+                    requestList.bytesReadRequstList(data);
+                    dictionary["data"] = requestList;
                     dictionary["type"] = this._type;
                     Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("JUNTUAN_FRUSH", dictionary);
                     break;
@@ -113,9 +113,9 @@ public class JunTuanManageResponse : BaseResponse
             // ShowRequstList.
             case JunTuanType.ResponseRequst:
                 {
-                    JunTuanInfoListVO junTuanInfoListVO4 = new JunTuanInfoListVO();
-                    junTuanInfoListVO4.bytesReadRequstList(data);
-                    dictionary["data"] = junTuanInfoListVO4;
+                    JunTuanInfoListVO requestList = new JunTuanInfoListVO();
+                    requestList.bytesReadRequstList(data);
+                    dictionary["data"] = requestList;
                     dictionary["type"] = this._type;
                     Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("JUNTUAN_FRUSH", dictionary);
                     break;
@@ -133,9 +133,9 @@ public class JunTuanManageResponse : BaseResponse
             // Removing a member returns the full member list again, not just the removed id.
             case JunTuanType.RemovePlayer:
                 {
-                    JunTuanInfoListVO junTuanInfoListVO3 = new JunTuanInfoListVO();
-                    junTuanInfoListVO3.bytesReadMemberList(data);
-                    dictionary["data"] = junTuanInfoListVO3;
+                    JunTuanInfoListVO memberList = new JunTuanInfoListVO();
+                    memberList.bytesReadMemberList(data);
+                    dictionary["data"] = memberList;
                     dictionary["type"] = this._type;
                     Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("JUNTUAN_FRUSH", dictionary);
                     break;
@@ -159,9 +159,9 @@ public class JunTuanManageResponse : BaseResponse
             // Appointments return the full member list so the interface can redraw every rank.
             case JunTuanType.AppointPosition:
                 {
-                    JunTuanInfoListVO junTuanInfoListVO3 = new JunTuanInfoListVO();
-                    junTuanInfoListVO3.bytesReadMemberList(data);
-                    dictionary["data"] = junTuanInfoListVO3;
+                    JunTuanInfoListVO memberList = new JunTuanInfoListVO();
+                    memberList.bytesReadMemberList(data);
+                    dictionary["data"] = memberList;
                     dictionary["type"] = this._type;
                     Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("JUNTUAN_FRUSH", dictionary);
                     break;
@@ -169,9 +169,9 @@ public class JunTuanManageResponse : BaseResponse
 
             case JunTuanType.AppointLeader:
                 {
-                    JunTuanInfoListVO junTuanInfoListVO6 = new JunTuanInfoListVO();
-                    junTuanInfoListVO6.bytesReadMemberList(data);
-                    dictionary["data"] = junTuanInfoListVO6;
+                    JunTuanInfoListVO memberList = new JunTuanInfoListVO();
+                    memberList.bytesReadMemberList(data);
+                    dictionary["data"] = memberList;
                     dictionary["type"] = this._type;
                     Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("JUNTUAN_FRUSH", dictionary);
                     break;
@@ -189,9 +189,9 @@ public class JunTuanManageResponse : BaseResponse
 
             case JunTuanType.Upgrate:
                 {
-                    JunTuanInfoVo junTuanInfoVo2 = new JunTuanInfoVo();
-                    junTuanInfoVo2.bytesReadJunTuanInfo(data);
-                    dictionary["data"] = junTuanInfoVo2;
+                    JunTuanInfoVo junTuanInfoVo = new JunTuanInfoVo();
+                    junTuanInfoVo.bytesReadJunTuanInfo(data);
+                    dictionary["data"] = junTuanInfoVo;
                     dictionary["type"] = this._type;
                     Facade.GetInstance(GameFacade.POP_FACADE).SendNotification("JUNTUAN_FRUSH", dictionary);
                     break;
@@ -263,55 +263,55 @@ public class JunTuanManageResponse : BaseResponse
     public void KuaFuLunJianInfo_battleData(IByteBuffer data, BattleType bLv)
     {
         UnityLog.log("KuaFuLunJianInfo_battleData");
-        ArrayList arrayList = new ArrayList();
-        ArrayList arrayList2 = new ArrayList();
-        string text;
-        text = data.readUTF();
+        ArrayList leftList = new ArrayList();
+        ArrayList rightList = new ArrayList();
+        string leftName;
+        leftName = data.readUTF();
         // readByte returns a signed byte, so every count in these layouts only works from 0 to
         // 127. A larger value turns negative, its loop reads nothing, and every later field is
         // read from the wrong offset.
-        int num = (int)data.readByte();
-        for (int i = 0; i < num; i++)
+        int leftCount = (int)data.readByte();
+        for (int i = 0; i < leftCount; i++)
         {
             StartBattleData startBattleData = new StartBattleData();
             startBattleData.read(data);
-            arrayList.Add(startBattleData);
+            leftList.Add(startBattleData);
         }
-        string text2;
-        text2 = data.readUTF();
-        int num2 = (int)data.readByte();
-        for (int i = 0; i < num2; i++)
+        string rightName;
+        rightName = data.readUTF();
+        int rightCount = (int)data.readByte();
+        for (int i = 0; i < rightCount; i++)
         {
-            StartBattleData startBattleData2 = new StartBattleData();
-            startBattleData2.read(data);
-            arrayList2.Add(startBattleData2);
+            StartBattleData startBattleData = new StartBattleData();
+            startBattleData.read(data);
+            rightList.Add(startBattleData);
         }
-        ArrayList arrayList3 = new ArrayList();
+        ArrayList turnStack = new ArrayList();
         // Same turn layout as battleData: records repeat until a -1 turn number, and each turn
         // holds a signed-byte count of BattleData entries.
         for (sbyte b = data.readByte(); b != -1; b = data.readByte())
         {
             BattleTurnData battleTurnData = new BattleTurnData();
             battleTurnData.turnNum = b;
-            int num3 = (int)data.readByte();
-            for (int i = 0; i < num3; i++)
+            int actionCount = (int)data.readByte();
+            for (int i = 0; i < actionCount; i++)
             {
                 BattleData battleData = new BattleData();
                 battleData.read(data);
                 battleTurnData.turnList.Add(battleData);
             }
-            arrayList3.Add(battleTurnData);
+            turnStack.Add(battleTurnData);
         }
         StartBattleInfo startBattleInfo = new StartBattleInfo();
         startBattleInfo.gqData = null;
-        startBattleInfo.leftName = text;
-        startBattleInfo.rightName = text2;
-        startBattleInfo.leftList = arrayList;
-        startBattleInfo.rightList = arrayList2;
-        startBattleInfo.battleTurnStack = arrayList3;
-        bool flag4;
-        flag4 = data.readBoolean();
-        startBattleInfo.isWin = flag4;
+        startBattleInfo.leftName = leftName;
+        startBattleInfo.rightName = rightName;
+        startBattleInfo.leftList = leftList;
+        startBattleInfo.rightList = rightList;
+        startBattleInfo.battleTurnStack = turnStack;
+        bool isWin;
+        isWin = data.readBoolean();
+        startBattleInfo.isWin = isWin;
         startBattleInfo.starLv = data.readByte();
         startBattleInfo.battleType = bLv;
         UnityLog.log("00000");
@@ -322,9 +322,9 @@ public class JunTuanManageResponse : BaseResponse
             startBattleInfo.isLv = false;
             startBattleInfo.diZiExp = 0;
             startBattleInfo.money = 0;
-            int num4 = 0;
+            int diZiCount = 0;
             startBattleInfo.diZiLv = new Dictionary<long, string>();
-            for (int j = 0; j < num4; j++)
+            for (int j = 0; j < diZiCount; j++)
             {
                 startBattleInfo.diZiLv.Add((long)data.readInt(), string.Empty);
                 long num5 = data.readLong();
@@ -333,9 +333,9 @@ public class JunTuanManageResponse : BaseResponse
                     j + "   " + num5
                 });
             }
-            int num6 = 0;
-            startBattleInfo.award = new AwardItem[num6];
-            for (int j = 0; j < num6; j++)
+            int awardCount = 0;
+            startBattleInfo.award = new AwardItem[awardCount];
+            for (int j = 0; j < awardCount; j++)
             {
                 AwardItem awardItem = new AwardItem();
                 awardItem.type = (int)data.readByte();
@@ -361,9 +361,9 @@ public class JunTuanManageResponse : BaseResponse
                 if (data.readBoolean())
                 {
                     UnityLog.log("5555");
-                    int num7 = (int)data.readByte();
+                    int leftPetCount = (int)data.readByte();
                     startBattleInfo.LeftBattlePetList.Clear();
-                    for (int k = 0; k < num7; k++)
+                    for (int k = 0; k < leftPetCount; k++)
                     {
                         BattlePetInfo battlePetInfo = new BattlePetInfo();
                         battlePetInfo.petid = data.readInt();
@@ -375,15 +375,15 @@ public class JunTuanManageResponse : BaseResponse
                 if (data.readBoolean())
                 {
                     UnityLog.log("77777");
-                    int num8 = (int)data.readByte();
+                    int rightPetCount = (int)data.readByte();
                     UnityLog.log("9999");
                     startBattleInfo.RightBattlePetList.Clear();
-                    for (int k = 0; k < num8; k++)
+                    for (int k = 0; k < rightPetCount; k++)
                     {
-                        BattlePetInfo battlePetInfo2 = new BattlePetInfo();
-                        battlePetInfo2.petid = data.readInt();
-                        battlePetInfo2.petLevel = data.readInt();
-                        startBattleInfo.RightBattlePetList.Add(battlePetInfo2);
+                        BattlePetInfo battlePetInfo = new BattlePetInfo();
+                        battlePetInfo.petid = data.readInt();
+                        battlePetInfo.petLevel = data.readInt();
+                        startBattleInfo.RightBattlePetList.Add(battlePetInfo);
                     }
                 }
             }
@@ -414,50 +414,50 @@ public class JunTuanManageResponse : BaseResponse
     public void QyBuBai_battleData(IByteBuffer data, BattleType bLv)
     {
         UnityLog.log("QyBuBai_battleData--data.Length()=" + data.Length());
-        ArrayList arrayList = new ArrayList();
-        ArrayList arrayList2 = new ArrayList();
-        string text;
-        text = data.readUTF();
-        int num = (int)data.readByte();
-        for (int i = 0; i < num; i++)
+        ArrayList leftList = new ArrayList();
+        ArrayList rightList = new ArrayList();
+        string leftName;
+        leftName = data.readUTF();
+        int leftCount = (int)data.readByte();
+        for (int i = 0; i < leftCount; i++)
         {
             StartBattleData startBattleData = new StartBattleData();
             startBattleData.read(data);
-            arrayList.Add(startBattleData);
+            leftList.Add(startBattleData);
         }
-        string text2;
-        text2 = data.readUTF();
-        int num2 = (int)data.readByte();
-        for (int i = 0; i < num2; i++)
+        string rightName;
+        rightName = data.readUTF();
+        int rightCount = (int)data.readByte();
+        for (int i = 0; i < rightCount; i++)
         {
-            StartBattleData startBattleData2 = new StartBattleData();
-            startBattleData2.read(data);
-            arrayList2.Add(startBattleData2);
+            StartBattleData startBattleData = new StartBattleData();
+            startBattleData.read(data);
+            rightList.Add(startBattleData);
         }
-        ArrayList arrayList3 = new ArrayList();
+        ArrayList turnStack = new ArrayList();
         for (sbyte b = data.readByte(); b != -1; b = data.readByte())
         {
             BattleTurnData battleTurnData = new BattleTurnData();
             battleTurnData.turnNum = b;
-            int num3 = (int)data.readByte();
-            for (int i = 0; i < num3; i++)
+            int actionCount = (int)data.readByte();
+            for (int i = 0; i < actionCount; i++)
             {
                 BattleData battleData = new BattleData();
                 battleData.read(data);
                 battleTurnData.turnList.Add(battleData);
             }
-            arrayList3.Add(battleTurnData);
+            turnStack.Add(battleTurnData);
         }
         StartBattleInfo startBattleInfo = new StartBattleInfo();
         startBattleInfo.gqData = null;
-        startBattleInfo.leftName = text;
-        startBattleInfo.rightName = text2;
-        startBattleInfo.leftList = arrayList;
-        startBattleInfo.rightList = arrayList2;
-        startBattleInfo.battleTurnStack = arrayList3;
-        bool flag4;
-        flag4 = data.readBoolean();
-        startBattleInfo.isWin = flag4;
+        startBattleInfo.leftName = leftName;
+        startBattleInfo.rightName = rightName;
+        startBattleInfo.leftList = leftList;
+        startBattleInfo.rightList = rightList;
+        startBattleInfo.battleTurnStack = turnStack;
+        bool isWin;
+        isWin = data.readBoolean();
+        startBattleInfo.isWin = isWin;
         startBattleInfo.starLv = data.readByte();
         UnityLog.log(" sbi.starLv=" + startBattleInfo.starLv);
         startBattleInfo.exp = data.readInt();
@@ -465,9 +465,9 @@ public class JunTuanManageResponse : BaseResponse
         startBattleInfo.isLv = data.readBoolean();
         startBattleInfo.diZiExp = data.readInt();
         startBattleInfo.money = data.readInt();
-        int num4 = (int)data.readByte();
+        int diZiCount = (int)data.readByte();
         startBattleInfo.diZiLv = new Dictionary<long, string>();
-        for (int j = 0; j < num4; j++)
+        for (int j = 0; j < diZiCount; j++)
         {
             startBattleInfo.diZiLv.Add((long)data.readInt(), string.Empty);
             // The long is read only to move past it to the next id. A repeated id makes
@@ -476,9 +476,9 @@ public class JunTuanManageResponse : BaseResponse
         }
         // Each award starts with a type byte and an int id. Only type 7 is followed by an EquipVO2
         // record, so the size of an entry depends on its type.
-        int num6 = (int)data.readByte();
-        startBattleInfo.award = new AwardItem[num6];
-        for (int j = 0; j < num6; j++)
+        int awardCount = (int)data.readByte();
+        startBattleInfo.award = new AwardItem[awardCount];
+        for (int j = 0; j < awardCount; j++)
         {
             AwardItem awardItem = new AwardItem();
             awardItem.type = (int)data.readByte();
@@ -505,9 +505,9 @@ public class JunTuanManageResponse : BaseResponse
             {
                 if (data.readBoolean())
                 {
-                    int num7 = (int)data.readByte();
+                    int leftPetCount = (int)data.readByte();
                     startBattleInfo.LeftBattlePetList.Clear();
-                    for (int k = 0; k < num7; k++)
+                    for (int k = 0; k < leftPetCount; k++)
                     {
                         BattlePetInfo battlePetInfo = new BattlePetInfo();
                         battlePetInfo.petid = data.readInt();
@@ -517,14 +517,14 @@ public class JunTuanManageResponse : BaseResponse
                 }
                 if (data.readBoolean())
                 {
-                    int num8 = (int)data.readByte();
+                    int rightPetCount = (int)data.readByte();
                     startBattleInfo.RightBattlePetList.Clear();
-                    for (int k = 0; k < num8; k++)
+                    for (int k = 0; k < rightPetCount; k++)
                     {
-                        BattlePetInfo battlePetInfo2 = new BattlePetInfo();
-                        battlePetInfo2.petid = data.readInt();
-                        battlePetInfo2.petLevel = data.readInt();
-                        startBattleInfo.RightBattlePetList.Add(battlePetInfo2);
+                        BattlePetInfo battlePetInfo = new BattlePetInfo();
+                        battlePetInfo.petid = data.readInt();
+                        battlePetInfo.petLevel = data.readInt();
+                        startBattleInfo.RightBattlePetList.Add(battlePetInfo);
                     }
                 }
             }
@@ -542,27 +542,27 @@ public class JunTuanManageResponse : BaseResponse
     /// </summary>
     public void battleData(IByteBuffer data, BattleType bLv)
     {
-        ArrayList arrayList = new ArrayList();
-        ArrayList arrayList2 = new ArrayList();
-        string text;
-        text = data.readUTF();
-        int num = (int)data.readByte();
-        for (int i = 0; i < num; i++)
+        ArrayList leftList = new ArrayList();
+        ArrayList rightList = new ArrayList();
+        string leftName;
+        leftName = data.readUTF();
+        int leftCount = (int)data.readByte();
+        for (int i = 0; i < leftCount; i++)
         {
             StartBattleData startBattleData = new StartBattleData();
             startBattleData.read(data);
-            arrayList.Add(startBattleData);
+            leftList.Add(startBattleData);
         }
-        string text2;
-        text2 = data.readUTF();
-        int num2 = (int)data.readByte();
-        for (int i = 0; i < num2; i++)
+        string rightName;
+        rightName = data.readUTF();
+        int rightCount = (int)data.readByte();
+        for (int i = 0; i < rightCount; i++)
         {
-            StartBattleData startBattleData2 = new StartBattleData();
-            startBattleData2.read(data);
-            arrayList2.Add(startBattleData2);
+            StartBattleData startBattleData = new StartBattleData();
+            startBattleData.read(data);
+            rightList.Add(startBattleData);
         }
-        ArrayList arrayList3 = new ArrayList();
+        ArrayList turnStack = new ArrayList();
         // Turn records repeat until a turn number of -1, so -1 can never be a real turn number.
         // Each turn is a signed-byte action count followed by that many BattleData records. A
         // missing terminator leaves the loop reading into whatever follows.
@@ -570,31 +570,31 @@ public class JunTuanManageResponse : BaseResponse
         {
             BattleTurnData battleTurnData = new BattleTurnData();
             battleTurnData.turnNum = b;
-            int num3 = (int)data.readByte();
-            for (int i = 0; i < num3; i++)
+            int actionCount = (int)data.readByte();
+            for (int i = 0; i < actionCount; i++)
             {
                 BattleData battleData = new BattleData();
                 battleData.read(data);
                 battleTurnData.turnList.Add(battleData);
             }
-            arrayList3.Add(battleTurnData);
+            turnStack.Add(battleTurnData);
         }
         StartBattleInfo startBattleInfo = new StartBattleInfo();
         startBattleInfo.gqData = null;
-        startBattleInfo.leftName = text;
-        startBattleInfo.rightName = text2;
-        startBattleInfo.leftList = arrayList;
-        startBattleInfo.rightList = arrayList2;
-        startBattleInfo.battleTurnStack = arrayList3;
-        bool flag4;
-        flag4 = data.readBoolean();
-        startBattleInfo.isWin = flag4;
+        startBattleInfo.leftName = leftName;
+        startBattleInfo.rightName = rightName;
+        startBattleInfo.leftList = leftList;
+        startBattleInfo.rightList = rightList;
+        startBattleInfo.battleTurnStack = turnStack;
+        bool isWin;
+        isWin = data.readBoolean();
+        startBattleInfo.isWin = isWin;
         UnityLog.log("-1-1-1-1sbi.isWin==" + startBattleInfo.isWin);
         startBattleInfo.starLv = data.readByte();
         UnityLog.log("0000sbi.starLv==" + startBattleInfo.starLv);
         // This short after the star level exists only in this layout. QyBuBai and LveDuo replies
         // go straight from starLv to exp.
-        startBattleInfo.GuanKaPercentage = (short)data.readShort();
+        startBattleInfo.GuanKaPercentage = data.readShort();
         // Any dungeon battle gets an empty disciple map and award list here, so a lost battle still
         // has non-null ones even though its reward block is absent.
         if (bLv == BattleType.JunTuanFuBen_GongDaJunTuanFuBenGuanKa)
@@ -604,7 +604,7 @@ public class JunTuanManageResponse : BaseResponse
         }
         // The reward block is only on the wire for a won dungeon battle. On a loss, or for any
         // other bLv, nothing more is read.
-        if (flag4 && bLv == BattleType.JunTuanFuBen_GongDaJunTuanFuBenGuanKa)
+        if (isWin && bLv == BattleType.JunTuanFuBen_GongDaJunTuanFuBenGuanKa)
         {
             startBattleInfo.exp = data.readInt();
             UnityLog.log("1111sbi.exp=" + startBattleInfo.exp);
@@ -613,9 +613,9 @@ public class JunTuanManageResponse : BaseResponse
             startBattleInfo.diZiExp = data.readInt();
             UnityLog.log("3333");
             startBattleInfo.ewaiMoney = data.readInt();
-            int num4 = (int)data.readByte();
+            int diZiCount = (int)data.readByte();
             startBattleInfo.diZiLv = new Dictionary<long, string>();
-            for (int j = 0; j < num4; j++)
+            for (int j = 0; j < diZiCount; j++)
             {
                 startBattleInfo.diZiLv.Add((long)data.readInt(), string.Empty);
                 // The long after each disciple id has to be read even though it is not kept,
@@ -625,10 +625,10 @@ public class JunTuanManageResponse : BaseResponse
             }
             // Same award layout as elsewhere: a type byte and an int id, with an equipment record
             // only after type 7.
-            int num6 = (int)data.readByte();
-            Debug.Log("奖励物品个数:" + num6);
-            startBattleInfo.award = new AwardItem[num6];
-            for (int j = 0; j < num6; j++)
+            int awardCount = (int)data.readByte();
+            Debug.Log("奖励物品个数:" + awardCount);
+            startBattleInfo.award = new AwardItem[awardCount];
+            for (int j = 0; j < awardCount; j++)
             {
                 AwardItem awardItem = new AwardItem();
                 awardItem.type = (int)data.readByte();
@@ -667,51 +667,51 @@ public class JunTuanManageResponse : BaseResponse
         awardItem.type = (int)data.readByte();
         awardItem.id = data.readInt();
         awardItem.num = (int)data.readByte();
-        int num = data.readInt();
-        ArrayList arrayList = new ArrayList();
-        ArrayList arrayList2 = new ArrayList();
-        string text;
-        text = data.readUTF();
-        int num2 = (int)data.readByte();
-        for (int i = 0; i < num2; i++)
+        int roleId = data.readInt();
+        ArrayList leftList = new ArrayList();
+        ArrayList rightList = new ArrayList();
+        string leftName;
+        leftName = data.readUTF();
+        int leftCount = (int)data.readByte();
+        for (int i = 0; i < leftCount; i++)
         {
             StartBattleData startBattleData = new StartBattleData();
             startBattleData.read(data);
-            arrayList.Add(startBattleData);
+            leftList.Add(startBattleData);
         }
-        string text2;
-        text2 = data.readUTF();
-        int num3 = (int)data.readByte();
-        for (int i = 0; i < num3; i++)
+        string rightName;
+        rightName = data.readUTF();
+        int rightCount = (int)data.readByte();
+        for (int i = 0; i < rightCount; i++)
         {
-            StartBattleData startBattleData2 = new StartBattleData();
-            startBattleData2.read(data);
-            arrayList2.Add(startBattleData2);
+            StartBattleData startBattleData = new StartBattleData();
+            startBattleData.read(data);
+            rightList.Add(startBattleData);
         }
-        ArrayList arrayList3 = new ArrayList();
+        ArrayList turnStack = new ArrayList();
         for (sbyte b = data.readByte(); b != -1; b = data.readByte())
         {
             BattleTurnData battleTurnData = new BattleTurnData();
             battleTurnData.turnNum = b;
-            int num4 = (int)data.readByte();
-            for (int i = 0; i < num4; i++)
+            int actionCount = (int)data.readByte();
+            for (int i = 0; i < actionCount; i++)
             {
                 BattleData battleData = new BattleData();
                 battleData.read(data);
                 battleTurnData.turnList.Add(battleData);
             }
-            arrayList3.Add(battleTurnData);
+            turnStack.Add(battleTurnData);
         }
         StartBattleInfo startBattleInfo = new StartBattleInfo();
         startBattleInfo.gqData = null;
-        startBattleInfo.leftName = text;
-        startBattleInfo.rightName = text2;
-        startBattleInfo.leftList = arrayList;
-        startBattleInfo.rightList = arrayList2;
-        startBattleInfo.battleTurnStack = arrayList3;
-        bool flag4;
-        flag4 = data.readBoolean();
-        startBattleInfo.isWin = flag4;
+        startBattleInfo.leftName = leftName;
+        startBattleInfo.rightName = rightName;
+        startBattleInfo.leftList = leftList;
+        startBattleInfo.rightList = rightList;
+        startBattleInfo.battleTurnStack = turnStack;
+        bool isWin;
+        isWin = data.readBoolean();
+        startBattleInfo.isWin = isWin;
         startBattleInfo.starLv = data.readByte();
         startBattleInfo.battleType = bLv;
         UnityLog.log("0000sbi.starLv==" + startBattleInfo.starLv);
@@ -721,9 +721,9 @@ public class JunTuanManageResponse : BaseResponse
         startBattleInfo.isLv = data.readBoolean();
         startBattleInfo.diZiExp = data.readInt();
         startBattleInfo.money = data.readInt();
-        int num5 = (int)data.readByte();
+        int diZiCount = (int)data.readByte();
         startBattleInfo.diZiLv = new Dictionary<long, string>();
-        for (int i = 0; i < num5; i++)
+        for (int i = 0; i < diZiCount; i++)
         {
             startBattleInfo.diZiLv.Add((long)data.readInt(), string.Empty);
             // The long is read only to move past it. A repeated id makes Dictionary.Add throw.
@@ -735,15 +735,15 @@ public class JunTuanManageResponse : BaseResponse
         {
             awardItem
         };
-        startBattleInfo.roleID = num;
+        startBattleInfo.roleID = roleId;
         // This byte is read only to step past it before the item list.
         data.readByte();
         // The item id list is only present when the battle was won. On a loss the next bytes
         // belong to the pet tail.
         if (startBattleInfo.isWin)
         {
-            int num7 = (int)data.readByte();
-            for (int j = 0; j < num7; j++)
+            int itemCount = (int)data.readByte();
+            for (int j = 0; j < itemCount; j++)
             {
                 int item = data.readInt();
                 startBattleInfo.WuPinID.Add(item);
@@ -757,9 +757,9 @@ public class JunTuanManageResponse : BaseResponse
             {
                 if (data.readBoolean())
                 {
-                    int num8 = (int)data.readByte();
+                    int leftPetCount = (int)data.readByte();
                     startBattleInfo.LeftBattlePetList.Clear();
-                    for (int k = 0; k < num8; k++)
+                    for (int k = 0; k < leftPetCount; k++)
                     {
                         BattlePetInfo battlePetInfo = new BattlePetInfo();
                         battlePetInfo.petid = data.readInt();
@@ -769,14 +769,14 @@ public class JunTuanManageResponse : BaseResponse
                 }
                 if (data.readBoolean())
                 {
-                    int num9 = (int)data.readByte();
+                    int rightPetCount = (int)data.readByte();
                     startBattleInfo.RightBattlePetList.Clear();
-                    for (int k = 0; k < num9; k++)
+                    for (int k = 0; k < rightPetCount; k++)
                     {
-                        BattlePetInfo battlePetInfo2 = new BattlePetInfo();
-                        battlePetInfo2.petid = data.readInt();
-                        battlePetInfo2.petLevel = data.readInt();
-                        startBattleInfo.RightBattlePetList.Add(battlePetInfo2);
+                        BattlePetInfo battlePetInfo = new BattlePetInfo();
+                        battlePetInfo.petid = data.readInt();
+                        battlePetInfo.petLevel = data.readInt();
+                        startBattleInfo.RightBattlePetList.Add(battlePetInfo);
                     }
                 }
             }

@@ -46,18 +46,18 @@ public class KuaFuLunJianInfoResponse:BaseResponse
                 break;
             // Refresh sends only the player section, but posts the same notification as Open.
             case KuaFuLunJianType.Refresh:
-                KuaFuLunJianInfoVO vo2 = new KuaFuLunJianInfoVO();
-                vo2.readPlayer(data);
-                Facade.GetInstance("LUNJIAN_FACADE").SendNotification("KUAFU_UPDATE_PLAYER", vo2);
+                KuaFuLunJianInfoVO playerVO = new KuaFuLunJianInfoVO();
+                playerVO.readPlayer(data);
+                Facade.GetInstance("LUNJIAN_FACADE").SendNotification("KUAFU_UPDATE_PLAYER", playerVO);
                 break;
             case KuaFuLunJianType.Battle:
                 battleData(data, BattleType.KuaFU);
                 break;
             case KuaFuLunJianType.ViewXiangQing:
                 // One count byte, then one hero entry per count.
-                int num = data.readByte();
+                int heroCount = data.readByte();
                 ArrayList list = new ArrayList();
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < heroCount; i++)
                 {
                     HeroPlayerInfoVO info = new HeroPlayerInfoVO();
                     info.bytesReadForOtherHero(data);
@@ -72,8 +72,8 @@ public class KuaFuLunJianInfoResponse:BaseResponse
                 break;
             case KuaFuLunJianType.ZhanBao:
                 // A false flag means no battle is stored, and only the loading overlay is hidden.
-                bool flag = data.readBoolean();
-                if (flag)
+                bool hasBattle = data.readBoolean();
+                if (hasBattle)
                 {
                     battleData(data, BattleType.LUN_JIAN_ZHAN_BAO);
                 }
@@ -148,18 +148,18 @@ public class KuaFuLunJianInfoResponse:BaseResponse
             battleInfo.isLv = false;
             battleInfo.diZiExp = 0;
             battleInfo.money = 0;
-            int num1 = 0;
+            int diZiLvCount = 0;
             battleInfo.diZiLv = new Dictionary<long, string>();
-            for (int i = 0; i < num1; i++)
+            for (int i = 0; i < diZiLvCount; i++)
             {
                 battleInfo.diZiLv.Add(data.readInt(),String.Empty);
                 long level = data.readLong();
               
                 Log.log(new object[] { (i + "   " + level) });
             }
-            int num = 0;
-            battleInfo.award = new game.model.vo.guanQia.AwardItem[num];
-            for (int i = 0; i < num; i++)
+            int awardCount = 0;
+            battleInfo.award = new game.model.vo.guanQia.AwardItem[awardCount];
+            for (int i = 0; i < awardCount; i++)
             {
                 game.model.vo.guanQia.AwardItem item = new game.model.vo.guanQia.AwardItem();
                 item.type = data.readByte();

@@ -106,8 +106,8 @@ public class LveDuoAttackResponse : BaseResponse
 		{
 			// The dropped item list is present only when the fight was won, so reading it on a
 			// loss would misalign the stream.
-			int num3 = data.readByte();
-			for (int j = 0; j < num3; j++)
+			int wuPinCount = data.readByte();
+			for (int j = 0; j < wuPinCount; j++)
 			{
 				int id = data.readInt();
 				startBattleInfo.WuPinID.Add(id);
@@ -138,10 +138,10 @@ public class LveDuoAttackResponse : BaseResponse
 					startBattleInfo.RightBattlePetList.Clear();
 					for (int i = 0; i < count; i++)
 					{
-						BattlePetInfo info2 = new BattlePetInfo();
-						info2.petid = data.readInt();
-						info2.petLevel = data.readInt();
-						startBattleInfo.RightBattlePetList.Add(info2);
+						BattlePetInfo info = new BattlePetInfo();
+						info.petid = data.readInt();
+						info.petLevel = data.readInt();
+						startBattleInfo.RightBattlePetList.Add(info);
 					}
 				}
 			}

@@ -36,11 +36,11 @@ public class QyBuBaiResponse : BaseResponse
 			switch(_type)
 			{
 				case QyBuBaiType.GetBoss:
-					Dictionary js1 = new Dictionary();
-				    js1["id"]=data.readInt();
-					js1["isOpen"]=data.readBoolean();
-					js1["time"]=data.readInt();
-					PureMVC.Patterns.Facade.GetInstance(game.facade.GameFacade.POP_FACADE).SendNotification("GET_BOSS", js1);	
+					Dictionary bossData = new Dictionary();
+				    bossData["id"]=data.readInt();
+					bossData["isOpen"]=data.readBoolean();
+					bossData["time"]=data.readInt();
+					PureMVC.Patterns.Facade.GetInstance(game.facade.GameFacade.POP_FACADE).SendNotification("GET_BOSS", bossData);	
 					break;
 				case QyBuBaiType.Open:
 					QyBuBaiInfo response = new QyBuBaiInfo();
@@ -55,18 +55,18 @@ public class QyBuBaiResponse : BaseResponse
 					
 					// In the Attack reply, each side is a UTF name followed by a byte-counted list
 					// of fighters, left side first.
-					string name1 = data.readUTF();
-					int num1 = data.readByte();
+					string leftName = data.readUTF();
+					int leftCount = data.readByte();
 					
-					for(int i = 0; i < num1; i++)
+					for(int i = 0; i < leftCount; i++)
 					{
 						StartBattleData fighter = new StartBattleData();
 						fighter.read(data);
 						leftList.Add(fighter);
 					}
-					string name2 = data.readUTF();
-					int num2 = data.readByte();
-					for(int i = 0; i < num2; i++)
+					string rightName = data.readUTF();
+					int rightCount = data.readByte();
+					for(int i = 0; i < rightCount; i++)
 					{
 						StartBattleData fighter = new StartBattleData();
 						fighter.read(data);
@@ -97,8 +97,8 @@ public class QyBuBaiResponse : BaseResponse
 					
 					StartBattleInfo tempinfo = new StartBattleInfo();
 					tempinfo.gqData =null;
-					tempinfo.leftName = name1;
-					tempinfo.rightName = name2;
+					tempinfo.leftName = leftName;
+					tempinfo.rightName = rightName;
 					tempinfo.leftList = leftList;
 					tempinfo.rightList = rightList;
 					tempinfo.battleTurnStack = turnsStack;
@@ -117,9 +117,9 @@ public class QyBuBaiResponse : BaseResponse
 					// Each entry holds an int key and a long. Only the key is kept, but the long
 					// must still be read to keep later fields aligned. A repeated key makes
 					// Dictionary.Add throw.
-					int subNum2 = data.readByte();
+					int diZiLvCount = data.readByte();
 					tempinfo.diZiLv = new Dictionary<long,string>();
-					for(int m = 0 ; m < subNum2 ; m ++)
+					for(int m = 0 ; m < diZiLvCount ; m ++)
 					{
 						tempinfo.diZiLv.Add(data.readInt(),string.Empty);
 						long t = data.readLong();
@@ -167,8 +167,8 @@ public class QyBuBaiResponse : BaseResponse
 								}
 							}
 							
-							bool isHave1 = data.readBoolean();
-							if(isHave1)
+							bool isHaveRight = data.readBoolean();
+							if(isHaveRight)
 							{
 								int num = data.readByte();
 								tempinfo.RightBattlePetList.Clear();
@@ -227,25 +227,25 @@ public class QyBuBaiResponse : BaseResponse
 						// This int is read before QyStateChanged so the remaining bytes line up
 						// with that layout.
 						js["shanghai"]=data.readInt();
-						QyStateChanged response2 = new QyStateChanged();
-						response2.bytesRead(data);
-						js["data"]=response2;
+						QyStateChanged stateChanged = new QyStateChanged();
+						stateChanged.bytesRead(data);
+						js["data"]=stateChanged;
 						js["type"]=_type;
 						PureMVC.Patterns.Facade.GetInstance(game.facade.GameFacade.POP_FACADE).SendNotification("QIYU_FRUSH",js);
 					}
 					break;
 				case QyBuBaiType.GetPaihang:
-					int nums1 = data.readByte ();
+					int paihangCount = data.readByte ();
 					
-					List<QyBubaiPaihang> items1 = new List<QyBubaiPaihang>();
+					List<QyBubaiPaihang> paihangItems = new List<QyBubaiPaihang>();
 					
-					for(int i = 0 ; i< nums1 ; i++)
+					for(int i = 0 ; i< paihangCount ; i++)
 					{
 						QyBubaiPaihang item = new QyBubaiPaihang();
 						item.bytesRead(data);
-						items1.Add(item);
+						paihangItems.Add(item);
 					}
-					js["data"]=items1;
+					js["data"]=paihangItems;
 					js["type"]=_type;
 					PureMVC.Patterns.Facade.GetInstance(game.facade.GameFacade.POP_FACADE).SendNotification("QIYU_FRUSH",js);
 					break;

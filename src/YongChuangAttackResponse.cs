@@ -48,60 +48,60 @@ public class YongChuangAttackResponse : BaseResponse
 	/// </summary>
 	public void battleData(IByteBuffer data, BattleType bLv)
 	{
-		ArrayList arrayList = new ArrayList();
-		ArrayList arrayList2 = new ArrayList();
+		ArrayList leftList = new ArrayList();
+		ArrayList rightList = new ArrayList();
 		string leftName = data.readUTF();
-		int num = (int)data.readByte();
-		for (int i = 0; i < num; i++)
+		int leftCount = (int)data.readByte();
+		for (int i = 0; i < leftCount; i++)
 		{
 			StartBattleData startBattleData = new StartBattleData();
 			startBattleData.read(data);
-			arrayList.Add(startBattleData);
+			leftList.Add(startBattleData);
 		}
 		string rightName = data.readUTF();
-		int num2 = (int)data.readByte();
-		for (int j = 0; j < num2; j++)
+		int rightCount = (int)data.readByte();
+		for (int j = 0; j < rightCount; j++)
 		{
-			StartBattleData startBattleData2 = new StartBattleData();
-			startBattleData2.read(data);
-			arrayList2.Add(startBattleData2);
+			StartBattleData startBattleData = new StartBattleData();
+			startBattleData.read(data);
+			rightList.Add(startBattleData);
 		}
-		ArrayList arrayList3 = new ArrayList();
+		ArrayList turnStack = new ArrayList();
 		// Turns run until a turn number of -1 ends the list. This assumes readByte returns a
 		// signed value, since an unsigned byte could never be -1.
 		for (int k = (int)data.readByte(); k != -1; k = (int)data.readByte())
 		{
 			BattleTurnData battleTurnData = new BattleTurnData();
 			battleTurnData.turnNum = k;
-			int num3 = (int)data.readByte();
-			for (int l = 0; l < num3; l++)
+			int actionCount = (int)data.readByte();
+			for (int l = 0; l < actionCount; l++)
 			{
 				BattleData battleData = new BattleData();
 				battleData.read(data);
 				battleTurnData.turnList.Add(battleData);
 			}
-			arrayList3.Add(battleTurnData);
+			turnStack.Add(battleTurnData);
 		}
 		StartBattleInfo startBattleInfo = new StartBattleInfo();
 		startBattleInfo.gqData = this._d;
 		startBattleInfo.leftName = leftName;
 		startBattleInfo.rightName = rightName;
-		startBattleInfo.leftList = arrayList;
-		startBattleInfo.rightList = arrayList2;
-		startBattleInfo.battleTurnStack = arrayList3;
-		bool flag = data.readBoolean();
-		startBattleInfo.isWin = flag;
+		startBattleInfo.leftList = leftList;
+		startBattleInfo.rightList = rightList;
+		startBattleInfo.battleTurnStack = turnStack;
+		bool isWin = data.readBoolean();
+		startBattleInfo.isWin = isWin;
 		startBattleInfo.starLv = (int)data.readByte();
 		startBattleInfo.battleType = bLv;
 		startBattleInfo.exp = data.readInt();
 		startBattleInfo.isLv = data.readBoolean();
 		startBattleInfo.diZiExp = data.readInt();
 		startBattleInfo.money = data.readInt();
-		int num4 = (int)data.readByte();
+		int diZiCount = (int)data.readByte();
 		// Each entry reads an int key followed by a long that is only logged. A repeated key makes
 		// Add throw.
 		startBattleInfo.diZiLv = new System.Collections.Generic.Dictionary<long, string>();
-		for (int m = 0; m < num4; m++)
+		for (int m = 0; m < diZiCount; m++)
 		{
 			startBattleInfo.diZiLv.Add((long)data.readInt(), string.Empty);
 			long num5 = data.readLong();
@@ -110,9 +110,9 @@ public class YongChuangAttackResponse : BaseResponse
 				m + "   " + num5
 			});
 		}
-		int num6 = (int)data.readByte();
-		startBattleInfo.award = new AwardItem[num6];
-		for (int n = 0; n < num6; n++)
+		int awardCount = (int)data.readByte();
+		startBattleInfo.award = new AwardItem[awardCount];
+		for (int n = 0; n < awardCount; n++)
 		{
 			AwardItem awardItem = new AwardItem();
 			awardItem.type = (int)data.readByte();
@@ -139,31 +139,31 @@ public class YongChuangAttackResponse : BaseResponse
 		});
 		// Positive money and yuanBao become type-8 awards placed ahead of the server awards. For
 		// example, money 500 and yuanBao 0 adds one item, id 13000002 with num 500.
-		List<AwardItem> list = new List<AwardItem>();
+		List<AwardItem> extraAwards = new List<AwardItem>();
 		if (startBattleInfo.money > 0)
 		{
-			AwardItem item = new AwardItem
+			AwardItem moneyAward = new AwardItem
 			{
 				type = 8,
 				id = 13000002,
 				num = startBattleInfo.money
 			};
-			list.Add(item);
+			extraAwards.Add(moneyAward);
 		}
 		if (startBattleInfo.yuanBao > 0)
 		{
-			AwardItem item2 = new AwardItem
+			AwardItem yuanBaoAward = new AwardItem
 			{
 				type = 8,
 				id = 13000001,
 				num = startBattleInfo.yuanBao
 			};
-			list.Add(item2);
+			extraAwards.Add(yuanBaoAward);
 		}
-		List<AwardItem> list2 = new List<AwardItem>();
-		list2.AddRange(list);
-		list2.AddRange(startBattleInfo.award);
-		startBattleInfo.award = list2.ToArray();
+		List<AwardItem> allAwards = new List<AwardItem>();
+		allAwards.AddRange(extraAwards);
+		allAwards.AddRange(startBattleInfo.award);
+		startBattleInfo.award = allAwards.ToArray();
 		startBattleInfo.ewaiMoney = data.readInt();
 		try
 		{
@@ -173,9 +173,9 @@ public class YongChuangAttackResponse : BaseResponse
 			{
 				if (data.readBoolean())
 				{
-					int nLen1 = (int)data.readByte();
+					int leftPetCount = (int)data.readByte();
 					startBattleInfo.LeftBattlePetList.Clear();
-					for (int i = 0; i < nLen1; ++i)
+					for (int i = 0; i < leftPetCount; ++i)
 					{
 						BattlePetInfo battlePet = new BattlePetInfo();
 						battlePet.petid = data.readInt();
@@ -186,9 +186,9 @@ public class YongChuangAttackResponse : BaseResponse
 
 				if (data.readBoolean())
 				{
-					int nLen1 = (int)data.readByte();
+					int rightPetCount = (int)data.readByte();
 					startBattleInfo.RightBattlePetList.Clear();
-					for (int i = 0; i < nLen1; ++i)
+					for (int i = 0; i < rightPetCount; ++i)
 					{
 						BattlePetInfo battlePet = new BattlePetInfo();
 						battlePet.petid = data.readInt();
