@@ -36,23 +36,23 @@ public class NotificationConfigData
 	public void init(string[] txts)
 	{
 		int i = 2;
-		int num = txts.Length;
-		while (i < num)
+		int lineCount = txts.Length;
+		while (i < lineCount)
 		{
-			bool flag = txts[i].Length == 0;
-			if (!flag)
+			bool isEmptyLine = txts[i].Length == 0;
+			if (!isEmptyLine)
 			{
-				string[] array = txts[i].Split(new char[]
+				string[] columns = txts[i].Split(new char[]
 				{
 					'\t'
 				});
 				NotificationConfig notificationConfig = new NotificationConfig();
-				notificationConfig.id = Convert.ToInt16(array[0]);
-				notificationConfig.time = array[1];
-				notificationConfig.cycle = (int)Convert.ToInt16(array[2]);
-				notificationConfig.desc = array[3];
-				bool flag2 = !this.notificationConfigDic.ContainsKey(notificationConfig.id);
-				if (flag2)
+				notificationConfig.id = Convert.ToInt16(columns[0]);
+				notificationConfig.time = columns[1];
+				notificationConfig.cycle = (int)Convert.ToInt16(columns[2]);
+				notificationConfig.desc = columns[3];
+				bool isNewId = !this.notificationConfigDic.ContainsKey(notificationConfig.id);
+				if (isNewId)
 				{
 					this.notificationConfigDic.Add(notificationConfig.id, notificationConfig);
 				}

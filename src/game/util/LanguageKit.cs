@@ -10,72 +10,72 @@ namespace game.util
 		/// </summary>
 		public static LanguageData getLanguage(IByteBuffer data)
 		{
-			string text = data.readUTF();
-			Log.log("hashCoad值为：" + text + "   " + text.Length);
-			Log.log("hashCoad值为：" + LanguageConfigData.getSelf().dataDic.ContainsKey(text));
+			string key = data.readUTF();
+			Log.log("hashCoad值为：" + key + "   " + key.Length);
+			Log.log("hashCoad值为：" + LanguageConfigData.getSelf().dataDic.ContainsKey(key));
 			// A key missing from the config shows as an unknown error naming the key.
 			LanguageData languageData;
-			if (!LanguageConfigData.getSelf().dataDic.TryGetValue(text, out languageData))
+			if (!LanguageConfigData.getSelf().dataDic.TryGetValue(key, out languageData))
 			{
 				languageData = new LanguageData();
 				languageData.cont = "未知错误";
 			}
-			string text2 = null;
-			text2 = string.Empty + languageData.cont;
-			int num = data.readByte();
-			Log.log("parameterNum:" + num);
-			for (int i = 0; i < num; i++)
+			string message = null;
+			message = string.Empty + languageData.cont;
+			int paramCount = data.readByte();
+			Log.log("parameterNum:" + paramCount);
+			for (int i = 0; i < paramCount; i++)
 			{
-				string text3 = data.readUTF();
+				string paramValue = data.readUTF();
 				// Placeholders are 1-based: parameter 0 replaces %var1%.
-				string text4 = "%var" + (i + 1) + "%";
-				Log.log("strMessage1:" + text2 + "    " + text4 + "    " + text3);
-				text2 = text2.Replace(text4, text3);
-				Log.log("strMessage2:" + text2 + "    " + text4 + "    " + text3);
+				string placeholder = "%var" + (i + 1) + "%";
+				Log.log("strMessage1:" + message + "    " + placeholder + "    " + paramValue);
+				message = message.Replace(placeholder, paramValue);
+				Log.log("strMessage2:" + message + "    " + placeholder + "    " + paramValue);
 			}
 			// A template containing 未知错误 is replaced by a colour-tagged message showing the key.
-			if (text2 != null && text2.IndexOf("未知错误") > -1)
+			if (message != null && message.IndexOf("未知错误") > -1)
 			{
-				text2 = "[e3fd01]未知错误（" + text + ")[-]";
+				message = "[e3fd01]未知错误（" + key + ")[-]";
 			}
 			// The shared LanguageData entry is changed in place, so contLast holds only the latest
 			// result.
-			languageData.contLast = text2;
+			languageData.contLast = message;
 			return languageData;
 		}
 
 		/// <summary>
 		/// Splits copper into 10000 per 金 and 100 per 银: 1020304 gives 102金3银4铜, and 0 gives 0铜.
 		/// </summary>
-		private static string returnMoneyStr(string str)
+		private static string returnMoneyStr(string copperStr)
 		{
-			int num = int.Parse(str);
-			string text = null;
-			Log.log("金钱:" + num);
-			if (num != 0)
+			int copper = int.Parse(copperStr);
+			string moneyStr = null;
+			Log.log("金钱:" + copper);
+			if (copper != 0)
 			{
-				int num2 = num / 10000;
-				if (num2 != 0)
+				int unitCount = copper / 10000;
+				if (unitCount != 0)
 				{
-					text = num2 + "金";
+					moneyStr = unitCount + "金";
 				}
-				num %= 10000;
-				num2 = num / 100;
-				if (num2 != 0)
+				copper %= 10000;
+				unitCount = copper / 100;
+				if (unitCount != 0)
 				{
-					text = text + num2 + "银";
+					moneyStr = moneyStr + unitCount + "银";
 				}
-				num %= 100;
-				if (num != 0)
+				copper %= 100;
+				if (copper != 0)
 				{
-					text = text + num + "铜";
+					moneyStr = moneyStr + copper + "铜";
 				}
 			}
 			else
 			{
-				text = num + "铜";
+				moneyStr = copper + "铜";
 			}
-			return text;
+			return moneyStr;
 		}
 
 		public static LanguageData getLanguageReponse(IByteBuffer data)

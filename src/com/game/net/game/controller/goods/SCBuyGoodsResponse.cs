@@ -27,11 +27,11 @@ namespace com.game.net.game.controller.goods
 		public override void onSuccess(IByteBuffer data)
 		{
 			global::game.log.Log.LogError("onSuccess");
-			int num = data.readInt();
-			int num2 = data.readInt();
+			int goodsId = data.readInt();
+			int goodsNum = data.readInt();
 			global::game.util.Dictionary dictionary = new global::game.util.Dictionary();
-			dictionary["id"] = num;
-			dictionary["num"] = num2;
+			dictionary["id"] = goodsId;
+			dictionary["num"] = goodsNum;
 			if (type == 1)
 			{
 				Facade.GetInstance("STORE_FACADE").SendNotification("STORE_UPDATA", dictionary);
@@ -42,29 +42,29 @@ namespace com.game.net.game.controller.goods
 			}
 			else if (type == 6)
 			{
-				int num3 = data.readByte();
-				dictionary["shengyunum"] = num3;
-				if (num3 <= 0)
+				int shengYuNum = data.readByte();
+				dictionary["shengyunum"] = shengYuNum;
+				if (shengYuNum <= 0)
 				{
-					int num4 = data.readInt();
-					dictionary["time"] = num4;
+					int time = data.readInt();
+					dictionary["time"] = time;
 				}
 				Facade.GetInstance("STORE_FACADE").SendNotification("YUANSHEN_UPDATA", dictionary);
 			}
 			else if (type == 7)
 			{
-				int num5 = data.readByte();
-				dictionary["shengyunum"] = num5;
-				if (num5 <= 0)
+				int shengYuNum = data.readByte();
+				dictionary["shengyunum"] = shengYuNum;
+				if (shengYuNum <= 0)
 				{
-					int num6 = data.readInt();
-					dictionary["time"] = num6;
+					int time = data.readInt();
+					dictionary["time"] = time;
 				}
 				Facade.GetInstance("STORE_FACADE").SendNotification("JUNTUAN_UPDATA", dictionary);
 			}
 			global::game.log.Log.log(new object[]
 			{
-				"SCBuyGoodsResponse success" + num + num2
+				"SCBuyGoodsResponse success" + goodsId + goodsNum
 			});
 		}
 

@@ -28,51 +28,51 @@ namespace com.game.net.game.controller.goods
 			global::game.log.Log.LogError("onSuccess");
 			if (type == 1)
 			{
-				int num = data.readByte();
-				List<SC_LBGoodsVO> list = new List<SC_LBGoodsVO>();
-				for (int i = 0; i < num; i++)
+				int goodsCount = data.readByte();
+				List<SC_LBGoodsVO> goodsList = new List<SC_LBGoodsVO>();
+				for (int i = 0; i < goodsCount; i++)
 				{
-					SC_LBGoodsVO sc_LBGoodsVO = new SC_LBGoodsVO();
-					sc_LBGoodsVO.bytesRead(data);
-					list.Add(sc_LBGoodsVO);
+					SC_LBGoodsVO goodsVO = new SC_LBGoodsVO();
+					goodsVO.bytesRead(data);
+					goodsList.Add(goodsVO);
 				}
-				Facade.GetInstance("STORE_FACADE").SendNotification("STORE_INIT", list);
+				Facade.GetInstance("STORE_FACADE").SendNotification("STORE_INIT", goodsList);
 			}
 			else if (type == 2)
 			{
-				int num2 = data.readByte();
-				List<SC_LBGoodsVO> list2 = new List<SC_LBGoodsVO>();
-				for (int j = 0; j < num2; j++)
+				int goodsCount = data.readByte();
+				List<SC_LBGoodsVO> goodsList = new List<SC_LBGoodsVO>();
+				for (int j = 0; j < goodsCount; j++)
 				{
-					SC_LBGoodsVO sc_LBGoodsVO2 = new SC_LBGoodsVO();
-					sc_LBGoodsVO2.bytesRead(data);
-					list2.Add(sc_LBGoodsVO2);
+					SC_LBGoodsVO goodsVO = new SC_LBGoodsVO();
+					goodsVO.bytesRead(data);
+					goodsList.Add(goodsVO);
 				}
-				Facade.GetInstance("STORE_FACADE").SendNotification("LIBAO_INIT", list2);
+				Facade.GetInstance("STORE_FACADE").SendNotification("LIBAO_INIT", goodsList);
 			}
 			else if (type == 6)
 			{
-				int num3 = data.readByte();
-				List<SC_LBGoodsVO> list3 = new List<SC_LBGoodsVO>();
-				for (int k = 0; k < num3; k++)
+				int goodsCount = data.readByte();
+				List<SC_LBGoodsVO> goodsList = new List<SC_LBGoodsVO>();
+				for (int k = 0; k < goodsCount; k++)
 				{
-					SC_LBGoodsVO sc_LBGoodsVO3 = new SC_LBGoodsVO();
-					sc_LBGoodsVO3.bytesDuiHuanRead(data);
-					list3.Add(sc_LBGoodsVO3);
+					SC_LBGoodsVO goodsVO = new SC_LBGoodsVO();
+					goodsVO.bytesDuiHuanRead(data);
+					goodsList.Add(goodsVO);
 				}
-				Facade.GetInstance("STORE_FACADE").SendNotification("YUANSHEN_INIT", list3);
+				Facade.GetInstance("STORE_FACADE").SendNotification("YUANSHEN_INIT", goodsList);
 			}
 			else if (type == 7)
 			{
-				int num4 = data.readByte();
-				List<SC_LBGoodsVO> list4 = new List<SC_LBGoodsVO>();
-				for (int l = 0; l < num4; l++)
+				int goodsCount = data.readByte();
+				List<SC_LBGoodsVO> goodsList = new List<SC_LBGoodsVO>();
+				for (int l = 0; l < goodsCount; l++)
 				{
-					SC_LBGoodsVO sc_LBGoodsVO4 = new SC_LBGoodsVO();
-					sc_LBGoodsVO4.bytesDuiHuanRead(data);
-					list4.Add(sc_LBGoodsVO4);
+					SC_LBGoodsVO goodsVO = new SC_LBGoodsVO();
+					goodsVO.bytesDuiHuanRead(data);
+					goodsList.Add(goodsVO);
 				}
-				Facade.GetInstance("STORE_FACADE").SendNotification("JUNTUAN_INIT", list4);
+				Facade.GetInstance("STORE_FACADE").SendNotification("JUNTUAN_INIT", goodsList);
 			}
 		}
 

@@ -18,13 +18,13 @@ namespace com.game.net.game.controller.goods
 		{
 			global::game.util.Dictionary dictionary = (global::game.util.Dictionary)notification.Body;
 			IByteBuffer byteBuffer = this.getByteBuffer();
-			int num = (int)dictionary["id"];
-			int num2 = (int)dictionary["loc"];
+			int goodsId = (int)dictionary["id"];
+			int loc = (int)dictionary["loc"];
 			byteBuffer.writeByte(16);
 			byteBuffer.writeByte(1);
-			byteBuffer.writeInt(num);
-			byteBuffer.writeShort(num2);
-			base.getConnect().sendBlock(byteBuffer, new UseGoodsResponse(num), 2U);
+			byteBuffer.writeInt(goodsId);
+			byteBuffer.writeShort(loc);
+			base.getConnect().sendBlock(byteBuffer, new UseGoodsResponse(goodsId), 2U);
 		}
 	}
 }

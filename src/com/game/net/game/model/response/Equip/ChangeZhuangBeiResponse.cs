@@ -21,22 +21,22 @@ namespace com.game.net.game.model.response.Equip
 
         public override void onSuccess(IByteBuffer data)
         {
-            SchoolInfoVO VO = (SchoolInfoVO) DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO).Data;
+            SchoolInfoVO schoolInfo = (SchoolInfoVO) DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO).Data;
             Log.log(new object[] { "更新弟子装备" });
             long key = data.readLong();
             int index = data.readInt();
-            int num2 = data.readByte();
-            if (VO.diZiList.ContainsKey(index))
+            int equipCount = data.readByte();
+            if (schoolInfo.diZiList.ContainsKey(index))
             {
-                VO.diZiList[index].equip.Clear();
+                schoolInfo.diZiList[index].equip.Clear();
                 List<com.game.common.game.model.vo.equip.EquipVO2> list = new List<com.game.common.game.model.vo.equip.EquipVO2>();
-                for (int i = 0; i < num2; i++)
+                for (int i = 0; i < equipCount; i++)
                 {
                     int num4 = data.readInt();
-                    long num5 = data.readLong();
-                    if (VO.equipList.ContainsKey(num5))
+                    long equipId = data.readLong();
+                    if (schoolInfo.equipList.ContainsKey(equipId))
                     {
-                        VO.diZiList[index].equip.Add(VO.equipList[num5]);
+                        schoolInfo.diZiList[index].equip.Add(schoolInfo.equipList[equipId]);
                     }
                 }
             }
