@@ -183,8 +183,8 @@ public class BattleManager : MonoBehaviour
         roleDic = new Dictionary<string, BattleRole>();
         roleList = new ArrayList();
 
-        string str = "UI Root (2D)/Camera/Anchor/UI/battleUI";
-        root = GameObject.Find(str);
+        string rootPath = "UI Root (2D)/Camera/Anchor/UI/battleUI";
+        root = GameObject.Find(rootPath);
 
         PublicBGCtroler.instance.ShowTextureBG("Icons/scene/" + DaGuanQiaConfigData.getSelf().getDaGuanQiaData(bigID).fuBenIcon, false);
         XiaoGuanQiaData xgqd = XiaoGuanQiaConfigData.getSelf().getXiaoGuanQiaData(smallGuanQia);
@@ -407,10 +407,10 @@ public class BattleManager : MonoBehaviour
         if (bc == null)
         {
             bc = gameObject.AddComponent<BoxCollider>();
-            Vector3 tmpVector3 = bc.size;
-            tmpVector3.x = Screen.width;
-            tmpVector3.y = Screen.height;
-            bc.size = tmpVector3;
+            Vector3 colliderSize = bc.size;
+            colliderSize.x = Screen.width;
+            colliderSize.y = Screen.height;
+            bc.size = colliderSize;
         }
         else
         {
@@ -534,8 +534,8 @@ public class BattleManager : MonoBehaviour
         roleDic = new Dictionary<string, BattleRole>();
         roleList = new ArrayList();
 
-        string str = "UI Root (2D)/Camera/Anchor/UI/battleUI";
-        root = GameObject.Find(str);
+        string rootPath = "UI Root (2D)/Camera/Anchor/UI/battleUI";
+        root = GameObject.Find(rootPath);
 
         if (_sbi.battleType == BattleType.YONG_CHUANG)
         {
@@ -559,18 +559,18 @@ public class BattleManager : MonoBehaviour
         // Spawn indexes run on from the current role count. maxRoleCount is the final count, so
         // the sprite depth (max - index - 1) puts earlier-spawned roles on top. For example, with
         // 3 left and 2 right roles, the indexes are 0 to 4 and the depths are 4 down to 0.
-        int tmp1 = roleList.Count;
-        int tmp2 = sbi.leftList.Count + sbi.rightList.Count + roleList.Count;
+        int spawnIndex = roleList.Count;
+        int maxRoleCount = sbi.leftList.Count + sbi.rightList.Count + roleList.Count;
         foreach (StartBattleData sbd in sbi.leftList)
         {
-				SpawnRole(sbd, false, tmp1, tmp2);
-				tmp1++;
+				SpawnRole(sbd, false, spawnIndex, maxRoleCount);
+				spawnIndex++;
         }
 
         foreach (StartBattleData sbd in sbi.rightList)
         {
-			SpawnRole(sbd, true, tmp1, tmp2);
-            tmp1++;
+			SpawnRole(sbd, true, spawnIndex, maxRoleCount);
+            spawnIndex++;
         }
         // The entry counters start at full team size. updateUIChuzhan() later shows living counts
         // against these maximums.
@@ -737,7 +737,7 @@ public class BattleManager : MonoBehaviour
         for (int i = 0, max = vbf.TurnInfos.Count; i < max; i++)
         {
             com.game.common.config.configData.turnInfo turn = vbf.TurnInfos[i];
-            for (int j = 0, max1 = turn.Datas.Count; j < max1; j++)
+            for (int j = 0, dataCount = turn.Datas.Count; j < dataCount; j++)
             {
                 com.game.common.config.configData.BattleData bdData = turn.Datas[j];
                 ArrayList arrList = new ArrayList();
@@ -824,17 +824,17 @@ public class BattleManager : MonoBehaviour
         TeXiaoConfig tcg = TeXiaoConfigData.GetSelf().GetTheTexiao(jnd.TeXiaoID);
         string effectName = tcg.faQiTeXiaoID;
 
-        bool flag = false;
+        bool useDiziTexiao = false;
         foreach (int teXiaoRoleId in tcg.jueseId)
         {
             if (teXiaoRoleId > 0 && roleIds.Contains(teXiaoRoleId))
             {
-                flag = true;
+                useDiziTexiao = true;
                 break;
             }
         }
 
-        effectName = flag ? tcg.diziTexiao : tcg.faQiTeXiaoID;
+        effectName = useDiziTexiao ? tcg.diziTexiao : tcg.faQiTeXiaoID;
 
         // In a virtual battle this one skill and effect pair swaps to a different 3D effect, and
         // the swap has to match what playback uses.
@@ -871,17 +871,17 @@ public class BattleManager : MonoBehaviour
 		float xx = 1.0f;
 		float yy = 1.0f;
 
-		Vector3 p0 = new Vector3 (-145*xx, -117*yy, -40);
-		positionMapInitLeft ["1_0"] = p0;
-		positionMapInitLeft ["1_1"] = new Vector3 (p0.x - xxxx * xx, p0.y, p0.z);
-		positionMapInitLeft ["1_2"] = new Vector3 (p0.x - xxxx * xx * 2, p0.y, p0.z);
+		Vector3 basePos = new Vector3 (-145*xx, -117*yy, -40);
+		positionMapInitLeft ["1_0"] = basePos;
+		positionMapInitLeft ["1_1"] = new Vector3 (basePos.x - xxxx * xx, basePos.y, basePos.z);
+		positionMapInitLeft ["1_2"] = new Vector3 (basePos.x - xxxx * xx * 2, basePos.y, basePos.z);
 		
-		positionMapInitLeft ["2_1"] = new Vector3 (p0.x - 67*xx, p0.y + yyyy * yy, p0.z + 40);
-		positionMapInitLeft ["2_2"] = new Vector3 (p0.x - (67 + xxxx) * xx, p0.y + yyyy * yy, p0.z + 40);
+		positionMapInitLeft ["2_1"] = new Vector3 (basePos.x - 67*xx, basePos.y + yyyy * yy, basePos.z + 40);
+		positionMapInitLeft ["2_2"] = new Vector3 (basePos.x - (67 + xxxx) * xx, basePos.y + yyyy * yy, basePos.z + 40);
 
-		positionMapInitLeft ["0_1"] = new Vector3 (p0.x - 148*xx, p0.y - yyyy * yy, p0.z - 40);
-		positionMapInitLeft ["0_2"] = new Vector3 (p0.x - (148 + xxxx) * xx, p0.y - yyyy * yy, p0.z - 40);
-		positionMapInitLeft ["0_0"] = new Vector3 (p0.x - (148 - xxxx) * xx, p0.y - yyyy * yy, p0.z - 40);
+		positionMapInitLeft ["0_1"] = new Vector3 (basePos.x - 148*xx, basePos.y - yyyy * yy, basePos.z - 40);
+		positionMapInitLeft ["0_2"] = new Vector3 (basePos.x - (148 + xxxx) * xx, basePos.y - yyyy * yy, basePos.z - 40);
+		positionMapInitLeft ["0_0"] = new Vector3 (basePos.x - (148 - xxxx) * xx, basePos.y - yyyy * yy, basePos.z - 40);
 
 		positionMapInitRight = new Dictionary<string, Vector3> ();
 		positionMapInitRight ["1_0"] = new Vector3 (-1 * positionMapInitLeft ["1_0"].x, positionMapInitLeft ["1_0"].y, positionMapInitLeft ["1_0"].z);
@@ -1002,7 +1002,7 @@ public class BattleManager : MonoBehaviour
 	private void createBattleRole (GameObject root, int index)
 	{
 		com.game.common.config.configData.turnInfo info = currentVirtualBattalConfigData.TurnInfos [index];
-		int index1 = roleList.Count;
+		int spawnIndex = roleList.Count;
 
 		int maxRoleCount = info.LeftRoleInfos.Count
                             + info.RightRoleInfos.Count
@@ -1012,13 +1012,13 @@ public class BattleManager : MonoBehaviour
 
 		foreach (com.game.common.config.configData.roleInfo lefty in info.LeftRoleInfos)
 		{
-			SpawnRole(lefty, false, index1, maxRoleCount);
-			index1++;
+			SpawnRole(lefty, false, spawnIndex, maxRoleCount);
+			spawnIndex++;
 		}
 		foreach (com.game.common.config.configData.roleInfo righty in info.RightRoleInfos)
 		{
-			SpawnRole(righty, true, index1, maxRoleCount);
-			index1++;
+			SpawnRole(righty, true, spawnIndex, maxRoleCount);
+			spawnIndex++;
 		}
 	}
 
@@ -1185,9 +1185,9 @@ public class BattleManager : MonoBehaviour
 				
 				xuetiao.localScale = scale;
 				
-				Vector3 position1 = xuetiao.localPosition;
-				position1 = new Vector3 (xuetiao.Find ("Background").localScale.x / 2, position1.y, position1.z);
-				xuetiao.localPosition = position1;
+				Vector3 xuetiaoPos = xuetiao.localPosition;
+				xuetiaoPos = new Vector3 (xuetiao.Find ("Background").localScale.x / 2, xuetiaoPos.y, xuetiaoPos.z);
+				xuetiao.localPosition = xuetiaoPos;
 				
 				scale = roleInstantiate.transform.localScale;
 				scale.x = -scale.x;
@@ -1318,9 +1318,9 @@ public class BattleManager : MonoBehaviour
 
 			xuetiao.localScale = scale;
 
-			Vector3 position1 = xuetiao.localPosition;
-			position1 = new Vector3 (xuetiao.Find ("Background").localScale.x / 2, position1.y, position1.z);
-			xuetiao.localPosition = position1;
+			Vector3 xuetiaoPos = xuetiao.localPosition;
+			xuetiaoPos = new Vector3 (xuetiao.Find ("Background").localScale.x / 2, xuetiaoPos.y, xuetiaoPos.z);
+			xuetiao.localPosition = xuetiaoPos;
 			scale = roleInstantiate.transform.localScale;
 			scale.x = -scale.x;
 			roleInstantiate.transform.localScale = scale;
@@ -1419,16 +1419,16 @@ public class BattleManager : MonoBehaviour
 
 	public Vector3 getLeftSkillPoint (string key)
 	{
-		Vector3 v3 = new Vector3 (positionMapInitLeft [key].x, positionMapInitLeft [key].y, positionMapInitLeft [key].z);
+		Vector3 skillPoint = new Vector3 (positionMapInitLeft [key].x, positionMapInitLeft [key].y, positionMapInitLeft [key].z);
 		
-		return v3;
+		return skillPoint;
 	}
 
 	public Vector3 getRightSkillPoint (string key)
 	{
-		Vector3 v3 = new Vector3 (positionMapInitRight [key].x, positionMapInitRight [key].y, positionMapInitRight [key].z);
+		Vector3 skillPoint = new Vector3 (positionMapInitRight [key].x, positionMapInitRight [key].y, positionMapInitRight [key].z);
 		
-		return v3;
+		return skillPoint;
 	}
 
 	private int vbSmallGuanQia = -1;
@@ -1699,9 +1699,9 @@ public class BattleManager : MonoBehaviour
 	{
 		// Seed components lie in [-1, 1]; any value above 0.5 flips that axis's sign to +1,
 		// otherwise -1.
-		int mod1 = seed.x > 0.5f ? 1 : -1;
-		int mod2 = seed.y > 0.5f ? 1 : -1;
-		int mod3 = seed.z > 0.5f ? 1 : -1;
+		int signX = seed.x > 0.5f ? 1 : -1;
+		int signY = seed.y > 0.5f ? 1 : -1;
+		int signZ = seed.z > 0.5f ? 1 : -1;
 		
 		if (!shaking)
 		{
@@ -1725,14 +1725,14 @@ public class BattleManager : MonoBehaviour
 		// The time scale is read once, at the start, so later changes do not affect this shake.
 		float scale = multiplyByTimeScale ? Time.timeScale : 1;
 		
-		Vector3 start1 = cachedLocalPostion;
+		Vector3 startPos = cachedLocalPostion;
 		Quaternion startR = Quaternion.identity;
 
 		while (currentShakes > 0)
 		{
 			if (rotationAmount.sqrMagnitude != 0)
 			{
-				if (rotationStrength <= 0.001f)
+				if (rotationStrength <= minRotationValue)
 				{
 					break;
 				}
@@ -1741,7 +1741,7 @@ public class BattleManager : MonoBehaviour
 			{
 				if (distance != 0)
 				{
-					if (shakeDistance <= 0.001f)
+					if (shakeDistance <= minShakeValue)
 					{
 						break;
 					}
@@ -1754,15 +1754,15 @@ public class BattleManager : MonoBehaviour
 			// s.
 			float timer = (Time.time - startTime) * speed;
 			
-			gameObject.transform.localPosition = start1
-				+ new Vector3 (mod1 * Mathf.Sin (timer) * (shakeAmount.x * shakeDistance * scale),
-				mod2 * Mathf.Cos (timer) * (shakeAmount.y * shakeDistance * scale),
-				mod3 * Mathf.Sin (timer) * (shakeAmount.z * shakeDistance * scale));
+			gameObject.transform.localPosition = startPos
+				+ new Vector3 (signX * Mathf.Sin (timer) * (shakeAmount.x * shakeDistance * scale),
+				signY * Mathf.Cos (timer) * (shakeAmount.y * shakeDistance * scale),
+				signZ * Mathf.Sin (timer) * (shakeAmount.z * shakeDistance * scale));
 			
 			gameObject.transform.localRotation = startR * Quaternion.Euler (
-				mod1 * Mathf.Cos (timer) * (rotationAmount.x * rotationStrength * scale),
-				mod2 * Mathf.Sin (timer) * (rotationAmount.y * rotationStrength * scale),
-				mod3 * Mathf.Cos (timer) * (rotationAmount.z * rotationStrength * scale));
+				signX * Mathf.Cos (timer) * (rotationAmount.x * rotationStrength * scale),
+				signY * Mathf.Sin (timer) * (rotationAmount.y * rotationStrength * scale),
+				signZ * Mathf.Cos (timer) * (rotationAmount.z * rotationStrength * scale));
 			
 			if (timer > Mathf.PI * 2f)
 			{
@@ -1868,13 +1868,13 @@ public class BattleManager : MonoBehaviour
 			}
 			else
 			{
-                BattleData battleData1 = new BattleData();
-                battleData1.sourceId = battleData.sourceId;
-                battleData1.IsWuxu = battleData.IsWuXu;
-                battleData1.skillId = battleData.skillId;
-                battleData1.effetives = arrList;
+                BattleData commandData = new BattleData();
+                commandData.sourceId = battleData.sourceId;
+                commandData.IsWuxu = battleData.IsWuXu;
+                commandData.skillId = battleData.skillId;
+                commandData.effetives = arrList;
 
-				battleCommand = new CommanComand (battleData1, turn, callback);
+				battleCommand = new CommanComand (commandData, turn, callback);
 				addBattleCommand (battleCommand);
 			}
 		}
@@ -2214,30 +2214,30 @@ public class BattleManager : MonoBehaviour
 			bloodPos.z = 9999;
 			br.logicRole.blood.gameObject.transform.position = bloodPos;
 			string position = positionMapInverse [br.logicRole.area];
-			Vector3 v3 = new Vector3 ();
+			Vector3 slotPos = new Vector3 ();
 			
 			if (br.logicRole.isRight)
 			{
-				v3 = rightJueZhanPosition [position];
+				slotPos = rightJueZhanPosition [position];
 				rightJueZhanRole.Add (br);
 				rightTotalNeili += br.logicRole.sbd.neili;
 				rightTotalHp += br.logicRole.sbd.curHP;
 			}
 			else
 			{
-				v3 = leftJueZhanPosition [position];
+				slotPos = leftJueZhanPosition [position];
 				leftJueZhanRole.Add (br);
 				leftTotalNeili += br.logicRole.sbd.neili;
 				leftTotalHp += br.logicRole.sbd.curHP;
 			}
 			
 			br.battleRole.transform.parent = juezhanUI.transform;
-			Vector3 v31 = Vector3.zero;
-			v31.x = v3.x;
-			v31.y = v3.y;
-			v31.z = -100 + v3.z;
+			Vector3 rolePos = Vector3.zero;
+			rolePos.x = slotPos.x;
+			rolePos.y = slotPos.y;
+			rolePos.z = -100 + slotPos.z;
 			
-			br.battleRole.transform.localPosition = v31;
+			br.battleRole.transform.localPosition = rolePos;
 		}
 		
 		
@@ -2256,14 +2256,14 @@ public class BattleManager : MonoBehaviour
 		// Both sides drain at the smaller side's total per juezhanTime (1 s), so the weaker side
 		// empties first. For example, with neili of 300 against 500 both drain at 300/s; the left
 		// runs out after 1 s while the right still has 200.
-		float tmpNeiliSpeed1 = (leftTotalNeili / juezhanTime);
-		float tmpNeiliSpeed2 = (rightTotalNeili / juezhanTime);
-		neiliSpeed = tmpNeiliSpeed1 > tmpNeiliSpeed2 ? tmpNeiliSpeed2 : tmpNeiliSpeed1;
+		float leftNeiliSpeed = (leftTotalNeili / juezhanTime);
+		float rightNeiliSpeed = (rightTotalNeili / juezhanTime);
+		neiliSpeed = leftNeiliSpeed > rightNeiliSpeed ? rightNeiliSpeed : leftNeiliSpeed;
 		
 		
-		float tmpHpSpeed1 = (leftTotalHp / juezhanTime);
-		float tmpHpSpeed2 = (rightTotalHp / juezhanTime);
-		hpSpeed = tmpHpSpeed1 > tmpHpSpeed2 ? tmpHpSpeed2 : tmpHpSpeed1;
+		float leftHpSpeed = (leftTotalHp / juezhanTime);
+		float rightHpSpeed = (rightTotalHp / juezhanTime);
+		hpSpeed = leftHpSpeed > rightHpSpeed ? rightHpSpeed : leftHpSpeed;
 		
 		// If one side has no neili, the drain uses the HP speed instead.
 		if (neiliSpeed == 0)
@@ -2503,7 +2503,7 @@ public class BattleManager : MonoBehaviour
 
                 }
 
-                UISprite textureXXX = (UISprite)((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
+                UISprite textureXXX = ((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName = textureXXX.spriteName;
             }
@@ -2524,7 +2524,7 @@ public class BattleManager : MonoBehaviour
 
                 }
 
-                UISprite textureXXX = (UISprite)((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
+                UISprite textureXXX = ((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName = textureXXX.spriteName;
             }
@@ -2532,26 +2532,26 @@ public class BattleManager : MonoBehaviour
 
             if (_sbi.battleType == BattleType.Lve_Duo)
             {
-                UISprite textureXXX = (UISprite)((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
+                UISprite textureXXX = ((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName = textureXXX.spriteName;
             }
             if (_sbi.battleType == BattleType.protect)
             {
-                UISprite textureXXX = (UISprite)((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
+                UISprite textureXXX = ((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName= textureXXX.spriteName;
             }
             if (_sbi.battleType == BattleType.dashe)
             {
 
-                UISprite textureXXX = (UISprite)((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
+                UISprite textureXXX = ((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName= textureXXX.spriteName;
             }
             if (_sbi.battleType == BattleType.BuBai)
             {
-                UISprite textureXXX = (UISprite)((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
+                UISprite textureXXX = ((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName= textureXXX.spriteName;
             }
@@ -2559,7 +2559,7 @@ public class BattleManager : MonoBehaviour
             {
                 Debug.Log("delayDoBattleOver---JunTuanFuBen_GongDaJunTuanFuBenGuanKa");
                 GuaiWuConfigData.isJunTuanFuBenGuanWu = false;
-                UISprite textureXXX = (UISprite)((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
+                UISprite textureXXX = ((GameObject)Resources.Load("Icons/scene/1")).GetComponent<UISprite>();
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().atlas = textureXXX.atlas;
                 combatResultUI.transform.Find("Back/show").GetComponent<UISprite>().spriteName= textureXXX.spriteName;
             }
@@ -3058,7 +3058,7 @@ public class BattleManager : MonoBehaviour
 			Animation ani = br.battleRole.GetComponent ("Animation") as Animation;
             if (ani == null)
 			{
-				ani = (Animation)br.battleRole.AddComponent<Animation> ();
+				ani = br.battleRole.AddComponent<Animation> ();
 			}
 			// The clip name comes from the slot without underscores. For example, "1_2" loads
 			// LeftJifeiAnimation12.
@@ -3192,10 +3192,10 @@ public class BattleManager : MonoBehaviour
 	private void showJuezhanEffect2 ()
 	{
 		Destroy (juezhanEffect1);
-		GameObject psi2 = (GameObject)GameObject.Instantiate (Resources.Load ("UI/FX/FxJuezhan2")); 
-		psi2.transform.parent = root.transform;
-		psi2.transform.localPosition = new Vector3 (480, 320, -50);
-		psi2.transform.localScale = new Vector3 (1, 1, 1);
+		GameObject juezhanEffect2 = (GameObject)GameObject.Instantiate (Resources.Load ("UI/FX/FxJuezhan2")); 
+		juezhanEffect2.transform.parent = root.transform;
+		juezhanEffect2.transform.localPosition = new Vector3 (480, 320, -50);
+		juezhanEffect2.transform.localScale = new Vector3 (1, 1, 1);
 	}
 
 	
@@ -3345,7 +3345,7 @@ public class BattleManager : MonoBehaviour
            
           Debug_our.LogError("a");
 			ChongWuData chongWuData = ChongWuConfigData.getSelf().GetChongWuData(_sbi.LeftBattlePetList[0].petid);
-			Action chongwuTexiao1 = delegate
+			Action leftPetTexiao = delegate
             {
                 GameObject chongwu = (GameObject)GameObject.Instantiate(Resources.Load("battleAssets/chongWu/chongWu"));
                 destroyGm.Add(chongwu);
@@ -3422,7 +3422,7 @@ public class BattleManager : MonoBehaviour
                                     };
                                 };
 
-                                Action cbChongwu1 = delegate
+                                Action cbChongwu = delegate
                                 {
 
                                     GameObject chongwuLeft = (GameObject)GameObject.Instantiate(Resources.Load("battleAssets/effect3d/Prefabs/petEffect"));
@@ -3440,7 +3440,7 @@ public class BattleManager : MonoBehaviour
 
 
 
-                                showHeadTxt(brList[i].logicRole.isRight, brList[i].battleRole,"nenglitisheng", 0.05f, cbChongwu1);
+                                showHeadTxt(brList[i].logicRole.isRight, brList[i].battleRole,"nenglitisheng", 0.05f, cbChongwu);
                             }
                             else
                             {
@@ -3463,25 +3463,25 @@ public class BattleManager : MonoBehaviour
 
             GameObject shouyeDixia = (GameObject)GameObject.Instantiate(Resources.Load("battleAssets/chongWu/chongWuEffect"));
 
-            Transform transform1 = shouyeDixia.transform;
+            Transform petEffectTransform = shouyeDixia.transform;
 
-            transform1.parent = root.transform;
+            petEffectTransform.parent = root.transform;
 
-            transform1.localPosition = new Vector3(0, 0, -200f);
-            transform1.localScale = new Vector3(1, 1, 1);
-            transform1.localRotation = Quaternion.identity;
-            transform1.Find("chongwuParent").localScale = new Vector3(0.1f, 0.1f, 0.1f);
-            transform1.Find("chongwuParent/chongWu").GetComponent<UISprite>().spriteName = chongWuData.attwithlv[_sbi.LeftBattlePetList[0].petLevel].icon;
+            petEffectTransform.localPosition = new Vector3(0, 0, -200f);
+            petEffectTransform.localScale = new Vector3(1, 1, 1);
+            petEffectTransform.localRotation = Quaternion.identity;
+            petEffectTransform.Find("chongwuParent").localScale = new Vector3(0.1f, 0.1f, 0.1f);
+            petEffectTransform.Find("chongwuParent/chongWu").GetComponent<UISprite>().spriteName = chongWuData.attwithlv[_sbi.LeftBattlePetList[0].petLevel].icon;
 
 
-            transform1.Find("chongwuParent/chongWu").GetComponent<UISprite>().MakePixelPerfect();
-            transform1.Find("chongwuParent/chongWuBg").GetComponent<UISprite>().spriteName = chongWuData.attwithlv[_sbi.LeftBattlePetList[0].petLevel].icon+"_bg";
+            petEffectTransform.Find("chongwuParent/chongWu").GetComponent<UISprite>().MakePixelPerfect();
+            petEffectTransform.Find("chongwuParent/chongWuBg").GetComponent<UISprite>().spriteName = chongWuData.attwithlv[_sbi.LeftBattlePetList[0].petLevel].icon+"_bg";
 
-            transform1.Find("chongwuParent/chongWuBg").GetComponent<UISprite>().MakePixelPerfect();
-           TweenScale tweenLeft = TweenScale.Begin(transform1.Find("chongwuParent").gameObject, 0.68f, new Vector3(1.3f, 1.3f, 1.3f));
+            petEffectTransform.Find("chongwuParent/chongWuBg").GetComponent<UISprite>().MakePixelPerfect();
+           TweenScale tweenLeft = TweenScale.Begin(petEffectTransform.Find("chongwuParent").gameObject, 0.68f, new Vector3(1.3f, 1.3f, 1.3f));
             tweenLeft.onFinished = delegate (UITweener a)
             {
-                Destroy(transform1.gameObject);
+                Destroy(petEffectTransform.gameObject);
               showRightPets(null);
                 SpriteEffectAnimation chuchangTexiao = new SpriteEffectAnimation(BattleManager.getSelf().root, "picture_12_chuchang", 50, false);
                 chuchangTexiao.effect.transform.localPosition = new Vector3(getThePosition(0).x, getThePosition(0).y, chuchangTexiao.effect.transform.localPosition.z);
@@ -3498,7 +3498,7 @@ public class BattleManager : MonoBehaviour
                 {
 
                     chuchangTexiao.end();
-                    chongwuTexiao1();
+                    leftPetTexiao();
                 };
 
 
@@ -3529,7 +3529,7 @@ public class BattleManager : MonoBehaviour
 
             Debug_our.LogError("a");
             ChongWuData chongWuData = ChongWuConfigData.getSelf().GetChongWuData(_sbi.RightBattlePetList[0].petid);
-            Action chongwuTexiao2 = delegate
+            Action rightPetTexiao = delegate
             {
                 GameObject chongwu = (GameObject)GameObject.Instantiate(Resources.Load("battleAssets/chongWu/chongWu"));
                 destroyGm.Add(chongwu);
@@ -3643,7 +3643,7 @@ public class BattleManager : MonoBehaviour
 	        chuchangTexiao.PlayCompleteEvent += delegate (object __object, System.EventArgs arv)
 	        {
 	            chuchangTexiao.end();
-	            chongwuTexiao2();
+	            rightPetTexiao();
 	        };
         }
 
@@ -3931,16 +3931,16 @@ public class BattleManager : MonoBehaviour
 			res.transform.localScale = new Vector3 (1.5f, 1.5f, 1.5f);
 		}
 		
-		GameObject resbg = (GameObject)res.transform.Find ("Number2").gameObject;
+		GameObject resbg = res.transform.Find ("Number2").gameObject;
 		
 		UISprite spnumber = (UISprite)resbg.transform.Find ("txt").GetComponent ("UISprite");
 		
-		string str = "";
+		string spriteName = "";
 		
 		// Only these display strings map to sprites. Any other text leaves the sprite name empty.
 		if (txt == "暴击")
 		{
-			str = "baoji";
+			spriteName = "baoji";
 			res.name = "暴击";
 
 			if (isMirror)
@@ -3955,31 +3955,31 @@ public class BattleManager : MonoBehaviour
 		}
 		else if (txt == "反击")
 		{
-			str = "fanji";
+			spriteName = "fanji";
 			res.name = "反击";
 		}
 		else if (txt == "化解")
 		{
-			str = "huajian";
+			spriteName = "huajian";
 			res.name = "化解";
 		}
 		else if (txt == "闪避")
 		{
-			str = "shanbi";
+			spriteName = "shanbi";
 			res.name = "闪避";
 		}
 		else if (txt == "无序")
 		{
-			str = "wuxu";
+			spriteName = "wuxu";
 			res.name = "无序";
 		}
 		else if (txt == "nenglitisheng")
 		{
-			str = "nenglitisheng";
+			spriteName = "nenglitisheng";
 			res.name = "能力提升";
 		}
 		
-		spnumber.spriteName = str;
+		spnumber.spriteName = spriteName;
 		HeadTxtEffectControl txtEffect = resbg.AddComponent<HeadTxtEffectControl> ();
 		txtEffect.play (delay, callback);
 	}
@@ -4002,7 +4002,7 @@ public class BattleManager : MonoBehaviour
 		}
 		
 		
-		GameObject resbg = (GameObject)res.transform.Find ("Number1").gameObject;
+		GameObject resbg = res.transform.Find ("Number1").gameObject;
 		
 		UISprite spflag = (UISprite)resbg.transform.Find ("flag").GetComponent ("UISprite");
 		spflag.spriteName = prefix + "_minus";

@@ -118,9 +118,9 @@ public class DiZiAboutControl : GUIControl
                             // before the panel opens.
                             Transform tab = base.transform.Find("Panel/DiZiTab");
                             UIPanel pControl = tab.GetComponent<UIPanel>();
-                            Vector4 v4 = pControl.clipRange;
+                            Vector4 clipRange = pControl.clipRange;
                             tab.localPosition = new Vector3(-133, tab.localPosition.y, tab.localPosition.z);
-                            pControl.clipRange = new Vector4(125, v4.y, v4.z, v4.w);
+                            pControl.clipRange = new Vector4(125, clipRange.y, clipRange.z, clipRange.w);
                             this.ShowDiziXiuLian();
                             break;
                     }
@@ -141,9 +141,9 @@ public class DiZiAboutControl : GUIControl
         moshi.gameObject.AddComponent<UICenterOnChild>();
         this.diziObj.Clear();
         this.heros.Clear();
-        List<HeroPlayerInfoVO> list1 = new List<HeroPlayerInfoVO>();
-        List<HeroPlayerInfoVO> list2 = new List<HeroPlayerInfoVO>();
-        List<HeroPlayerInfoVO> list3 = new List<HeroPlayerInfoVO>();
+        List<HeroPlayerInfoVO> placedHeros = new List<HeroPlayerInfoVO>();
+        List<HeroPlayerInfoVO> supportHeros = new List<HeroPlayerInfoVO>();
+        List<HeroPlayerInfoVO> restHeros = new List<HeroPlayerInfoVO>();
         foreach (KeyValuePair<int, HeroPlayerInfoVO> item in data)
         {
             // Sort order is three groups: heroes placed in a slot (loc > 0) first, then loc == -2,
@@ -152,39 +152,39 @@ public class DiZiAboutControl : GUIControl
             // order.
             if (item.Value.loc > 0)
             {
-                list1.Add(item.Value);
+                placedHeros.Add(item.Value);
             }
             else if (item.Value.loc == -2)
             {
-                list2.Add(item.Value);
+                supportHeros.Add(item.Value);
             }
             else
             {
-                list3.Add(item.Value);
+                restHeros.Add(item.Value);
             }
         }
-        list1.Sort(delegate(HeroPlayerInfoVO hero1, HeroPlayerInfoVO hero2)
+        placedHeros.Sort(delegate(HeroPlayerInfoVO hero1, HeroPlayerInfoVO hero2)
         {
             // Every hero's showId must exist in DiZiCofigData.dataDic, or the sort throws.
             DiZiData diziData1 = DiZiCofigData.getSelf().dataDic[hero1.showId];
             DiZiData diziData2 = DiZiCofigData.getSelf().dataDic[hero2.showId];
             return diziData2.quality.CompareTo(diziData1.quality);
         });
-        list2.Sort(delegate(HeroPlayerInfoVO hero1, HeroPlayerInfoVO hero2)
+        supportHeros.Sort(delegate(HeroPlayerInfoVO hero1, HeroPlayerInfoVO hero2)
         {
             DiZiData diziData1 = DiZiCofigData.getSelf().dataDic[hero1.showId];
             DiZiData diziData2 = DiZiCofigData.getSelf().dataDic[hero2.showId];
             return diziData2.quality.CompareTo(diziData1.quality);
         });
-        list3.Sort(delegate(HeroPlayerInfoVO hero1, HeroPlayerInfoVO hero2)
+        restHeros.Sort(delegate(HeroPlayerInfoVO hero1, HeroPlayerInfoVO hero2)
         {
             DiZiData diziData1 = DiZiCofigData.getSelf().dataDic[hero1.showId];
             DiZiData diziData2 = DiZiCofigData.getSelf().dataDic[hero2.showId];
             return diziData2.quality.CompareTo(diziData1.quality);
         });
-        heros.AddRange(list1);
-        heros.AddRange(list2);
-        heros.AddRange(list3);
+        heros.AddRange(placedHeros);
+        heros.AddRange(supportHeros);
+        heros.AddRange(restHeros);
         // The template is taken out of the grid before cloning, so the grid only ever holds the
         // clones. It is destroyed after the loop, once every clone has been made from it.
         GameObject A = moshi.Find("Sprite (35)").gameObject;
@@ -227,14 +227,14 @@ public class DiZiAboutControl : GUIControl
         }
         UnityEngine.Object.Destroy(A);
         Transform Diziselect = base.transform.Find("SelectCharacter");
-        UIPanel pControl1 = Diziselect.GetComponent<UIPanel>();
-        Vector4 v4 = pControl1.clipRange;
+        UIPanel selectPanel = Diziselect.GetComponent<UIPanel>();
+        Vector4 clipRange = selectPanel.clipRange;
         // Each portrait slot is 200 units wide. For showIndex 3 the clip centre moves to 600 and
         // the panel moves 600 to the left, so the clip window stays in place on screen while
         // showing the fourth portrait.
         int dizi = showIndex * 200;
-        pControl1.clipRange = new Vector4(dizi, v4.y, v4.z, v4.w);
-        DebugForGame.Log(showIndex + "    " + dizi + "    " + v4.y + "    " + v4.z + "     " + v4.w);
+        selectPanel.clipRange = new Vector4(dizi, clipRange.y, clipRange.z, clipRange.w);
+        DebugForGame.Log(showIndex + "    " + dizi + "    " + clipRange.y + "    " + clipRange.z + "     " + clipRange.w);
         Diziselect.localPosition = new Vector3(Diziselect.localPosition.x - dizi, Diziselect.localPosition.y, Diziselect.localPosition.z);
         DebugForGame.Log(Diziselect.localPosition.x + "    " + Diziselect.localPosition.y + "    " + Diziselect.localPosition.z);
         // The SpringPanel is turned off so it does not animate the panel away from the offset just
@@ -285,7 +285,7 @@ public class DiZiAboutControl : GUIControl
         {
             this.gameObject.SetActive(false);
         };
-        Action act2 = delegate()
+        Action showAct = delegate()
         {
             this.gameObject.SetActive(true);
         };
@@ -312,7 +312,7 @@ public class DiZiAboutControl : GUIControl
                 showIndex = 1002;
                 break;
         }
-        SetUpUIControler.showHelper(showIndex, act, act2);
+        SetUpUIControler.showHelper(showIndex, act, showAct);
     }
 
     public void ChangeRole(HeroPlayerInfoVO hero)
@@ -467,7 +467,7 @@ public class DiZiAboutControl : GUIControl
         }
         else if (xiaohuoban.IsShow)
         {
-            (PureMVC.Patterns.Facade.GetInstance(game.facade.GameFacade.NET_FACADE) as IFacade).SendNotification("GET_XIAOHUOBANDATA");
+            PureMVC.Patterns.Facade.GetInstance(game.facade.GameFacade.NET_FACADE).SendNotification("GET_XIAOHUOBANDATA");
             Loading.Instance.isLoading(true);
             GUIManage.Instance.ShowRequestUIStr("Manoeuver(Clone)");
             GUIManage.Instance.removeUIFromList(this.gameObject);

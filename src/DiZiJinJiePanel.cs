@@ -277,69 +277,69 @@ public class DiZiJinJiePanel : MonoBehaviour
                 data = ShuXingJianSuoConfigData.getSelf().data[yuanfen.shuxingJiacheng.Split(':')[0]];
                 string add = yuanfen.shuxingJiacheng.Split(':')[1];
                 award.Find("newyf").gameObject.SetActive(true);
-                string str = string.Empty;
+                string conditionText = string.Empty;
                 if (yuanfen.type == YuanFenType.DIZI)
                 {
-                    string str1 = FountController.GetSelf().getInfo(FountController.GetSelf().DiZiJinJiePanel_yu);
-                    string[] str2 = yuanfen.diziZuhe.Split(';');
-                    for (int i = 0; i < str2.Length; i++)
+                    string diZiNames = FountController.GetSelf().getInfo(FountController.GetSelf().DiZiJinJiePanel_yu);
+                    string[] diZiIds = yuanfen.diziZuhe.Split(';');
+                    for (int i = 0; i < diZiIds.Length; i++)
                     {
                         // The disciple being viewed is left out of its own disciple bond, so only
                         // its partners are named.
-                        if (heroInfo.showId == Convert.ToInt32(str2[i]))
+                        if (heroInfo.showId == Convert.ToInt32(diZiIds[i]))
                         {
                             continue;
                         }
-                        str1 += DiZiCofigData.getSelf().dataDic[Convert.ToInt32(str2[i])].name;
-                        if (i < str2.Length - 1)
+                        diZiNames += DiZiCofigData.getSelf().dataDic[Convert.ToInt32(diZiIds[i])].name;
+                        if (i < diZiIds.Length - 1)
                         {
-                            str1 += " ";
+                            diZiNames += " ";
                         }
                     }
-                    str = str1 + FountController.GetSelf().getInfo(FountController.GetSelf().DiZiJinJiePanel_qishangzhen);
+                    conditionText = diZiNames + FountController.GetSelf().getInfo(FountController.GetSelf().DiZiJinJiePanel_qishangzhen);
                 }
                 else if (yuanfen.type == YuanFenType.ZHUANGBEI)
                 {
-                    str = FountController.GetSelf().getInfo(FountController.GetSelf().DiZiJinJiePanel_chuandai);
-                    string[] str3 = yuanfen.diziZuhe.Split(';');
-                    for (int i = 0; i < str3.Length; i++)
+                    conditionText = FountController.GetSelf().getInfo(FountController.GetSelf().DiZiJinJiePanel_chuandai);
+                    string[] equipIds = yuanfen.diziZuhe.Split(';');
+                    for (int i = 0; i < equipIds.Length; i++)
                     {
                         // Empty entries, such as one produced by a trailing ';', are skipped for
                         // equipment bonds.
-                        if (str3[i] == string.Empty)
+                        if (equipIds[i] == string.Empty)
                         {
                             continue;
                         }
-                        str += EquipConfigData.getSelf().getEquipData(Convert.ToInt32(str3[i])).name;
-                        if (i < str3.Length - 1)
+                        conditionText += EquipConfigData.getSelf().getEquipData(Convert.ToInt32(equipIds[i])).name;
+                        if (i < equipIds.Length - 1)
                         {
-                            str += " ";
+                            conditionText += " ";
                         }
                     }
                 }
                 else if (yuanfen.type == YuanFenType.JINENG)
                 {
-                    str = FountController.GetSelf().getInfo(FountController.GetSelf().DiZiJinJiePanel_zhuangbei) + " ";
-                    string[] str4 = yuanfen.diziZuhe.Split(';');
-                    for (int i = 0; i < str4.Length; i++)
+                    conditionText = FountController.GetSelf().getInfo(FountController.GetSelf().DiZiJinJiePanel_zhuangbei) + " ";
+                    string[] jiNengIds = yuanfen.diziZuhe.Split(';');
+                    for (int i = 0; i < jiNengIds.Length; i++)
                     {
-                        str += JiNengConfigData.getSelf().dataDic[Convert.ToInt32(str4[i])].name;
-                        if (i < str4.Length - 1)
+                        conditionText += JiNengConfigData.getSelf().dataDic[Convert.ToInt32(jiNengIds[i])].name;
+                        if (i < jiNengIds.Length - 1)
                         {
-                            str += " ";
+                            conditionText += " ";
                         }
                     }
                 }
                 else if (yuanfen.type == YuanFenType.ZHENFA)
                 {
-                    str = FountController.GetSelf().getInfo(FountController.GetSelf().DiZiJinJiePanel_shangzhen) + " ";
-                    string[] str5 = yuanfen.diziZuhe.Split(';');
-                    for (int i = 0; i < str5.Length; i++)
+                    conditionText = FountController.GetSelf().getInfo(FountController.GetSelf().DiZiJinJiePanel_shangzhen) + " ";
+                    string[] zhenFaIds = yuanfen.diziZuhe.Split(';');
+                    for (int i = 0; i < zhenFaIds.Length; i++)
                     {
-                        str += ZhenFaConfigData.getSelf().dataDic[Convert.ToInt32(str5[i])].name;
-                        if (i < str5.Length - 1)
+                        conditionText += ZhenFaConfigData.getSelf().dataDic[Convert.ToInt32(zhenFaIds[i])].name;
+                        if (i < zhenFaIds.Length - 1)
                         {
-                            str += " ";
+                            conditionText += " ";
                         }
                     }
                 }
@@ -352,23 +352,23 @@ public class DiZiJinJiePanel : MonoBehaviour
                 }
                 // An activated bond is wrapped in the same NGUI color tag used in the bond list,
                 // and "[-]" closes that color.
-                award.Find("newyf/award").GetComponent<UILabel>().text = (isjihuo ? "[238e23]" : string.Empty) + yuanfen.name + ":" + str + data.show + " +" + (data.isPer ? Convert.ToSingle(add) * 100f + "%" : add) + "[-]";
+                award.Find("newyf/award").GetComponent<UILabel>().text = (isjihuo ? "[238e23]" : string.Empty) + yuanfen.name + ":" + conditionText + data.show + " +" + (data.isPer ? Convert.ToSingle(add) * 100f + "%" : add) + "[-]";
                 break;
             case 7:
-                Transform ewai6 = award.Find("newtf/slot");
+                Transform slot = award.Find("newtf/slot");
                 award.Find("newtf").gameObject.SetActive(true);
                 JiNengData jinengData = JiNengConfigData.getSelf().getWuXueData(dizi.Grade_7_abiliy);
-                UITools.SetUISprite(ewai6.Find("pinzhi"), jinengData.pingZhi);
-                UITools.SetUITexture(ewai6.Find("icon"), "Icons/icon/" + jinengData.tuBiao);
-                UITools.SetUILabel3(ewai6.Find("name"), jinengData.name, jinengData.pingZhi);
-                UIButtonMessage btn7 = ewai6.GetComponent<UIButtonMessage>();
-                btn7.target = gameObject;
-                btn7.functionName = "showTips";
+                UITools.SetUISprite(slot.Find("pinzhi"), jinengData.pingZhi);
+                UITools.SetUITexture(slot.Find("icon"), "Icons/icon/" + jinengData.tuBiao);
+                UITools.SetUILabel3(slot.Find("name"), jinengData.name, jinengData.pingZhi);
+                UIButtonMessage btnMessage = slot.GetComponent<UIButtonMessage>();
+                btnMessage.target = gameObject;
+                btnMessage.functionName = "showTips";
                 // Each clickable slot passes its id through the button data. showTips reads this
                 // back as an int, so the stored value must stay an int.
-                Dictionary d7 = new Dictionary();
-                d7["id"] = dizi.Grade_7_abiliy;
-                btn7.data = d7;
+                Dictionary d = new Dictionary();
+                d["id"] = dizi.Grade_7_abiliy;
+                btnMessage.data = d;
                 break;
         }
     }
@@ -400,28 +400,28 @@ public class DiZiJinJiePanel : MonoBehaviour
                 string[] cost = data.cost.Split(';');
                 for (int i = 0; i < cost.Length; i++)
                 {
-                    string[] cost2 = cost[i].Split('_');
+                    string[] costPair = cost[i].Split('_');
                     Transform slot = ((GameObject)Instantiate(Resources.Load("UI/element/JinjieCaiLiaoItem"))).transform;
                     slot.name = "slot" + i;
                     slot.parent = uiGrid;
                     slot.localRotation = Quaternion.identity;
                     slot.localPosition = Vector3.zero;
                     slot.localScale = Vector3.one;
-                    GoodsData good = GoodsConfigData.getSelf().getGoodsData(int.Parse(cost2[0]));
+                    GoodsData good = GoodsConfigData.getSelf().getGoodsData(int.Parse(costPair[0]));
                     SetUISprite(slot.Find("pinzhi"), good.quality);
                     UITools.SetUITexture(slot.Find("show"), "Icons/icon/" + good.icon2);
                     slot.Find("hunpo").gameObject.SetActive(false);
-                    slot.Find("num").GetComponent<UILabel>().text = KindUtil.GetBagGoodsNum(int.Parse(cost2[0])) >= int.Parse(cost2[1]) ? "[238e23]" + KindUtil.GetBagGoodsNum(int.Parse(cost2[0])) + "/" + cost2[1] : "[ff173b]" + KindUtil.GetBagGoodsNum(int.Parse(cost2[0])) + "/" + cost2[1];
+                    slot.Find("num").GetComponent<UILabel>().text = KindUtil.GetBagGoodsNum(int.Parse(costPair[0])) >= int.Parse(costPair[1]) ? "[238e23]" + KindUtil.GetBagGoodsNum(int.Parse(costPair[0])) + "/" + costPair[1] : "[ff173b]" + KindUtil.GetBagGoodsNum(int.Parse(costPair[0])) + "/" + costPair[1];
                     UIButtonMessage btnMessage = slot.GetComponent<UIButtonMessage>();
                     btnMessage.target = gameObject;
                     btnMessage.functionName = "showTips";
                     Dictionary d = new Dictionary();
-                    d["id"] = int.Parse(cost2[0]);
+                    d["id"] = int.Parse(costPair[0]);
                     btnMessage.data = d;
                     index = index + 1;
                     // Any single item short of its required count disables advancing. Owned counts
                     // are read from the bag at the moment this rank is shown.
-                    if (KindUtil.GetBagGoodsNum(int.Parse(cost2[0])) < int.Parse(cost2[1]))
+                    if (KindUtil.GetBagGoodsNum(int.Parse(costPair[0])) < int.Parse(costPair[1]))
                     {
                         isEnough = false;
                     }

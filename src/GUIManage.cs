@@ -86,14 +86,14 @@ public class GUIManage : MonoBehaviour
         getRestyTips.layer = 8;
         getRestyTips.AddComponent<GetGoodsTips>();
         //======================
-        BoxCollider boxcollider1 =  getRestyTips.AddComponent<BoxCollider>();
-        boxcollider1.center = new Vector3(0, 0, -5);
-        boxcollider1.size = new Vector3(960, 640, 0);
+        BoxCollider tipsCollider =  getRestyTips.AddComponent<BoxCollider>();
+        tipsCollider.center = new Vector3(0, 0, -5);
+        tipsCollider.size = new Vector3(960, 640, 0);
         //=====================
-        GameObject loadingBack1 = (GameObject)GameObject.Instantiate(Resources.Load("UI/element/LockBack"));
-        loadingBack1.transform.parent = getRestyTips.transform;
-        loadingBack1.transform.localPosition = new Vector3(0, 0, 25);
-        loadingBack1.transform.localScale = Vector3.one;
+        GameObject tipsLoadingBack = (GameObject)GameObject.Instantiate(Resources.Load("UI/element/LockBack"));
+        tipsLoadingBack.transform.parent = getRestyTips.transform;
+        tipsLoadingBack.transform.localPosition = new Vector3(0, 0, 25);
+        tipsLoadingBack.transform.localScale = Vector3.one;
         getRestyTips.SetActive(false);
         #endregion
 
@@ -102,23 +102,23 @@ public class GUIManage : MonoBehaviour
         levelUpShow.layer = 8;
         levelUpShow.AddComponent<DuiWuShengJi>();
         //======================
-        BoxCollider boxcollider2 =  levelUpShow.AddComponent<BoxCollider>();
-        boxcollider2.center = new Vector3(0, 0, -5);
-        boxcollider2.size = new Vector3(960, 640, 0);
+        BoxCollider levelUpCollider =  levelUpShow.AddComponent<BoxCollider>();
+        levelUpCollider.center = new Vector3(0, 0, -5);
+        levelUpCollider.size = new Vector3(960, 640, 0);
         //=====================
-        GameObject loadingBack2 =  (GameObject)GameObject.Instantiate(Resources.Load("UI/element/LockBack"));
-        loadingBack2.transform.parent = levelUpShow.transform;
-        loadingBack2.transform.localPosition = new Vector3(0, 0, 25);
-        loadingBack2.transform.localScale = Vector3.one;
+        GameObject levelUpLoadingBack =  (GameObject)GameObject.Instantiate(Resources.Load("UI/element/LockBack"));
+        levelUpLoadingBack.transform.parent = levelUpShow.transform;
+        levelUpLoadingBack.transform.localPosition = new Vector3(0, 0, 25);
+        levelUpLoadingBack.transform.localScale = Vector3.one;
         levelUpShow.SetActive(false);
         #endregion
         //tanchukuang
         GameObject tanchukuang = CreateGameObject("TanChuKuang", -50);
         tanchukuang.AddComponent<TanChuKuangControl>();
         //======================
-        BoxCollider boxcollider3 = tanchukuang.AddComponent<BoxCollider>();
-        boxcollider3.center = new Vector3(0, 0, -5);
-        boxcollider3.size = new Vector3(960, 640, 0);
+        BoxCollider tanchukuangCollider = tanchukuang.AddComponent<BoxCollider>();
+        tanchukuangCollider.center = new Vector3(0, 0, -5);
+        tanchukuangCollider.size = new Vector3(960, 640, 0);
         tanchukuang.SetActive(false);
         //======================
         GameObject giftBag = CreateGameObject("GiftBag", -70);
@@ -192,115 +192,115 @@ public class GUIManage : MonoBehaviour
         #endregion
 
         #region 按钮控制层(左上角)
-        GameObject obj1 = GameObject.Instantiate(Resources.Load("UI/MainUICtroler/TopLeft/Panel")) as GameObject;
-        Transform tf1 = obj1.transform;
+        GameObject topLeftObj = GameObject.Instantiate(Resources.Load("UI/MainUICtroler/TopLeft/Panel")) as GameObject;
+        Transform topLeftTf = topLeftObj.transform;
 
         // Expects the grandparent of this object to hold children named TopLeft, TopRight,
         // BottomRight, BottomLeft and Bottom. A missing name leaves the panel unparented.
-        tf1.parent = this.transform.parent.parent.Find("TopLeft");
-        tf1.localPosition = new Vector3(0f, 0f, 0f);
-        tf1.localScale = Vector3.one;
-        tf1.localRotation = Quaternion.identity;
+        topLeftTf.parent = this.transform.parent.parent.Find("TopLeft");
+        topLeftTf.localPosition = new Vector3(0f, 0f, 0f);
+        topLeftTf.localScale = Vector3.one;
+        topLeftTf.localRotation = Quaternion.identity;
 
         // panels is cleared here, and then every corner and bottom button group is added in this
         // order.
         MainUICtroler.instance.panels.Clear();//将左上角的按钮放入panels队列
-        MainUICtroler.instance.panels.Add(tf1.Find("mengpaixinxiUI").gameObject);
+        MainUICtroler.instance.panels.Add(topLeftTf.Find("mengpaixinxiUI").gameObject);
         // RequestFirstUI(GameObject) takes the clicked button's name as the prefab path. Buttons
         // wired to it must therefore be named exactly like a prefab under Resources/UI.
-        setButtonMessage(tf1.Find("mengpaixinxiUI"), Instance.gameObject, "RequestFirstUI");
+        setButtonMessage(topLeftTf.Find("mengpaixinxiUI"), Instance.gameObject, "RequestFirstUI");
         #endregion
 
         #region 按钮控制(右上角)
-        GameObject obj2 = GameObject.Instantiate(Resources.Load("UI/MainUICtroler/TopRight/Panel")) as GameObject;
-        Transform tf2 = obj2.transform;
+        GameObject topRightObj = GameObject.Instantiate(Resources.Load("UI/MainUICtroler/TopRight/Panel")) as GameObject;
+        Transform topRightTf = topRightObj.transform;
 
-        tf2.parent = this.transform.parent.parent.Find("TopRight");
-        tf2.localPosition = new Vector3(0f, 0f, 0f);
-        tf2.localScale = Vector3.one;
-        tf2.localRotation = Quaternion.identity;
-        MainUICtroler.instance.panels.Add(tf2.Find("ButtonChongzhi").gameObject);
-        setButtonMessage(tf2.Find("ButtonChongzhi"), MainUICtroler.instance.gameObject, "showCZ");
-        MainUICtroler.instance.panels.Add(tf2.Find("Shiji").gameObject);
-        setButtonMessage(tf2.Find("Shiji/diziListUI"), Instance.gameObject, "RequestFirstUI");
-        setButtonMessage(tf2.Find("Shiji/equipUI"), Instance.gameObject, "RequestFirstUI");
-        setButtonMessage(tf2.Find("Shiji/Manoeuver"), Instance.gameObject, "RequestFirstUI");
-        setButtonMessage(tf2.Find("Shiji/QiyuUI"), MainUICtroler.instance.gameObject, "ShowQiYu");
-        setButtonMessage(tf2.Find("Shiji/wuxueUI"), Instance.gameObject, "RequestFirstUI");
-        MainUICtroler.instance.panels.Add(tf2.Find("StoreUI").gameObject);
-        setButtonMessage(tf2.Find("StoreUI"), Instance.gameObject, "RequestFirstUI");
+        topRightTf.parent = this.transform.parent.parent.Find("TopRight");
+        topRightTf.localPosition = new Vector3(0f, 0f, 0f);
+        topRightTf.localScale = Vector3.one;
+        topRightTf.localRotation = Quaternion.identity;
+        MainUICtroler.instance.panels.Add(topRightTf.Find("ButtonChongzhi").gameObject);
+        setButtonMessage(topRightTf.Find("ButtonChongzhi"), MainUICtroler.instance.gameObject, "showCZ");
+        MainUICtroler.instance.panels.Add(topRightTf.Find("Shiji").gameObject);
+        setButtonMessage(topRightTf.Find("Shiji/diziListUI"), Instance.gameObject, "RequestFirstUI");
+        setButtonMessage(topRightTf.Find("Shiji/equipUI"), Instance.gameObject, "RequestFirstUI");
+        setButtonMessage(topRightTf.Find("Shiji/Manoeuver"), Instance.gameObject, "RequestFirstUI");
+        setButtonMessage(topRightTf.Find("Shiji/QiyuUI"), MainUICtroler.instance.gameObject, "ShowQiYu");
+        setButtonMessage(topRightTf.Find("Shiji/wuxueUI"), Instance.gameObject, "RequestFirstUI");
+        MainUICtroler.instance.panels.Add(topRightTf.Find("StoreUI").gameObject);
+        setButtonMessage(topRightTf.Find("StoreUI"), Instance.gameObject, "RequestFirstUI");
         #endregion
 
         #region 按钮控制层(右下角)
-        GameObject obj3 = GameObject.Instantiate(Resources.Load("UI/MainUICtroler/BottomRight/Panel")) as GameObject;
-        Transform tf3 = obj3.transform;
+        GameObject bottomRightObj = GameObject.Instantiate(Resources.Load("UI/MainUICtroler/BottomRight/Panel")) as GameObject;
+        Transform bottomRightTf = bottomRightObj.transform;
 
-        tf3.parent = this.transform.parent.parent.Find("BottomRight");
-        tf3.localPosition = new Vector3(0f, 0f, 0f);
-        tf3.localScale = Vector3.one;
-        tf3.localRotation = Quaternion.identity;
-        MainUICtroler.instance.panels.Add(tf3.Find("Button_X").gameObject);
+        bottomRightTf.parent = this.transform.parent.parent.Find("BottomRight");
+        bottomRightTf.localPosition = new Vector3(0f, 0f, 0f);
+        bottomRightTf.localScale = Vector3.one;
+        bottomRightTf.localRotation = Quaternion.identity;
+        MainUICtroler.instance.panels.Add(bottomRightTf.Find("Button_X").gameObject);
         //==
-        setButtonMessage(tf3.Find("Button_X/Panel/Buttonset"), MainUICtroler.instance.gameObject, "ShowSetUpUI");
-        setButtonMessage(tf3.Find("Button_X/Panel/lujianUI"), MainUICtroler.instance.gameObject, "Showjingji");
-        setButtonMessage(tf3.Find("Button_X/Panel/lveduoUI"), MainUICtroler.instance.gameObject, "ShowLveDuo");
-        setButtonMessage(tf3.Find("Button_X/Panel/packageUI"), Instance.gameObject, "RequestFirstUI");
-        setButtonMessage(tf3.Find("Button_X/Panel/ZhushouUI"), MainUICtroler.instance.gameObject, "ShowZhuShou");
-        setButtonMessage(tf3.Find("Button_X/Panel/enyuanUI"), Instance.gameObject, "RequestFirstUI");
-        setButtonMessage(tf3.Find("Button_X/Panel/chongwuUI"), MainUICtroler.instance.gameObject, "ShowChongWu");
-        setButtonMessage(tf3.Find("Button_X/Panel/paihangbangUI"), MainUICtroler.instance.gameObject, "ShowPaiHangBang");
-        setButtonMessage(tf3.Find("Button_X/Panel/juntuanUI"), MainUICtroler.instance.gameObject, "ShowJunTuanUI");
+        setButtonMessage(bottomRightTf.Find("Button_X/Panel/Buttonset"), MainUICtroler.instance.gameObject, "ShowSetUpUI");
+        setButtonMessage(bottomRightTf.Find("Button_X/Panel/lujianUI"), MainUICtroler.instance.gameObject, "Showjingji");
+        setButtonMessage(bottomRightTf.Find("Button_X/Panel/lveduoUI"), MainUICtroler.instance.gameObject, "ShowLveDuo");
+        setButtonMessage(bottomRightTf.Find("Button_X/Panel/packageUI"), Instance.gameObject, "RequestFirstUI");
+        setButtonMessage(bottomRightTf.Find("Button_X/Panel/ZhushouUI"), MainUICtroler.instance.gameObject, "ShowZhuShou");
+        setButtonMessage(bottomRightTf.Find("Button_X/Panel/enyuanUI"), Instance.gameObject, "RequestFirstUI");
+        setButtonMessage(bottomRightTf.Find("Button_X/Panel/chongwuUI"), MainUICtroler.instance.gameObject, "ShowChongWu");
+        setButtonMessage(bottomRightTf.Find("Button_X/Panel/paihangbangUI"), MainUICtroler.instance.gameObject, "ShowPaiHangBang");
+        setButtonMessage(bottomRightTf.Find("Button_X/Panel/juntuanUI"), MainUICtroler.instance.gameObject, "ShowJunTuanUI");
         //=============
         #endregion
 
         #region 按钮控制层(左下角)
-        GameObject obj4 = GameObject.Instantiate(Resources.Load("UI/MainUICtroler/BottomLeft/Panel")) as GameObject;
-        Transform tf4 = obj4.transform;
+        GameObject bottomLeftObj = GameObject.Instantiate(Resources.Load("UI/MainUICtroler/BottomLeft/Panel")) as GameObject;
+        Transform bottomLeftTf = bottomLeftObj.transform;
 
-        tf4.parent = this.transform.parent.parent.Find("BottomLeft");
-        tf4.localPosition = new Vector3(0f, 0f, 0f);
-        tf4.localScale = Vector3.one;
-        tf4.localRotation = Quaternion.identity;
-        MainUICtroler.instance.panels.Add(tf4.Find("Buttonchat").gameObject);
-        setButtonMessage(tf4.Find("Buttonchat"), MainUICtroler.instance.gameObject, "chat");
+        bottomLeftTf.parent = this.transform.parent.parent.Find("BottomLeft");
+        bottomLeftTf.localPosition = new Vector3(0f, 0f, 0f);
+        bottomLeftTf.localScale = Vector3.one;
+        bottomLeftTf.localRotation = Quaternion.identity;
+        MainUICtroler.instance.panels.Add(bottomLeftTf.Find("Buttonchat").gameObject);
+        setButtonMessage(bottomLeftTf.Find("Buttonchat"), MainUICtroler.instance.gameObject, "chat");
 
-        MainUICtroler.instance.panels.Add(tf4.Find("Buttonluntan").gameObject);
-        setButtonMessage(tf4.Find("Buttonluntan"), MainUICtroler.instance.gameObject, "ShowMuBiao");
+        MainUICtroler.instance.panels.Add(bottomLeftTf.Find("Buttonluntan").gameObject);
+        setButtonMessage(bottomLeftTf.Find("Buttonluntan"), MainUICtroler.instance.gameObject, "ShowMuBiao");
 
-        MainUICtroler.instance.panels.Add(tf4.Find("Input").gameObject);
-        MainUICtroler.instance.InputChat = tf4.Find("Input").GetComponent<UIInput>();
-        setButtonMessage(tf4.Find("Input/ButtonSend"), MainUICtroler.instance.gameObject, "sendCommand");
+        MainUICtroler.instance.panels.Add(bottomLeftTf.Find("Input").gameObject);
+        MainUICtroler.instance.InputChat = bottomLeftTf.Find("Input").GetComponent<UIInput>();
+        setButtonMessage(bottomLeftTf.Find("Input/ButtonSend"), MainUICtroler.instance.gameObject, "sendCommand");
 
         List<JiaoliuFenXiangConfig> chatTipsList = JiaoliuFenXiangConfigData.getSelf().getThedatas();
         if (chatTipsList != null && chatTipsList.Count > 0)
         {
             // The NGUI tag [ff0000]…[-] shows the first entry's content in red after its title. An
             // empty or null list leaves the prefab's text unchanged.
-            tf4.Find("Input/Label").GetComponent<UILabel>().text = chatTipsList[0].title + "[ff0000]" + chatTipsList[0].content + "[-]";
+            bottomLeftTf.Find("Input/Label").GetComponent<UILabel>().text = chatTipsList[0].title + "[ff0000]" + chatTipsList[0].content + "[-]";
         }
         //开服礼包
-        setButtonMessage(tf4.Find("Kaifulibao"), MainUICtroler.instance.gameObject, "ShowKaiFuLiBao");
-        MainUICtroler.instance.VersionLabel = obj4.transform.Find("versionLabel").GetComponent<UILabel>();
+        setButtonMessage(bottomLeftTf.Find("Kaifulibao"), MainUICtroler.instance.gameObject, "ShowKaiFuLiBao");
+        MainUICtroler.instance.VersionLabel = bottomLeftObj.transform.Find("versionLabel").GetComponent<UILabel>();
         // For example, VersionString "1.2" and currentLevel 5 produce "v.1.2.5".
         MainUICtroler.instance.VersionLabel.text = "v." + VersionControler.Instance.VersionString+"."+VersionControler.Instance.currentLevel;
         MainUICtroler.instance.VersionLabel.gameObject.SetActive(true);
         #endregion
 
         #region 按钮控制层(下部)
-        GameObject obj5 = GameObject.Instantiate(Resources.Load("UI/MainUICtroler/Bottom/Panel")) as GameObject;
-        Transform tf5 = obj5.transform;
+        GameObject bottomObj = GameObject.Instantiate(Resources.Load("UI/MainUICtroler/Bottom/Panel")) as GameObject;
+        Transform bottomTf = bottomObj.transform;
 
-        tf5.parent = this.transform.parent.parent.Find("Bottom");
-        tf5.localPosition = new Vector3(0f, 0f, 0f);
-        tf5.localScale = Vector3.one;
-        tf5.localRotation = Quaternion.identity;
-        MainUICtroler.instance.panels.Add(tf5.Find("Mount").gameObject);
+        bottomTf.parent = this.transform.parent.parent.Find("Bottom");
+        bottomTf.localPosition = new Vector3(0f, 0f, 0f);
+        bottomTf.localScale = Vector3.one;
+        bottomTf.localRotation = Quaternion.identity;
+        MainUICtroler.instance.panels.Add(bottomTf.Find("Mount").gameObject);
         // The Map object is taken from this manager's parent, not from the bottom panel.
         MainUICtroler.instance.panels.Add(this.transform.parent.Find("Map").gameObject);
-        MainUICtroler.instance.panels.Add(tf4.Find("Kaifulibao").gameObject); //开服大礼包
+        MainUICtroler.instance.panels.Add(bottomLeftTf.Find("Kaifulibao").gameObject); //开服大礼包
 
-        MainUICtroler.instance.panels.Add(tf1.Find("bubaishenhua").gameObject);
-        setButtonMessage(tf1.Find("bubaishenhua"), MainUICtroler.instance.gameObject, "ShowQyBuBai");
+        MainUICtroler.instance.panels.Add(topLeftTf.Find("bubaishenhua").gameObject);
+        setButtonMessage(topLeftTf.Find("bubaishenhua"), MainUICtroler.instance.gameObject, "ShowQyBuBai");
 
         #endregion
 
@@ -941,36 +941,36 @@ public class GUIManage : MonoBehaviour
             ClearNowShowUI();
         }
 
-        Transform ts2 = (GameObject.Instantiate(Resources.Load("UI/" + uiName)) as GameObject).transform;
+        Transform uiTs = (GameObject.Instantiate(Resources.Load("UI/" + uiName)) as GameObject).transform;
 
         if (parent == null)
         {
-            ts2.parent = this.transform;
+            uiTs.parent = this.transform;
         }
         else
         {
-            ts2.parent = parent;
+            uiTs.parent = parent;
         }
 
-        ts2.gameObject.SetActive(true);
-        ts2.localPosition = position;
-        ts2.localScale = Vector3.one;
+        uiTs.gameObject.SetActive(true);
+        uiTs.localPosition = position;
+        uiTs.localScale = Vector3.one;
         // A null data selects InitData. Otherwise the data goes to InitAndData.
         if (data == null)
         {
-            ts2.SendMessage("InitData", SendMessageOptions.DontRequireReceiver);
+            uiTs.SendMessage("InitData", SendMessageOptions.DontRequireReceiver);
         }
         else
         {
-            ts2.SendMessage("InitAndData", data, SendMessageOptions.DontRequireReceiver);
+            uiTs.SendMessage("InitAndData", data, SendMessageOptions.DontRequireReceiver);
         }
 
         if (hideMain)
             Main.show(false);
 
         // The screen joins the stack even when it has a custom parent.
-        nowShowUI.Add(ts2.gameObject);
-        return ts2;
+        nowShowUI.Add(uiTs.gameObject);
+        return uiTs;
     }
 
     //当前显示父节点添加子节点

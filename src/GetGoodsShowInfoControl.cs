@@ -96,26 +96,26 @@ public class GetGoodsShowInfoControl : MonoBehaviour
                     ShowBaoShi(ai.id);
                     break;
                 case 4:
-                    ShowZhenFa((int)ai.id);
+                    ShowZhenFa(ai.id);
                     break;
                 case 5:
-                    ShowDiZi((int)ai.id);
+                    ShowDiZi(ai.id);
                     break;
                 case 6:
-                    ShowJiNeng((int)ai.id);
+                    ShowJiNeng(ai.id);
                     break;
                 case 7:
                     ShowZhuangBei(ai);
                     break;
                 case 8:
-                    ShowDaoJu((int)ai.id);
+                    ShowDaoJu(ai.id);
                     break;
                 case 9:
-                    ShowCanPian((int)ai.id);
+                    ShowCanPian(ai.id);
                     break;            
                 case 51:
                 case 52:
-                    ShowHunPo((int)ai.id, ai.num);
+                    ShowHunPo(ai.id, ai.num);
                     break;                            
             }
             // Runs after every builder and overrides the zero local position they set. The z of -5
@@ -517,43 +517,43 @@ public class GetGoodsShowInfoControl : MonoBehaviour
 
                 // The two attributes the skill scales with are picked here. A leiXing1 outside 1–3
                 // leaves both strings empty.
-                string s1 = "", s2 = "";
+                string firstAttr = "", secondAttr = "";
                 switch (wxd.leiXing1)
                 {
                     case 1:
-                        s1 = wxd.shenFa > 0 ? "" + FountController.instance.getInfo(FountController.instance.sudu) : FountController.instance.getInfo(FountController.instance.jingqi);
-                        s2 = "" + FountController.instance.getInfo(FountController.instance.liliang);
+                        firstAttr = wxd.shenFa > 0 ? "" + FountController.instance.getInfo(FountController.instance.sudu) : FountController.instance.getInfo(FountController.instance.jingqi);
+                        secondAttr = "" + FountController.instance.getInfo(FountController.instance.liliang);
                         break;
                     case 2:
-                        s1 = wxd.shenFa > 0 ? "" + FountController.instance.getInfo(FountController.instance.sudu) : FountController.instance.getInfo(FountController.instance.jingqi);
-                        if (s1.Equals(FountController.instance.getInfo(FountController.instance.jingqi)))
+                        firstAttr = wxd.shenFa > 0 ? "" + FountController.instance.getInfo(FountController.instance.sudu) : FountController.instance.getInfo(FountController.instance.jingqi);
+                        if (firstAttr.Equals(FountController.instance.getInfo(FountController.instance.jingqi)))
                         {
-                            s2 = "" + FountController.instance.getInfo(FountController.instance.liliang);
+                            secondAttr = "" + FountController.instance.getInfo(FountController.instance.liliang);
                         }
                         else
                         {
-                            s2 = "" + FountController.instance.getInfo(FountController.instance.jingqi);
+                            secondAttr = "" + FountController.instance.getInfo(FountController.instance.jingqi);
                         }
                         break;
                     case 3:
-                        s1 = "" + FountController.instance.getInfo(FountController.instance.sudu);
-                        s2 = wxd.neiGong > 0 ? "" + FountController.instance.getInfo(FountController.instance.jingqi) : FountController.instance.getInfo(FountController.instance.liliang);
+                        firstAttr = "" + FountController.instance.getInfo(FountController.instance.sudu);
+                        secondAttr = wxd.neiGong > 0 ? "" + FountController.instance.getInfo(FountController.instance.jingqi) : FountController.instance.getInfo(FountController.instance.liliang);
                         break;
                 }
-                item.transform.Find("att1").GetComponent<UILabel>().text = s1;
-                item.transform.Find("att2").GetComponent<UILabel>().text = s2;
+                item.transform.Find("att1").GetComponent<UILabel>().text = firstAttr;
+                item.transform.Find("att2").GetComponent<UILabel>().text = secondAttr;
                 // Sprite names are "skill_" followed by the number GetSkillType(string) returns.
                 // That number falls back to 1 when the text matches no known attribute.
-                item.transform.Find("Progress Bar/Foreground").GetComponent<UISprite>().spriteName = "skill_" + GetSkillType(s2);
-                item.transform.Find("Progress Bar/Background").GetComponent<UISprite>().spriteName = "skill_" + GetSkillType(s1);
+                item.transform.Find("Progress Bar/Foreground").GetComponent<UISprite>().spriteName = "skill_" + GetSkillType(secondAttr);
+                item.transform.Find("Progress Bar/Background").GetComponent<UISprite>().spriteName = "skill_" + GetSkillType(firstAttr);
                 // The bar shows the second attribute's share: its stat divided by 10. For example,
-                // waiGong 6 with s2 as strength gives 0.6.
-                item.transform.Find("Progress Bar").GetComponent<UISlider>().sliderValue = GetSkillReleaseItem(s2, wxd);
+                // waiGong 6 with secondAttr as strength gives 0.6.
+                item.transform.Find("Progress Bar").GetComponent<UISlider>().sliderValue = GetSkillReleaseItem(secondAttr, wxd);
                 // The label reads like "<ratio> x <attr1> + <ratio> x <attr2>", with the ratios
                 // taken from GetSkillReleaseScale. A string that matches no attribute contributes
                 // an empty ratio.
-                string tempStr = FountController.instance.getInfo(FountController.instance.shizhanyunyong) + GetSkillReleaseScale(s1, wxd) + FountController.instance.getInfo(FountController.instance.cheng) + s1
-                    + GetSkillReleaseScale(s2, wxd) + FountController.instance.getInfo(FountController.instance.cheng) + s2;
+                string tempStr = FountController.instance.getInfo(FountController.instance.shizhanyunyong) + GetSkillReleaseScale(firstAttr, wxd) + FountController.instance.getInfo(FountController.instance.cheng) + firstAttr
+                    + GetSkillReleaseScale(secondAttr, wxd) + FountController.instance.getInfo(FountController.instance.cheng) + secondAttr;
                 UITools.SetUILabel(item.transform.Find("Label5"), tempStr);
                 item.transform.Find("Label1").GetComponent<UILabel>().text = "" + KindUtil.GetJiNengAttrType(wxd.leiXing2) + wxd.shangHaiXiShu[0];
             }
@@ -649,9 +649,9 @@ public class GetGoodsShowInfoControl : MonoBehaviour
         a = item.transform.Find("ButtonClose").gameObject.AddComponent<UIButtonMessage>();
         a.target = gameObject;
         a.functionName = "CloseItem";
-        UIButtonMessage close2 = item.transform.Find("ButtonTurnoff").gameObject.AddComponent<UIButtonMessage>();
-        close2.target = gameObject;
-        close2.functionName = "CloseItem";
+        UIButtonMessage turnoffBtn = item.transform.Find("ButtonTurnoff").gameObject.AddComponent<UIButtonMessage>();
+        turnoffBtn.target = gameObject;
+        turnoffBtn.functionName = "CloseItem";
         a = item.transform.Find("ButtonGo").gameObject.AddComponent<UIButtonMessage>();
         a.target = gameObject;
         a.functionName = "GoEquip";
@@ -661,13 +661,13 @@ public class GetGoodsShowInfoControl : MonoBehaviour
         item.transform.localRotation = Quaternion.identity;
         item.transform.localScale = Vector3.one;
         Loading.Instance.isLoading(true);
-        // The delegate captures close2, so the tutorial points at this card's ButtonTurnoff even
+        // The delegate captures turnoffBtn, so the tutorial points at this card's ButtonTurnoff even
         // if the card closes first.
         DelayManager.instance.delayToFunction(0.2f,()=>{
             Loading.Instance.isLoading(false);
             if (GuideManager.NowIndex == 16)
             {
-                GuideManager.Instance.showGuide(16, close2.gameObject, new Vector2(-271.3627f, 98.40044f),
+                GuideManager.Instance.showGuide(16, turnoffBtn.gameObject, new Vector2(-271.3627f, 98.40044f),
                     new Vector3(0f, 0f, 0f));
             }
             return;
@@ -748,22 +748,22 @@ public class GetGoodsShowInfoControl : MonoBehaviour
             item.transform.FindChild("slot/biaozhi").gameObject.SetActive(false); 
         }
         item.transform.Find("Sprite (18)").GetComponent<UISprite>().spriteName = "" + KindUtil.getQualitySpriteName(diZiData.quality);
-        Transform t1 = item.transform.Find("one");
-        Transform t2 = item.transform.Find("two");
+        Transform oneDigit = item.transform.Find("one");
+        Transform twoDigits = item.transform.Find("two");
         // Two digit sprites cover 10–99; for example, 37 draws "3" and "7". At 100 or more, num /
         // 10 is itself two digits and is passed to GetNum as one value.
         if (num >= 10)
         {
-            t1.gameObject.SetActive(false);
-            t2.gameObject.SetActive(true);
-            t2.Find("num1").GetComponent<UISprite>().spriteName = KindUtil.GetNum(num / 10);
-            t2.Find("num2").GetComponent<UISprite>().spriteName = KindUtil.GetNum(num % 10);
+            oneDigit.gameObject.SetActive(false);
+            twoDigits.gameObject.SetActive(true);
+            twoDigits.Find("num1").GetComponent<UISprite>().spriteName = KindUtil.GetNum(num / 10);
+            twoDigits.Find("num2").GetComponent<UISprite>().spriteName = KindUtil.GetNum(num % 10);
         }
         else
         {
-            t1.gameObject.SetActive(true);
-            t2.gameObject.SetActive(false);
-            t1.Find("num1").GetComponent<UISprite>().spriteName = KindUtil.GetNum(num);
+            oneDigit.gameObject.SetActive(true);
+            twoDigits.gameObject.SetActive(false);
+            oneDigit.Find("num1").GetComponent<UISprite>().spriteName = KindUtil.GetNum(num);
         }
         UIButtonMessage a;
         a = item.transform.Find("ButtonClose").gameObject.AddComponent<UIButtonMessage>();
@@ -843,10 +843,10 @@ public class GetGoodsShowInfoControl : MonoBehaviour
         a = item.transform.Find("ButtonClose").gameObject.AddComponent<UIButtonMessage>();
         a.target = gameObject;
         a.functionName = "CloseItem";
-        UIButtonMessage a1;
-        a1 = item.transform.Find("ButtonAccept").gameObject.AddComponent<UIButtonMessage>();
-        a1.target = gameObject;
-        a1.functionName = "CloseItem";
+        UIButtonMessage acceptBtn;
+        acceptBtn = item.transform.Find("ButtonAccept").gameObject.AddComponent<UIButtonMessage>();
+        acceptBtn.target = gameObject;
+        acceptBtn.functionName = "CloseItem";
         a = item.transform.Find("ButtonGo").gameObject.AddComponent<UIButtonMessage>();
         a.target = gameObject;
         a.functionName = "GoLveduo";
@@ -854,16 +854,16 @@ public class GetGoodsShowInfoControl : MonoBehaviour
         if (IsTipsModel)
         {
             item.transform.Find("Sprite (xiaoguan37)").gameObject.SetActive(false);
-            a1.gameObject.SetActive(false);
+            acceptBtn.gameObject.SetActive(false);
             a.gameObject.SetActive(false);
-            UIButtonMessage a2 = item.transform.Find("ButtonGuanbi").gameObject.AddComponent<UIButtonMessage>();
-            a2.target = gameObject;
-            a2.functionName = "CloseItem";
-            a2.gameObject.SetActive(true);
+            UIButtonMessage guanbiBtn = item.transform.Find("ButtonGuanbi").gameObject.AddComponent<UIButtonMessage>();
+            guanbiBtn.target = gameObject;
+            guanbiBtn.functionName = "CloseItem";
+            guanbiBtn.gameObject.SetActive(true);
         }
         else
         {
-            a1.gameObject.SetActive(true);
+            acceptBtn.gameObject.SetActive(true);
             a.gameObject.SetActive(true);
             item.transform.Find("ButtonGuanbi").gameObject.SetActive(false);
         }
@@ -877,10 +877,10 @@ public class GetGoodsShowInfoControl : MonoBehaviour
                 {
                     GameObject go = item.transform.Find("ButtonGo").gameObject;
                     GuideManager.Instance.showGuide(44, go, new Vector2(250.56f, 29.20236f), Vector3.zero);
-                    Dictionary dic1 = new Dictionary();
-                    dic1["index"] = 44;
+                    Dictionary guideData = new Dictionary();
+                    guideData["index"] = 44;
                     // Sends GUIDE_SET with index 44 so the step is recorded as done.
-                    Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("GUIDE_SET", dic1);
+                    Facade.GetInstance(GameFacade.NET_FACADE).SendNotification("GUIDE_SET", guideData);
 
                 }
             }
@@ -911,7 +911,7 @@ public class GetGoodsShowInfoControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Compares against the DiZiInfoPanel_ texts, not the keys used to build s1 and s2. A match
+    /// Compares against the DiZiInfoPanel_ texts, not the keys used to build firstAttr and secondAttr. A match
     /// therefore depends on both texts being equal. No match returns 1.
     /// </summary>
     private static int GetSkillType(string typeStr)

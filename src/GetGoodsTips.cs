@@ -344,9 +344,9 @@ public class GetGoodsTips : MonoBehaviour
 		closeBtn.target = gameObject;
 		closeBtn.functionName = "CloseItem";
 		
-		UIButtonMessage closeBtn1 = item.transform.Find("ButtonTurnoff").gameObject.AddComponent<UIButtonMessage>();
-		closeBtn1.target = gameObject;
-		closeBtn1.functionName = "CloseItem";
+		UIButtonMessage turnoffBtn = item.transform.Find("ButtonTurnoff").gameObject.AddComponent<UIButtonMessage>();
+		turnoffBtn.target = gameObject;
+		turnoffBtn.functionName = "CloseItem";
 		
 	}
 	
@@ -477,8 +477,8 @@ public class GetGoodsTips : MonoBehaviour
 				item.transform.Find("att2").GetComponent<UILabel>().text = "";
 				item.transform.Find("Progress Bar/Foreground").GetComponent<UISprite>().spriteName = "skill_" + jiNeng.leiXing1;
 				item.transform.Find("Progress Bar").GetComponent<UISlider>().sliderValue = 1;
-				string information5 =  FountController.instance.getInfo(FountController.instance.shizhanyunyongshicheng) + GetSkillType(jiNeng.leiXing1)   ;
-				UITools.SetUILabel (item.transform.Find ("Label5"), information5);
+				string usageText =  FountController.instance.getInfo(FountController.instance.shizhanyunyongshicheng) + GetSkillType(jiNeng.leiXing1)   ;
+				UITools.SetUILabel (item.transform.Find ("Label5"), usageText);
 				
 				item.transform.Find("Label1").GetComponent<UILabel>().text = KindUtil.GetJiNengAttrType(jiNeng.leiXing2 ) + jiNeng.shangHaiXiShu[0];
 			}else
@@ -519,8 +519,8 @@ public class GetGoodsTips : MonoBehaviour
 				// gives 0.7.
 				item.transform.Find("Progress Bar").GetComponent<UISlider>().sliderValue = GetSkillReleaseItem(liLiang,jiNeng);
 				
-				string information5 =  FountController.instance.getInfo(FountController.instance.shizhanyunyong) + GetSkillReleaseScale(jianSu,jiNeng) + FountController.instance.getInfo(FountController.instance.cheng)+jianSu + GetSkillReleaseScale(liLiang,jiNeng) + FountController.instance.getInfo(FountController.instance.cheng)+liLiang   ;
-				UITools.SetUILabel (item.transform.Find ("Label5"), information5);
+				string usageText =  FountController.instance.getInfo(FountController.instance.shizhanyunyong) + GetSkillReleaseScale(jianSu,jiNeng) + FountController.instance.getInfo(FountController.instance.cheng)+jianSu + GetSkillReleaseScale(liLiang,jiNeng) + FountController.instance.getInfo(FountController.instance.cheng)+liLiang   ;
+				UITools.SetUILabel (item.transform.Find ("Label5"), usageText);
 				
 				item.transform.Find("Label1").GetComponent<UILabel>().text = KindUtil.GetJiNengAttrType(jiNeng.leiXing2 ) + jiNeng.shangHaiXiShu[0];
 			}
@@ -623,9 +623,9 @@ public class GetGoodsTips : MonoBehaviour
 		closeBtn.functionName = "CloseItem";
 		
 		
-		UIButtonMessage closeBtn1 = item.transform.Find("ButtonTurnoff").gameObject.AddComponent<UIButtonMessage>();
-		closeBtn1.target = gameObject;
-		closeBtn1.functionName = "CloseItem";
+		UIButtonMessage turnoffBtn = item.transform.Find("ButtonTurnoff").gameObject.AddComponent<UIButtonMessage>();
+		turnoffBtn.target = gameObject;
+		turnoffBtn.functionName = "CloseItem";
 		
 		
 		UIButtonMessage goBtn = item.transform.Find("ButtonGo").gameObject.AddComponent<UIButtonMessage>();
@@ -642,8 +642,8 @@ public class GetGoodsTips : MonoBehaviour
 		{
 			if (GuideManager.NowIndex == 48)
 			{
-				GameObject guid1 =   (item.transform.Find ("ButtonTurnoff").gameObject);
-				GuideManager.Instance.showGuide ( 48,guid1,new Vector2(-186.8154f,98.40044f),new Vector3(0,0,0)	);
+				GameObject guideTarget =   (item.transform.Find ("ButtonTurnoff").gameObject);
+				GuideManager.Instance.showGuide ( 48,guideTarget,new Vector2(-186.8154f,98.40044f),new Vector3(0,0,0)	);
 				
 				
 			}
@@ -752,9 +752,9 @@ public class GetGoodsTips : MonoBehaviour
 		closeBtn.target = gameObject;
 		closeBtn.functionName = "CloseItem";
 		
-		UIButtonMessage closeBtn1 = item.transform.Find("ButtonTurnoff").gameObject.AddComponent<UIButtonMessage>();
-		closeBtn1.target = gameObject;
-		closeBtn1.functionName = "CloseItem";
+		UIButtonMessage turnoffBtn = item.transform.Find("ButtonTurnoff").gameObject.AddComponent<UIButtonMessage>();
+		turnoffBtn.target = gameObject;
+		turnoffBtn.functionName = "CloseItem";
 		
 		item.transform.parent = this.transform;
 		item.transform.localPosition = Vector3.zero;

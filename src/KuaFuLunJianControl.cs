@@ -102,27 +102,27 @@ public class KuaFuLunJianControl:GUIControl
         Color color = Color.red;
         label.color = color;
         text.transform.parent = tempRole.transform;
-        Vector3 v3 = new Vector3(28, 28, 1);
-        text.transform.localScale =v3;
+        Vector3 labelScale = new Vector3(28, 28, 1);
+        text.transform.localScale =labelScale;
         
         // Rival models are mirrored with x scale -1 further down, so their label sits on the
         // opposite side (-25 instead of 30) and is turned about Y to keep the text readable.
         if (data.isHero)
         {
-            Vector3 v32 = Vector3.zero;
-            v32.x = 30;
-            v32.y = 70;
-            v32.z = temppos.z;
-            text.transform.localPosition = v32;
+            Vector3 labelPos = Vector3.zero;
+            labelPos.x = 30;
+            labelPos.y = 70;
+            labelPos.z = temppos.z;
+            text.transform.localPosition = labelPos;
 
         }
         else
         {
-            Vector3 v32 =Vector3.zero;
-            v32.x = -25;
-            v32.y = 70;
-            v32.z = temppos.z ;
-            text.transform.localPosition =v32;
+            Vector3 labelPos =Vector3.zero;
+            labelPos.x = -25;
+            labelPos.y = 70;
+            labelPos.z = temppos.z ;
+            text.transform.localPosition =labelPos;
             text.transform.localRotation = new Quaternion(0, 180, 0,0);
 
         }
@@ -402,10 +402,10 @@ public class KuaFuLunJianControl:GUIControl
                 playerUI.FindChild("slot/Sprite (lunjianxiulian09)").gameObject.SetActive(false);
             }
             // Each popup is built fresh, so the button message is added to a new instance.
-            UIButtonMessage cell2_btnMessage = playerUI.FindChild("tiaozhan/Button").gameObject.AddComponent<UIButtonMessage>();
-            cell2_btnMessage.target = gameObject;
-            cell2_btnMessage.trigger = UIButtonMessage.Trigger.OnClick;
-            cell2_btnMessage.functionName = "onClickInfo";
+            UIButtonMessage tiaozhan_btnMessage = playerUI.FindChild("tiaozhan/Button").gameObject.AddComponent<UIButtonMessage>();
+            tiaozhan_btnMessage.target = gameObject;
+            tiaozhan_btnMessage.trigger = UIButtonMessage.Trigger.OnClick;
+            tiaozhan_btnMessage.functionName = "onClickInfo";
         }
         else if (v is KuaFuLunJianInfoVO)
         {
@@ -446,10 +446,10 @@ public class KuaFuLunJianControl:GUIControl
             cell_btnMessage.trigger = UIButtonMessage.Trigger.OnClick;
             cell_btnMessage.functionName = "onClickZhenFa";
 
-            UIButtonMessage cell2_btnMessage = playerUI.FindChild("buzheng/Button").gameObject.AddComponent<UIButtonMessage>();
-            cell2_btnMessage.target = gameObject;
-            cell2_btnMessage.trigger = UIButtonMessage.Trigger.OnClick;
-            cell2_btnMessage.functionName = "OnClickXiuLian";
+            UIButtonMessage xiulian_btnMessage = playerUI.FindChild("buzheng/Button").gameObject.AddComponent<UIButtonMessage>();
+            xiulian_btnMessage.target = gameObject;
+            xiulian_btnMessage.trigger = UIButtonMessage.Trigger.OnClick;
+            xiulian_btnMessage.functionName = "OnClickXiuLian";
             if (info.nowZhenFaId != -1)
             {
                 playerUI.FindChild("slot/Label").gameObject.SetActive(true);
@@ -596,7 +596,7 @@ public class KuaFuLunJianControl:GUIControl
                 playerUI.FindChild("tiaozhan/Checkbox").GetComponent<UICheckbox>().enabled = false;
                 //提示没有挑战次数
                 Dictionary data = new Dictionary();
-                data["id"] = (int)11000029;
+                data["id"] = 11000029;
                 TanChuKuangControl.Instance.Show(TanChuKuangType.TiaoZhan, data);
             }
             else
@@ -711,11 +711,11 @@ public class KuaFuLunJianControl:GUIControl
                 trans.Find("wei").gameObject.SetActive(false);
             }
         }
-        Transform trans2 = (GameObject.Instantiate(Resources.Load("UI/element/lunjianAwardSlot")) as GameObject).transform;
-        trans2.parent = uiGrid;
-        trans2.localPosition = Vector3.zero;
-        trans2.localScale = Vector3.one;
-        trans2.name = "11";
+        Transform nextStageTrans = (GameObject.Instantiate(Resources.Load("UI/element/lunjianAwardSlot")) as GameObject).transform;
+        nextStageTrans.parent = uiGrid;
+        nextStageTrans.localPosition = Vector3.zero;
+        nextStageTrans.localScale = Vector3.one;
+        nextStageTrans.name = "11";
         AwardData wd = null;
         // If the player is not first, the eleventh row shows the award entry whose id is one below
         // the entry for the current rank. At index 0 the current rank's own entry is shown and its
@@ -723,32 +723,32 @@ public class KuaFuLunJianControl:GUIControl
         if (lunJianInfoVO.index != 0)
         {
             
-            AwardData   c1 = KuaFuLunJianAwardConfigData.getSelf().getAwardData(lunJianInfoVO.index + 1);
+            AwardData   rankAward = KuaFuLunJianAwardConfigData.getSelf().getAwardData(lunJianInfoVO.index + 1);
             
-            wd = KuaFuLunJianAwardConfigData.getSelf().getAwardDataById(c1.id - 1);
+            wd = KuaFuLunJianAwardConfigData.getSelf().getAwardDataById(rankAward.id - 1);
 
-            UITools.SetUILabel(trans2.FindChild("tip"), FountController.instance.getInfo(FountController.instance.xiayijieduanjiangli) + "(" + FountController.instance.getInfo(FountController.instance.di) + wd.start + "-" + FountController.instance.getInfo(FountController.instance.di) + wd.end +FountController.instance.getInfo(FountController.instance.ming)  + ")");
+            UITools.SetUILabel(nextStageTrans.FindChild("tip"), FountController.instance.getInfo(FountController.instance.xiayijieduanjiangli) + "(" + FountController.instance.getInfo(FountController.instance.di) + wd.start + "-" + FountController.instance.getInfo(FountController.instance.di) + wd.end +FountController.instance.getInfo(FountController.instance.ming)  + ")");
         }
         else
         {
-            trans2.Find("wei").gameObject.SetActive(false);
-            AwardData c1 = KuaFuLunJianAwardConfigData.getSelf().getAwardData(lunJianInfoVO.index + 1);
-            wd = c1;
-            UITools.SetUILabel(trans2.FindChild("tip"), FountController.instance.getInfo(FountController.instance.xiayijieduanjiangli) + "(" + FountController.instance.getInfo(FountController.instance.di) + wd.start + "-" + FountController.instance.getInfo(FountController.instance.di) + wd.end + FountController.instance.getInfo(FountController.instance.ming) + ")");
+            nextStageTrans.Find("wei").gameObject.SetActive(false);
+            AwardData rankAward = KuaFuLunJianAwardConfigData.getSelf().getAwardData(lunJianInfoVO.index + 1);
+            wd = rankAward;
+            UITools.SetUILabel(nextStageTrans.FindChild("tip"), FountController.instance.getInfo(FountController.instance.xiayijieduanjiangli) + "(" + FountController.instance.getInfo(FountController.instance.di) + wd.start + "-" + FountController.instance.getInfo(FountController.instance.di) + wd.end + FountController.instance.getInfo(FountController.instance.ming) + ")");
         }
 
-        List<Transform> tfs1 = new List<Transform>();
-        tfs1.Add(trans2.Find("slot1"));
-        tfs1.Add(trans2.Find("slot2"));
-        tfs1.Add(trans2.Find("slot3"));
+        List<Transform> nextStageTfs = new List<Transform>();
+        nextStageTfs.Add(nextStageTrans.Find("slot1"));
+        nextStageTfs.Add(nextStageTrans.Find("slot2"));
+        nextStageTfs.Add(nextStageTrans.Find("slot3"));
         // An entry with no items hides all three slots through the empty branch of setAward.
         if (wd == null || wd.AwardItems.Count == 0)
         {
-            setAward(null, tfs1);
+            setAward(null, nextStageTfs);
         }
         else
         {
-            setAward(wd.AwardItems, tfs1);
+            setAward(wd.AwardItems, nextStageTfs);
         }
         uiGrid.GetComponent<UIGrid>().sortByCustom = this.sort;
         uiGrid.GetComponent<UIGrid>().repositionNow = true;

@@ -31,10 +31,10 @@ public class LJPlayerInfoControl : GUIControl
 	/// </summary>
 	private float Round(float f)
 	{
-		float num = f - (float)((int)f);
-		num *= 100f;
-		int num2 = (int)num;
-		return (float)((int)f) + (float)num2 / 100f;
+		float fraction = f - (float)((int)f);
+		fraction *= 100f;
+		int hundredths = (int)fraction;
+		return (float)((int)f) + (float)hundredths / 100f;
 	}
 
 	public override void UpdateData(object[] v)
@@ -102,10 +102,10 @@ public class LJPlayerInfoControl : GUIControl
 				base.transform.FindChild("slot/Texture").gameObject.SetActive(false);
 				base.transform.FindChild("slot/Sprite (lunjianxiulian09)").gameObject.SetActive(false);
 			}
-			UIButtonMessage uibuttonMessage = base.transform.FindChild("tiaozhan/Button").gameObject.AddComponent<UIButtonMessage>();
-			uibuttonMessage.target = base.gameObject;
-			uibuttonMessage.trigger = UIButtonMessage.Trigger.OnClick;
-			uibuttonMessage.functionName = "onClickInfo";
+			UIButtonMessage tiaoZhanButtonMessage = base.transform.FindChild("tiaozhan/Button").gameObject.AddComponent<UIButtonMessage>();
+			tiaoZhanButtonMessage.target = base.gameObject;
+			tiaoZhanButtonMessage.trigger = UIButtonMessage.Trigger.OnClick;
+			tiaoZhanButtonMessage.functionName = "onClickInfo";
 			return;
 		}
 		if (v is LunJianInfoVO)
@@ -118,8 +118,8 @@ public class LJPlayerInfoControl : GUIControl
 			{
 				if (schoolInfoVO.locDic.ContainsKey(j))
 				{
-					DiZiData diziData2 = DiZiCofigData.getSelf().dataDic[schoolInfoVO.locDic[j]];
-					this.UpdateItem(diziData2, j);
+					DiZiData diziData = DiZiCofigData.getSelf().dataDic[schoolInfoVO.locDic[j]];
+					this.UpdateItem(diziData, j);
 				}
 				else
 				{
@@ -131,22 +131,22 @@ public class LJPlayerInfoControl : GUIControl
 			UITools.SetUILabel(base.transform.FindChild("Info/Label4"), lunJianInfoVO.totalMatch + FountController.instance.getInfo(FountController.instance.chang));
 			UITools.SetUILabel(base.transform.FindChild("Info/Label6"), lunJianInfoVO.winMatch + FountController.instance.getInfo(FountController.instance.chang));
 			UITools.SetUILabel(base.transform.FindChild("Info/Label8"), lunJianInfoVO.totalMatch - lunJianInfoVO.winMatch + FountController.instance.getInfo(FountController.instance.chang));
-			float num = 0f;
+			float winRate = 0f;
 			if (lunJianInfoVO.totalMatch != 0)
 			{
-				num = this.Round(Convert.ToSingle(lunJianInfoVO.winMatch) / Convert.ToSingle(lunJianInfoVO.totalMatch));
+				winRate = this.Round(Convert.ToSingle(lunJianInfoVO.winMatch) / Convert.ToSingle(lunJianInfoVO.totalMatch));
 			}
-			UITools.SetUILabel(base.transform.FindChild("Info/Label10"), num * 100f + "%");
+			UITools.SetUILabel(base.transform.FindChild("Info/Label10"), winRate * 100f + "%");
 			UITools.SetUILabel(base.transform.FindChild("Info/Label15"), lunJianInfoVO.exp.ToString());
 			this.expShow(lunJianInfoVO.level, lunJianInfoVO.expScale);
-			UIButtonMessage uibuttonMessage = base.transform.FindChild("buzheng/ButtonBuzheng").gameObject.AddComponent<UIButtonMessage>();
-			uibuttonMessage.target = base.gameObject;
-			uibuttonMessage.trigger = UIButtonMessage.Trigger.OnClick;
-			uibuttonMessage.functionName = "onClickZhenFa";
-			UIButtonMessage uibuttonMessage2 = base.transform.FindChild("buzheng/Button").gameObject.AddComponent<UIButtonMessage>();
-			uibuttonMessage2.target = base.gameObject;
-			uibuttonMessage2.trigger = UIButtonMessage.Trigger.OnClick;
-			uibuttonMessage2.functionName = "OnClickXiuLian";
+			UIButtonMessage zhenFaButtonMessage = base.transform.FindChild("buzheng/ButtonBuzheng").gameObject.AddComponent<UIButtonMessage>();
+			zhenFaButtonMessage.target = base.gameObject;
+			zhenFaButtonMessage.trigger = UIButtonMessage.Trigger.OnClick;
+			zhenFaButtonMessage.functionName = "onClickZhenFa";
+			UIButtonMessage xiuLianButtonMessage = base.transform.FindChild("buzheng/Button").gameObject.AddComponent<UIButtonMessage>();
+			xiuLianButtonMessage.target = base.gameObject;
+			xiuLianButtonMessage.trigger = UIButtonMessage.Trigger.OnClick;
+			xiuLianButtonMessage.functionName = "OnClickXiuLian";
 			if (schoolInfoVO.nowZhenFaId != -1L)
 			{
 				base.transform.FindChild("slot/Label").gameObject.SetActive(true);
@@ -156,17 +156,17 @@ public class LJPlayerInfoControl : GUIControl
 				ZhenFaInfoVO zhenFaInfoVO = new ZhenFaInfoVO();
 				// If several entries match, the last one wins. If none match, the default
 				// ZhenFaInfoVO's orderId is used for the config lookup.
-				foreach (ZhenFaInfoVO zhenFaInfoVO2 in schoolInfoVO.zhenFaList.Values)
+				foreach (ZhenFaInfoVO ownedZhenFaVO in schoolInfoVO.zhenFaList.Values)
 				{
-					if (zhenFaInfoVO2.zhenFaId == schoolInfoVO.nowZhenFaId)
+					if (ownedZhenFaVO.zhenFaId == schoolInfoVO.nowZhenFaId)
 					{
-						zhenFaInfoVO = zhenFaInfoVO2;
+						zhenFaInfoVO = ownedZhenFaVO;
 					}
 				}
-				ZhenFaData zhenFaData2 = ZhenFaConfigData.getSelf().dataDic[zhenFaInfoVO.orderId];
+				ZhenFaData zhenFaData = ZhenFaConfigData.getSelf().dataDic[zhenFaInfoVO.orderId];
 				UITools.SetUILabel(base.transform.FindChild("slot/Label"), zhenFaInfoVO.zhenFaLv.ToString());
-				UITools.SetUISprite(base.transform.FindChild("slot/Sprite (MPXX0039)"), zhenFaData2.pinZhi);
-				UITools.SetUITexture(base.transform.FindChild("slot/Texture"), "Icons/icon/" + zhenFaData2.icon.ToString());
+				UITools.SetUISprite(base.transform.FindChild("slot/Sprite (MPXX0039)"), zhenFaData.pinZhi);
+				UITools.SetUITexture(base.transform.FindChild("slot/Texture"), "Icons/icon/" + zhenFaData.icon.ToString());
 			}
 			else
 			{
@@ -191,12 +191,12 @@ public class LJPlayerInfoControl : GUIControl
 	{
 		PublicBGCtroler.instance.HideTheTextureBG();
 		// The parent is captured before this object is destroyed, and then hidden.
-		GameObject gameObject = base.transform.parent.gameObject;
+		GameObject parentObject = base.transform.parent.gameObject;
 		UnityEngine.Object.Destroy(base.gameObject);
-		gameObject.SetActive(false);
-		GameObject gameObject2 = GUIManage.Instance.RequestFirstUI2("Manoeuver");
-		GUILevel component = gameObject2.GetComponent<GUILevel>();
-		component.level = GUILevel.SelectGUILevel.Three;
+		parentObject.SetActive(false);
+		GameObject manoeuverUI = GUIManage.Instance.RequestFirstUI2("Manoeuver");
+		GUILevel guiLevel = manoeuverUI.GetComponent<GUILevel>();
+		guiLevel.level = GUILevel.SelectGUILevel.Three;
 	}
 
 	/// <summary>
@@ -231,37 +231,37 @@ public class LJPlayerInfoControl : GUIControl
 
 	private void UpdateItem(DiZiData diziData, int loc)
 	{
-		Transform transform = base.transform.FindChild(loc.ToString());
-		if (transform != null)
+		Transform slotTransform = base.transform.FindChild(loc.ToString());
+		if (slotTransform != null)
 		{
-			this.SetUISprite(transform.FindChild("Sprite (MPXX0039)"), diziData.quality);
+			this.SetUISprite(slotTransform.FindChild("Sprite (MPXX0039)"), diziData.quality);
 			// Only quality 5 and 6 set a badge sprite. A higher quality shows the badge with
 			// whatever sprite it already had.
 			if (diziData.quality > 4)
 			{
-				transform.Find("biaozhi").gameObject.SetActive(true);
+				slotTransform.Find("biaozhi").gameObject.SetActive(true);
 				if (diziData.quality == 5)
 				{
-					transform.Find("biaozhi/zi").GetComponent<UISprite>().spriteName = "taozhuang7";
+					slotTransform.Find("biaozhi/zi").GetComponent<UISprite>().spriteName = "taozhuang7";
 				}
 				else if (diziData.quality == 6)
 				{
-					transform.Find("biaozhi/zi").GetComponent<UISprite>().spriteName = "taozhuang5";
+					slotTransform.Find("biaozhi/zi").GetComponent<UISprite>().spriteName = "taozhuang5";
 				}
 			}
 			else
 			{
-				transform.Find("biaozhi").gameObject.SetActive(false);
+				slotTransform.Find("biaozhi").gameObject.SetActive(false);
 			}
-			UITools.SetUITexture(transform.FindChild("Texture"), "role/" + diziData.showId + "/" + diziData.showId + "_touxiang");
+			UITools.SetUITexture(slotTransform.FindChild("Texture"), "role/" + diziData.showId + "/" + diziData.showId + "_touxiang");
 		}
 	}
 
 	private void DelItem(int loc)
 	{
 		// Unlike UpdateItem, this does not check for a missing child.
-		Transform transform = base.transform.FindChild(loc.ToString());
-		transform.gameObject.SetActive(false);
+		Transform slotTransform = base.transform.FindChild(loc.ToString());
+		slotTransform.gameObject.SetActive(false);
 	}
 
 	private void OnActivate(bool state)
@@ -274,10 +274,10 @@ public class LJPlayerInfoControl : GUIControl
 			if (this.leftTiaoZhanCount == 0)
 			{
 				base.transform.transform.FindChild("tiaozhan/Checkbox").GetComponent<UICheckbox>().enabled = false;
-				Dictionary dictionary = new Dictionary();
+				Dictionary popupData = new Dictionary();
 				// The popup is chosen by this message id.
-				dictionary["id"] = 13000007;
-				TanChuKuangControl.Instance.Show(TanChuKuangType.TiaoZhan, dictionary);
+				popupData["id"] = 13000007;
+				TanChuKuangControl.Instance.Show(TanChuKuangType.TiaoZhan, popupData);
 			}
 			else
 			{
@@ -290,14 +290,14 @@ public class LJPlayerInfoControl : GUIControl
 					}
 					else
 					{
-						Dictionary dictionary2 = new Dictionary();
+						Dictionary challengeData = new Dictionary();
 						// The request sends the target's level under the key "index".
-						dictionary2["index"] = this.playerInfo.level;
-						dictionary2["id"] = this.playerInfo.playerId;
+						challengeData["index"] = this.playerInfo.level;
+						challengeData["id"] = this.playerInfo.playerId;
 						Debug.Log("开始挑战  " + this.playerInfo.level + "        " + this.playerInfo.playerId);
 						MainUICtroler.BegainTime = (int)Time.realtimeSinceStartup;
 						MainUICtroler.isCheck = true;
-						NetFacade.GetInstance().SendNotification("TIAOZHAN_C", dictionary2);
+						NetFacade.GetInstance().SendNotification("TIAOZHAN_C", challengeData);
 					}
 				}
 			}
@@ -339,9 +339,9 @@ public class LJPlayerInfoControl : GUIControl
 			return;
 		}
 		UnityEngine.Object.Destroy(base.gameObject);
-		Dictionary dictionary = new Dictionary();
-		dictionary["showUI"] = 3;
-		GUIManage.Instance.RequestFirstUI2("diziAboutUI", dictionary);
+		Dictionary uiData = new Dictionary();
+		uiData["showUI"] = 3;
+		GUIManage.Instance.RequestFirstUI2("diziAboutUI", uiData);
 		PublicBGCtroler.instance.HideTheTextureBG();
 	}
 

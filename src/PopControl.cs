@@ -96,42 +96,42 @@ public class PopControl : Mediator
         get
         {
             // A new list is built on every read, so changes to the returned list have no effect.
-            List<string> list1 = new List<string>();
-            list1.Add("0");
-            list1.Add("1");
-            list1.Add("2");
-            list1.Add("SCHOOLINFO_FRUSH");
-            list1.Add("EAT_NOODEL_BACK");
-            list1.Add("YUANFENINFO_FRUSH");
-            list1.Add("BUYATTR_FRUSH");
-            list1.Add("RETURN_LOGIN");
-            list1.Add("SHOW_SYSTEM_INFO");
-            list1.Add("DIZI_JINGMAI_FRUSH");
-            list1.Add("YONGCHUANG_PANEL");
-            list1.Add("YONGCHUANG_PAIHANG_FRUSH");
-            list1.Add("YONGCHUANG_PAIHANG_SHOWINFO");
-            list1.Add("YONGCHUANG_SAODANG");
-            list1.Add("SHOW_HIDE_LOADING");
-            list1.Add("QIYU_OPEN");
-            list1.Add("QIYU_FRUSH");
-            list1.Add("CHAT_INIT");
-            list1.Add("CHAT_FRUSH");
+            List<string> interests = new List<string>();
+            interests.Add("0");
+            interests.Add("1");
+            interests.Add("2");
+            interests.Add("SCHOOLINFO_FRUSH");
+            interests.Add("EAT_NOODEL_BACK");
+            interests.Add("YUANFENINFO_FRUSH");
+            interests.Add("BUYATTR_FRUSH");
+            interests.Add("RETURN_LOGIN");
+            interests.Add("SHOW_SYSTEM_INFO");
+            interests.Add("DIZI_JINGMAI_FRUSH");
+            interests.Add("YONGCHUANG_PANEL");
+            interests.Add("YONGCHUANG_PAIHANG_FRUSH");
+            interests.Add("YONGCHUANG_PAIHANG_SHOWINFO");
+            interests.Add("YONGCHUANG_SAODANG");
+            interests.Add("SHOW_HIDE_LOADING");
+            interests.Add("QIYU_OPEN");
+            interests.Add("QIYU_FRUSH");
+            interests.Add("CHAT_INIT");
+            interests.Add("CHAT_FRUSH");
             // The spaces around this name are part of it. The case label below and the sender must
             // use the same padded string or the notification never matches.
-            list1.Add(" SHOW_LOADING_CONNECT_AGAIN ");
-            list1.Add("HIDE_LOADING_CONNET_AGAIN");
-            list1.Add("SERVER_TIREN");
-            list1.Add("Update_DiZiLevel");
-            list1.Add("TEST_MSG");
-            list1.Add("FrushJiaoBiao");
-            list1.Add("GET_BOSS");
-            list1.Add("ENYUAN_FRUSH");
-            list1.Add("PAIHANGBANG_FRUSH");
-            list1.Add("JUNTUAN_FRUSH");
-            list1.Add("CONFIRM_ORDER");
-            list1.Add("CONNECTION_OUTERTIME");
-            list1.Add("FIRST_TIME_CREATE");
-            return list1;
+            interests.Add(" SHOW_LOADING_CONNECT_AGAIN ");
+            interests.Add("HIDE_LOADING_CONNET_AGAIN");
+            interests.Add("SERVER_TIREN");
+            interests.Add("Update_DiZiLevel");
+            interests.Add("TEST_MSG");
+            interests.Add("FrushJiaoBiao");
+            interests.Add("GET_BOSS");
+            interests.Add("ENYUAN_FRUSH");
+            interests.Add("PAIHANGBANG_FRUSH");
+            interests.Add("JUNTUAN_FRUSH");
+            interests.Add("CONFIRM_ORDER");
+            interests.Add("CONNECTION_OUTERTIME");
+            interests.Add("FIRST_TIME_CREATE");
+            return interests;
         }
     }
 
@@ -157,7 +157,7 @@ public class PopControl : Mediator
                 // reporting and screen switching. Any other value only clears loading and
                 // connection tips and rechecks orders.
                 case "1":
-                    int v = (int) notification.Body;
+                    int loginStep = (int) notification.Body;
                     Loading.Instance.isLoading(false, 0f, "CreatPlayerUI");
                     // Allows connection tips to show again, then closes one that is already open.
                     ConnectionAgainLoadingFlag.CanIshowConectionTips = true;
@@ -167,7 +167,7 @@ public class PopControl : Mediator
                     }
                     // Reports server ID and role ID to the Android activity for that platform.
                     // AndroidJavaClass is only valid on Android.
-                    if (v == 2)
+                    if (loginStep == 2)
                     {
                         if (PlatformSelector.Instance.type == PlatformSelector.platformTypes.ANDROID_VIETAM)
                         {
@@ -207,9 +207,9 @@ public class PopControl : Mediator
                             facade.SendNotification(NetFacadeCMD.SC_VALIDATEORDER, sendValidatestring);
                         }
                     }
-                    // A second v == 2 check, placed after the order recheck, so orders are resent
+                    // A second loginStep == 2 check, placed after the order recheck, so orders are resent
                     // before the main UI opens.
-                    if (v == 2)
+                    if (loginStep == 2)
                     {
                         Loading.Instance.isLoading(false);
                         MainUICtroler.CanReciveTheMessageOfBack = true;
@@ -235,8 +235,8 @@ public class PopControl : Mediator
                     // throws on ToString.
                     if (SchoolInfoControl.Instance != null)
                     {
-                        String v2 = notification.Body.ToString();
-                        switch (v2)
+                        String key = notification.Body.ToString();
+                        switch (key)
                         {
                             case "shijian":
                                 SchoolInfoControl.Instance.SetTimeData();
@@ -287,10 +287,10 @@ public class PopControl : Mediator
                 {
                     // The level screen is found by its instantiated clone name under the GUI root.
                     // If that screen is closed, the message is dropped.
-                    Transform v4 = GUIManage.Instance.transform.Find("xiaoguankaUI(Clone)");
-                    if (v4 != null)
+                    Transform guanQiaUI = GUIManage.Instance.transform.Find("xiaoguankaUI(Clone)");
+                    if (guanQiaUI != null)
                     {
-                        v4.GetComponent<GuanQiaUIControl>().onEatNoodleBack();
+                        guanQiaUI.GetComponent<GuanQiaUIControl>().onEatNoodleBack();
                     }
 
                     break;
@@ -306,11 +306,11 @@ public class PopControl : Mediator
                 }
                 case "BUYATTR_FRUSH":
                 {
-                    Transform v5 = GUIManage.Instance.transform.Find("xiaoguankaUI(Clone)");
-                    if (v5 != null)
+                    Transform guanQiaUI = GUIManage.Instance.transform.Find("xiaoguankaUI(Clone)");
+                    if (guanQiaUI != null)
                     {
                         // Body must be a BuySmallAmountResData.
-                        v5.GetComponent<GuanQiaUIControl>().getCountBack((BuySmallAmountResData)notification.Body);
+                        guanQiaUI.GetComponent<GuanQiaUIControl>().getCountBack((BuySmallAmountResData)notification.Body);
                     }
 
                     break;
@@ -325,8 +325,8 @@ public class PopControl : Mediator
                     }
                     // Hides the loading indicator before the message shows.
                     Loading.Instance.isLoading(false);
-                    LanguageData v6 = (LanguageData) notification.Body;
-                    DebugForGame.Log("show system info:" + v6.contLast + "    \n" + v6.cont);
+                    LanguageData info = (LanguageData) notification.Body;
+                    DebugForGame.Log("show system info:" + info.contLast + "    \n" + info.cont);
                     
                     // A missing SystemInfoControl is only logged, and the next line still uses
                     // Instance.
@@ -334,7 +334,7 @@ public class PopControl : Mediator
                     {
                         Debug_our.LogError("SystemInfoControl.Instance = null ");
                     }
-                    SystemInfoControl.Instance.ShowInfo(v6);
+                    SystemInfoControl.Instance.ShowInfo(info);
                     break;
                 }
                 case "DIZI_JINGMAI_FRUSH":
@@ -348,24 +348,24 @@ public class PopControl : Mediator
                 }
                 case "YONGCHUANG_PANEL":
                 {
-                    Transform v7 = GUIManage.Instance.transform.Find("MojiaoUI2(Clone)");
-                    if (v7 != null)
+                    Transform yongChuangUI = GUIManage.Instance.transform.Find("MojiaoUI2(Clone)");
+                    if (yongChuangUI != null)
                     {
                         // If CheckToShowAttr returns false, the popup panel is shown. InitData
                         // runs in both cases.
-                        if (!v7.GetComponent<YongChuangUI>().CheckToShowAttr())
+                        if (!yongChuangUI.GetComponent<YongChuangUI>().CheckToShowAttr())
                             TanChuKuangControl.Instance.ShowPanel();
-                        v7.GetComponent<YongChuangUI>().InitData();
+                        yongChuangUI.GetComponent<YongChuangUI>().InitData();
                     }
                     break;
                 }
                 case "YONGCHUANG_PAIHANG_FRUSH":
                 {
-                    Transform v9 = GUIManage.Instance.transform.Find("MojiaopaihangUI(Clone)");
-                    if (v9 != null)
+                    Transform paiHangUI = GUIManage.Instance.transform.Find("MojiaopaihangUI(Clone)");
+                    if (paiHangUI != null)
                     {
                         // Body must be a game.util.Dictionary.
-                        v9.GetComponent<YongChuangPaiHangUI>()
+                        paiHangUI.GetComponent<YongChuangPaiHangUI>()
                             .ResponseFrush((game.util.Dictionary)notification.Body);
                     }
 
@@ -373,19 +373,19 @@ public class PopControl : Mediator
                 }
                 case "YONGCHUANG_PAIHANG_SHOWINFO":
                 {
-                    Transform v10 = GUIManage.Instance.transform.Find("MojiaopaihangUI(Clone)");
+                    Transform paiHangUI = GUIManage.Instance.transform.Find("MojiaopaihangUI(Clone)");
                     // When the ranking screen is closed, the hero data opens the disciple screen
                     // instead, under the key "otherList".
-                    if (v10 != null)
+                    if (paiHangUI != null)
                     {
-                        v10.GetComponent<YongChuangPaiHangUI>().ShowHeroInfo(
+                        paiHangUI.GetComponent<YongChuangPaiHangUI>().ShowHeroInfo(
                             (Dictionary<int, HeroPlayerInfoVO>)notification.Body);
                     }
                     else
                     {
-                        Dictionary v11 = new Dictionary();
-                        v11["otherList"] = (Dictionary<int, HeroPlayerInfoVO>)notification.Body;
-                        GUIManage.Instance.RequestFirstUI2("diziAboutUI", v11);
+                        Dictionary uiData = new Dictionary();
+                        uiData["otherList"] = (Dictionary<int, HeroPlayerInfoVO>)notification.Body;
+                        GUIManage.Instance.RequestFirstUI2("diziAboutUI", uiData);
                     }
 
                     break;
@@ -395,10 +395,10 @@ public class PopControl : Mediator
                     // Body is a bool. Tips show only when it is true and the screen is open.
                     if ((bool) notification.Body)
                     {
-                        Transform v12 = GUIManage.Instance.transform.Find("MojiaoUI2(Clone)");
-                        if (v12 != null)
+                        Transform yongChuangUI = GUIManage.Instance.transform.Find("MojiaoUI2(Clone)");
+                        if (yongChuangUI != null)
                         {
-                            v12.GetComponent<YongChuangUI>().ShowTips();
+                            yongChuangUI.GetComponent<YongChuangUI>().ShowTips();
                         }
                     }
 
@@ -412,27 +412,27 @@ public class PopControl : Mediator
                 }
                 case "QIYU_OPEN":
                 {
-                    Dictionary v13 = (game.util.Dictionary)notification.Body;
+                    Dictionary qiYuData = (game.util.Dictionary)notification.Body;
                     // RequestFirstUI2 is used only when the main UI exists and its QiYu item
                     // string is set. Otherwise RequestFirstUI is used.
                     if ((MainUICtroler.instance != null) &&
                         !string.IsNullOrEmpty(MainUICtroler.instance.QiYuUIItemStr))
                     {
-                        GUIManage.Instance.RequestFirstUI2("QiyuUI", v13);
+                        GUIManage.Instance.RequestFirstUI2("QiyuUI", qiYuData);
                     }
                     else
                     {
-                        GUIManage.Instance.RequestFirstUI("QiyuUI", v13);
+                        GUIManage.Instance.RequestFirstUI("QiyuUI", qiYuData);
                     }
                     break;
                 }
                 case "QIYU_FRUSH":
                 {
                     Log.log("POPFacadeCMD.QIYU_FRUSH");
-                    Dictionary v14 = (game.util.Dictionary)notification.Body;
+                    Dictionary qiYuData = (game.util.Dictionary)notification.Body;
                     if (QiYuControl.Instance != null)
                     {
-                        QiYuControl.Instance.CallBack(v14);
+                        QiYuControl.Instance.CallBack(qiYuData);
                     }
 
                     break;
@@ -477,9 +477,9 @@ public class PopControl : Mediator
                 {
                     // 0 means the account was taken over by another login, and 1 means the server
                     // kicked the player. Other values are ignored.
-                    var v14 = (int) notification.Body;
+                    var kickType = (int) notification.Body;
                     // 0顶号 1踢人
-                    if (v14 == 0)//顶号
+                    if (kickType == 0)//顶号
                     {
                         Debug_our.LogError("服务端顶号啦");
                         
@@ -490,7 +490,7 @@ public class PopControl : Mediator
                             GUIManage.Instance.backToMe();
                         });
                     }
-                    else if(v14 == 1)//踢人
+                    else if(kickType == 1)//踢人
                     {
                         Debug_our.LogError("服务端主动踢人啦");
                         
@@ -531,10 +531,10 @@ public class PopControl : Mediator
                 case "ENYUAN_FRUSH":
                 {
                     Log.LogError("ENYUAN_FRUSH");
-                    Dictionary v14 = (game.util.Dictionary)notification.Body;
+                    Dictionary enYuanData = (game.util.Dictionary)notification.Body;
                     if (enyuanUIcontrol.Instance != null)
                     {
-                        enyuanUIcontrol.Instance.CallBack(v14);
+                        enyuanUIcontrol.Instance.CallBack(enYuanData);
                     }
 
                     break;

@@ -17,7 +17,7 @@ public class ProtectGrandmaPanel : MonoBehaviour
     {
         // The static Instance is set only here, so it stays null until InitData first runs.
         protect = this;
-        QyProtectInfo qpInfo = (QyProtectInfo)((Dictionary)d)["data"];
+        QyProtectInfo qpInfo = (QyProtectInfo)d["data"];
 
 		UITools.SetUILabel(this.transform.Find("Label1"),FountController.instance.getInfo(FountController.instance.yibaohucishu)+qpInfo.driveNum+"/3"+FountController.instance.getInfo(FountController.instance.ci));
         // The sprite switches once three drives are done, matching the "/3" in the label.

@@ -169,9 +169,9 @@ public class TanChuKuangControl : MonoBehaviour {
 		
 		// These buttons already exist in the prefab and are only re-targeted; the other builders
 		// add fresh UIButtonMessage components.
-		UIButtonMessage close1 = item.Find("SelectTips/ButtonClose").GetComponent<UIButtonMessage>();
-		close1.target = gameObject;
-		close1.functionName = "Close";
+		UIButtonMessage selectClose = item.Find("SelectTips/ButtonClose").GetComponent<UIButtonMessage>();
+		selectClose.target = gameObject;
+		selectClose.functionName = "Close";
 		
 		UIButtonMessage join = item.Find("SelectTips/ButtonJoin").GetComponent<UIButtonMessage>();
 		join.target = gameObject;
@@ -181,9 +181,9 @@ public class TanChuKuangControl : MonoBehaviour {
 		create.target = gameObject;
 		create.functionName = "ShowCreateJunTuan";
 		
-		UIButtonMessage close2 = item.Find("CreateJuntuanTips/ButtonClose").GetComponent<UIButtonMessage>();
-		close2.target = gameObject;
-		close2.functionName = "Close";
+		UIButtonMessage createClose = item.Find("CreateJuntuanTips/ButtonClose").GetComponent<UIButtonMessage>();
+		createClose.target = gameObject;
+		createClose.functionName = "Close";
 		
 		UIButtonMessage createJuntuan = item.Find("CreateJuntuanTips/ButtonCreate").GetComponent<UIButtonMessage>();
 		createJuntuan.target = gameObject;
@@ -291,22 +291,22 @@ public class TanChuKuangControl : MonoBehaviour {
 			GoodsData g = GoodsConfigData.getSelf().getGoodsData(info.AwardInfo[i].giftId);
 			// effect1 holds "id_count" pairs separated by ';'. Pair j fills the slot named
 			// "slot"+j, so the prefab must have at least as many slots as there are pairs.
-			string[] arr1 = g.effect1.Split(';');
-			for(int j = 0; j < arr1.Length; j++)
+			string[] pairs = g.effect1.Split(';');
+			for(int j = 0; j < pairs.Length; j++)
 			{
-				string[] arr2 = arr1[j].Split('_');
-				string id = arr2[0];
-				string num = arr2[1];
+				string[] pair = pairs[j].Split('_');
+				string id = pair[0];
+				string count = pair[1];
 				
 				Transform slotsopt = slot.Find("slot"+j);
-				UITools.setSoltHelper(slotsopt, slotsopt.FindChild("name"), slotsopt.FindChild("Sprite (MPXX0039)"), UITools.GetQuality1, slotsopt.FindChild("Texture"), slotsopt.FindChild("num"), Convert.ToInt32(num), Convert.ToInt32(id), slotsopt.FindChild ("hunpo"));
+				UITools.setSoltHelper(slotsopt, slotsopt.FindChild("name"), slotsopt.FindChild("Sprite (MPXX0039)"), UITools.GetQuality1, slotsopt.FindChild("Texture"), slotsopt.FindChild("num"), Convert.ToInt32(count), Convert.ToInt32(id), slotsopt.FindChild ("hunpo"));
 
 				UIButtonMessage btn = slotsopt.gameObject.AddComponent<UIButtonMessage>();
 				btn.target = gameObject;
 				btn.functionName = "ShowTips";
 				Dictionary d = new Dictionary();
 				d["id"] = Convert.ToInt32(id);
-				d["number"] = Convert.ToInt32(num);
+				d["number"] = Convert.ToInt32(count);
 				btn.data = d;
 			}
 			
@@ -359,7 +359,7 @@ public class TanChuKuangControl : MonoBehaviour {
 		refresh.target = (GameObject)data["target"];
 		// Confirming calls whatever method the caller put in data, on the caller's own object.
 		// This dialog does not close itself on confirm.
-		refresh.functionName = (string)data["functionName"].ToString();
+		refresh.functionName = data["functionName"].ToString();
 	}
 	
 	private void ChangeName(Dictionary data)
@@ -433,9 +433,9 @@ public class TanChuKuangControl : MonoBehaviour {
 			item.transform.Find("ButtonAgain").gameObject.SetActive(true);
 			item.transform.Find("ButtonCancel").gameObject.SetActive(true);
 			
-			UIButtonMessage close1 = item.transform.Find("ButtonCancel").gameObject.AddComponent<UIButtonMessage>();
-			close1.target = gameObject;
-			close1.functionName = "Close";
+			UIButtonMessage cancel = item.transform.Find("ButtonCancel").gameObject.AddComponent<UIButtonMessage>();
+			cancel.target = gameObject;
+			cancel.functionName = "Close";
 			
 			UIButtonMessage again = item.transform.Find("ButtonAgain").gameObject.AddComponent<UIButtonMessage>();
 			again.data = data;
@@ -737,8 +737,8 @@ public class TanChuKuangControl : MonoBehaviour {
 		// Shows the money for one star: sbi.money divided by sbi.star. A star count of 0 would
 		// make this integer division throw.
 		item.Find ("Label2").GetComponent<UILabel> ().text = "1x" + (sbi.money/sbi.star) + FountController.instance.getInfo(FountController.instance.yinliang);
-		int num1=0;
-		int num2=0;
+		int rangeStart=0;
+		int rangeEnd=0;
 
 		// sum is the tens part of the current stage: 23 gives 2. When the current stage is 1, the
 		// range is (sum-1)*10+6 to sum*10, so -4 to 0. Otherwise it is sum*10+1 to sum*10+5, so 23
@@ -746,16 +746,16 @@ public class TanChuKuangControl : MonoBehaviour {
 		int sum = Convert.ToInt32(Math.Floor(info.nowGuanQian*0.1));
 		if(info.nowGuanQian-1==0)
 		{
-			num1 = (sum - 1) * 10 + 6;
-			num2 = sum * 10;
+			rangeStart = (sum - 1) * 10 + 6;
+			rangeEnd = sum * 10;
 		}
 		else
 		{
-			num1 = sum * 10 + 1;
-			num2 = sum * 10 + 5;
+			rangeStart = sum * 10 + 1;
+			rangeEnd = sum * 10 + 5;
 		}
 		
-		item.Find ("Label3").GetComponent<UILabel> ().text = num1+"-"+num2+FountController.instance.getInfo(FountController.instance.guandexingshu);
+		item.Find ("Label3").GetComponent<UILabel> ().text = rangeStart+"-"+rangeEnd+FountController.instance.getInfo(FountController.instance.guandexingshu);
 		item.Find ("Label4").GetComponent<UILabel> ().text = "" + sbi.star;
 
 		GameObject slotPre=(GameObject)Resources.Load("UI/element/slotYCaward");
@@ -781,20 +781,20 @@ public class TanChuKuangControl : MonoBehaviour {
 		}
 
 		for(int i=1;i<=sbi.award.Length;i++){
-			AwardItem item1=sbi.award[i-1];
+			AwardItem award=sbi.award[i-1];
 			GameObject gite=(GameObject)GameObject.Instantiate(slotPre);
 			gite.transform.parent=grid;
 			gite.transform.localPosition=Vector3.zero;
 			gite.transform.localScale=Vector3.one;
 
-			UITools.setSoltHelper(gite.transform, gite.transform.Find("name"), gite.transform.Find("Sprite (MPXX0039)"), KindUtil.getQualityTexture, gite.transform.Find("Texture"), gite.transform.Find("num"), item1.num, item1.id,gite.transform.Find ("hunpo"));
+			UITools.setSoltHelper(gite.transform, gite.transform.Find("name"), gite.transform.Find("Sprite (MPXX0039)"), KindUtil.getQualityTexture, gite.transform.Find("Texture"), gite.transform.Find("num"), award.num, award.id,gite.transform.Find ("hunpo"));
 			string itemName=gite.transform.Find("name").GetComponent<UILabel>().text;
 			// The extra-money bonus is only appended to the item with this particular id.
-			if(item1.id==13000002 && sbi.ewaiMoney>0)
+			if(award.id==13000002 && sbi.ewaiMoney>0)
 			{
-				gite.transform.Find("name").GetComponent<UILabel>().text="[000000]"+itemName+"x"+item1.num+"(+"+sbi.ewaiMoney+")";
+				gite.transform.Find("name").GetComponent<UILabel>().text="[000000]"+itemName+"x"+award.num+"(+"+sbi.ewaiMoney+")";
 			}else{
-				gite.transform.Find("name").GetComponent<UILabel>().text="[000000]"+itemName+"x"+item1.num;
+				gite.transform.Find("name").GetComponent<UILabel>().text="[000000]"+itemName+"x"+award.num;
 			}
 			
 		}
@@ -818,13 +818,13 @@ public class TanChuKuangControl : MonoBehaviour {
 			Log.log(""+info.addAttr[0]["data"]);
 			// Attribute values arrive as fractions and are shown as whole percentages; 0.15 shows
 			// as +15%.
-			int num=Convert.ToInt32((Convert.ToSingle(info.addAttr[0]["data"]))*100);
-			Log.log("d:"+num);
-			item.Find ("Group/ButtonWuli/Label").GetComponent<UILabel> ().text = "+"+num + "%";
-			num=Convert.ToInt32((Convert.ToSingle(info.addAttr[1]["data"]))*100);
-			item.Find ("Group/ButtonShenfa/Label").GetComponent<UILabel> ().text = "+"+num + "%";
-			num=Convert.ToInt32((Convert.ToSingle(info.addAttr[2]["data"]))*100);
-			item.Find ("Group/ButtonNeili/Label").GetComponent<UILabel> ().text = "+"+num + "%";
+			int percent=Convert.ToInt32((Convert.ToSingle(info.addAttr[0]["data"]))*100);
+			Log.log("d:"+percent);
+			item.Find ("Group/ButtonWuli/Label").GetComponent<UILabel> ().text = "+"+percent + "%";
+			percent=Convert.ToInt32((Convert.ToSingle(info.addAttr[1]["data"]))*100);
+			item.Find ("Group/ButtonShenfa/Label").GetComponent<UILabel> ().text = "+"+percent + "%";
+			percent=Convert.ToInt32((Convert.ToSingle(info.addAttr[2]["data"]))*100);
+			item.Find ("Group/ButtonNeili/Label").GetComponent<UILabel> ().text = "+"+percent + "%";
 
 			
 			Dictionary d=KindUtil.GetAttrColorNameForYongChuang(info.addAttr[0]["name"].ToString());
@@ -916,25 +916,25 @@ public class TanChuKuangControl : MonoBehaviour {
 			// least five entries.
 			if(info.nowAddAttr!=null&&info.nowAddAttr.Count>0)
 			{
-				num=Convert.ToInt32((Convert.ToSingle(info.nowAddAttr[0]["data"]))*100);
+				percent=Convert.ToInt32((Convert.ToSingle(info.nowAddAttr[0]["data"]))*100);
 				string tt=ShuXingJianSuoConfigData.getSelf().data[info.nowAddAttr[0]["name"].ToString()].show
-					+ (num > 0 ? "[238e23]" : "") + "+" + num + "%";
+					+ (percent > 0 ? "[238e23]" : "") + "+" + percent + "%";
 				item.Find ("info/Label8").GetComponent<UILabel> ().text = "" + tt;
-				num=Convert.ToInt32((Convert.ToSingle(info.nowAddAttr[1]["data"]))*100);
+				percent=Convert.ToInt32((Convert.ToSingle(info.nowAddAttr[1]["data"]))*100);
 				tt=ShuXingJianSuoConfigData.getSelf().data[info.nowAddAttr[1]["name"].ToString()].show
-					+ (num > 0 ? "[238e23]" : "") + "+" + num + "%";
+					+ (percent > 0 ? "[238e23]" : "") + "+" + percent + "%";
 				item.Find ("info/Label9").GetComponent<UILabel> ().text = "" + tt;
-				num=Convert.ToInt32((Convert.ToSingle(info.nowAddAttr[2]["data"]))*100);
+				percent=Convert.ToInt32((Convert.ToSingle(info.nowAddAttr[2]["data"]))*100);
 				tt=ShuXingJianSuoConfigData.getSelf().data[info.nowAddAttr[2]["name"].ToString()].show
-					+ (num > 0 ? "[238e23]" : "") + "+" + num + "%";
+					+ (percent > 0 ? "[238e23]" : "") + "+" + percent + "%";
 				item.Find ("info/Label10").GetComponent<UILabel> ().text = "" + tt;
-				num=Convert.ToInt32((Convert.ToSingle(info.nowAddAttr[3]["data"]))*100);
+				percent=Convert.ToInt32((Convert.ToSingle(info.nowAddAttr[3]["data"]))*100);
 				tt=ShuXingJianSuoConfigData.getSelf().data[info.nowAddAttr[3]["name"].ToString()].show
-					+ (num > 0 ? "[238e23]" : "") + "+" + num + "%";
+					+ (percent > 0 ? "[238e23]" : "") + "+" + percent + "%";
 				item.Find ("info/Label11").GetComponent<UILabel> ().text = "" + tt;
-				num=Convert.ToInt32((Convert.ToSingle(info.nowAddAttr[4]["data"]))*100);
+				percent=Convert.ToInt32((Convert.ToSingle(info.nowAddAttr[4]["data"]))*100);
 				tt=ShuXingJianSuoConfigData.getSelf().data[info.nowAddAttr[4]["name"].ToString()].show
-					+ (num > 0 ? "[238e23]" : "") + "+" + num + "%";
+					+ (percent > 0 ? "[238e23]" : "") + "+" + percent + "%";
 				item.Find ("info/Label12").GetComponent<UILabel> ().text = "" + tt;
 				
 			}
@@ -978,7 +978,7 @@ public class TanChuKuangControl : MonoBehaviour {
 		item.Find ("Label1").GetComponent<UILabel>().text = FountController.instance.getInfo(FountController.instance.ShiYong)+GoodsConfigData.getSelf().getGoodsData(GoodsConfigData.LAMIAN_ID).name+FountController.instance.getInfo(FountController.instance.kehuifu)+GoodsConfigData.getSelf ().getGoodsData (GoodsConfigData.LAMIAN_ID).effect2+FountController.instance.getInfo(FountController.instance.huifutili);
 		item.Find ("Label2").GetComponent<UILabel>().text = FountController.instance.getInfo(FountController.instance.jinrishengyucishu)+"："+vo.hasChickenNum;
 
-		int num = KindUtil.GetBagGoodsNum (GoodsConfigData.LAMIAN_ID);
+		int bagCount = KindUtil.GetBagGoodsNum (GoodsConfigData.LAMIAN_ID);
 		// The use button only works while daily uses remain. With none left, the button is greyed
 		// out and disabled and has no handler attached.
 		if (vo.hasChickenNum > 0) {
@@ -996,9 +996,9 @@ public class TanChuKuangControl : MonoBehaviour {
 		// If there are noodles in the bag, the owned count is shown. Otherwise the price of one
 		// unit is shown as the shop price divided by the bundle size, using integer division, so
 		// 100 for 3 shows 33.
-		if (num > 0) {
+		if (bagCount > 0) {
 			item.Find ("GameObject2").gameObject.SetActive(false);
-			item.Find ("GameObject1/Label3").GetComponent<UILabel> ().text =  FountController.instance.getInfo(FountController.instance.yongyou)+"："+num;
+			item.Find ("GameObject1/Label3").GetComponent<UILabel> ().text =  FountController.instance.getInfo(FountController.instance.yongyou)+"："+bagCount;
 			item.Find("ButtonUseing/Sprite (MPXX0004)").GetComponent<UISprite>().spriteName = "MPXX0004";
 			item.Find("ButtonUseing/Sprite (MPXX0004)").localScale = new Vector3 (56, 33, 1);
 		} else {
@@ -1024,7 +1024,7 @@ public class TanChuKuangControl : MonoBehaviour {
 		item.Find ("Label1").GetComponent<UILabel>().text = FountController.instance.getInfo(FountController.instance.ShiYong)+GoodsConfigData.getSelf().getGoodsData(GoodsConfigData.LAMIAN_ID).name+FountController.instance.getInfo(FountController.instance.kehuifu)+GoodsConfigData.getSelf ().getGoodsData (GoodsConfigData.LAMIAN_ID).effect2+FountController.instance.getInfo(FountController.instance.huifutili);
 		item.Find ("Label2").GetComponent<UILabel>().text = FountController.instance.getInfo(FountController.instance.jinrishengyucishu)+"："+vo.hasChickenNum;
 		
-		int num = KindUtil.GetBagGoodsNum (GoodsConfigData.LAMIAN_ID);
+		int bagCount = KindUtil.GetBagGoodsNum (GoodsConfigData.LAMIAN_ID);
 		if (vo.hasChickenNum > 0) {
 			UIButtonMessage use = item.Find ("ButtonUseing").gameObject.AddComponent<UIButtonMessage>();
 			use.gameObject.AddComponent<UIButtonLock>();
@@ -1037,9 +1037,9 @@ public class TanChuKuangControl : MonoBehaviour {
 			item.Find ("ButtonUseing").GetComponent<UIButton> ().enabled = false;
 		}
 		
-		if (num > 0) {
+		if (bagCount > 0) {
 			item.Find ("GameObject2").gameObject.SetActive(false);
-			item.Find ("GameObject1/Label3").GetComponent<UILabel> ().text =  FountController.instance.getInfo(FountController.instance.yongyou)+"："+num;
+			item.Find ("GameObject1/Label3").GetComponent<UILabel> ().text =  FountController.instance.getInfo(FountController.instance.yongyou)+"："+bagCount;
 			item.Find("ButtonUseing/Sprite (MPXX0004)").GetComponent<UISprite>().spriteName = "MPXX0004";
 			item.Find("ButtonUseing/Sprite (MPXX0004)").localScale = new Vector3 (56, 33, 1);
 		} else {
@@ -1098,10 +1098,10 @@ public class TanChuKuangControl : MonoBehaviour {
 		item.Find ("Label").GetComponent<UILabel>().text = FountController.instance.getInfo(FountController.instance.tiaozhancishubuzu);
 		item.Find ("Label1").GetComponent<UILabel>().text = FountController.instance.getInfo(FountController.instance.ShiYong)+GoodsConfigData.getSelf().getGoodsData(id).name+FountController.instance.getInfo(FountController.instance.kehuifu)+GoodsConfigData.getSelf().getGoodsData(id).effect2+FountController.instance.getInfo(FountController.instance.cijingjitiaozhanjihui);
 		item.Find ("Label2").gameObject.SetActive (false);
-		int num = KindUtil.GetBagGoodsNum (id);
-		if (num > 0) {
+		int bagCount = KindUtil.GetBagGoodsNum (id);
+		if (bagCount > 0) {
 			item.Find ("GameObject2").gameObject.SetActive(false);
-			item.Find ("GameObject1/Label3").GetComponent<UILabel> ().text = FountController.instance.getInfo(FountController.instance.yongyou)+"："+num;
+			item.Find ("GameObject1/Label3").GetComponent<UILabel> ().text = FountController.instance.getInfo(FountController.instance.yongyou)+"："+bagCount;
 		} else {
 			item.Find ("GameObject1").gameObject.SetActive(false);
 			// The price of one unit is the shop price divided by the bundle size, using integer
@@ -1115,11 +1115,11 @@ public class TanChuKuangControl : MonoBehaviour {
 		
 		// The handler is useGoods on this object, not a caller target. It decides between using
 		// the item and buying and using it.
-		UIButtonMessage btn2 = item.Find("ButtonUseing").gameObject.AddComponent<UIButtonMessage>();
-		btn2.gameObject.AddComponent<UIButtonLock>();
-		btn2.data = data;
-		btn2.target = gameObject;
-		btn2.functionName = "useGoods";
+		UIButtonMessage useBtn = item.Find("ButtonUseing").gameObject.AddComponent<UIButtonMessage>();
+		useBtn.gameObject.AddComponent<UIButtonLock>();
+		useBtn.data = data;
+		useBtn.target = gameObject;
+		useBtn.functionName = "useGoods";
 	}
 	
 	private void GetYuanQiBuZu(Dictionary data)
@@ -1134,7 +1134,7 @@ public class TanChuKuangControl : MonoBehaviour {
 		item.Find ("Label1").GetComponent<UILabel>().text = FountController.instance.getInfo(FountController.instance.ShiYong)+GoodsConfigData.getSelf().getGoodsData(13000006).name+FountController.instance.getInfo(FountController.instance.kehuifu)+GoodsConfigData.getSelf ().getGoodsData (13000006).effect2+FountController.instance.getInfo(FountController.instance.huifuyuanqi);
 		item.Find ("Label2").GetComponent<UILabel>().text = FountController.instance.getInfo(FountController.instance.jinrishengyucishu)+"："+vo.hasYuanQiDanNum;
 
-		int num = KindUtil.GetBagGoodsNum (13000006);
+		int bagCount = KindUtil.GetBagGoodsNum (13000006);
 		if (vo.hasYuanQiDanNum > 0) {
 			UIButtonMessage use = item.Find ("ButtonUseing").gameObject.AddComponent<UIButtonMessage>();
 			use.gameObject.AddComponent<UIButtonLock>();
@@ -1147,9 +1147,9 @@ public class TanChuKuangControl : MonoBehaviour {
 			item.Find ("ButtonUseing").GetComponent<UIButton> ().enabled = false;
 		}
 
-		if (num > 0) {
+		if (bagCount > 0) {
 			item.Find ("GameObject2").gameObject.SetActive(false);
-			item.Find ("GameObject1/Label3").GetComponent<UILabel> ().text =  FountController.instance.getInfo(FountController.instance.yongyou)+"："+num;
+			item.Find ("GameObject1/Label3").GetComponent<UILabel> ().text =  FountController.instance.getInfo(FountController.instance.yongyou)+"："+bagCount;
 			item.Find("ButtonUseing/Sprite (MPXX0004)").GetComponent<UISprite>().spriteName = "MPXX0004";
 			item.Find("ButtonUseing/Sprite (MPXX0004)").localScale = new Vector3 (56, 33, 1);
 		} else {
@@ -1185,15 +1185,15 @@ public class TanChuKuangControl : MonoBehaviour {
 		btn.target = gameObject;
 		btn.functionName = "Close";
 		
-		UIButtonMessage btn2 = item.Find("ButtonCancel").gameObject.AddComponent<UIButtonMessage>();
-		btn2.target = gameObject;
-		btn2.functionName = "Close";
+		UIButtonMessage cancelBtn = item.Find("ButtonCancel").gameObject.AddComponent<UIButtonMessage>();
+		cancelBtn.target = gameObject;
+		cancelBtn.functionName = "Close";
 		
-		UIButtonMessage btn3 = item.Find("ButtonConfirm").gameObject.AddComponent<UIButtonMessage>();
-		btn3.gameObject.AddComponent<UIButtonLock>();
-		btn3.data = data;
-		btn3.target = (GameObject)data["target"];
-		btn3.functionName = ""+data["functionName"];
+		UIButtonMessage confirmBtn = item.Find("ButtonConfirm").gameObject.AddComponent<UIButtonMessage>();
+		confirmBtn.gameObject.AddComponent<UIButtonLock>();
+		confirmBtn.data = data;
+		confirmBtn.target = (GameObject)data["target"];
+		confirmBtn.functionName = ""+data["functionName"];
 	}
 	
 	/// <summary>
@@ -1340,7 +1340,7 @@ public class TanChuKuangControl : MonoBehaviour {
 		if(!isLock)
 		{
 			TweenRotation tweenRot = null;
-			TweenRotation rot2 = null;
+			TweenRotation secondRot = null;
 			// All three back faces start rotating, not just the tapped one. After the loop,
 			// tweenRot holds the last slot's tween, so its onFinished is what triggers the second
 			// half of the flip.
@@ -1358,12 +1358,12 @@ public class TanChuKuangControl : MonoBehaviour {
 				{
 					item.Find("slot"+i+"/bei1").gameObject.SetActive(false);
 					item.Find("slot"+i+"/bei2").gameObject.SetActive(true);
-					rot2 =item.Find("slot"+i+"/bei2").GetComponent<TweenRotation>();
-					rot2.enabled = true;
+					secondRot =item.Find("slot"+i+"/bei2").GetComponent<TweenRotation>();
+					secondRot.enabled = true;
 				}
-				// rot2 is the last slot's second tween, as with tweenRot above. Only when it
+				// secondRot is the last slot's second tween, as with tweenRot above. Only when it
 				// finishes are the front faces revealed and the one/two button group chosen.
-				rot2.onFinished =delegate(UITweener t) {
+				secondRot.onFinished =delegate(UITweener t) {
 					for(int i = 0; i < 3; i++)
 					{
 						item.transform.Find("slot"+i+"/belvilix").gameObject.SetActive(true);

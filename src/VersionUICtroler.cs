@@ -10,11 +10,11 @@ public class VersionUICtroler : MonoBehaviour
 	public UILabel dangqianbanben;
 	public UILabel zuixinbanben;
 	public Action GETtheNewestVersionAction;
-	public void setTitle(string str1,string str2,string buttonStr)
+	public void setTitle(string title,string message,string buttonStr)
 	{
 		// Expects children named Label1, Label2 and button/Label. A missing child throws.
-		transform.FindChild("Label1").GetComponent<UILabel>().text=str1;
-		transform.FindChild("Label2").GetComponent<UILabel>().text=str2;
+		transform.FindChild("Label1").GetComponent<UILabel>().text=title;
+		transform.FindChild("Label2").GetComponent<UILabel>().text=message;
 		transform.FindChild("button/Label").GetComponent<UILabel>().text=buttonStr;
 	}
 

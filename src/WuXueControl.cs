@@ -233,8 +233,8 @@ public class WuXueControl : GUIControl
     {
         SchoolInfoVO vo = (SchoolInfoVO)DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO).Data;
         List<HeroPlayerSkillVO> datas = new List<HeroPlayerSkillVO>();
-        List<HeroPlayerSkillVO> datas1 = new List<HeroPlayerSkillVO>(),
-            datas2 = new List<HeroPlayerSkillVO>();
+        List<HeroPlayerSkillVO> equippedSkills = new List<HeroPlayerSkillVO>(),
+            unequippedSkills = new List<HeroPlayerSkillVO>();
 
         List<HeroPlayerSkillVO> datas01 = new List<HeroPlayerSkillVO>();
         List<HeroPlayerSkillVO> datas02 = new List<HeroPlayerSkillVO>();
@@ -244,19 +244,19 @@ public class WuXueControl : GUIControl
         {
             if (sk.diZiStr == string.Empty)
             {
-                datas2.Add(sk);
+                unequippedSkills.Add(sk);
             }
             else
             {
-                datas1.Add(sk);
+                equippedSkills.Add(sk);
             }
         }
         // Sorting the two groups separately keeps equipped skills ahead of unequipped ones
         // whatever their quality.
-        datas1.Sort(sortSkill);
-        datas2.Sort(sortSkill);
-        datas.AddRange(datas1);
-        datas.AddRange(datas2);
+        equippedSkills.Sort(sortSkill);
+        unequippedSkills.Sort(sortSkill);
+        datas.AddRange(equippedSkills);
+        datas.AddRange(unequippedSkills);
         allSkilldatas.Clear();
         allSkilldatas.Add(datas);//0
 
@@ -293,32 +293,32 @@ public class WuXueControl : GUIControl
     /// </summary>
     public override void UpdateData(params object[] v)
     {
-        Loading.Instance.isLoading(true); int num = uiGrid.childCount;
+        Loading.Instance.isLoading(true); int childCount = uiGrid.childCount;
         list.Clear();//清除原有的list
         // Children are destroyed from the last index down to the first.
-        for (int i = num - 1; i >= 0; i--)
+        for (int i = childCount - 1; i >= 0; i--)
         {
             NGUITools.Destroy(uiGrid.GetChild(i).gameObject);
         }
         SchoolInfoVO vo = (SchoolInfoVO)DataFacade.GetInstance().RetrieveProxy(ProxyName.HERO_PLAYER_INFO).Data;
         List<HeroPlayerSkillVO> datas = new List<HeroPlayerSkillVO>();
-        List<HeroPlayerSkillVO> datas1 = new List<HeroPlayerSkillVO>(),
-                                            datas2 = new List<HeroPlayerSkillVO>();
+        List<HeroPlayerSkillVO> equippedSkills = new List<HeroPlayerSkillVO>(),
+                                            unequippedSkills = new List<HeroPlayerSkillVO>();
         foreach (HeroPlayerSkillVO sk in vo.skillList)
         {
             if (sk.diZiStr == string.Empty)
             {
-                datas2.Add(sk);
+                unequippedSkills.Add(sk);
             }
             else
             {
-                datas1.Add(sk);
+                equippedSkills.Add(sk);
             }
         }
-        datas1.Sort(sortSkill);
-        datas2.Sort(sortSkill);
-        datas.AddRange(datas1);
-        datas.AddRange(datas2);
+        equippedSkills.Sort(sortSkill);
+        unequippedSkills.Sort(sortSkill);
+        datas.AddRange(equippedSkills);
+        datas.AddRange(unequippedSkills);
         for (int i = 0; i < datas.Count; i++)
         {
             SetItem(datas[i]);
@@ -448,9 +448,9 @@ public class WuXueControl : GUIControl
             if (button.GetComponent<UIButtonMessage>() == null)
             {
                 Debug_our.LogError("没有家 button");
-                UIButtonMessage message1 = button.gameObject.AddComponent<UIButtonMessage>();
-                message1.target = gameObject;
-                message1.functionName = "ShowTips";
+                UIButtonMessage findButtonMessage = button.gameObject.AddComponent<UIButtonMessage>();
+                findButtonMessage.target = gameObject;
+                findButtonMessage.functionName = "ShowTips";
                 if (button.GetComponent<GUIItem>() == null)
                 {
                     GUIItem item = button.gameObject.AddComponent<GUIItem>();
@@ -507,15 +507,15 @@ public class WuXueControl : GUIControl
     /// </summary>
     private int SortByName(Transform a, Transform b)
     {
-        string a1 = a.name;
-        string[] nameA = a1.Split('_');
+        string aName = a.name;
+        string[] nameA = aName.Split('_');
         int sortLhs = -1;
         if (nameA != null && nameA.Length > 1)
         {
             sortLhs = Convert.ToInt32(nameA[1]);
         }
-        string b1 = b.name;
-        string[] nameB = b1.Split('_');
+        string bName = b.name;
+        string[] nameB = bName.Split('_');
         int sortRhs = -1;
         if (nameB != null && nameB.Length > 1)
         {
@@ -535,12 +535,12 @@ public class WuXueControl : GUIControl
     private void ShowTips(GameObject gameObj)
     {
         Debug_our.LogError("skill show tips");
-        object obj = gameObj.GetComponent<GUIItem>().GameProperty;
-        if (obj != null)
+        object gameProperty = gameObj.GetComponent<GUIItem>().GameProperty;
+        if (gameProperty != null)
         {
             Debug_our.LogError("obj 不为null");
             Tips.Instance.addLinistener(FountController.instance.getInfo(FountController.instance.ShengJi), new object[] { gameObj }, SkillLevel);
-            Tips.ShowTips(TipsBigType.WuGong, new object[] { obj });
+            Tips.ShowTips(TipsBigType.WuGong, new object[] { gameProperty });
         }
 
     }
@@ -660,12 +660,12 @@ public class WuXueControl : GUIControl
         }
         UIGrid grid = uiGrid.GetComponent<UIGrid>();
         UIPanel panel = grid.transform.parent.GetComponent<UIPanel>();
-        Vector3 k_3V = panel.transform.localPosition;
+        Vector3 panelPos = panel.transform.localPosition;
         // Puts the panel back at its starting offset, with the clip centre offset by the same
         // amount the other way, so the reposition starts from the top.
-        panel.transform.localPosition = new Vector3(-2.67f, k_3V.y, k_3V.z);
-        Vector4 v4 = panel.clipRange;
-        panel.clipRange = new Vector4(2.67f, v4.y, v4.z, v4.w);
+        panel.transform.localPosition = new Vector3(-2.67f, panelPos.y, panelPos.z);
+        Vector4 clipRange = panel.clipRange;
+        panel.clipRange = new Vector4(2.67f, clipRange.y, clipRange.z, clipRange.w);
         uiGrid.GetComponent<UIGrid>().Reposition();
     }
     /// <summary>
@@ -673,57 +673,57 @@ public class WuXueControl : GUIControl
     /// </summary>
     public static void SetWuXueType1(Transform trans, int type)
     {
-        string str = string.Empty;
+        string spriteName = string.Empty;
         switch (type)
         {
             case 1:
-                str = "tishu";
+                spriteName = "tishu";
                 break;
             case 2:
-                str = "wuxue02";
+                spriteName = "wuxue02";
                 break;
             case 3:
-                str = "69";
+                spriteName = "69";
                 break;
             case 4:
-                str = "wuxue01";
+                spriteName = "wuxue01";
                 break;
         }
-        trans.GetComponent<UISprite>().spriteName = str;
+        trans.GetComponent<UISprite>().spriteName = spriteName;
     }
     public static void SetWuXueType2(Transform trans, int type2, string shanghai)
     {
-        string str = GetWuXueType(type2);
-        UITools.SetUILabel(trans, str + shanghai);
+        string typeText = GetWuXueType(type2);
+        UITools.SetUILabel(trans, typeText + shanghai);
     }
     /// <summary>
     /// Any type2 outside 1 to 5 falls back to the same text as type 2.
     /// </summary>
     public static string GetWuXueType(int type2)
     {
-        string str = string.Empty;
+        string typeText = string.Empty;
         switch (type2)
         {
             case 1:
-                str = FountController.instance.getInfo(FountController.instance.quanti);
+                typeText = FountController.instance.getInfo(FountController.instance.quanti);
                 break;
             case 2:
-                str = FountController.instance.getInfo(FountController.instance.danti);
+                typeText = FountController.instance.getInfo(FountController.instance.danti);
                 break;
             case 3:
-                str = FountController.instance.getInfo(FountController.instance.hengsao);
+                typeText = FountController.instance.getInfo(FountController.instance.hengsao);
                 break;
             case 4:
-                str = FountController.instance.getInfo(FountController.instance.jianshe);
+                typeText = FountController.instance.getInfo(FountController.instance.jianshe);
                 break;
             case 5:
-                str = FountController.instance.getInfo(FountController.instance.guanchuan);
+                typeText = FountController.instance.getInfo(FountController.instance.guanchuan);
                 break;
             default:
-                str = FountController.instance.getInfo(FountController.instance.danti);
+                typeText = FountController.instance.getInfo(FountController.instance.danti);
                 break;
         }
-        return str;
+        return typeText;
     }
 
     protected override void ChangeUI(GameObject gameObj)
@@ -743,11 +743,11 @@ public class WuXueControl : GUIControl
             {
                 DiZiInfoPanel.IsDiZi = false;
                 SchoolInfoVO vo = KindUtil.GetHeroInfo();
-                HeroPlayerInfoVO vo2 = vo.diZiList[DiZiInfoPanel.CurrentDiZiShowId];
+                HeroPlayerInfoVO diZiVO = vo.diZiList[DiZiInfoPanel.CurrentDiZiShowId];
                 GUIManage.Instance.removeUIFromList(gameObject);
 
                 GUIManage.Instance.ShowRequestUIStr("diziAboutUI(Clone)");
-                DiZiAboutControl.Instance.infoPanel.GetComponent<DiZiInfoPanel>().ChangeRole(vo2);
+                DiZiAboutControl.Instance.infoPanel.GetComponent<DiZiInfoPanel>().ChangeRole(diZiVO);
                 Destroy(gameObject);
             }
             else
@@ -793,8 +793,8 @@ public class WuXueControl : GUIControl
             transform.FindChild("upgrade1Panel/1").gameObject.SetActive(true);
             transform.FindChild("upgrade1Panel/2").gameObject.SetActive(false);
         }
-        int num = levelUIGrid.childCount;
-        for (int i = num - 1; i >= 0; i--)
+        int childCount = levelUIGrid.childCount;
+        for (int i = childCount - 1; i >= 0; i--)
         {
             NGUITools.Destroy(levelUIGrid.GetChild(i).gameObject);
         }
@@ -945,7 +945,7 @@ public class WuXueControl : GUIControl
 
     private string GetNextLevelAttr(HeroPlayerSkillVO vo)
     {
-        string str = string.Empty;
+        string attrText = string.Empty;
         int refernum = 0;
         JiNengData data = JiNengConfigData.getSelf().getWuXueData(vo.orderId);
         if (data.shangHaiXiShuStr.Equals("-1"))
@@ -958,16 +958,16 @@ public class WuXueControl : GUIControl
             // Uses the same "base;perLevel" formula; with "0.05;0.01", lv 2 and a percentage
             // attribute this is round((0.05 + 0.02) * 100) = 7, shown as "+7%".
             refernum = Mathf.RoundToInt((firstParam + vo.lv * secondParam) * (sudata.isPer ? 100 : 1));
-            str = sudata.show + "+" + refernum + (sudata.isPer ? "%" : string.Empty);
+            attrText = sudata.show + "+" + refernum + (sudata.isPer ? "%" : string.Empty);
         }
         else //正常
         {
             float firstParam = Convert.ToSingle(data.shangHaiXiShuStr.Split(';')[0]);
             float secondParam = Convert.ToSingle(data.shangHaiXiShuStr.Split(';')[1]);
             refernum = Mathf.RoundToInt(firstParam + vo.lv * secondParam);
-            str = GetWuXueType(data.leiXing2) + "+" + refernum;
+            attrText = GetWuXueType(data.leiXing2) + "+" + refernum;
         }
-        return str;
+        return attrText;
     }
 
     /// <summary>
@@ -997,7 +997,7 @@ public class WuXueControl : GUIControl
     private void ClickBox(GameObject gameObj)
     {
         HeroPlayerSkillVO vo = (HeroPlayerSkillVO)gameObj.transform.parent.GetComponent<GUIItem>().GameProperty;
-        bool flag = gameObj.GetComponent<UICheckbox>().isChecked;
+        bool isChecked = gameObj.GetComponent<UICheckbox>().isChecked;
         if (listSkillVO.Contains(vo))
         {
             listSkillVO.Remove(vo);
@@ -1006,7 +1006,7 @@ public class WuXueControl : GUIControl
         {
             if (listSkillVO.Count == 5)
             {
-                gameObj.GetComponent<UICheckbox>().isChecked = !flag;
+                gameObj.GetComponent<UICheckbox>().isChecked = !isChecked;
                 return;
             }
             listSkillVO.Add(vo);

@@ -136,10 +136,10 @@ public class GuideManager : MonoBehaviour
         // catches taps outside the target.
         if (bc != null)
         {
-            Vector3 v = bc.size;
-            v.x = 2000;
-            v.y = 2000;
-            bc.size = v;
+            Vector3 size = bc.size;
+            size.x = 2000;
+            size.y = 2000;
+            bc.size = size;
         }
         content = transform.Find("content").gameObject;
 
@@ -218,9 +218,9 @@ public class GuideManager : MonoBehaviour
         if (targetBC != null)
         {
             targetBcZ = targetBC.center.z;
-            Vector3 v0 = targetBC.center;
-            v0.z = 0;
-            targetBC.center = v0;
+            Vector3 center = targetBC.center;
+            center.z = 0;
+            targetBC.center = center;
         }
 
 
@@ -236,11 +236,11 @@ public class GuideManager : MonoBehaviour
             GuidQiu.SetActive(true);
             GuidQiu.transform.localScale = getTheQiuScale(); 
             targetBcZ = targetBC.center.z;
-            Vector3 v0 = targetBC.center;
+            Vector3 center = targetBC.center;
             // Moves the target's collider to z -600, in front of the full-screen blocker, so the
             // target still gets taps.
-            v0.z = -(600);
-            targetBC.center = v0; 
+            center.z = -(600);
+            targetBC.center = center; 
             #region  旋转弧度计算
 
             Debug_our.LogError("showGuide2showGuide2目标物体的屏幕位置" + uiCamera.WorldToScreenPoint(target.transform.position));
@@ -265,7 +265,7 @@ public class GuideManager : MonoBehaviour
                 Debug_our.LogError("右上角的偏移" + HandMoveLengthX + "   " + HandMoveLengthY);
                 x1Endpoint = x1 - HandMoveLengthX;
                 y1Endpoint = y1 - HandMoveLengthY;
-                tanx = Mathf.Atan( (float)y1 / (float)x1);
+                tanx = Mathf.Atan( y1 / x1);
                 endangle = Mathf.Rad2Deg*(tanx + Mathf.PI / 2.0f);
 
             }
@@ -276,7 +276,7 @@ public class GuideManager : MonoBehaviour
                 Debug_our.LogError("右下角的偏移" + HandMoveLengthX + "   " + HandMoveLengthY);
                 x1Endpoint = x1 - HandMoveLengthX;
                 y1Endpoint = y1 - HandMoveLengthY;
-                tanx = Mathf.Atan( (float)y1 / (float)x1);
+                tanx = Mathf.Atan( y1 / x1);
                 endangle = Mathf.Rad2Deg*(tanx + Mathf.PI / 2.0f);
             }
             if (x1 < 0 && y1 < 0)
@@ -286,7 +286,7 @@ public class GuideManager : MonoBehaviour
                 Debug_our.LogError("左下角的偏移" + HandMoveLengthX + "   " + HandMoveLengthY);
                 x1Endpoint = x1 - HandMoveLengthX;
                 y1Endpoint = y1 - HandMoveLengthY;
-                tanx = Mathf.Atan( (float)y1 / (float)x1);
+                tanx = Mathf.Atan( y1 / x1);
                 endangle = Mathf.Rad2Deg*(tanx - Mathf.PI / 2.0f);
 
             }
@@ -297,7 +297,7 @@ public class GuideManager : MonoBehaviour
                 Debug_our.LogError("左上角的偏移" + HandMoveLengthX + "   " + HandMoveLengthY);
                 x1Endpoint = x1 - HandMoveLengthX;
                 y1Endpoint = y1 - HandMoveLengthY;
-                tanx = Mathf.Atan( (float)y1 / (float)x1);
+                tanx = Mathf.Atan( y1 / x1);
                 endangle = Mathf.Rad2Deg*( ( -(Mathf.PI) / 2.0f) + tanx);
             }
             // On an axis, atan cannot be used, so fixed values apply. A target straight above ends
@@ -426,9 +426,9 @@ public class GuideManager : MonoBehaviour
         if (targetBC != null)
         {
             targetBcZ = targetBC.center.z;
-            Vector3 v0 = targetBC.center;
-            v0.z = 0;
-            targetBC.center = v0;
+            Vector3 center = targetBC.center;
+            center.z = 0;
+            targetBC.center = center;
         }
 
 
@@ -447,9 +447,9 @@ public class GuideManager : MonoBehaviour
             GuidQiu.transform.localPosition = Vector3.zero;
 			
             targetBcZ = targetBC.center.z;
-            Vector3 v0 = targetBC.center;
-            v0.z = -(600);
-            targetBC.center = v0; 
+            Vector3 center = targetBC.center;
+            center.z = -(600);
+            targetBC.center = center; 
 
             #region 旋转弧度计算
             float x1 = uiCamera.WorldToScreenPoint(target.transform.position).x - Screen.width / 2;
@@ -468,7 +468,7 @@ public class GuideManager : MonoBehaviour
                 HandMoveLengthY = y1 / Mathf.Sqrt(x1 * x1 + y1 * y1) * HandMoveLength;
                 x1Endpoint = x1 - HandMoveLengthX;
                 y1Endpoint = y1 - HandMoveLengthY;
-                tanx = Mathf.Atan((float)y1 / (float)x1);
+                tanx = Mathf.Atan(y1 / x1);
                 endangle = Mathf.Rad2Deg * (tanx + Mathf.PI / 2.0f);
             }
             if (x1 > 0 && y1 < 0)
@@ -477,7 +477,7 @@ public class GuideManager : MonoBehaviour
                 HandMoveLengthY = y1 / Mathf.Sqrt(x1 * x1 + y1 * y1) * HandMoveLength;
                 x1Endpoint = x1 - HandMoveLengthX;
                 y1Endpoint = y1 - HandMoveLengthY;
-                tanx = Mathf.Atan((float)y1 / (float)x1);
+                tanx = Mathf.Atan(y1 / x1);
                 endangle = Mathf.Rad2Deg * (tanx + Mathf.PI / 2.0f);
             }
             if (x1 < 0 && y1 < 0)
@@ -486,7 +486,7 @@ public class GuideManager : MonoBehaviour
                 HandMoveLengthY = y1 / Mathf.Sqrt(x1 * x1 + y1 * y1) * HandMoveLength;
                 x1Endpoint = x1 - HandMoveLengthX;
                 y1Endpoint = y1 - HandMoveLengthY;
-                tanx = Mathf.Atan((float)y1 / (float)x1);
+                tanx = Mathf.Atan(y1 / x1);
                 endangle = Mathf.Rad2Deg * (tanx - Mathf.PI / 2.0f);
 
             }
@@ -496,7 +496,7 @@ public class GuideManager : MonoBehaviour
                 HandMoveLengthY = y1 / Mathf.Sqrt(x1 * x1 + y1 * y1) * HandMoveLength;
                 x1Endpoint = x1 - HandMoveLengthX;
                 y1Endpoint = y1 - HandMoveLengthY;
-                tanx = Mathf.Atan((float)y1 / (float)x1);
+                tanx = Mathf.Atan(y1 / x1);
                 endangle = Mathf.Rad2Deg * ((-(Mathf.PI) / 2.0f) + tanx);
             }
             if (x1 == 0 && y1 > 0)
@@ -622,9 +622,9 @@ public class GuideManager : MonoBehaviour
         {
 
             targetBcZ = targetBC.center.z;
-            Vector3 v0 = targetBC.center;
-            v0.z = 0;
-            targetBC.center = v0;
+            Vector3 center = targetBC.center;
+            center.z = 0;
+            targetBC.center = center;
         }
     }
 
