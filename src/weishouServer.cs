@@ -39,18 +39,7 @@ internal class weishouServer : com.game.net.IService
                     pVO.weiShouinfoVO.Add(pVO.weiShouinfoVO.Count, infoVO3);
                 }
                 else {
-                    bool exists = false;
-                    for (int i = 0; i < pVO.weiShouinfoVO.Count; i++)
-                    {
-                        if (pVO.weiShouinfoVO[i].onlyId == infoVO3.onlyId)
-                        {
-                            exists = true;
-                        }
-                    }
-                    if (!exists)
-                    {
-                        pVO.weiShouinfoVO.Add(pVO.weiShouinfoVO.Count, infoVO3);
-                    }
+                    pVO.addWeiShou(infoVO3);
                 }
                 
                 SuccessData["type"] = weishouType.Addweishou;

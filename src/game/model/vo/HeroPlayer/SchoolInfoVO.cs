@@ -221,17 +221,7 @@ namespace game.model.vo.HeroPlayer
 			for (i = 0; i < weiShouShuLen; i++) {
 				weishouVO vo = new weishouVO ();
 				vo.bytesRead (data);
-				// Entries are keyed by position 0..n-1; an entry whose onlyId is already stored is dropped.
-				bool hasSameId = false;
-				foreach (weishouVO old in weiShouinfoVO.Values) {
-					if (old.onlyId == vo.onlyId) {
-						hasSameId = true;
-						break;
-					}
-				}
-				if (!hasSameId) {
-					weiShouinfoVO.Add (weiShouinfoVO.Count, vo);
-				}
+				addWeiShou (vo);
 			}
 			// This flag is read only to keep the stream aligned.
 			bool jb = data.readBoolean ();
@@ -369,6 +359,19 @@ namespace game.model.vo.HeroPlayer
 
         public void bytesWrite(com.game.net.IByteBuffer data)
 		{
+		}
+
+		/// <summary>
+		/// Beasts are keyed by position 0..n-1; one whose onlyId is already held is dropped.
+		/// </summary>
+		public void addWeiShou (weishouVO vo)
+		{
+			foreach (weishouVO old in weiShouinfoVO.Values) {
+				if (old.onlyId == vo.onlyId) {
+					return;
+				}
+			}
+			weiShouinfoVO.Add (weiShouinfoVO.Count, vo);
 		}
 
 		/** 用BASE类型获取物品 */
