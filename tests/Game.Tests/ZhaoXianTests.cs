@@ -17,7 +17,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The screen opens on the event's list, whose sage's tips show his level-1 health (the
-        /// table's base); the recruit list is refreshed for yuanbao there and not on the event's. A tab clicked again stays on, so the other tab switches back.
+        /// table's base); the recruit list is refreshed for yuanbao there and not on the event's.
+        /// A tab clicked again stays on, so the other tab switches back.
         /// </summary>
         [Fact]
         public void ListsShowTheSagesAndTheRecruitListIsRefreshed()
