@@ -903,6 +903,7 @@ public class BattleManager : MonoBehaviour
 		leftJueZhanPosition = new Dictionary<string, Vector3> ();
 		leftJueZhanPosition ["0_1"] = new Vector3 (-103, -24, 7);
 		leftJueZhanPosition ["0_2"] = new Vector3 (-144, -20, 6);
+		leftJueZhanPosition ["0_0"] = new Vector3 (-62, -28, 8);
 
 		leftJueZhanPosition ["1_0"] = new Vector3 (-83, -8, 4);
 		leftJueZhanPosition ["1_1"] = new Vector3 (-126, -6, 5);
@@ -914,6 +915,7 @@ public class BattleManager : MonoBehaviour
 		rightJueZhanPosition = new Dictionary<string, Vector3> ();
 		rightJueZhanPosition ["0_1"] = new Vector3 (103, -24, 7);
 		rightJueZhanPosition ["0_2"] = new Vector3 (144, -20, 6);
+		rightJueZhanPosition ["0_0"] = new Vector3 (62, -28, 8);
 		
 		rightJueZhanPosition ["1_0"] = new Vector3 (83, -8, 4);
 		rightJueZhanPosition ["1_1"] = new Vector3 (126, -3, 5);

@@ -122,6 +122,29 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Both sides outlive the turns, so the showdown starts; a role at the front slot 0_0 (battle
+        /// id 0) takes its place in it.
+        /// </summary>
+        [Fact]
+        public void ShowdownPlacesARoleFromTheFrontSlot()
+        {
+            StartBattleInfo sbi = Battle(NormalAttack(0, Hit(Right, 30, 0)));
+            StartBattleData front = (StartBattleData)sbi.leftList[0];
+            front.groupX = 0;
+            front.groupY = 0;
+            battle.initData(sbi);
+            BattleRole left = battle.getBattleRole(0);
+
+            PlayTurnOne();
+            for (int i = 0; i < 3000 && left.battleRole.transform.parent.name != "JuezhanUI(Clone)"; i++)
+            {
+                run.Frames(1);
+            }
+
+            Assert.Equal("JuezhanUI(Clone)", left.battleRole.transform.parent.name);
+        }
+
+        /// <summary>
         /// B7: the full-star panel reads each difficulty (1 easy, 2 medium, 3 hard) under the same
         /// number in the server's claim records, the player's stage stars and the level table: easy
         /// is claimable, medium has no record and counts its stars, hard is already claimed.
