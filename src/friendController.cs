@@ -37,14 +37,14 @@ public class friendController : GUIControl {
         }//End好友方位
         Debug.LogError(guidFriendlist.childCount + "_________________");
 
-        // Old rows are named FriendItem_0..n-1 by the loop below, so they are looked up by that
-        // name; a child named otherwise makes FindChild return null and the call throws.
+        // Old rows are taken from the front, as destroyGameObject unparents each at once; their
+        // names can have a gap where a friend was deleted.
         if(guidFriendlist.childCount > 0){
             
             int count = 0;
             count = guidFriendlist.childCount;
             for (int i = 0; i < count; i++) {
-              UITools.destroyGameObject( guidFriendlist.FindChild("FriendItem_"+i).gameObject);
+              UITools.destroyGameObject( guidFriendlist.GetChild(0).gameObject);
               // Second check destroys the row again only if it is still found after the first
               // call.
               if(guidFriendlist.FindChild("FriendItem_"+i) != null){
@@ -54,6 +54,7 @@ public class friendController : GUIControl {
         }
         
         Debug.LogError(guidFriendlist.childCount + "_________________" + "frienditen.Count返回："+frienditen.Count + "    ");
+        transform.FindChild("Tab/FriendPanel/Jiaobiao").gameObject.SetActive(false);
         for (int i = 0; i < frienditen.Count; i++) {
             Debug_our.LogError("是我，是我。我就是好友，嘻嘻·····" + frienditen[i].name);
             // Each row is built from the FriendItem prefab and named by its index so the clear-up
@@ -88,8 +89,8 @@ public class friendController : GUIControl {
                 Transform jiaobiaoNum = Item.FindChild("ButtonLiuyan/Label_num").transform;
                 jiaobiaoNum.gameObject.SetActive(true);
                 jiaobiaoNum.GetComponent<UILabel>().text = frienditen[i].msg_count.ToString();
-                // Any friend with unread messages turns on the tab badge, but a later friend with
-                // none turns it off again, so the badge reflects the last row in the list.
+                // Any friend with unread messages turns on the tab badge, which is off before the
+                // rows are built.
                 transform.FindChild("Tab/FriendPanel/Jiaobiao").gameObject.SetActive(true);
                 transform.FindChild("Tab/FriendPanel/Jiaobiao/Label_num").gameObject.GetComponent<UILabel>().text = "!";
             
@@ -100,7 +101,6 @@ public class friendController : GUIControl {
                 
             }else{
                 
-                transform.FindChild("Tab/FriendPanel/Jiaobiao").gameObject.SetActive(false);
                 Item.FindChild("ButtonLiuyan/Label_num").gameObject.SetActive(false);
                 Item.FindChild("ButtonLiuyan/Background_num").gameObject.SetActive(false);
             }
@@ -655,9 +655,9 @@ public class friendController : GUIControl {
                     FriendsMsgInfo friend = new FriendsMsgInfo();
                     Transform liuyan = ((GameObject)GameObject.Instantiate(Resources.Load("UI/Enyuan/enyuanFayanTipsItem") as GameObject)).transform;
                     liuyan.parent = guid;
-                    // All received rows share one name without an index, so the index-based
-                    // clear-up in destoryitem will not find them.
-                    liuyan.name = "enyuanFayanTipsItem";
+                    // Named from the child count after parenting, as MeLiaotian does, so the
+                    // index-based clear-up in destoryitem finds it.
+                    liuyan.name = "enyuanFayanTipsItem"+(guid.childCount - 1).ToString();
                     friend.lTime = time;
                     liuyan.GetComponent<GUIItem>().GameProperty = friend;
                     liuyan.localPosition = new Vector3(0,0,-10);

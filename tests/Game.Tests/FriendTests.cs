@@ -82,7 +82,8 @@ namespace Game.Tests
         /// <summary>
         /// S3 (the badge), Y7, Y3, Y8: other players' requests raise the relations badge and show
         /// in the letters; accepting one makes the two friends, rejecting one doesn't; the friend is
-        /// listed, then deleted; the letters' tab, chosen again, lists its letters anew.
+        /// listed, then deleted; the letters' tab, chosen again, lists its letters anew, and the
+        /// friends' tab, chosen again, the other friend alone.
         /// </summary>
         [Fact]
         public void AcceptedRequestMakesAFriend()
@@ -108,6 +109,8 @@ namespace Game.Tests
                 Assert.Equal("Rejected", run.Label(Letters + "/Frienditem1/GroupF/Label4"));
                 Assert.Empty(rival2.Record.Friends);
                 run.RunUntil(() => !run.Find(BottomRight + "/enyuanUI/tishiLabel").activeSelf);
+                hero.Record.Friends.Add(rival2.Id);
+                rival2.Record.Friends.Add(hero.Id);
 
                 run.Click(Screen + "/Tab/FriendPanel");
                 run.RunUntil(() => run.Shown(Friends + "/FriendItem_0"));
@@ -117,17 +120,22 @@ namespace Game.Tests
                 run.RunUntil(() => run.Label(Message) == "Friend deleted");
                 Assert.Null(run.Find(Friends + "/FriendItem_0"));
                 Assert.Empty(rival.Record.Friends);
-                Assert.Empty(hero.Record.Friends);
+                Assert.Equal(new[] { rival2.Id }, hero.Record.Friends);
 
                 run.Click(Screen + "/Tab/SystemPanel");
                 run.RunUntil(() => run.Shown(Letters + "/item0"));
+                run.Click(Screen + "/Tab/FriendPanel");
+                run.RunUntil(() => run.Shown(Friends + "/FriendItem_0"));
+                Assert.Equal("Rival2", run.Label(Friends + "/FriendItem_0/info/LabelName"));
+                Assert.Equal(1, run.Find(Friends).transform.childCount);
             }
         }
 
         /// <summary>
-        /// Y11-Y13: a friend's message waits unread in the list; the history shows it; an empty
-        /// message is refused; a message sent goes into the friend's record, and the friend's
-        /// answer is pushed into the open talk.
+        /// Y11-Y13: a friend's message waits unread in the list, and the tab's badge shows it
+        /// whatever friend comes after; the history shows it; an empty message is refused; a message
+        /// sent goes into the friend's record, and the friend's answer is pushed into the open talk,
+        /// which, closed and opened again, lists each message once.
         /// </summary>
         [Fact]
         public void MessagesPassBetweenFriends()
@@ -138,10 +146,12 @@ namespace Game.Tests
                 StandIn.State.Role hero = run.Server.Accounts.ByName("alice").Role, rival = run.Server.Accounts.ByName("rival1").Role;
                 hero.Record.Friends.Add(rival.Id);
                 rival.Record.Friends.Add(hero.Id);
+                hero.Record.Friends.Add(run.Server.Accounts.ByName("rival2").Role.Id);
                 Assert.True(FriendReplies.SendMessage(run.Server, rival, hero, "Good day"));
                 OpenFriends(run);
                 run.RunUntil(() => run.Shown(Friends + "/FriendItem_0/ButtonLiuyan/Label_num"));
                 Assert.Equal("1", run.Label(Friends + "/FriendItem_0/ButtonLiuyan/Label_num"));
+                Assert.True(run.Shown(Screen + "/Tab/FriendPanel/Jiaobiao"));
 
                 run.Click(Friends + "/FriendItem_0/ButtonLiuyan");
                 run.RunUntil(() => run.Shown(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem0"));
@@ -160,8 +170,12 @@ namespace Game.Tests
                 Assert.Equal(1, rival.Record.Unread[hero.Id]);
 
                 Assert.True(FriendReplies.SendMessage(run.Server, rival, hero, "Farewell"));
-                run.RunUntil(() => run.Shown(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem"));
-                Assert.Equal("Farewell", run.Label(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem/info/Label1"));
+                run.RunUntil(() => run.Shown(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem2"));
+                Assert.Equal("Farewell", run.Label(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem2/info/Label1"));
+                run.Click(Talk + "/ButtonReturn");
+                run.Click(Friends + "/FriendItem_0/ButtonLiuyan");
+                run.RunUntil(() => run.Shown(Talk + "/DraggablePanel/UIGrid/enyuanFayanTipsItem2"));
+                Assert.Equal(3, run.Find(Talk + "/DraggablePanel/UIGrid").transform.childCount);
             }
         }
 
