@@ -157,9 +157,8 @@ public class SensitiveScreen : MonoBehaviour
         {
             return true;
         }
-        // While Sensitive is true (the default), the word list is not checked and only * is
-        // detected.
-        if(!Sensitive&& SensitiveConfigData.getSelf().sensitiveDic.Count > 0)
+        // While Sensitive is false, the word list is not checked and only * is detected.
+        if(Sensitive&& SensitiveConfigData.getSelf().sensitiveDic.Count > 0)
         {
             foreach (string sensitiviStr in SensitiveConfigData.getSelf().sensitiveDic.Values)
             {
@@ -182,8 +181,8 @@ public class SensitiveScreen : MonoBehaviour
         {
             return string.Empty;
         }
-        // While Sensitive is true (the default), the input text comes back unmasked.
-        if (!Sensitive && SensitiveConfigData.getSelf().sensitiveDic.Count > 0)
+        // While Sensitive is false, the input text comes back unmasked.
+        if (Sensitive && SensitiveConfigData.getSelf().sensitiveDic.Count > 0)
         {
             //替换
             foreach (string sensitiviStr in SensitiveConfigData.getSelf().sensitiveDic.Values)

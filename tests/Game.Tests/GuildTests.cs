@@ -21,8 +21,9 @@ namespace Game.Tests
 
         /// <summary>
         /// AB1, AB2: without a guild the button opens the join-or-create dialog; creating takes a
-        /// name (an empty one is refused, a taken one fails), and the new guild's screen opens. The
-        /// VIP level that creating asks is the test's own change to the record.
+        /// name (an empty one or one with a blocked word is refused, a taken one fails), and the new
+        /// guild's screen opens. The VIP level that creating asks is the test's own change to the
+        /// record.
         /// </summary>
         [Fact]
         public void WithoutAGuildTheDialogCreatesOne()
@@ -39,6 +40,9 @@ namespace Game.Tests
                 run.Frames(2);
                 run.Click(Tips + "/CreateJuntuanTips/ButtonCreate");
                 Assert.Equal("Type something first", run.Label(Message));
+                run.Type(Tips + "/CreateJuntuanTips/Input", "admin Guild");
+                run.Click(Tips + "/CreateJuntuanTips/ButtonCreate");
+                Assert.Equal("That contains a blocked word", run.Label(Message));
                 run.Type(Tips + "/CreateJuntuanTips/Input", "Rival1 Guild");
                 run.Click(Tips + "/CreateJuntuanTips/ButtonCreate");
                 run.RunUntil(() => run.Label(Message) == "The guild could not be created");
