@@ -17,11 +17,16 @@ public class LoginController
 	public static IEnumerator ExecuteLogin (string realName, string password)
 	{
         Debug_our.LogError("<<<<<<< 登录 ip:"+IPConfig.getSelf().loginIp+"  "+IPConfig.getSelf().loginPort+" "+IPConfig.getSelf().loadConfigPath+" "+IPConfig.getSelf().loadConfigPath);
-        string url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf ().loginPort + "/erating/simple/login?name=" + realName + "&password=" + password+"&platform="+PlatformSelector.Instance.PlatformID;
-        Debug_our.LogError("我访问的 地址》》》" + url.Replace("&password=" + password + "&", "&password=***&"));
+        string url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf ().loginPort + "/erating/simple/login?name=" + WWW.EscapeURL (realName, System.Text.Encoding.UTF8) + "&password=" + WWW.EscapeURL (password, System.Text.Encoding.UTF8)+"&platform="+PlatformSelector.Instance.PlatformID;
+        Debug_our.LogError("我访问的 地址》》》" + url.Replace("&password=" + WWW.EscapeURL (password, System.Text.Encoding.UTF8) + "&", "&password=***&"));
       
 		WWW www = new WWW (url);
 		yield return www;
+		if (www.bytes.Length == 0) {
+			SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.LoginFailStr) + www.error);
+			Loading.Instance.isLoading (false);
+			yield break;
+		}
 		IByteBuffer message = ByteBufferFactory.getNewByteBuffer (www.bytes.Length);
 		message.writeBytes (www.bytes, 0, www.bytes.Length);
 		int result = message.readInt ();

@@ -12,7 +12,7 @@ public class RegisterController  {
 	{
         
 
-		string url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf().loginPort + "/erating/simple/regist?name=" + realName + "&password=" + password+"&platform="+PlatformSelector.Instance.PlatformID;
+		string url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf().loginPort + "/erating/simple/regist?name=" + WWW.EscapeURL(realName, System.Text.Encoding.UTF8) + "&password=" + WWW.EscapeURL(password, System.Text.Encoding.UTF8)+"&platform="+PlatformSelector.Instance.PlatformID;
 
 		WWW www = new WWW(url);
 		yield return www;
@@ -21,6 +21,8 @@ public class RegisterController  {
         if (message.Length() <= 0)
         {
             Debug_our.Log("");
+            SystemInfoControl.Instance.ShowInfo(FountController.instance.getInfo(FountController.instance.ZhuCeFailXinXi) + www.error);
+            Loading.Instance.isLoading (false);
             yield break;
         }
         

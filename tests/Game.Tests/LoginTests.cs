@@ -1,4 +1,6 @@
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using game.model.proxy.roles;
 using StandIn.State;
 using UnityEngine;
@@ -17,7 +19,8 @@ namespace Game.Tests
         private const string Message = GameRun.UI + "/systeminfo(Clone)/label";
 
         /// <summary>
-        /// A taken name gets the server's reason; a new one is registered and logged in.
+        /// With the login server out of reach, the register says it failed and the loading goes; a
+        /// taken name gets the server's reason; a new one is registered and logged in.
         /// </summary>
         [Fact]
         public void RegisterLogsTheNewAccountIn()
@@ -26,9 +29,16 @@ namespace Game.Tests
             {
                 run.Server.Accounts.Register("taken", "pw");
                 run.Click(Screen + "/LoginPanel/ButtonRegister");
-                Register(run, "taken");
+                string port = IPConfig.getSelf().loginPort;
+                IPConfig.getSelf().loginPort = ClosedPort();
+                Register(run, "bob");
                 run.RunUntil(() => Shown(run, Message));
-                Assert.Equal("Registration failed: That account name is taken", run.Label(Message));
+                Assert.StartsWith("Registration failed: ", run.Label(Message));
+                Assert.False(Loading.Instance.gameObject.activeSelf);
+                IPConfig.getSelf().loginPort = port;
+
+                Register(run, "taken");
+                run.RunUntil(() => run.Label(Message) == "Registration failed: That account name is taken");
 
                 Register(run, "bob");
                 run.RunUntil(() => Shown(run, Screen + "/ServerPanel"));
@@ -38,19 +48,28 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A wrong password gets the server's reason; the right one gives the session and the list.
+        /// With the login server out of reach, the login says it failed and the loading goes; a
+        /// wrong password gets the server's reason; the right one, though it holds a character
+        /// that a query gives a meaning, gives the session and the list.
         /// </summary>
         [Fact]
         public void LoginWithTheRightPasswordGetsTheServerList()
         {
             using (GameRun run = Started())
             {
-                run.Server.Accounts.Register("bob", "pw");
-                LogIn(run, "bob", "nope");
+                run.Server.Accounts.Register("bob", "p&w");
+                string port = IPConfig.getSelf().loginPort;
+                IPConfig.getSelf().loginPort = ClosedPort();
+                LogIn(run, "bob", "p&w");
                 run.RunUntil(() => Shown(run, Message));
-                Assert.Equal("Login failed: Wrong password", run.Label(Message));
+                Assert.StartsWith("Login failed: ", run.Label(Message));
+                Assert.False(Loading.Instance.gameObject.activeSelf);
+                IPConfig.getSelf().loginPort = port;
 
-                LogIn(run, "bob", "pw");
+                LogIn(run, "bob", "nope");
+                run.RunUntil(() => run.Label(Message) == "Login failed: Wrong password");
+
+                LogIn(run, "bob", "p&w");
                 run.RunUntil(() => Shown(run, Screen + "/ServerPanel"));
                 Assert.Equal(run.Server.Accounts.ByName("bob").Sid, Login.getInstance().userInfo["sid"]);
                 Assert.Equal("bob", DataManager.PlayerName);
@@ -146,6 +165,18 @@ namespace Game.Tests
             GameRun run = GameRun.Start();
             run.RunUntil(() => run.Find(Screen + "/LoginPanel") != null);
             return run;
+        }
+
+        /// <summary>
+        /// A local port that nothing listens on.
+        /// </summary>
+        private static string ClosedPort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port.ToString();
         }
 
         private static bool Shown(GameRun run, string path)

@@ -190,8 +190,8 @@ namespace StandIn.Http
             foreach (string part in q.Split('&', StringSplitOptions.RemoveEmptyEntries))
             {
                 int eq = part.IndexOf('=');
-                string k = Uri.UnescapeDataString(eq < 0 ? part : part.Substring(0, eq));
-                d[k] = eq < 0 ? string.Empty : Uri.UnescapeDataString(part.Substring(eq + 1));
+                string k = WebUtility.UrlDecode(eq < 0 ? part : part.Substring(0, eq));
+                d[k] = eq < 0 ? string.Empty : WebUtility.UrlDecode(part.Substring(eq + 1));
             }
             return d;
         }
