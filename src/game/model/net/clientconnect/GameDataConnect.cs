@@ -45,11 +45,12 @@ namespace game.model.net.clientconnect
         }
 
         /// <summary>
-        /// Shows the "tishi.connectError" text with msg appended in brackets. This sets contLast on
-        /// the shared dictionary entry, and base is not called.
+        /// Calls base, which stops the ping timer, then shows the "tishi.connectError" text with msg
+        /// appended in brackets. This sets contLast on the shared dictionary entry.
         /// </summary>
         public override void connectionError(IConnect netconnection, string msg)
         {
+            base.connectionError(netconnection, msg);
             string errMsg = "connect to " + host + ":" + port + " error" + "\ndetail :" + msg+"";
             log(errMsg);
             LanguageData test = LanguageConfigData.getSelf().dataDic["tishi.connectError"];
