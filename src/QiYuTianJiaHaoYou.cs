@@ -32,7 +32,9 @@ public class QiYuTianJiaHaoYou : game.controller.NetBaseCommand
                 break;
             case QyTianJiaHaoYouType.LingquJiangli:
                 bf.writeByte(6);
-                int param1 = bf.readInt();
+                // The claim's argument is the body's "data" entry, as QyBuBaiCommand takes its own.
+                int param1 = (int)param["data"];
+                bf.writeInt(param1);
                 getConnect().sendBlock(bf, new Lingquhaoyoujiangli(type), 2u);
                 break;
             // These three types write nothing and send nothing beyond the leading byte, so
