@@ -17,8 +17,9 @@ public class LoginController
 	public static IEnumerator ExecuteLogin (string realName, string password)
 	{
         Debug_our.LogError("<<<<<<< 登录 ip:"+IPConfig.getSelf().loginIp+"  "+IPConfig.getSelf().loginPort+" "+IPConfig.getSelf().loadConfigPath+" "+IPConfig.getSelf().loadConfigPath);
-        string url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf ().loginPort + "/erating/simple/login?name=" + WWW.EscapeURL (realName, System.Text.Encoding.UTF8) + "&password=" + WWW.EscapeURL (password, System.Text.Encoding.UTF8)+"&platform="+PlatformSelector.Instance.PlatformID;
-        Debug_our.LogError("我访问的 地址》》》" + url.Replace("&password=" + WWW.EscapeURL (password, System.Text.Encoding.UTF8) + "&", "&password=***&"));
+        string escapedPassword = WWW.EscapeURL (password, System.Text.Encoding.UTF8);
+        string url = "http://" + IPConfig.getSelf().loginIp + ":" + IPConfig.getSelf ().loginPort + "/erating/simple/login?name=" + WWW.EscapeURL (realName, System.Text.Encoding.UTF8) + "&password=" + escapedPassword+"&platform="+PlatformSelector.Instance.PlatformID;
+        Debug_our.LogError("我访问的 地址》》》" + url.Replace("&password=" + escapedPassword + "&", "&password=***&"));
       
 		WWW www = new WWW (url);
 		yield return www;

@@ -45,14 +45,13 @@ namespace game.model.net.clientconnect
         }
 
         /// <summary>
-        /// Calls base, which stops the ping timer, then shows the "tishi.connectError" text with msg
-        /// appended in brackets. This sets contLast on the shared dictionary entry.
+        /// Calls base, which stops the ping timer and logs the error, then shows the
+        /// "tishi.connectError" text with msg appended in brackets. This sets contLast on the shared
+        /// dictionary entry.
         /// </summary>
         public override void connectionError(IConnect netconnection, string msg)
         {
             base.connectionError(netconnection, msg);
-            string errMsg = "connect to " + host + ":" + port + " error" + "\ndetail :" + msg+"";
-            log(errMsg);
             LanguageData test = LanguageConfigData.getSelf().dataDic["tishi.connectError"];
             test.contLast = test.cont + "(" + msg + ")";
             NoticeManager.sendSysWindow(test);
